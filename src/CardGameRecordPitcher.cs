@@ -1,0 +1,12 @@
+using LitJson;
+using UnityEngine;
+using GameDataEnum;
+
+/// <summary>
+/// Record entry holding a card UID and a stamina byte.
+/// </summary>
+public class CardGameRecordPitcher
+{
+  public int nCardUID;
+  public byte btStamina;
+}
