@@ -1,0 +1,164 @@
+// Stand-in for the Unity engine's legacy Animation, AnimationState and Animator: no poses are computed;
+// a clip plays for its length on the game clock (scaled by its speed), queued clips follow.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class TrackedReference
+	{
+	}
+
+	public class AnimationState : TrackedReference
+	{
+		internal float m_StartTime;
+		internal bool m_Playing;
+
+		public string name;
+		public AnimationClip clip;
+		public bool enabled;
+		public float speed = 1f;
+		public float time;
+		public float weight;
+
+		public float length
+		{
+			get { return clip == null ? 0f : clip.length; }
+		}
+
+		internal bool Running
+		{
+			get { return m_Playing && speed > 0f && (Time.time - m_StartTime) * speed < length; }
+		}
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> m_States = new List<AnimationState>();
+		readonly Queue<string> m_Queue = new Queue<string>();
+
+		public AnimationClip clip;
+		public WrapMode wrapMode;
+
+		public AnimationState this[string name]
+		{
+			get { return m_States.FirstOrDefault(s => s.name == name); }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return m_States.ToArray().GetEnumerator();
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			AnimationState state = this[newName];
+			if (state == null)
+			{
+				state = new AnimationState { name = newName };
+				m_States.Add(state);
+			}
+			state.clip = clip;
+		}
+
+		public AnimationClip GetClip(string name)
+		{
+			AnimationState state = this[name];
+			return state == null ? null : state.clip;
+		}
+
+		public int GetClipCount()
+		{
+			return m_States.Count;
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				Advance();
+				return m_States.Any(s => s.Running);
+			}
+		}
+
+		// Starts the next queued clip once the playing ones have ended.
+		void Advance()
+		{
+			while (m_Queue.Count > 0 && !m_States.Any(s => s.Running))
+			{
+				Start(this[m_Queue.Dequeue()]);
+			}
+		}
+
+		void Start(AnimationState state)
+		{
+			foreach (AnimationState s in m_States)
+			{
+				s.m_Playing = false;
+				s.enabled = false;
+			}
+			if (state != null)
+			{
+				state.m_Playing = true;
+				state.enabled = true;
+				state.m_StartTime = Time.time;
+				state.time = 0f;
+				state.weight = 1f;
+			}
+		}
+
+		public bool Play()
+		{
+			if (clip == null)
+			{
+				return false;
+			}
+			if (this[clip.name] == null)
+			{
+				AddClip(clip, clip.name);
+			}
+			return Play(clip.name);
+		}
+
+		public bool Play(string animation)
+		{
+			AnimationState state = this[animation];
+			m_Queue.Clear();
+			Start(state);
+			return state != null;
+		}
+
+		public void CrossFade(string animation, float fadeLength)
+		{
+			Play(animation);
+		}
+
+		public AnimationState PlayQueued(string animation)
+		{
+			m_Queue.Enqueue(animation);
+			Advance();
+			return this[animation];
+		}
+
+		public AnimationState CrossFadeQueued(string animation, float fadeLength)
+		{
+			return PlayQueued(animation);
+		}
+
+		public void Stop()
+		{
+			m_Queue.Clear();
+			Start(null);
+		}
+
+		public void Sample()
+		{
+		}
+	}
+
+	public class Animator : Behaviour
+	{
+		public float speed = 1f;
+	}
+}

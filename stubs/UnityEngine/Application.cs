@@ -1,0 +1,162 @@
+// Stand-in for the Unity engine's Application, Screen, SystemInfo, QualitySettings, Input and PlayerPrefs.
+// Settings (environment variables): GAME_DATA_PATH is persistentDataPath (default ./PersistentData).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		internal static string s_LoadedLevelName = "";
+		public static int targetFrameRate = -1;
+
+		// A development run, as in the editor: the game reads its tables and server address from Resources.
+		public static bool isEditor
+		{
+			get { return true; }
+		}
+
+		public static RuntimePlatform platform
+		{
+			get { return RuntimePlatform.LinuxEditor; }
+		}
+
+		public static SystemLanguage systemLanguage
+		{
+			get { return SystemLanguage.English; }
+		}
+
+		public static string persistentDataPath
+		{
+			get
+			{
+				string path = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+				if (string.IsNullOrEmpty(path))
+				{
+					path = Path.Combine(Directory.GetCurrentDirectory(), "PersistentData");
+				}
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
+		public static string loadedLevelName
+		{
+			get { return s_LoadedLevelName; }
+		}
+
+		public static void LoadLevel(string name)
+		{
+			Engine.RequestScene(name);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string name)
+		{
+			return Engine.RequestScene(name);
+		}
+
+		public static void OpenURL(string url)
+		{
+			Debug.Log("OpenURL " + url);
+		}
+
+		public static void Quit()
+		{
+			Engine.QuitRequested = true;
+		}
+	}
+
+	public static class Screen
+	{
+		public static int sleepTimeout;
+
+		public static int width
+		{
+			get { return 1280; }
+		}
+
+		public static int height
+		{
+			get { return 720; }
+		}
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceModel
+		{
+			get { return "Stand-in Player"; }
+		}
+	}
+
+	public class QualitySettings : Object
+	{
+		public static int vSyncCount;
+	}
+
+	// No device input: keys, buttons and touches are never down.
+	public static class Input
+	{
+		public static Vector3 mousePosition
+		{
+			get { return Vector3.zero; }
+		}
+
+		public static int touchCount
+		{
+			get { return 0; }
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return false;
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			throw new ArgumentOutOfRangeException("index");
+		}
+	}
+
+	// Kept in a text file (key=value lines) under persistentDataPath.
+	public static class PlayerPrefs
+	{
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+			if (File.Exists(file))
+			{
+				foreach (string line in File.ReadAllLines(file))
+				{
+					int eq = line.IndexOf('=');
+					int value;
+					if (eq > 0 && line.Substring(0, eq) == key && int.TryParse(line.Substring(eq + 1), out value))
+					{
+						return value;
+					}
+				}
+			}
+			return defaultValue;
+		}
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-in for the Unity engine's Debug log: messages go to standard error; errors are also kept in Engine.Errors.
+// GAME_LOG=errors keeps only warnings and errors.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		static readonly bool s_Quiet = Environment.GetEnvironmentVariable("GAME_LOG") == "errors";
+
+		public static void Log(object message)
+		{
+			if (!s_Quiet)
+			{
+				Console.Error.WriteLine("[log] " + message);
+			}
+		}
+
+		public static void LogWarning(object message)
+		{
+			Console.Error.WriteLine("[warning] " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine("[error] " + message);
+			Engine.Errors.Add(Convert.ToString(message));
+		}
+
+		public static void LogException(Exception exception)
+		{
+			Console.Error.WriteLine("[exception] " + exception);
+			Engine.Errors.Add(exception.ToString());
+		}
+	}
+}
