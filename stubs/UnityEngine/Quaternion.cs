@@ -138,6 +138,14 @@ namespace UnityEngine
 			return length < 1E-10f ? identity : new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
 		}
 
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			Vector3 n = axis.normalized;
+			float half = angle * Mathf.Deg2Rad * 0.5f;
+			float s = Mathf.Sin(half);
+			return new Quaternion(n.x * s, n.y * s, n.z * s, Mathf.Cos(half));
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);

@@ -209,6 +209,17 @@ namespace UnityEngine
 			get { return rotation * Vector3.up; }
 		}
 
+		public Matrix4x4 worldToLocalMatrix
+		{
+			get { return LocalToWorldMatrix().inverse; }
+		}
+
+		Matrix4x4 LocalToWorldMatrix()
+		{
+			Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
+			return m_Parent == null ? local : m_Parent.LocalToWorldMatrix() * local;
+		}
+
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
 			return WorldToLocal(position);
