@@ -921,7 +921,7 @@ public partial class HDLHitScene : ClassObject
 	public void OnExitThrow( )
 	{
 		//공이 치려지는 좌표.
-		if( m_HDLSceneManager.GetAIBallStatus() != AIBALL_STATUS.ABS_NONE)
+		if( m_HDLSceneManager.GetAIBallStatus() != AI_BALL_STATUS.eABS_NONE)
 		{
 			BallPhysics3 ballPhysics = GlobalData.GetBallPhysic();
 			if ( ballPhysics == null)

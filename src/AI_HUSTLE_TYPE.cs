@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum AI_HUSTLE_TYPE
+{
+	eAHT_NONE,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum AI_TYPE
+{
+	eAT_DEFENDER,
+}

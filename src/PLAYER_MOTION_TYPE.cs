@@ -1,0 +1,270 @@
+using UnityEngine;
+
+/// <summary>
+/// What a player does, as the game logic names it. Each value is the PLAYER_MOTION2 id of the clip it
+/// stands for in the base (right-handed, overhand) form, so a *_CA catcher motion is its *_AC wind-up
+/// plus one, as HDLHitScene relies on. AIPlayer turns a value into the clip of the player's own form.
+/// </summary>
+public enum PLAYER_MOTION_TYPE
+{
+	ePMT_UNKNOWNMOTION			= -1,
+	ePMT_NONE					= 0,
+
+	// 타자 (B_)
+	ePMT_B_CANCEL					= 1000,		// B_cancel
+	ePMT_B_CANCEL_1 = ePMT_B_CANCEL,
+	ePMT_B_HIT						= 1001,		// B_hit
+	ePMT_B_READY					= 1002,		// B_ready
+	ePMT_B_SWING					= 1003,		// B_swing
+	ePMT_B_WAIT						= 1004,		// B_wait
+	ePMT_B_CHECK_OUT				= 1005,		// B_check_out
+	ePMT_B_HUTSWING_1				= 1007,		// B_hutswing_1
+	ePMT_B_SWING_OUT				= 1008,		// B_swing_out
+	ePMT_B_HOMERUN_SWING			= 1009,		// B_homerun_swing
+	ePMT_B_FOUR_BALL				= 1010,		// B_four_ball
+	ePMT_B_BUNT_CANCEL				= 1011,		// B_bunt_cancel
+	ePMT_B_BUNT_HIT					= 1013,		// B_bunt_hit
+	ePMT_B_BUNT_HUTSWING			= 1014,		// B_bunt_hutswing
+	ePMT_B_BUNT_READY				= 1015,		// B_bunt_ready
+	ePMT_B_BUNT_START				= 1016,		// B_bunt_start
+	ePMT_B_BUNT_SWING				= 1017,		// B_bunt_swing
+	ePMT_B_HOMERUNMODE_SWING		= 1019,		// B_homerunmode_swing
+	ePMT_B_HUTSWING_2				= 1020,		// B_hutswing_2
+	ePMT_B_HUTSWING_3				= 1021,		// B_hutswing_3
+	ePMT_B_POWER_SWING				= 1022,		// B_power_swing
+	ePMT_B_CANCEL_2					= 1023,		// B_cancel_2
+	ePMT_B_STRETCH					= 1024,		// B_stretch
+	ePMT_B_BUNT_OUT					= 1025,		// B_bunt_out
+	ePMT_B_DEAD_BALL_1				= 1026,		// B_dead_ball_1
+	ePMT_B_STRETCH_2				= 1027,		// B_stretch_2
+	ePMT_B_STRETCH_3				= 1028,		// B_stretch_3
+	ePMT_B_SWING_OUT_2				= 1029,		// B_swing_out_2
+	ePMT_B_FOUL_SWING				= 1030,		// B_foul_swing
+	ePMT_B_WAIT2					= 1031,		// B_wait_2
+
+	// 수비 (D_)
+	ePMT_D_BASE_TAG_1_CA			= 2002,		// D_base_tag_1_ca
+	ePMT_D_BASE_TAG_1_DE			= 2003,		// D_base_tag_1_de
+	ePMT_D_BASECATCH_NORMAL1_AC		= 2101,		// D_basecatch_normal1_ac
+	ePMT_D_BASECATCH_NORMAL2_AC		= 2104,		// D_basecatch_normal2_ac
+	ePMT_D_BASECATCH_NORMAL2_CA		= 2105,		// D_basecatch_normal2_ca
+	ePMT_D_BASECATCH_NORMAL3_AC		= 2107,		// D_basecatch_normal3_ac
+	ePMT_D_BASECATCH_THROW_READY2	= 2111,		// D_basecatch_throw_ready2
+	ePMT_D_CATCH_NORMAL1_AC			= 2201,		// D_catch_normal1_ac
+	ePMT_D_CATCH_NORMAL1_CA			= 2202,		// D_catch_normal1_ca
+	ePMT_D_CATCH_NORMAL4_AC			= 2207,		// D_catch_normal4_ac
+	ePMT_D_CATCH_NORMAL4_CA			= 2208,		// D_catch_normal4_ca
+	ePMT_D_CATCH_NORMAL7_AC			= 2213,		// D_catch_normal7_ac
+	ePMT_D_CATCH_NORMAL7_CA			= 2214,		// D_catch_normal7_ca
+	ePMT_D_CATCH_RUN1_AC			= 2215,		// D_catch_run1_ac
+	ePMT_D_CATCH_RUN1_DE			= 2216,		// D_catch_run1_de
+	ePMT_D_CATCH_SLIDING1_AC		= 2221,		// D_catch_sliding1_ac
+	ePMT_D_CATCH_SLIDING1_CA		= 2222,		// D_catch_sliding1_ca
+	ePMT_D_CATCH_SLIDING2_AC		= 2223,		// D_catch_sliding2_ac
+	ePMT_D_CATCH_SLIDING2_CA		= 2224,		// D_catch_sliding2_ca
+	ePMT_D_CATCH_SLIDING3_AC		= 2225,		// D_catch_sliding3_ac
+	ePMT_D_CATCH_SLIDING3_CA		= 2226,		// D_catch_sliding3_ca
+	ePMT_D_CATCH_NORMAL1_DE			= 2227,		// D_catch_normal1_de
+	ePMT_D_CATCH_NORMAL4_DE			= 2228,		// D_catch_normal4_de
+	ePMT_D_CATCH_NORMAL7_DE			= 2229,		// D_catch_normal7_de
+	ePMT_D_MOVE_RUN_FAST			= 2301,		// D_move_run_fast
+	ePMT_D_READY					= 2304,		// D_ready
+	ePMT_D_READY_WAIT				= 2305,		// D_ready_wait
+	ePMT_D_THROW_MOVE1				= 2401,		// D_throw_move1
+	ePMT_D_THROW_MOVE1_RETURN		= 2402,		// D_throw_move1_return
+	ePMT_D_THROW_STAND1				= 2403,		// D_throw_stand1
+	ePMT_D_THROW_STAND1_RETURN		= 2404,		// D_throw_stand1_return
+	ePMT_D_THROW_STAND2				= 2405,		// D_throw_stand2
+	ePMT_D_THROW_STAND2_RETURN		= 2406,		// D_throw_stand2_return
+	ePMT_D_THROW_STAND3				= 2407,		// D_throw_stand3
+	ePMT_D_THROW_STAND3_RETURN		= 2408,		// D_throw_stand3_return
+	ePMT_D_THROW_WAIT				= 2409,		// D_throw_wait
+	ePMT_D_THROW_CANCEL_1			= 2410,		// D_throw_cancel_1
+	ePMT_D_THROW_WAIT_CANCEL		= 2411,		// D_throw_wait_cancel
+	ePMT_D_THROW_FAST1				= 2412,		// D_throw_fast1
+	ePMT_D_THROW_FAST1_RETURN		= 2413,		// D_throw_fast1_return
+	ePMT_D_THROW_RUN1				= 2414,		// D_throw_run1
+	ePMT_D_THROW_RUN1_RETURN		= 2415,		// D_throw_run1_return
+	ePMT_D_THROW_RUN3				= 2418,		// D_throw_run3
+	ePMT_D_THROW_RUN3_RETURN		= 2419,		// D_throw_run3_return
+	ePMT_D_WAIT						= 2501,		// D_wait
+	ePMT_D_DEFENSE_WAIT				= 2603,		// D_defense_wait
+	ePMT_D_FORCE_PLAY_TAG			= 2604,		// D_force_play_tag
+	ePMT_D_FORCE_PLAY_TAG_1			= 2605,		// D_force_play_tag_1
+	ePMT_D_MOVE_RUN_STOP			= 2606,		// D_move_run_stop
+	ePMT_D_CATCH_RUN4_AC			= 2707,		// D_catch_run4_ac
+	ePMT_D_CATCH_RUN4_DE			= 2708,		// D_catch_run4_de
+	ePMT_D_CATCH_RUN5_AC			= 2709,		// D_catch_run5_ac
+	ePMT_D_CATCH_RUN5_DE			= 2710,		// D_catch_run5_de
+	ePMT_D_CATCH_RUN6_AC			= 2711,		// D_catch_run6_ac
+	ePMT_D_CATCH_RUN6_DE			= 2712,		// D_catch_run6_de
+	ePMT_D_CATCH_RUN7_AC			= 2713,		// D_catch_run7_ac
+	ePMT_D_CATCH_RUN7_DE			= 2714,		// D_catch_run7_de
+	ePMT_D_CATCH_LINEDRIVE1_CA		= 2801,		// D_catch_linedrive1_ca
+	ePMT_D_CATCH_LINEDRIVE1_DE		= 2803,		// D_catch_linedrive1_de
+	ePMT_D_CATCH_LINEDRIVE2_CA		= 2804,		// D_catch_linedrive2_ca
+	ePMT_D_CATCH_LINEDRIVE2_DE		= 2806,		// D_catch_linedrive2_de
+	ePMT_D_CATCH_LINEDRIVE3_CA		= 2807,		// D_catch_linedrive3_ca
+	ePMT_D_CATCH_LINEDRIVE3_DE		= 2809,		// D_catch_linedrive3_de
+	ePMT_D_INNINGCHANGE_WALK		= 2813,		// D_inningchange_walk
+	ePMT_D_INNINGCHANGE_RUN			= 2814,		// D_inningchange_run
+	ePMT_D_CATCH_SLIDING1_DE		= 2815,		// D_catch_sliding1_de
+	ePMT_D_CATCH_SLIDING1_FAIL		= 2816,		// D_catch_sliding1_fail
+	ePMT_D_CATCH_SLIDING2_DE		= 2817,		// D_catch_sliding2_de
+	ePMT_D_CATCH_SLIDING2_FAIL		= 2818,		// D_catch_sliding2_fail
+	ePMT_D_CATCH_SLIDING3_DE		= 2819,		// D_catch_sliding3_de
+	ePMT_D_CATCH_SLIDING3_FAIL		= 2820,		// D_catch_sliding3_fail
+	ePMT_D_CATCH_JUMP_CA			= 2821,		// D_catch_jump_ca
+	ePMT_D_CATCH_JUMP_DE			= 2823,		// D_catch_jump_de
+	ePMT_D_CATCH_JUMP_FAIL			= 2824,		// D_catch_jump_fail
+	ePMT_D_CATCH_NORMAL7_WAIT		= 2825,		// D_catch_normal7_wait
+
+	// 포수 (HD_)
+	ePMT_C_RETURN_1					= 3001,		// HD_return_1
+	ePMT_C_THROW_1					= 3002,		// HD_throw_1
+	ePMT_C_WAIT						= 3003,		// HD_wait
+	ePMT_C_CATCH1_AC				= 3004,		// HD_catch1_ac
+	ePMT_C_CATCH1_CA				= 3005,		// HD_catch1_ca
+	ePMT_C_CATCH1_DE				= 3006,		// HD_catch1_de
+	ePMT_C_CATCH2_AC				= 3007,		// HD_catch2_ac
+	ePMT_C_CATCH2_CA				= 3008,		// HD_catch2_ca
+	ePMT_C_CATCH2_DE				= 3009,		// HD_catch2_de
+	ePMT_C_CATCH3_AC				= 3010,		// HD_catch3_ac
+	ePMT_C_CATCH3_CA				= 3011,		// HD_catch3_ca
+	ePMT_C_CATCH3_DE				= 3012,		// HD_catch3_de
+	ePMT_C_CATCH4_AC				= 3013,		// HD_catch4_ac
+	ePMT_C_CATCH4_CA				= 3014,		// HD_catch4_ca
+	ePMT_C_CATCH4_DE				= 3015,		// HD_catch4_de
+	ePMT_C_CATCH5_AC				= 3016,		// HD_catch5_ac
+	ePMT_C_CATCH5_CA				= 3017,		// HD_catch5_ca
+	ePMT_C_CATCH5_DE				= 3018,		// HD_catch5_de
+	ePMT_C_CATCH6_AC				= 3019,		// HD_catch6_ac
+	ePMT_C_CATCH6_CA				= 3020,		// HD_catch6_ca
+	ePMT_C_CATCH6_DE				= 3021,		// HD_catch6_de
+	ePMT_C_CATCH7_AC				= 3022,		// HD_catch7_ac
+	ePMT_C_CATCH7_CA				= 3023,		// HD_catch7_ca
+	ePMT_C_CATCH7_DE				= 3024,		// HD_catch7_de
+	ePMT_C_CATCH8_AC				= 3025,		// HD_catch8_ac
+	ePMT_C_CATCH8_CA				= 3026,		// HD_catch8_ca
+	ePMT_C_CATCH8_DE				= 3027,		// HD_catch8_de
+	ePMT_C_CATCH9_AC				= 3028,		// HD_catch9_ac
+	ePMT_C_CATCH9_CA				= 3029,		// HD_catch9_ca
+	ePMT_C_CATCH9_DE				= 3030,		// HD_catch9_de
+	ePMT_C_WAIT_RES_1				= 3033,		// HD_wait_res_1
+	ePMT_C_WAIT_RES_2				= 3034,		// HD_wait_res_2
+	ePMT_C_DEFENSE_READY_1			= 3035,		// HD_defense_ready_1
+	ePMT_C_BLOCKING_CA				= 3037,		// HD_blocking_ca
+	ePMT_C_BLOCKING_AC				= 3038,		// HD_blocking_ac
+	ePMT_C_BLOCKING_DE				= 3039,		// HD_blocking_de
+	ePMT_C_P_CHANGE					= 3040,		// HD_P_change
+
+	// 투수 (P_)
+	ePMT_P_RETURN					= 4001,		// P_return
+	ePMT_P_RETURN_2					= 4002,		// P_return_2
+	ePMT_P_THROW_1					= 4003,		// P_throw_1
+	ePMT_P_THROW_2					= 4004,		// P_throw_2
+	ePMT_P_WAIT_1					= 4005,		// P_wait_1
+	ePMT_P_WAIT_2					= 4006,		// P_wait_2
+	ePMT_P_HOLD_1B					= 4007,		// P_hold_1b
+	ePMT_P_HOLD_2B					= 4008,		// P_hold_2b
+	ePMT_P_HOLD_3B					= 4009,		// P_hold_3b
+	ePMT_P_THROW_END				= 4010,		// P_throw_end
+	ePMT_P_STRETCH					= 4011,		// P_stretch
+	ePMT_P_DEFENSE_READY_1			= 4012,		// P_defense_ready_1
+	ePMT_P_DEFENSE_READY_2			= 4013,		// P_defense_ready_2
+	ePMT_P_DEFENSE_READY_3			= 4014,		// P_defense_ready_3
+	ePMT_P_CHANGE					= 4018,		// P_change
+	ePMT_P_STRIKE_OUT				= 4019,		// P_strikout
+	ePMT_P_STRIKE_OUT_CHANGE		= 4020,		// P_strikout_change
+	ePMT_P_STRIKE_OUT_CHANGE_2		= 4021,		// P_strikout_change_2
+	ePMT_P_RETURN_3					= 4022,		// P_return_3
+	ePMT_P_STRIKE_OUT_2			= 4023,
+	ePMT_P_STRIKE_OUT_2_RUNNER	= 4024,
+
+	// 주자 (R_)
+	ePMT_R_FINISH					= 5001,		// R_finish
+	ePMT_R_FINISH_OUT				= 5002,		// R_finish_out
+	ePMT_R_LEAD						= 5003,		// R_lead
+	ePMT_R_OVERRUN_1				= 5005,		// R_overrun_1
+	ePMT_R_OVERRUN_2				= 5006,		// R_overrun_2
+	ePMT_R_OVERRUN_RETURN			= 5007,		// R_overrun_return
+	ePMT_R_RUN_CAST					= 5010,		// R_run_cast
+	ePMT_R_SLIDING_AC				= 5011,		// R_sliding_ac
+	ePMT_R_STEAL_READY				= 5013,		// R_steal_ready
+	ePMT_R_WAIT						= 5014,		// R_wait
+	ePMT_R_SLIDING1_AC				= 5015,		// R_sliding1_ac
+	ePMT_R_SLIDING2_AC				= 5017,		// R_sliding2_ac
+	ePMT_R_RUN_TURN_L				= 5019,		// R_run_turn_L
+	ePMT_R_RUN_TURN_R				= 5020,		// R_run_turn_R
+	ePMT_R_SLIDING1_HOME			= 5021,		// R_sliding1_home
+	ePMT_R_SLIDING2_HOME			= 5022,		// R_sliding2_home
+	ePMT_R_OVERRUN_RETURN_1			= 5023,		// R_overrun_return_1
+	ePMT_R_HOMERUN_RUN				= 5024,		// R_homerun_run
+	ePMT_R_HOMERUN_HOME_IN			= 5025,		// R_homerun_home_in
+	ePMT_R_LEAD_SLIDING_2			= 5026,		// R_lead_sliding_2
+	ePMT_R_SLIDING1_FAIL			= 5028,		// R_sliding1_fail
+	ePMT_R_SLIDING2_FAIL			= 5029,		// R_sliding2_fail
+	ePMT_R_RUN_STOP_READY			= 5030,		// R_run_stop_ready
+	ePMT_R_RUN_STOP_END				= 5032,		// R_run_stop_end
+	ePMT_R_HOMERUN_RUN_1			= 5033,		// R_homerun_run_1
+	ePMT_R_HOMERUN_HOME_IN_1		= 5034,		// R_homerun_home_in_1
+	ePMT_R_SLIDING3_AC				= 5035,		// R_sliding3_ac
+	ePMT_R_SLIDING3_HOME_SAFE		= 5036,		// R_sliding3_home_safe
+	ePMT_R_SLIDING3_HOME_OUT		= 5037,		// R_sliding3_home_out
+	ePMT_R_SLIDING4_AC				= 5038,		// R_sliding4_ac
+	ePMT_R_SLIDING4_HOME_SAFE		= 5039,		// R_sliding4_home_safe
+	ePMT_R_SLIDING4_HOME_OUT		= 5040,		// R_sliding4_home_out
+	ePMT_R_LEAD_ADD					= 5041,		// R_lead_add
+	ePMT_R_LEAD_BACK				= 5042,		// R_lead_back
+	ePMT_R_LEAD_RETURN_AC			= 5045,		// R_lead_return_ac
+
+	// 심판 (CH_)
+	ePMT_J_BASIC					= 6001,		// CH_basic
+	ePMT_J_BALL						= 6002,		// CH_ball
+	ePMT_J_OUT1						= 6003,		// CH_out1
+	ePMT_J_OUT2						= 6004,		// CH_out2
+	ePMT_J_READY					= 6005,		// CH_ready
+	ePMT_J_SAFE1					= 6006,		// CH_safe1
+	ePMT_J_SAFE2					= 6007,		// CH_safe2
+	ePMT_J_STRIKE					= 6008,		// CH_strike
+	ePMT_J_STRIKE_OUT				= 6009,		// CH_strike_out
+	ePMT_J_WAIT						= 6010,		// CH_wait
+	ePMT_J_L_BALL					= 6012,		// CH_L_ball
+	ePMT_J_L_READY					= 6013,		// CH_L_ready
+	ePMT_J_L_STRIKE					= 6014,		// CH_L_strike
+	ePMT_J_L_STRIKE_OUT				= 6015,		// CH_L_strike_out
+	ePMT_J_L_WAIT					= 6016,		// CH_L_wait
+	ePMT_J_R_READY					= 6017,		// CH_R_ready
+	ePMT_J_R_WAIT					= 6018,		// CH_R_wait
+	ePMT_J_RES_1					= 6019,		// CH_res_1
+
+	// 홈런더비
+	ePMT_P_DERBY_CATCHBALL			= 7000,		// P_homerun_derby_catchball
+	ePMT_P_DERBY_THROW_1			= 7001,		// P_homerun_derby_throw
+	ePMT_P_DERBY_THROW_END			= 7002,		// P_homerun_derby_throw_end
+	ePMT_P_DERBY_WAIT				= 7003,		// P_homerun_derby_wait
+	ePMT_B_DERBY_SWING				= 7005,		// B_homerun_derby_swing
+
+	// 포수 (HD_, 추가)
+	ePMT_C_CATCH10_DE				= 8001,		// HD_catch10_de
+	ePMT_C_CATCH11_DE				= 8002,		// HD_catch11_de
+	ePMT_C_CATCH12_DE				= 8003,		// HD_catch12_de
+	ePMT_C_CATCH13_DE				= 8004,		// HD_catch13_de
+	ePMT_C_CATCH14_DE				= 8005,		// HD_catch14_de
+	ePMT_C_CATCH15_DE				= 8006,		// HD_catch15_de
+	ePMT_C_CATCH16_DE				= 8007,		// HD_catch16_de
+	ePMT_C_CATCH17_DE				= 8008,		// HD_catch17_de
+	ePMT_C_THROW_10					= 8009,		// HD_throw_10
+	ePMT_C_THROW_11					= 8010,		// HD_throw_11
+	ePMT_C_THROW_12					= 8011,		// HD_throw_12
+	ePMT_C_THROW_15					= 8012,		// HD_throw_15
+	ePMT_C_THROW_16					= 8013,		// HD_throw_16
+	ePMT_C_THROW_17					= 8014,		// HD_throw_17
+	ePMT_C_RETURN_15				= 8015,		// HD_return_15
+	ePMT_C_RETURN_16				= 8016,		// HD_return_16
+	ePMT_C_RETURN_17				= 8017,		// HD_return_17
+	ePMT_C_NOTOUT_1_AC				= 8018,		// HD_notout_1_ac
+	ePMT_C_NOTOUT_1_DE				= 8019,		// HD_notout_1_de
+	ePMT_C_NOTOUT_2_AC				= 8020,		// HD_notout_2_ac
+	ePMT_C_NOTOUT_2_DE				= 8021,		// HD_notout_2_de
+}
