@@ -1,0 +1,118 @@
+// Stand-in for NGUI's UIWidgetContainer, UIButtonColor and UIButton, with the game's own additions
+// (Text, onClickEx, ClickDelegate, onCommonClickEvent with parameter, OnState, onPress, DefaultClickSound).
+// A click (UICamera.Notify "OnClick") runs the handlers that are set at that moment.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public delegate void ClickDelegate();
+
+public class UIWidgetContainer : MonoBehaviour
+{
+}
+
+public class UIButtonColor : UIWidgetContainer
+{
+	public enum State
+	{
+		Normal,
+		Pressed,
+		Disabled,
+	}
+}
+
+public class UIButton : UIButtonColor
+{
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public UIEventListener.VoidDelegate onClickEx;
+	public ClickDelegate ClickDelegate;
+	public Action<object> onCommonClickEvent;
+	public object parameter;
+	public Action<State> OnState;
+	public Action<bool> onPress;
+
+	// The sound the game plays for this button; sound keeps state only here.
+	public Enum DefaultClickSound;
+
+	public string hoverSprite;
+	public string pressedSprite;
+	public string disabledSprite;
+
+	string mNormalSprite;
+	string mText;
+	bool mIsEnabled = true;
+	State mState = State.Normal;
+
+	public bool isEnabled
+	{
+		get { return mIsEnabled && enabled; }
+		set
+		{
+			mIsEnabled = value;
+			SetState(value ? State.Normal : State.Disabled);
+		}
+	}
+
+	public string normalSprite
+	{
+		get { return mNormalSprite; }
+		set
+		{
+			mNormalSprite = value;
+			if (mState == State.Normal) SetSprite(value);
+		}
+	}
+
+	// The caption, shown by the button's label.
+	public string Text
+	{
+		get { return mText; }
+		set
+		{
+			mText = value;
+			UILabel[] labels = GetComponentsInChildren<UILabel>();
+			if (labels.Length > 0) labels[0].text = value;
+		}
+	}
+
+	public void SetChangeDefaultSprite(string spriteName)
+	{
+		mNormalSprite = spriteName;
+		SetSprite(spriteName);
+	}
+
+	void OnPress(bool isPressed)
+	{
+		if (!isEnabled) return;
+		SetState(isPressed ? State.Pressed : State.Normal);
+		if (onPress != null) onPress(isPressed);
+	}
+
+	void OnClick()
+	{
+		if (!isEnabled) return;
+		UIEventListener.VoidDelegate clickEx = onClickEx;
+		ClickDelegate click = ClickDelegate;
+		Action<object> common = onCommonClickEvent;
+		object param = parameter;
+		EventDelegate.Execute(onClick);
+		if (clickEx != null) clickEx(gameObject);
+		if (click != null) click();
+		if (common != null) common(param);
+	}
+
+	void SetState(State state)
+	{
+		mState = state;
+		string sprite = state == State.Pressed ? pressedSprite : state == State.Disabled ? disabledSprite : mNormalSprite;
+		if (!string.IsNullOrEmpty(sprite)) SetSprite(sprite);
+		if (OnState != null) OnState(state);
+	}
+
+	// The sprite on the button's own object shows its state.
+	void SetSprite(string spriteName)
+	{
+		UISprite sprite = NGUITools.Has<UISprite>(gameObject);
+		if (sprite != null) sprite.spriteName = spriteName;
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for NGUI's UIDragScrollView: a list entry that drags its scroll view. There is no dragging
+// here; it keeps the game's own m_Index, the id of the entry.
+using UnityEngine;
+
+public class UIDragScrollView : MonoBehaviour
+{
+	public int m_Index;
+}
