@@ -1,0 +1,6 @@
+/// <summary>
+/// One element of a play scene's UI, as HDLSceneUI lists them.
+/// </summary>
+public class GameUIElement
+{
+}

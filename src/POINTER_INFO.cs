@@ -1,0 +1,6 @@
+/// <summary>
+/// The pointer that raised a UI event, handed to MonoBehaviourExtend.OnUIEvent.
+/// </summary>
+public class POINTER_INFO
+{
+}
