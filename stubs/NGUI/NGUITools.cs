@@ -51,6 +51,11 @@ public static class NGUITools
 		return go != null && go.activeInHierarchy;
 	}
 
+	internal static float Clamp01(float value)
+	{
+		return value < 0f ? 0f : value > 1f ? 1f : value;
+	}
+
 	// GetComponent without adding: blank placeholders add a missing component on GetComponent.
 	internal static T Has<T>(GameObject go) where T : Component
 	{

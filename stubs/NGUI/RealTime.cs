@@ -5,6 +5,6 @@ public class RealTime : MonoBehaviour
 {
 	public static float deltaTime
 	{
-		get { return Time.unscaledDeltaTime; }
+		get { return Time.FrameStep; }
 	}
 }

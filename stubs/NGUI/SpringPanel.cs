@@ -19,9 +19,10 @@ public class SpringPanel : MonoBehaviour
 	void Update()
 	{
 		Vector3 before = transform.localPosition;
-		float t = Mathf.Clamp01(strength * Time.deltaTime);
+		float t = NGUITools.Clamp01(strength * Time.deltaTime);
 		Vector3 after = before + (target - before) * t;
-		if ((target - after).sqrMagnitude < 0.0001f)
+		Vector3 left = target - after;
+		if (left.x * left.x + left.y * left.y + left.z * left.z < 0.0001f)
 		{
 			after = target;
 			enabled = false;

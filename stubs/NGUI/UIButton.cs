@@ -1,11 +1,11 @@
 // Stand-in for NGUI's UIWidgetContainer, UIButtonColor and UIButton, with the game's own additions
 // (Text, onClickEx, ClickDelegate, onCommonClickEvent with parameter, OnState, onPress, DefaultClickSound).
-// A click (UICamera.Notify "OnClick") runs the handlers that are set at that moment.
+// A click (UICamera.Notify "OnClick") runs the handlers that are set at that moment. ClickDelegate holds
+// the game's own ClickDelegate (a void() delegate declared in src/, which stubs/ cannot name), so it is
+// kept as a Delegate and called without arguments.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-
-public delegate void ClickDelegate();
 
 public class UIWidgetContainer : MonoBehaviour
 {
@@ -25,7 +25,7 @@ public class UIButton : UIButtonColor
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	public UIEventListener.VoidDelegate onClickEx;
-	public ClickDelegate ClickDelegate;
+	public Delegate ClickDelegate;
 	public Action<object> onCommonClickEvent;
 	public object parameter;
 	public Action<State> OnState;
@@ -92,12 +92,12 @@ public class UIButton : UIButtonColor
 	{
 		if (!isEnabled) return;
 		UIEventListener.VoidDelegate clickEx = onClickEx;
-		ClickDelegate click = ClickDelegate;
+		Delegate click = ClickDelegate;
 		Action<object> common = onCommonClickEvent;
 		object param = parameter;
 		EventDelegate.Execute(onClick);
 		if (clickEx != null) clickEx(gameObject);
-		if (click != null) click();
+		if (click != null) click.DynamicInvoke();
 		if (common != null) common(param);
 	}
 

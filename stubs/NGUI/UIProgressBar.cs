@@ -8,7 +8,7 @@ public class UIProgressBar : UIWidgetContainer
 	public float value
 	{
 		get { return mValue; }
-		set { mValue = Mathf.Clamp01(value); }
+		set { mValue = NGUITools.Clamp01(value); }
 	}
 }
 

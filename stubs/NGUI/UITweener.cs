@@ -31,7 +31,7 @@ public abstract class UITweener : MonoBehaviour
 	public float tweenFactor
 	{
 		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
+		set { mFactor = NGUITools.Clamp01(value); }
 	}
 
 	void Awake()
@@ -44,7 +44,7 @@ public abstract class UITweener : MonoBehaviour
 		float step = duration > 0f ? Time.deltaTime / duration : 1f;
 		mFactor += step * mDirection;
 		bool finished = mDirection > 0f ? mFactor >= 1f : mFactor <= 0f;
-		mFactor = Mathf.Clamp01(mFactor);
+		mFactor = NGUITools.Clamp01(mFactor);
 		Sample(mFactor);
 		if (!finished) return;
 		enabled = false;
