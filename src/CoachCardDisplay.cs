@@ -8,7 +8,10 @@ using UnityEngine;
 /// </summary>
 public class CoachCardDisplay : MonoBehaviour
 {
-	public GameObject	m_RootObj;
+	public GameObject	m_RootObj
+	{
+		get { return this.gameObject; }
+	}
 
 	// 앞면, 뒷면.
 	public GameObject	m_Front;
@@ -25,11 +28,6 @@ public class CoachCardDisplay : MonoBehaviour
 
 	int					m_ItemID;
 	bool				m_bBack;
-
-	void Awake()
-	{
-		m_RootObj = this.gameObject;
-	}
 
 	public void SetActive(bool bActive)
 	{

@@ -8,7 +8,10 @@ using UnityEngine;
 /// </summary>
 public class PlayerCardDisplay : MonoBehaviour
 {
-	public GameObject	m_RootObj;
+	public GameObject	m_RootObj
+	{
+		get { return this.gameObject; }
+	}
 
 	// 앞면, 뒷면.
 	public GameObject	m_Front;
@@ -36,11 +39,6 @@ public class PlayerCardDisplay : MonoBehaviour
 
 	bool				m_bBack;
 	bool				m_bTurnLock;
-
-	void Awake()
-	{
-		m_RootObj = this.gameObject;
-	}
 
 	public bool active
 	{

@@ -8,7 +8,10 @@ using UnityEngine;
 /// </summary>
 public class StaffCardDisplay : MonoBehaviour
 {
-	public GameObject	m_RootObj;
+	public GameObject	m_RootObj
+	{
+		get { return this.gameObject; }
+	}
 
 	// 앞면, 뒷면.
 	public GameObject	m_Front;
@@ -28,11 +31,6 @@ public class StaffCardDisplay : MonoBehaviour
 	STAFFCARD_KIND		m_eKind = STAFFCARD_KIND.NONE;
 	bool				m_bBack;
 	Action				m_ClickDelegate;
-
-	void Awake()
-	{
-		m_RootObj = this.gameObject;
-	}
 
 	public void SetActive(bool bActive)
 	{

@@ -30,6 +30,7 @@ public class UIScrollView : MonoBehaviour
 
 	void Awake()
 	{
+		mStarted = false;
 		Remember();
 	}
 
