@@ -40,7 +40,8 @@ public class UIButton : UIButtonColor
 
 	string mNormalSprite;
 	string mText;
-	bool mIsEnabled = true;
+	// Off when a script disables the button: NGUI then turns its collider off, so no touch reaches the object.
+	internal bool mIsEnabled = true;
 	State mState = State.Normal;
 
 	public bool isEnabled

@@ -12,7 +12,7 @@ public class UICamera : MonoBehaviour
 		UIButton[] buttons = go.GetComponents<UIButton>();
 		for (int i = 0; i < buttons.Length; i++)
 		{
-			if (!buttons[i].isEnabled) return;
+			if (!buttons[i].mIsEnabled) return;
 		}
 		UIToggle[] toggles = go.GetComponents<UIToggle>();
 		for (int i = 0; i < toggles.Length; i++)
