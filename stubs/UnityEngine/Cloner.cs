@@ -88,7 +88,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Engine and stand-in components keep all their state; game scripts keep their serialized fields, as Unity does.
+		// Engine and stand-in components keep all their state but delegates; game scripts keep their serialized fields, as Unity does.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type type = from.GetType(); type != typeof(Component) && type != null; type = type.BaseType)
@@ -96,7 +96,8 @@ namespace UnityEngine
 				bool engineType = type.Assembly == typeof(Cloner).Assembly;
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.Name == "m_Awoken" || f.Name == "m_Started" || !(engineType || Engine.Serialized(f)))
+					if (f.IsInitOnly || f.Name == "m_Awoken" || f.Name == "m_Started" || typeof(Delegate).IsAssignableFrom(f.FieldType)
+						|| !(engineType || Engine.Serialized(f)))
 					{
 						continue;
 					}
