@@ -526,18 +526,41 @@ namespace UnityEngine
 			Type found;
 			if (!s_Types.TryGetValue(name, out found))
 			{
-				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+				found = Search(name);
+				if (found == null)
 				{
-					Type t = asm.GetType(name, false);
-					if (t != null)
+					// The game's scripts may not be loaded yet: load what the loaded assemblies reference.
+					foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 					{
-						found = t;
-						break;
+						foreach (AssemblyName reference in asm.GetReferencedAssemblies())
+						{
+							try
+							{
+								Assembly.Load(reference);
+							}
+							catch (Exception)
+							{
+							}
+						}
 					}
+					found = Search(name);
 				}
 				s_Types[name] = found;
 			}
 			return found;
+		}
+
+		static Type Search(string name)
+		{
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = asm.GetType(name, false);
+				if (t != null)
+				{
+					return t;
+				}
+			}
+			return null;
 		}
 
 		// ---- placeholders ----

@@ -129,7 +129,13 @@ namespace UnityEngine
 
 		public Component AddComponent(string className)
 		{
-			return AddComponent(Engine.FindType(className));
+			Type type = Engine.FindType(className);
+			if (type == null)
+			{
+				Debug.LogError("Can't add script behaviour " + className + ": no such script");
+				return null;
+			}
+			return AddComponent(type);
 		}
 
 		Component Find(Type type)

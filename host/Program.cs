@@ -1,0 +1,44 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+// The player's input, one command a line on standard input:
+//   click <object path>   an NGUI click on that object (paths as `tree` prints them)
+//   wait <seconds>        runs the game for that long (game time)
+//   tree                  prints the active objects with their labels' texts (the host's display)
+//   quit
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Player.Start();
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			int space = line.IndexOf(' ');
+			string command = space < 0 ? line : line.Substring(0, space);
+			string argument = space < 0 ? "" : line.Substring(space + 1).Trim();
+			switch (command)
+			{
+			case "click":
+				Console.WriteLine(Player.Click(argument) ? "clicked " + argument : "no active object " + argument);
+				break;
+			case "wait":
+				Player.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
+				break;
+			case "tree":
+				Console.Write(Player.Tree());
+				break;
+			case "quit":
+				return 0;
+			case "":
+				break;
+			default:
+				Console.WriteLine("commands: click <object path> | wait <seconds> | tree | quit");
+				break;
+			}
+		}
+		return 0;
+	}
+}
