@@ -1,0 +1,149 @@
+using UnityEngine;
+
+/// <summary>
+/// The two on-screen sticks of the match scene. The left stick aims (the contact box when batting,
+/// the pitch when pitching) and its thumb follows the touch; the right stick is the action button,
+/// showing what it does in the current phase: swing, throw or skip. With auto contact the batter
+/// does not aim, so the left stick stays hidden while batting. The home run derby has no left stick.
+/// </summary>
+public class HDLStickUI
+{
+	private const float cfThumbRadius = 60.0f;
+
+	private GameObject	m_LStick;
+	private GameObject	m_LStickThumb;
+	private GameObject	m_RStick;
+	private GameObject	m_RStickSwing;
+	private GameObject	m_RStickThrow;
+	private GameObject	m_RStickSkip;
+	private UILabel		m_RStickLabel;
+
+	private bool		m_bHomeRunDerby	= false;
+	private bool		m_bAutoContact	= false;
+	private bool		m_bPress		= false;
+	private Vector3		m_v3PressPos	= Vector3.zero;
+
+	public void Initialize(bool bHomeRunDerby)
+	{
+		m_bHomeRunDerby = bHomeRunDerby;
+
+		m_LStick		= GameObject.Find("LStick");
+		m_LStickThumb	= m_LStick.transform.FindChild("Thumb").gameObject;
+
+		m_RStick		= GameObject.Find("RStick");
+		m_RStickSwing	= m_RStick.transform.FindChild("Swing").gameObject;
+		m_RStickThrow	= m_RStick.transform.FindChild("Throw").gameObject;
+		m_RStickSkip	= m_RStick.transform.FindChild("Skip").gameObject;
+		m_RStickLabel	= m_RStick.transform.FindChild("Label").GetComponent<UILabel>();
+
+		OnExit();
+	}
+
+	public void SetAutnContact(bool bAuto)
+	{
+		m_bAutoContact = bAuto;
+	}
+
+	public void Update()
+	{
+		if (m_LStick.activeSelf == false)
+			return;
+
+		if (Input.GetMouseButton(0))
+		{
+			if (m_bPress == false)
+			{
+				m_bPress = true;
+				m_v3PressPos = Input.mousePosition;
+			}
+			Vector3 v3Move = Input.mousePosition - m_v3PressPos;
+			if (v3Move.magnitude > cfThumbRadius)
+				v3Move = v3Move.normalized * cfThumbRadius;
+			m_LStickThumb.transform.localPosition = v3Move;
+		}
+		else if (m_bPress)
+		{
+			CancelStick();
+		}
+	}
+
+	public void CancelStick()
+	{
+		m_bPress = false;
+		m_LStickThumb.transform.localPosition = Vector3.zero;
+	}
+
+	public void ShowBatterReadyUI()
+	{
+		ShowLStick(m_bAutoContact == false);
+		ShowRStick(m_RStickSwing);
+	}
+
+	public void ShowSwingUI()
+	{
+		ShowLStick(m_bAutoContact == false);
+		ShowRStick(m_RStickSwing);
+	}
+
+	public void ShowPitcherReadyUI()
+	{
+		ShowLStick(true);
+		ShowRStick(m_RStickThrow);
+	}
+
+	public void ShowThrowTimingUI()
+	{
+		ShowRStick(m_RStickThrow);
+	}
+
+	public void ShowControlWaitUI()
+	{
+		ShowRStick(m_RStickThrow);
+	}
+
+	public void ShowSkipUI()
+	{
+		ShowRStick(m_RStickSkip);
+	}
+
+	public void SetRStickText(int stringID)
+	{
+		m_RStickLabel.text = BCommonStringTBL.GetStringG((uint)stringID);
+	}
+
+	public void LStickHide()
+	{
+		CancelStick();
+		m_LStick.SetActive(false);
+	}
+
+	public void RStickHide()
+	{
+		m_RStick.SetActive(false);
+	}
+
+	public void OnExit()
+	{
+		LStickHide();
+		RStickHide();
+	}
+
+	private void ShowLStick(bool bShow)
+	{
+		if (bShow == false || m_bHomeRunDerby)
+		{
+			LStickHide();
+			return;
+		}
+		m_LStick.SetActive(true);
+	}
+
+	private void ShowRStick(GameObject mode)
+	{
+		m_RStick.SetActive(true);
+		m_RStickSwing.SetActive(mode == m_RStickSwing);
+		m_RStickThrow.SetActive(mode == m_RStickThrow);
+		m_RStickSkip.SetActive(mode == m_RStickSkip);
+		m_RStickLabel.text = string.Empty;
+	}
+}
