@@ -51,17 +51,17 @@ public class AllStar_Select : MonoBehaviour {
 			}
 		}	
 		
-		AllStar_CardListItem cardItem;
+		HRDerby_CardListItem cardItem;
 		
 		//스타팅 플레이어 만들기
 		for(int i =0; i < 9; ++i)
 		{
-			cardItem = ICreate.Create<AllStar_CardListItem>( BatterGrid.gameObject,"UI/AllStar/AllStar_CardListItem" );
+			cardItem = ICreate.Create<HRDerby_CardListItem>( BatterGrid.gameObject,"UI/AllStar/HRDerby_CardListItem" );
 			cardItem.OnEnter(Singlton<AllStarManager>.I.m_StartingBatterList[(int)type,i] , 0 );
 		}
 		
 		//스타팅 피처
-		cardItem = ICreate.Create<AllStar_CardListItem>( PitcherGrid.gameObject,"UI/AllStar/AllStar_CardListItem" );
+		cardItem = ICreate.Create<HRDerby_CardListItem>( PitcherGrid.gameObject,"UI/AllStar/HRDerby_CardListItem" );
 		// The starting pitcher gets -1 as its slot argument, while relievers get 0..5 and batters
 		// all get 0.
 		cardItem.OnEnter(Singlton<AllStarManager>.I.m_StartingPitcherList[(int)type] , -1 );
@@ -69,7 +69,7 @@ public class AllStar_Select : MonoBehaviour {
 		//릴리프 피처 6명
 		for( int i  = 0; i < 6; ++i )
 		{
-			cardItem = ICreate.Create<AllStar_CardListItem>( PitcherGrid.gameObject,"UI/AllStar/AllStar_CardListItem" );
+			cardItem = ICreate.Create<HRDerby_CardListItem>( PitcherGrid.gameObject,"UI/AllStar/HRDerby_CardListItem" );
 			cardItem.OnEnter(Singlton<AllStarManager>.I.m_SubPitcherList[(int)type,i] , i );	
 		}
 	}
@@ -123,18 +123,18 @@ public class AllStar_Select : MonoBehaviour {
 	{
 		AllOkBtn.gameObject.SetActive(false);
 		
-		// Every child of both grids must carry AllStar_CardListItem, or GetComponent returns null
+		// Every child of both grids must carry HRDerby_CardListItem, or GetComponent returns null
 		// and ShowCard throws.
 		for( int i = 0; i < PitcherGrid.transform.childCount; ++i )
 		{
 			Transform item = PitcherGrid.GetChild(i);
-			item.GetComponent<AllStar_CardListItem>().ShowCard();
+			item.GetComponent<HRDerby_CardListItem>().ShowCard();
 		}
 		
 		for( int i = 0; i < BatterGrid.transform.childCount; ++i )
 		{
 			Transform item = BatterGrid.GetChild(i);
-			item.GetComponent<AllStar_CardListItem>().ShowCard();
+			item.GetComponent<HRDerby_CardListItem>().ShowCard();
 		}
 	}
 }
