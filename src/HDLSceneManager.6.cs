@@ -916,6 +916,55 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		NETMANAGER.Write.SerializeEnd();
 	}
 
+	/// <summary>
+	/// Claims the reward of the finished attack or defence tutorial. The tutorial goes as its own
+	/// bit (attack 1, defence 2), as in the team management and shop scenes.
+	/// </summary>
+	public void _REQ_TUTORIAL()
+	{
+		GameUI.ActiveLoadingUI(true, string.Empty);
+
+		short nScenarioValue = 0;
+		switch (Singlton<TutoManager>.I.GetTutoType())
+		{
+		case eTutoType.ATTACK:
+			nScenarioValue = 0x01;
+			break;
+
+		case eTutoType.DEFENCE:
+			nScenarioValue = 0x02;
+			break;
+		}
+
+		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_TUTORIAL_COMPLETE);
+		NETMANAGER.Write.Serialize(nScenarioValue);
+		NETMANAGER.Write.SerializeEnd();
+	}
+
+	/// <summary>
+	/// Reply: result byte, then the reward mask (Int16), both read whatever the result.
+	/// </summary>
+	void OnReceiveServer_REQ_TUTORIAL()
+	{
+		byte nResult = NETMANAGER.Read.ReadByte();
+		short nScenario = NETMANAGER.Read.ReadInt16();
+
+		if (nResult == (byte)0)
+		{
+			Singlton<TutoManager>.I.InitReward(nScenario);
+		}
+		else
+		{
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(1090501), BCommonStringTBL.GetStringG(220508), true, OnTutoErrorBack));
+		}
+		GameUI.ActiveLoadingUI(false, string.Empty);
+	}
+
+	public void OnTutoErrorBack(GameObject go)
+	{
+		OnClick_Rward();
+	}
+
 	void BallResult_Batter()
 	{
 		m_MainUI.AddPitchingZone(true);
