@@ -1,4 +1,3 @@
-using RKUtils;
 
 /// <summary>
 /// Saves the current online battle as one version integer plus one blob in row 1 of its table.
@@ -27,9 +26,9 @@ public class BattleModeDataDB : SQLInterface
 		// values in.
 		nSQLSchema.m_TableName = GetTableName();
 		// Version
-		nSQLSchema.AddColumn("Version", (int)ESQLType.SQL_INTEGER);
+		nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
 		// SaveData
-		nSQLSchema.AddColumn("SaveData", (int)ESQLType.SQL_BLOB);
+		nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
 	}
 
 	//==================================================================================

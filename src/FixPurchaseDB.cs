@@ -1,4 +1,3 @@
-using RKUtils;
 
 /// <summary>
 /// Stores the fixed-purchase day as a single length-prefixed string inside the blob of row 1.
@@ -25,9 +24,9 @@ public class FixPurchaseDB : SQLInterface
         // row id.
         nSQLSchema.m_TableName = GetTableName();
         //	Version
-        nSQLSchema.AddColumn("Version", (int)ESQLType.SQL_INTEGER);
+        nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
         // SaveData
-        nSQLSchema.AddColumn("SaveData", (int)ESQLType.SQL_BLOB);
+        nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
     }
 
     //==================================================================================

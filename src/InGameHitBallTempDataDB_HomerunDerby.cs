@@ -25,8 +25,8 @@ public class InGameHitBallTempDataDB_HomerunDerby : SQLInterface
 	{
 		nSQLSchema = new SQLSchema();
 		nSQLSchema.m_TableName = GetTableName();
-		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
-		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)

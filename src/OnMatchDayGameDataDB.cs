@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using Sqlite;
 
 // 온라인매치데이 경기 Data Save / Load
 public class OnMatchDayGameDataDB : SQLInterface
@@ -42,8 +41,8 @@ public class OnMatchDayGameDataDB : SQLInterface
 
         nSQLSchema.m_TableName = GetTableName();
 
-        nSQLSchema.AddColumn("Version", (int)SQLColumnType.INTEGER);
-        nSQLSchema.AddColumn("SaveData", (int)SQLColumnType.BLOB);
+        nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
+        nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
     }
 
     /// <summary>
