@@ -1,0 +1,81 @@
+// Game server stand-in: the accounts it keeps in memory while it runs, one per platform VID, with what the client
+// told it (team, name, country, rating, scene) and what the answers are made from.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	sealed class Account
+	{
+		// What a new account starts with; inventory sizes as the client's own default team (50 slots).
+		const int StartPoint = 10000;
+		const int StartCash = 100;
+		const byte StartInvenCount = 50;
+		const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
+
+		static readonly List<Account> s_Accounts = new List<Account>();
+
+		public readonly int GameIndex;
+		public readonly string Vid;
+		public readonly DateTime Created = DateTime.Today;
+		public string Uid;
+		public string Did;
+		public string FacebookId = string.Empty;
+		public byte LoginType;
+		public string TeamName = string.Empty;
+		public byte TeamUid;
+		public int Country;
+		public int Point = StartPoint;
+		public int Cash = StartCash;
+		public int Mileage;
+		public int FriendPoint;
+		public byte BatterInvenCount = StartInvenCount;
+		public byte PitcherInvenCount = StartInvenCount;
+		public byte UniformInvenCount = StartInvenCount;
+		public byte CouponInvenCount = StartInvenCount;
+		public byte NormalInvenCount = StartInvenCount;
+		public byte CoachInvenCount = StartInvenCount;
+		public byte TeamRating;
+		public byte GameScene;
+		public List<Card> Cards = new List<Card>();
+		public readonly List<DateTime> AttendedDays = new List<DateTime>();
+
+		Account(string vid)
+		{
+			Vid = vid;
+			GameIndex = s_Accounts.Count + 1;
+		}
+
+		public static Account Find(string vid)
+		{
+			return s_Accounts.FirstOrDefault(a => a.Vid == vid);
+		}
+
+		public static Account Find(int gameIndex)
+		{
+			return s_Accounts.FirstOrDefault(a => a.GameIndex == gameIndex);
+		}
+
+		public static bool NameTaken(string teamName)
+		{
+			return s_Accounts.Any(a => a.TeamName == teamName);
+		}
+
+		public static Account Create(string vid)
+		{
+			Account account = new Account(vid);
+			s_Accounts.Add(account);
+			return account;
+		}
+
+		public bool HasTeam { get { return TeamUid != 0; } }
+
+		// USER_ACCTENDANCE_TYPE: eUAT_NEW (1) during the welcome days from creation, then eUAT_NORMAL (0).
+		public byte AttendanceType { get { return (byte)(WelcomeDay <= WelcomeDays ? 1 : 0); } }
+
+		public int WelcomeDay { get { return (DateTime.Today - Created).Days + 1; } }
+
+		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
+	}
+}

@@ -1,0 +1,341 @@
+// Game server stand-in: one handler per request the boot and the main menu's entry send. Each reads the request as
+// the client wrote it and answers with the fields the client's handler reads, in that order (the handler is named
+// above each). Requests it does not know get no answer and a line on the console.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+
+namespace GameServer
+{
+	static class Handlers
+	{
+		const string Address = "127.0.0.1";
+
+		static readonly object s_Gate = new object();
+
+		static readonly Dictionary<Protocol, Action<Connection, PacketIn>> s_Handlers = new Dictionary<Protocol, Action<Connection, PacketIn>>
+		{
+			{ Protocol.HEART_BEAT, HeartBeat },
+			{ Protocol.R_USER_CONNECT, UserConnect },
+			{ Protocol.R_GAMEACCOUNT_LOGIN, GameAccountLogin },
+			{ Protocol.R_GAMEACCOUNT_RECONNECT, GameAccountReconnect },
+			{ Protocol.R_GAMEACCOUNT_VALIDTEAMNAME, GameAccountValidTeamName },
+			{ Protocol.R_GAMEACCOUNT_CREATE, GameAccountCreate },
+			{ Protocol.R_GAMEACCOUNT_TEAM_UPDATE, GameAccountTeamUpdate },
+			{ Protocol.R_GAMEACCOUNT_BASEINFO, GameAccountBaseInfo },
+			{ Protocol.N_GAME_SCENE, GameScene },
+			{ Protocol.N_TEAMINFO_TEAMRATING, TeamRating },
+			{ Protocol.R_GAMEMODE_INFO, GameModeInfo },
+			{ Protocol.R_COLLECTION_LIST, CollectionList },
+			{ Protocol.R_SHOP_PRODUCT_LIST, ShopProductList },
+			{ Protocol.R_FIXED_MONTHLY_GIFT_LIST, FixedMonthlyGiftList },
+			{ Protocol.R_STARPACKAGE_LIST, StarPackageList },
+			{ Protocol.R_XIGNCODE_COOKIE_CHECK, XigncodeCookieCheck },
+			{ Protocol.R_GAMEACCOUNT_ATTENDANCE, GameAccountAttendance },
+			{ Protocol.R_GAMEACCOUNT_ATTENDANCE_EX, GameAccountAttendanceEx },
+			{ Protocol.R_GAMEACCOUNT_COUNTRY_UPDATE, GameAccountCountryUpdate },
+		};
+
+		public static void Handle(Connection c, Protocol type, PacketIn p)
+		{
+			Action<Connection, PacketIn> handler;
+			if (!s_Handlers.TryGetValue(type, out handler))
+			{
+				Console.WriteLine("[{0}] no answer: protocol {1}", c.ConIndex, (ushort)type);
+				return;
+			}
+			if (type != Protocol.HEART_BEAT)
+			{
+				Console.WriteLine("[{0}] {1}", c.ConIndex, type);
+			}
+			lock (s_Gate)
+			{
+				try
+				{
+					handler(c, p);
+				}
+				catch (EndOfStreamException)
+				{
+					Console.WriteLine("[{0}] {1}: request shorter than expected, no answer", c.ConIndex, type);
+				}
+			}
+		}
+
+		// s_NetManager._HEART_BEAT: seconds since the client started. Nothing answers it.
+		static void HeartBeat(Connection c, PacketIn p)
+		{
+			p.Int();
+		}
+
+		// s_NetManager.OnConnect sends (cheat flag, 0, "", 0); onUserConnect reads result, binary address, address,
+		// port, reserved, and on result 0 reconnects to the game server named: this same program.
+		static void UserConnect(Connection c, PacketIn p)
+		{
+			uint ip = BitConverter.ToUInt32(IPAddress.Parse(Address).GetAddressBytes(), 0);
+			c.Send(Protocol.A_USER_CONNECT, new PacketOut().Byte(0).UInt(ip).Str(Address).UShort((ushort)c.Port).UShort(0));
+		}
+
+		// LogoSceneManager._REQ_GAMEACCOUNT_LOGIN (AES): Hive UID, VID, device id, table version.
+		// LogoSceneManager.onGameAccountLogin: 2 is a new user (team data cleared, then team creation); 0 an account
+		// with a team (then BASEINFO), 1 one without (team creation), both followed by the account fields.
+		static void GameAccountLogin(Connection c, PacketIn p)
+		{
+			p.Str();
+			Account a = Account.Find(p.Str());
+			if (a == null)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_LOGIN, new PacketOut().Byte(2));
+				return;
+			}
+			c.Account = a;
+			c.Send(Protocol.A_GAMEACCOUNT_LOGIN, new PacketOut().Byte((byte)(a.HasTeam ? 0 : 1)).Int(a.GameIndex).Str(a.TeamName)
+				.Byte(a.LoginType).Byte((byte)(a.FacebookId.Length > 0 ? 1 : 0)).Int(a.Country)
+				.Int(a.Point).Int(a.Cash).Int(a.Mileage).Int(a.FriendPoint)
+				.Byte(a.BatterInvenCount).Byte(a.PitcherInvenCount).Byte(0).Byte(a.UniformInvenCount)
+				.Byte(a.CouponInvenCount).Byte(a.NormalInvenCount).Byte(a.CoachInvenCount).Byte(0)
+				// No anti-cheat here, so no Xigncode cookie: the client then sends no cookie check.
+				.StrA(string.Empty));
+		}
+
+		// s_NetManager._REQ_GAMEACCOUNT_RECONNECT: connection index, game index, VID. onGameAccountReconnect: 0
+		// resumes the session, anything else sends the client back to a fresh login.
+		static void GameAccountReconnect(Connection c, PacketIn p)
+		{
+			p.UInt();
+			Account a = Account.Find((int)p.UInt());
+			bool known = a != null && a.Vid == p.Str();
+			if (known)
+			{
+				c.Account = a;
+			}
+			c.Send(Protocol.A_GAMEACCOUNT_RECONNECT, new PacketOut().Byte((byte)(known ? 0 : 1)));
+		}
+
+		// TeamCreateSceneManager.REQ_GAMEACCOUNT_VALIDTEAMNAME: the name. onGameAccountValidTeamName: 0 free,
+		// 1 taken.
+		static void GameAccountValidTeamName(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_GAMEACCOUNT_VALIDTEAMNAME, new PacketOut().Byte((byte)(Account.NameTaken(p.Str()) ? 1 : 0)));
+		}
+
+		// TeamCreateSceneManager.REQ_GAMEACCOUNT_CREATE (AES): name, Hive UID, VID, device id, Facebook id, team,
+		// country, login type, table version. onGameAccountCreate: 0 with the new account's fields; 5 the account
+		// already has a team, 99 the name can't be used, 4 the team's first cards can't be made. The client then
+		// waits for the account's base and play info, which follow as they do after a login.
+		static void GameAccountCreate(Connection c, PacketIn p)
+		{
+			string name = p.Str();
+			string uid = p.Str();
+			string vid = p.Str();
+			string did = p.Str();
+			string facebookId = p.Str();
+			byte team = p.Byte();
+			int country = p.Int();
+			byte loginType = p.Byte();
+			Account a = Account.Find(vid);
+			List<Card> cards = Tables.NewTeamCards(team);
+			byte result = (byte)(a != null && a.HasTeam ? 5 : Account.NameTaken(name) ? 99 : cards == null ? 4 : 0);
+			if (result != 0)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_CREATE, new PacketOut().Byte(result));
+				return;
+			}
+			a = a ?? Account.Create(vid);
+			a.TeamName = name;
+			a.Uid = uid;
+			a.Did = did;
+			a.FacebookId = facebookId ?? string.Empty;
+			a.TeamUid = team;
+			a.Country = country;
+			a.LoginType = loginType;
+			a.Cards = cards;
+			c.Account = a;
+			c.Send(Protocol.A_GAMEACCOUNT_CREATE, new PacketOut().Byte(0).Int(a.GameIndex).Str(a.TeamName).Byte(a.TeamUid)
+				.Int(a.Country).Int(a.Point).Int(a.Cash).Int(a.Mileage).Int(a.FriendPoint)
+				.Byte(a.BatterInvenCount).Byte(a.PitcherInvenCount).Byte(a.UniformInvenCount).Byte(a.CouponInvenCount)
+				.Byte(a.NormalInvenCount).Byte(a.CoachInvenCount).Byte(0));
+			SendAccountInfo(c, a);
+		}
+
+		// TeamCreateSceneManager.REQ_TEAM_CREATE: the team, for an account that has none. onGameAccountTeamUpdate: 0
+		// and the team, then the client asks for BASEINFO.
+		static void GameAccountTeamUpdate(Connection c, PacketIn p)
+		{
+			byte team = p.Byte();
+			List<Card> cards = Tables.NewTeamCards(team);
+			if (c.Account == null || cards == null)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_TEAM_UPDATE, new PacketOut().Byte(1));
+				return;
+			}
+			c.Account.TeamUid = team;
+			c.Account.Cards = cards;
+			c.Send(Protocol.A_GAMEACCOUNT_TEAM_UPDATE, new PacketOut().Byte(0).Byte(team));
+		}
+
+		// LogoSceneManager._REQ_GAMEACCOUNT_BASEINFO and TeamCreateSceneManager's (XOR): the game index.
+		static void GameAccountBaseInfo(Connection c, PacketIn p)
+		{
+			Account a = Account.Find(p.Int());
+			if (a == null)
+			{
+				Console.WriteLine("[{0}] no such account, no answer", c.ConIndex);
+				return;
+			}
+			c.Account = a;
+			SendAccountInfo(c, a);
+		}
+
+		static void SendAccountInfo(Connection c, Account a)
+		{
+			// LogoSceneManager.onGameAccountBaseInfo (TeamCreateSceneManager.onGameBaseInfo reads the same): team,
+			// name, deck, team points; league total count, level, state, play round, total round, match state;
+			// four trade offers, re-trade, trade value, PAA and SE conditions; four coach trade offers, re-trade and
+			// value; tutorial rewards taken; attendance type; team rank. No deck, league, trade, reward or rank yet.
+			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(0).Int(0)
+				.Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0)
+				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
+				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
+				.Short(0).Byte(a.AttendanceType).Byte(0);
+			c.Send(Protocol.A_GAMEACCOUNT_BASEINFO, baseInfo);
+			// LogoSceneManager.onGameAccountPlayInfo (TeamCreateSceneManager.onGamePlayInfo reads the same): player
+			// cards, staff cards, items, completed basic missions, daily missions.
+			PacketOut playInfo = new PacketOut().Short((short)a.Cards.Count);
+			foreach (Card card in a.Cards)
+			{
+				card.Write(playInfo);
+			}
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0).Byte(0).Byte(0));
+			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
+		}
+
+		// SinglePlayMenuSceneManager._NOTIFY_GAME_SCENE: the game mode the player is in. No answer.
+		static void GameScene(Connection c, PacketIn p)
+		{
+			byte mode = p.Byte();
+			if (c.Account != null)
+			{
+				c.Account.GameScene = mode;
+			}
+		}
+
+		// SinglePlayMenuSceneManager._NOTIFY_TEAMINFO_RATING: the team's average rating. No answer.
+		static void TeamRating(Connection c, PacketIn p)
+		{
+			byte rating = p.Byte();
+			if (c.Account != null)
+			{
+				c.Account.TeamRating = rating;
+			}
+		}
+
+		// SinglePlayMenuSceneManager.onGameModeInfo: seconds to the weekly record reset, to the daily reset, to the
+		// battle season's end and to the FA market's, battle points, match-day AI team, attendance (0 = attended
+		// today), friend requests, eight FA players, two lucky cards. No battle season or FA market runs here.
+		static void GameModeInfo(Connection c, PacketIn p)
+		{
+			DateTime now = DateTime.Now;
+			int daysToMonday = (8 - (int)now.DayOfWeek) % 7;
+			int toWeek = (int)(now.Date.AddDays(daysToMonday == 0 ? 7 : daysToMonday) - now).TotalSeconds;
+			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
+			bool attended = c.Account != null && c.Account.AttendedToday;
+			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(0).Int(0).Int(0).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+			for (int i = 0; i < 8; i++)
+			{
+				answer.Int(0);
+			}
+			c.Send(Protocol.A_GAMEMODE_INFO, answer.Int(0).Int(0));
+		}
+
+		// CollectionInfomationManager._A_CollectionList: completed collections (byte count), collected cards (short
+		// count). None yet.
+		static void CollectionList(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
+		}
+
+		// SinglePlayMenuSceneManager._REQ_SHOPLIST: the shop page, 1 the premium page the main menu asks for.
+		// OnReceiveServer_REQ_SHOPLIST_PREMIUM: the player's purchases, then the products on sale. Nothing is on sale.
+		static void ShopProductList(Connection c, PacketIn p)
+		{
+			byte page = p.Byte();
+			if (page != 1)
+			{
+				Console.WriteLine("[{0}] shop page {1}: no answer", c.ConIndex, page);
+				return;
+			}
+			c.Send(Protocol.A_SHOP_PRIMIUM_PRODUCT_LIST, new PacketOut().Byte(0).Byte(0));
+		}
+
+		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the monthly gifts bought, then the gifts offered. None.
+		static void FixedMonthlyGiftList(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_LIST, new PacketOut().Byte(0).Byte(0));
+		}
+
+		// SinglePlayMenuSceneManager.OnReceiveServer_REQ_STARPACKAGELIST: packages bought, packages on sale; the
+		// new-user, attendance and end-day fields follow only when a list is not empty. Both are empty.
+		static void StarPackageList(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_STARPACKAGE_LIST, new PacketOut().Byte(0).Byte(0));
+		}
+
+		// SinglePlayMenuSceneManager._REQ_XIGNCODE_COOKIE_CHECK: the anti-cheat cookie, sent only when the login gave
+		// one, which this server never does. It has no anti-cheat and checked nothing, so it confirms nothing:
+		// OnXigncodeCookieCheck takes any result but success (0) as a failed check.
+		static void XigncodeCookieCheck(Connection c, PacketIn p)
+		{
+			p.StrA();
+			c.Send(Protocol.A_XIGNCODE_COOKIE_CHECK, new PacketOut().Byte(1));
+		}
+
+		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE. onReceiveAttendance: reward paid (none here),
+		// month, days attended this month.
+		static void GameAccountAttendance(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a == null)
+			{
+				Console.WriteLine("[{0}] not logged in, no answer", c.ConIndex);
+				return;
+			}
+			if (!a.AttendedToday)
+			{
+				a.AttendedDays.Add(DateTime.Today);
+			}
+			DateTime today = DateTime.Today;
+			int days = a.AttendedDays.Count(d => d.Year == today.Year && d.Month == today.Month);
+			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE, new PacketOut().Byte(0).Byte((byte)today.Month).Int(days));
+		}
+
+		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE_EX: the attendance type from BASEINFO (new or
+		// comeback). onGameAccount_AttendanceEX: 0 (success), the type, the day of the welcome attendance.
+		static void GameAccountAttendanceEx(Connection c, PacketIn p)
+		{
+			p.Byte();
+			Account a = c.Account;
+			if (a == null || a.AttendanceType == 0)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE_EX, new PacketOut().Byte(1));
+				return;
+			}
+			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE_EX, new PacketOut().Byte(0).Byte(a.AttendanceType).Byte((byte)a.WelcomeDay));
+		}
+
+		// SinglePlayMenuSceneManager.REQ_CONTRY_UPDATE: the country. OnCountryUpdate: 0 (success), the country.
+		static void GameAccountCountryUpdate(Connection c, PacketIn p)
+		{
+			int country = p.Int();
+			if (c.Account == null)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_COUNTRY_UPDATE, new PacketOut().Byte(1));
+				return;
+			}
+			c.Account.Country = country;
+			c.Send(Protocol.A_GAMEACCOUNT_COUNTRY_UPDATE, new PacketOut().Byte(0).Int(country));
+		}
+	}
+}
