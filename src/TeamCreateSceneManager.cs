@@ -445,6 +445,8 @@ public class TeamCreateSceneManager : MonoBehaviourExtend, INetwork
 		LEVEL_MANAGER.m_GameDataStorage.m_TradeData.m_TradePlayer[3] = NETMANAGER.Read.ReadInt32();
 		LEVEL_MANAGER.m_GameDataStorage.m_TradeData.m_btReTrade = NETMANAGER.Read.ReadByte();
 		LEVEL_MANAGER.m_GameDataStorage.m_TradeData.m_nTradeValue = NETMANAGER.Read.ReadInt32();
+		LEVEL_MANAGER.m_GameDataStorage.m_TradeData.m_PAACondition = NETMANAGER.Read.ReadByte();
+		LEVEL_MANAGER.m_GameDataStorage.m_TradeData.m_SECondition = NETMANAGER.Read.ReadByte();
 
 		LEVEL_MANAGER.m_GameDataStorage.m_CoachTradeData.m_TradePlayer[0] = NETMANAGER.Read.ReadInt32();
 		LEVEL_MANAGER.m_GameDataStorage.m_CoachTradeData.m_TradePlayer[1] = NETMANAGER.Read.ReadInt32();
