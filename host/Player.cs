@@ -119,12 +119,12 @@ public static class Player
 		return names.Length == 1 ? go : go.transform.Find(string.Join("/", names.Skip(1))).gameObject;
 	}
 
-	// Runs the game for that long on its clock. Frames run faster than real time, but each gives the network a
-	// millisecond, so the server's answers arrive within the game's waits.
+	// Runs the game for that long (unscaled game time). Frames run faster than real time, but each gives the
+	// network a millisecond, so the server's answers arrive within the game's waits.
 	public static void Wait(float seconds)
 	{
-		float end = Time.time + seconds;
-		while (Time.time < end && !Engine.QuitRequested)
+		float end = Time.realtimeSinceStartup + seconds;
+		while (Time.realtimeSinceStartup < end && !Engine.QuitRequested)
 		{
 			Engine.Frame();
 			System.Threading.Thread.Sleep(1);

@@ -86,16 +86,14 @@ namespace UnityEngine
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
 
-		// Runs frames for the given time on the game clock.
+		// Runs frames for the given time (unscaled).
 		public static void Run(float seconds)
 		{
-			float end = Time.time + seconds;
-			int guard = 0;
-			do
+			float end = Time.realtimeSinceStartup + seconds;
+			while (Time.realtimeSinceStartup < end && !QuitRequested)
 			{
 				Frame();
 			}
-			while (Time.time < end && !QuitRequested && ++guard < 1000000);
 		}
 
 		public static void ApplicationPause(bool paused)
