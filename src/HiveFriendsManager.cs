@@ -156,8 +156,8 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 			case PROTOCAL_TYPE.A_FRIEND_ACCEPT: Receive_Accept(); break;
 			case PROTOCAL_TYPE.A_FRIEND_DELETE: Receive_Delete(); break;
 			case PROTOCAL_TYPE.A_FRIEND_LINEUP: Receive_LineUp(); break;
-			case PROTOCAL_TYPE.A_FRIEND_POINT_SEND:
-			case PROTOCAL_TYPE.A_FRIEND_POINT_RECV: Receive_Point(); break;
+			case PROTOCAL_TYPE.A_FRIEND_POINT_SEND: Receive_PointSend(); break;
+			case PROTOCAL_TYPE.A_FRIEND_POINT_RECV: Receive_PointRecv(); break;
 			case PROTOCAL_TYPE.A_FRIEND_POINT_ALL_SEND: Receive_PointAll(true); break;
 			case PROTOCAL_TYPE.A_FRIEND_POINT_ALL_RECV: Receive_PointAll(false); break;
 		}
@@ -165,8 +165,10 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 
 	/// <summary>
 	/// One team in a friend reply: game index (Int32), team name (string), team UID (byte), team
-	/// rate (Int32), profile image URL (string) and the relation state (byte; 2 = friends, any
-	/// other value a request not answered yet).
+	/// rate (Int32), profile image URL (string), the relation state (byte; 2 = friends, any other
+	/// value a request not answered yet), the seconds until a point can be sent to it again
+	/// (Int32, 0 = now), whether a point from it waits to be taken (byte) and the seconds left to
+	/// take it (Int32).
 	/// </summary>
 	private BasicFriendInfomation Read_FriendInfo()
 	{
@@ -177,6 +179,9 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 		info.TeamRate = NETMANAGER.Read.ReadInt32();
 		info.ProfileURL = NETMANAGER.Read.ReadString();
 		info.OurSteate = NETMANAGER.Read.ReadByte();
+		info.SendEndTime = DateTime.Now.AddSeconds(NETMANAGER.Read.ReadInt32());
+		info.bReceive = NETMANAGER.Read.ReadByte() > 0;
+		info.ReceiveEndTime = DateTime.Now.AddSeconds(NETMANAGER.Read.ReadInt32());
 		info.bEnable = true;
 		return info;
 	}
@@ -360,10 +365,36 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 	}
 
 	/// <summary>
-	/// Reply layout: result (byte, 0 = done), the game index (Int32) and the player's friendship
+	/// Reply layout: result (byte, 0 = sent), the game index (Int32), the player's friendship
+	/// points after it (Int32) and the seconds until a point can be sent to that friend again
+	/// (Int32).
+	/// </summary>
+	private void Receive_PointSend()
+	{
+		byte btResult = NETMANAGER.Read.ReadByte();
+		int nGameIndex = NETMANAGER.Read.ReadInt32();
+		int nFriendPoint = NETMANAGER.Read.ReadInt32();
+		int nSendTime = NETMANAGER.Read.ReadInt32();
+
+		if (btResult == 0)
+		{
+			BasicFriendInfomation info = Singlton<HiveFriendsSingleton>.I.GetData2GameIndex(FriendGroupType.Relation, nGameIndex);
+			if (info != null)
+				info.SendEndTime = DateTime.Now.AddSeconds(nSendTime);
+			LEVEL_MANAGER.m_GameDataStorage.m_PersonalData.m_FriendPoint = nFriendPoint;
+			m_UI.RefreshFP();
+		}
+		else
+			Control_NetworkException(btResult);
+
+		GameUI.ActiveLoadingUI(false);
+	}
+
+	/// <summary>
+	/// Reply layout: result (byte, 0 = taken), the game index (Int32) and the player's friendship
 	/// points after it (Int32).
 	/// </summary>
-	private void Receive_Point()
+	private void Receive_PointRecv()
 	{
 		byte btResult = NETMANAGER.Read.ReadByte();
 		int nGameIndex = NETMANAGER.Read.ReadInt32();
@@ -371,6 +402,9 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 
 		if (btResult == 0)
 		{
+			BasicFriendInfomation info = Singlton<HiveFriendsSingleton>.I.GetData2GameIndex(FriendGroupType.Relation, nGameIndex);
+			if (info != null)
+				info.bReceive = false;
 			LEVEL_MANAGER.m_GameDataStorage.m_PersonalData.m_FriendPoint = nFriendPoint;
 			m_UI.RefreshFP();
 		}
