@@ -18,7 +18,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend , INetwork
 		// Runners do not move while the ball is dead with an advance type already set, or once the
 		// third out is made. Both checks come before the manager call, so OnEnterUserControlWait
 		// is only entered when a runner actually started moving.
-		if (m_AIPlayerManager.GetAIBallDeadAdvanceType() != GHDEAT.eGHDEAT_None) return;
+		if (m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_BALL_DEAD_ADVANCE_TYPE.eABDAT_NONE) return;
 
 		if (m_OutCount == 3) return;
 
@@ -33,7 +33,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend , INetwork
 	{
 		// 파울타구 일때.. 루상 주자 스탑
 		if (m_AIPlayerManager.GetAIBallStatus() == AI_BALL_STATUS.eABS_FOUL_STATUS) return;
-		if (m_AIPlayerManager.GetAIBallDeadAdvanceType() != GHDEAT.eGHDEAT_None) return;
+		if (m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_BALL_DEAD_ADVANCE_TYPE.eABDAT_NONE) return;
 
 		if (m_OutCount == 3) return;
 
