@@ -16,9 +16,9 @@ public class BPlayerPosition
 {
 	public UInt32    m_UID;
 	/// <summary>
-	/// One slot per PLAYER_POSITION value, indexed by that enum.
+	/// One slot per BPLAYER_POSITION value, indexed by that enum.
 	/// </summary>
-	public Int16[] m_Position = new Int16[(int)PLAYER_POSITION.ePP_COUNT];		
+	public Int16[] m_Position = new Int16[(int)BPLAYER_POSITION.eBPP_MAX];		
 }
 
 
@@ -33,21 +33,20 @@ public class BPlayerCard
 	public  String m_PhotoFileName = String.Empty;
 	public  UInt32    m_HitParamUID         = 0;
 	
-	public  int[]   m_StatCommon    = new int[(int)BPLAYER_STATCOMMON.eBPS_COUNT];
-	public  int[]   m_StatBatter    = new int[(int)BPLAYER_STATBATTER.eBPSB_COUNT];
+	public  int[]   m_StatCommon    = new int[(int)BPLAYER_STATCOMMON.eBPS_MAX];
+	public  int[]   m_StatBatter    = new int[(int)BPLAYER_STATBATTER.eBPSB_MAX];
 	public  uint    m_PitcherControl = 0;
 	public  uint    m_PitcherSpeed = 0;
 	/// <summary>
-	/// Sized two below eBP_COUNT, so the last two BPLAYER_PITCH values have no slot here and
-	/// indexing with them throws.
+	/// One slot per BPLAYER_PITCH value, indexed by that enum.
 	/// </summary>
-	public  int[]   m_PitcherPitch   = new int[(int)BPLAYER_PITCH.eBP_COUNT-2];
-	public  int[]   m_PitchValue = new int[(int)BPLAYER_PITCH.eBP_COUNT - 2];
+	public  int[]   m_PitcherPitch   = new int[(int)BPLAYER_PITCH.eBP_MAX];
+	public  int[]   m_PitchValue = new int[(int)BPLAYER_PITCH.eBP_MAX];
 	public  int     m_MixTryCount = 0;
 	
 
-	public int[]   m_StatCommonByMonth	= new int[(int)BPLAYER_STATCOMMON.eBPS_COUNT];				//월간성적
-	public int[]   m_StatBatterByMonth	= new int[(int)BPLAYER_STATBATTER.eBPSB_COUNT];				//월간성적
+	public int[]   m_StatCommonByMonth	= new int[(int)BPLAYER_STATCOMMON.eBPS_MAX];				//월간성적
+	public int[]   m_StatBatterByMonth	= new int[(int)BPLAYER_STATBATTER.eBPSB_MAX];				//월간성적
 	public int     m_PitcherControlByMonth = 0;
 	public int     m_PitcherSpeedByMonth = 0;
 
@@ -204,11 +203,11 @@ public class BPlayerCardTBL : ClassObject
 			nIndex++;
 			nIndex++;
 			nIndex++;
-			for( int i = 0 ; i < (int)BPLAYER_STATCOMMON.eBPS_COUNT ; i++ )
+			for( int i = 0 ; i < (int)BPLAYER_STATCOMMON.eBPS_MAX ; i++ )
 			{
 				tData.m_StatCommon[i] = int.Parse( split[nIndex++] );
 			}
-			for( int i = 0 ; i < (int)BPLAYER_STATBATTER.eBPSB_COUNT ; i++ )
+			for( int i = 0 ; i < (int)BPLAYER_STATBATTER.eBPSB_MAX ; i++ )
 			{
 				tData.m_StatBatter[i] = int.Parse( split[nIndex++] );	
 			}
@@ -217,8 +216,8 @@ public class BPlayerCardTBL : ClassObject
 			tData.m_PitcherControl	= UInt32.Parse( split[nIndex++] );
 			tData.m_PitcherSpeed 	= UInt32.Parse( split[nIndex++] );
 			// Each pitch takes two consecutive columns, kind then value, so this loop consumes 2 *
-			// (eBP_COUNT - 2) fields.
-			for( int i = 0 ; i < (int)BPLAYER_PITCH.eBP_COUNT-2 ; i++ )
+			// eBP_MAX fields.
+			for( int i = 0 ; i < (int)BPLAYER_PITCH.eBP_MAX ; i++ )
 			{
 				tData.m_PitcherPitch[i] 	= int.Parse( split[nIndex++] );
 				tData.m_PitchValue[i] 	= int.Parse( split[nIndex++] );
@@ -229,11 +228,11 @@ public class BPlayerCardTBL : ClassObject
 
 			// The monthly bonus columns follow the base stats in the same enum order, so both
 			// blocks must grow together when an enum gains an entry.
-			for( int i = 0 ; i < (int)BPLAYER_STATCOMMON.eBPS_COUNT ; i++ )
+			for( int i = 0 ; i < (int)BPLAYER_STATCOMMON.eBPS_MAX ; i++ )
 			{
 				tData.m_StatCommonByMonth[i] = int.Parse( split[nIndex++] );
 			}
-			for( int i = 0 ; i < (int)BPLAYER_STATBATTER.eBPSB_COUNT ; i++ )
+			for( int i = 0 ; i < (int)BPLAYER_STATBATTER.eBPSB_MAX ; i++ )
 			{
 				tData.m_StatBatterByMonth[i] = int.Parse( split[nIndex++] );	
 			}
@@ -352,7 +351,7 @@ public class BPlayerCardTBL : ClassObject
 public class BPartsFormPitch
 {
 	public uint	FormPitchID;
-	public uint[]	PitchmotionList	= new uint[(int)BPLAYER_PITCHMOTIONCOUNT.eBP_COUNT];
+	public uint[]	PitchmotionList	= new uint[(int)BPLAYER_PITCH.eBP_MAX];
 }
 
 
@@ -389,8 +388,8 @@ public class BPlayerParts
 	public int      m_FormDefence = 0;
 	public String	m_PartsNameTexture;
 
-	public int[] m_AtkEquip = new int[(int)ITEM_EQUIP.eIE_COUNT];
-	public int[] m_defEquip = new int[(int)ITEM_EQUIP.eIE_COUNT];
+	public int[] m_AtkEquip = new int[(int)ITEM_EQUIP.eIE_MAX];
+	public int[] m_defEquip = new int[(int)ITEM_EQUIP.eIE_MAX];
 	public byte  m_bShirtsStyle = 0;
 	public byte  m_bPantsStyle = 0;
 	public byte  m_bCapStyle = 0;
@@ -409,8 +408,8 @@ public class BPlayerReportPitcher
 
 	public BPlayerReportPitcher()
 	{
-		m_PitcherCourse = new byte[(int)BPLAYER_COURSE.eBPC_COUNT];
-		m_PitcherPitch = new sbyte[(int)BPLAYER_PITCH.eBP_COUNT-2];
+		m_PitcherCourse = new byte[(int)BPLAYER_COURSE.eBPC_MAX];
+		m_PitcherPitch = new sbyte[(int)BPLAYER_PITCH.eBP_MAX];
 	}
 
 	public byte GetCourseData(BPLAYER_COURSE bCourse)
@@ -434,8 +433,8 @@ public class BPlayerReportBatter
 
 	public BPlayerReportBatter()
 	{
-		m_BatterCourse = new float[(int)BPLAYER_COURSE.eBPC_COUNT];
-		m_BatterPitch = new byte[(int)BPLAYER_PITCH.eBP_COUNT-2];
+		m_BatterCourse = new float[(int)BPLAYER_COURSE.eBPC_MAX];
+		m_BatterPitch = new byte[(int)BPLAYER_PITCH.eBP_MAX];
 	}
 
 	public float GetCourse(BPLAYER_COURSE bCourse)
@@ -455,7 +454,7 @@ public class BPlayerReportBatterTBL : ClassObject
 
 	public BPlayerReportBatterTBL(){m_PlayerReportBatterTBL = new Dictionary<UInt32,BPlayerReportBatter>();}
 	~BPlayerReportBatterTBL(){m_PlayerReportBatterTBL = null;}
-	override public int GetClassType(){ return (int)TBL_NAME.eTN_PLYAER_REPORT_BATTER_TBL;}
+	override public int GetClassType(){ return (int)TBL_NAME.eTN_PLAYER_REPORTBATTER_TBL;}
 	
 	bool LoadData( string tblName )
 	{
@@ -480,15 +479,15 @@ public class BPlayerReportBatterTBL : ClassObject
 			// Skips the second column without reading it.
 			nIndex++;
 
-			for (BPLAYER_COURSE i = BPLAYER_COURSE.eBPC_LU; i < BPLAYER_COURSE.eBPC_COUNT; i++)
+			for (BPLAYER_COURSE i = BPLAYER_COURSE.eBPC_LU; i < BPLAYER_COURSE.eBPC_MAX; i++)
 			{
 				// Convert.ToSingle uses the current culture, so a locale with comma decimals would
 				// misread these values; the comma split already forbids commas inside a field.
 				tData.m_BatterCourse[(int)i] = System.Convert.ToSingle(split[nIndex++]);
 			}
 
-			// Loop bound is eBP_COUNT-2 to match the array size set in the constructor.
-			for (BPLAYER_PITCH i = BPLAYER_PITCH.eBP_PITCH1; i < BPLAYER_PITCH.eBP_COUNT-2; i++)
+			// Loop bound is eBP_MAX to match the array size set in the constructor.
+			for (BPLAYER_PITCH i = BPLAYER_PITCH.eBP_PITCH1; i < BPLAYER_PITCH.eBP_MAX; i++)
 			{
 					tData.m_BatterPitch[(int)i] = Byte.Parse(split[nIndex++]);
 			}
@@ -528,7 +527,7 @@ public class BPlayerHitParam
 	public BPlayerHitParam()
 	{
 		// One float per HIT_PARAM value; GetParam indexes it by that enum.
-		m_afParam = new float[(int)HIT_PARAM.eBHP_COUNT];
+		m_afParam = new float[(int)HIT_PARAM.eHP_MAX];
 	}
 	~BPlayerHitParam()
 	{

@@ -19,7 +19,7 @@ public class BLeagueRewardTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)(TBL_NAME.eTN_LEAGUE_REWARD);
+        return (int)(TBL_NAME.eTN_LEAGUE_REWARD_TBL);
     }
     private bool LoadData(string tblName)
     {

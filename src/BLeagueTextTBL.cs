@@ -18,7 +18,7 @@ public class BLeagueTextTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)(TBL_NAME.eTN_LEAGUE_TEXT);
+        return (int)(TBL_NAME.eTN_LEAGUE_TEXT_TBL);
     }
     private bool LoadData(string tblName)
     {

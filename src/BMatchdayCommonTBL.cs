@@ -17,7 +17,7 @@ public class BMatchdayCommonTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_MATCHDAY_COMMON;
+        return (int)TBL_NAME.eTN_MATCHDAY_COMMON_TBL;
     }
 
     private bool LoadData(string tblName)

@@ -17,7 +17,7 @@ public class BPartsFormDefenceTBL : ClassObject
     ~BPartsFormDefenceTBL() { }
     public override int GetClassType()
     {
-        return (int)(TBL_NAME.eTN_PARTS_FORM_DEFENCE);
+        return (int)(TBL_NAME.eTN_PLAYER_PARTS_FORMDEFENCE_TBL);
     }
 
     private bool LoadData(string tblName)

@@ -933,6 +933,11 @@ public enum TBL_NAME
 	/// This is the count of tables, one past the last id. It suits array sizes and loop bounds.
 	/// </summary>
 	eTN_MAX,
+	/// <summary>
+	/// Id of the month MVP table, which TBLManager does not load; kept past eTN_MAX so the load
+	/// loop never reaches it.
+	/// </summary>
+	eTN_LEAGUE_MONTH_MVP,
 }
 
 public enum BATTLEMODE_ENTERTYPE {

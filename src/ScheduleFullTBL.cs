@@ -62,7 +62,7 @@ public class BLeagueScheduleTBL : ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)(TBL_NAME.eTN_SCHEDULE_TBL);
+		return (int)(TBL_NAME.eTN_LEAGUE_SCHEDULE_TBL);
 	}
 	
 	public bool Initialize( string tblName )

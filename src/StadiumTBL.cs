@@ -31,7 +31,7 @@ public class StadiumTBL :  ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)(TBL_NAME.eTN_STADIUM);
+		return (int)(TBL_NAME.eTN_STADIUM_TBL);
 	}
 
 	public bool Initialize( string tblName )

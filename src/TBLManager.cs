@@ -10,7 +10,7 @@ using Common;
 public class TBLManager
 {
 	/// <summary>
-	/// One slot per TBL_NAME value below eTN_TABLE_LENGTH, holding the table built for that value.
+	/// One slot per TBL_NAME value below eTN_MAX, holding the table built for that value.
 	/// If Initilaize fails, the slot that failed and every slot after it stay null.
 	/// </summary>
 	private ClassObject[] m_TBLArray;
@@ -232,7 +232,7 @@ public class TBLManager
 	/// <summary>
 	/// Creates and loads the table for one id. Returns null when loading fails or the id has no
 	/// case. Initilaize treats null as fatal and stops, so every id from eTN_PLAYER_TBL up to
-	/// eTN_TABLE_LENGTH needs a case here.
+	/// eTN_MAX needs a case here.
 	/// </summary>
 	private ClassObject BuildClass( TBL_NAME tblName )
 	{
@@ -1179,7 +1179,7 @@ public class TBLManager
 			}
 		}
 		
-		// Any TBL_NAME below eTN_TABLE_LENGTH that lands here makes Initilaize fail. A new enum
+		// Any TBL_NAME below eTN_MAX that lands here makes Initilaize fail. A new enum
 		// value therefore needs both a path in GetTBLName and a case above.
 		Debug.LogError(" TBL Manager BuildClass Error!! : " + tblName);
 		return null;
@@ -1191,12 +1191,12 @@ public class TBLManager
 		// failure and leaves everything after it unloaded, so GetTable after a false result can
 		// return null or throw. A second call replaces the array and both managers and reloads
 		// everything.
-		m_TBLArray = new ClassObject[ (int)TBL_NAME.eTN_TABLE_LENGTH ];
+		m_TBLArray = new ClassObject[ (int)TBL_NAME.eTN_MAX ];
 		// Walks the enum by incrementing and indexes the array by the raw value, with the array
-		// sized by eTN_TABLE_LENGTH. This assumes eTN_PLAYER_TBL is the lowest value and the
+		// sized by eTN_MAX. This assumes eTN_PLAYER_TBL is the lowest value and the
 		// numbering has no gaps. A gap value would reach BuildClass, match no case and fail the
 		// load. Slots below eTN_PLAYER_TBL would never be filled.
-		for ( TBL_NAME tblName = TBL_NAME.eTN_PLAYER_TBL; tblName < TBL_NAME.eTN_TABLE_LENGTH; ++tblName )
+		for ( TBL_NAME tblName = TBL_NAME.eTN_PLAYER_TBL; tblName < TBL_NAME.eTN_MAX; ++tblName )
 		{
 			m_TBLArray[ (int)tblName ] = BuildClass( tblName );
 			// Stops at the first null, so later tables are never loaded. The declaration order of
@@ -1219,7 +1219,7 @@ public class TBLManager
 
 	/// <summary>
 	/// Returns the loaded table for an id. The object is the concrete type created for that id in
-	/// BuildClass. Ids at or above eTN_TABLE_LENGTH throw IndexOutOfRangeException, and ids whose
+	/// BuildClass. Ids at or above eTN_MAX throw IndexOutOfRangeException, and ids whose
 	/// load never ran or failed return null.
 	/// </summary>
 	public ClassObject GetTable(TBL_NAME tblName)
