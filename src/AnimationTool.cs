@@ -48,7 +48,7 @@ public class AnimationTool : MonoBehaviourExtend
 	
 	public override int GetClassType(){
 		
-		return (int)SCENE_CLASS_TYPE.eSCT_ANIMATION;
+		return (int)GAMEMANAGER_TYPE.eGMT_ANIMATION_TOOL;
 	}
 	
 	public override void RJoystickOnPress(RJoyStick stick)

@@ -20,7 +20,7 @@ public class BCommonFirstChargeTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_COMMON_FIRSTCHARGE_DATA;
+        return (int)TBL_NAME.eTN_FIRSTCHARGE_TBL;
     }
 
     bool LoadData(string tblName)

@@ -23,7 +23,7 @@ public class BCommonGroundTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_COMMON_GROUND_DATA;
+        return (int)TBL_NAME.eTN_COMMON_GROUND_TBL;
     }
 
     bool LoadData(string tblName)

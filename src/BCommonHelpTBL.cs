@@ -21,7 +21,7 @@ public class BCommonHelpTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_COMMON_HELP_DATA;
+        return (int)TBL_NAME.eTN_COMMON_HELP_TBL;
     }
 
     bool LoadData(string tblName)

@@ -21,7 +21,7 @@ public class BCommonStringTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_COMMON_STRING_DATA;
+        return (int)TBL_NAME.eTN_COMMON_STRING_TBL;
     }
 
     bool LoadData(string tblName)

@@ -20,7 +20,7 @@ public class BCommonTeamRateTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_COMMON_TEAM_RATE;
+        return (int)TBL_NAME.eTN_COMMON_TEAM_RATE_TBL;
     }
 
     bool LoadData(string tblName)

@@ -22,7 +22,7 @@ public class BFANegotiationTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_FANEGOTIATION_TABLE;
+        return (int)TBL_NAME.eTN_FANEGOTIATION_TBL;
     }
 
     public bool Initialize(string tblName)

@@ -22,7 +22,7 @@ public class BFAScheduleTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_FASCHEDULE_TABLE;
+        return (int)TBL_NAME.eTN_FASCHEDULE_TBL;
     }
 
     public bool Initialize(string tblName)

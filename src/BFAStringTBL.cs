@@ -21,7 +21,7 @@ public class BFAStringTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CT_FASTRING_TABLE;
+        return (int)TBL_NAME.eTN_FASTRING_TBL;
     }
 
     public bool Initialize(string tblName)

@@ -20,7 +20,7 @@ public class BFacebookEventTBL : ClassObject
     {
 
     }
-    public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_TBL_Bsisc; }
+    public override int GetClassType() { return (int)TBL_NAME.eTN_FACEBOOKFRIENDEVENT_TBL; }
 
     public Boolean Initialize(string tblName)
     {

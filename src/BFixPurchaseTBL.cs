@@ -24,7 +24,7 @@ public class BFixPurchaseTBL : ClassObject
 		
 	}
 
-	public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_TBL_FIX_PURCHASE; }
+	public override int GetClassType() { return (int)TBL_NAME.eTN_FIXPURCHASE_TBL; }
 	
 	public Boolean Initialize_BFixPurchasePopUp( string tblName )
 	{

@@ -14,13 +14,13 @@ public class BGameCommonTBL : ClassObject
 
 	public	BGameCommonTBL()
 	{
-		m_GameCommonDataList    = new float[(int)GAMECOMMON_DATA.GAMECOMMON_DATA_MAX];
+		m_GameCommonDataList    = new float[(int)GAMECOMMON_DATA.eGCOM_MAX];
 	}
 	~BGameCommonTBL()
 	{
 		
 	}
-	public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_GAMECOMMON; }
+	public override int GetClassType() { return (int)TBL_NAME.eTN_GAME_COMMON_TBL; }
 	Boolean LoadData(string tblName)
 	{
 		TextAsset csvFile = Singlton<AssetBundleManager>.I.LoadTBL(tblName) as TextAsset;
@@ -41,8 +41,8 @@ public class BGameCommonTBL : ClassObject
 			string[] sizeTable = strLine.Split(',');
 			
             // Every line overwrites all entries, so only the last line's values stay. Each line
-            // needs at least GAMECOMMON_DATA_MAX columns; extra columns are ignored.
-            for (int i = 0; i < (int)GAMECOMMON_DATA.GAMECOMMON_DATA_MAX; i++)
+            // needs at least eGCOM_MAX columns; extra columns are ignored.
+            for (int i = 0; i < (int)GAMECOMMON_DATA.eGCOM_MAX; i++)
                 m_GameCommonDataList[i] = float.Parse(sizeTable[i]);
 		}
 		
@@ -70,12 +70,12 @@ public class BGameCommonTBL : ClassObject
 	{
 		switch(kind)
 		{
-			case PLAYERCARD_KIND.SILVER  : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_SILVER_SE] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_SILVER];
-			case PLAYERCARD_KIND.GOLDEN  : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_GOLD_SE] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_GOLD];
-			case PLAYERCARD_KIND.PLATINUM: return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_PLATINUM_SE] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_PLATINUM];
-			case PLAYERCARD_KIND.SIGNATURE    : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_SIGNATURE_SE] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_SIGNATURE];
-			case PLAYERCARD_KIND.BLACKEDITION: return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_BLACKEDITION_SE] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_BLACKEDITION];
-			case PLAYERCARD_KIND.ELITE     : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_ELITE_SE] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_INCHANT_ELITE];
+			case PLAYERCARD_KIND.SILVER  : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND2_MASTERCOUNT] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND2_MASTERCOUNT];
+			case PLAYERCARD_KIND.GOLDEN  : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND3_MASTERCOUNT] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND3_MASTERCOUNT];
+			case PLAYERCARD_KIND.PLATINUM: return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND4_MASTERCOUNT] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND4_MASTERCOUNT];
+			case PLAYERCARD_KIND.SIGNATURE    : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND5_MASTERCOUNT] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND5_MASTERCOUNT];
+			case PLAYERCARD_KIND.BLACKEDITION: return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND6_MASTERCOUNT] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND6_MASTERCOUNT];
+			case PLAYERCARD_KIND.ELITE     : return bSE ? (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND7_MASTERCOUNT] : (int)m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND7_MASTERCOUNT];
 		}
 		return 0;
 	}
@@ -86,12 +86,12 @@ public class BGameCommonTBL : ClassObject
 	{
 		switch(kind)
 		{
-			case PLAYERCARD_KIND.SILVER  : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_SILVER_SE] : m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_SILVER];
-			case PLAYERCARD_KIND.GOLDEN  : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_GOLD_SE] : m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_GOLD];
-			case PLAYERCARD_KIND.PLATINUM: return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_PLATINUM_SE] : m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_PLATINUM];
-			case PLAYERCARD_KIND.SIGNATURE    : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_SIGNATURE_SE] : m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_SIGNATURE];
-			case PLAYERCARD_KIND.BLACKEDITION: return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_BLACKEDITION_SE] : m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_BLACKEDITION];
-			case PLAYERCARD_KIND.ELITE     : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_ELITE_SE] : m_GameCommonDataList[(int)GAMECOMMON_DATA.MAX_EXP_ELITE];
+			case PLAYERCARD_KIND.SILVER  : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND2_MAXEXP] : m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND2_MAXEXP];
+			case PLAYERCARD_KIND.GOLDEN  : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND3_MAXEXP] : m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND3_MAXEXP];
+			case PLAYERCARD_KIND.PLATINUM: return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND4_MAXEXP] : m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND4_MAXEXP];
+			case PLAYERCARD_KIND.SIGNATURE    : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND5_MAXEXP] : m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND5_MAXEXP];
+			case PLAYERCARD_KIND.BLACKEDITION: return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND6_MAXEXP] : m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND6_MAXEXP];
+			case PLAYERCARD_KIND.ELITE     : return bSE ? m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERKIND7_MAXEXP] : m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERKIND7_MAXEXP];
 		}
 		return 0f;
 	}
@@ -106,13 +106,13 @@ public class BGameCommonTBL : ClassObject
 
 		switch( kind )
 		{
-			case PLAYERCARD_KIND.BRONZE  : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_BRONZE];
-			case PLAYERCARD_KIND.SILVER  : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_SILVER];
-			case PLAYERCARD_KIND.GOLDEN  : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_GOLD];
-			case PLAYERCARD_KIND.PLATINUM: return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_PLATINUM];
-			case PLAYERCARD_KIND.SIGNATURE    : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_SIGNATURE];
-			case PLAYERCARD_KIND.BLACKEDITION: return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_BLACKEDITION];
-			case PLAYERCARD_KIND.ELITE     : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_ELITE];
+			case PLAYERCARD_KIND.BRONZE  : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND1_VALUE];
+			case PLAYERCARD_KIND.SILVER  : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND2_VALUE];
+			case PLAYERCARD_KIND.GOLDEN  : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND3_VALUE];
+			case PLAYERCARD_KIND.PLATINUM: return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND4_VALUE];
+			case PLAYERCARD_KIND.SIGNATURE    : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND5_VALUE];
+			case PLAYERCARD_KIND.BLACKEDITION: return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND6_VALUE];
+			case PLAYERCARD_KIND.ELITE     : return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_PLAYERKIND7_VALUE];
 		}
 		return 0;
 	}
@@ -154,17 +154,17 @@ public class BGameCommonTBL : ClassObject
 	//Trade----------------------------------------------------------------------------------------
 	public static int MixLeague(PLAYER_TRADE_TYPE type)
 	{
-		// PLAYER and SE have their own entries; every other trade type reads the TEAM entry.
+		// NORMAL and SE have their own entries; every other trade type reads the PAA entry.
 		BGameCommonTBL	gameCommonTBL 
 			= GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_GAME_COMMON_TBL) as BGameCommonTBL;
 
 
-		if(type == PLAYER_TRADE_TYPE.PLAYER)
-			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_PLAYER];
+		if(type == PLAYER_TRADE_TYPE.NORMAL)
+			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_LEAGUE];
 		else if(type == PLAYER_TRADE_TYPE.SE)
-			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_SE];
+			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_LEAGUE_SE];
 		else
-			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.USE_MIX_NUM_TEAM];
+			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_LEAGUE_PAA];
 	}
 	
 	public static int MixDivision(PLAYER_TRADE_TYPE type)
@@ -174,12 +174,12 @@ public class BGameCommonTBL : ClassObject
 
 
 		// Same type mapping as MixLeague, but it reads the RETURN entries.
-		if(type == PLAYER_TRADE_TYPE.PLAYER)
-			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.RETURN_MIX_NUM_PLAYER];
+		if(type == PLAYER_TRADE_TYPE.NORMAL)
+			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_DIVISION];
 		else if(type == PLAYER_TRADE_TYPE.SE)
-			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.RETURN_MIX_NUM_SE];
+			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_DIVISION_SE];
 		else
-			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.RETURN_MIX_NUM_TEAM];
+			return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_MIX_DIVISION_PAA];
 	}
 	
 	public static int GetTeamPointMax()
@@ -187,6 +187,6 @@ public class BGameCommonTBL : ClassObject
 		BGameCommonTBL	gameCommonTBL 
 			= GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_GAME_COMMON_TBL) as BGameCommonTBL;
 
-		return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.TEAM_POINT_MAX];
+		return (int)gameCommonTBL.m_GameCommonDataList[(int)GAMECOMMON_DATA.eGCOM_TEAMPOINT_MAX];
 	}
 }

@@ -32,7 +32,7 @@ public class BGlobalConstTBL : ClassObject
 	{
 		
 	}
-	public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_GLOBAL_CONST; }
+	public override int GetClassType() { return (int)TBL_NAME.eTN_GLOBAL_CONST_TBL; }
 	
 	Boolean LoadData(string tblName)
 	{

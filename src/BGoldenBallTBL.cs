@@ -19,7 +19,7 @@ public class BGoldenBallTBL : ClassObject
 	{
 		
 	}
-	public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_TBL_Bsisc; }
+	public override int GetClassType() { return (int)TBL_NAME.eTN_GOLDENBALL_TBL; }
 	
 	public Boolean Initialize(string tblName)
 	{

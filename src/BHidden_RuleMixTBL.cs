@@ -20,7 +20,7 @@ public class BHidden_RuleMixTBL : ClassObject
 	{
 		
 	}
-	public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_TBL_Bsisc; }
+	public override int GetClassType() { return (int)TBL_NAME.eTN_BCOACH_TRADE_TBL; }
 	
 	public Boolean Initialize(string tblName)
 	{

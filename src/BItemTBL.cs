@@ -162,7 +162,7 @@ public class BItemTBL : ClassObject
 
 	public override int GetClassType()
     {
-		return ((int)CLASS_PROC.BITEMTBL_CLASS);
+		return ((int)TBL_NAME.eTN_ITEM_TBL);
 	}
 
 	/// <summary>

@@ -37,7 +37,7 @@ public class BLeagueMatchItemTBL : ClassObject
 
     public override int GetClassType()
     {
-        return ((int)CLASS_PROC.BLEAGUEMATCHREWARDITEM_CLASS);
+        return ((int)TBL_NAME.eTN_LEAGUEMATCHITEM_TBL);
     }
 
     //변수 

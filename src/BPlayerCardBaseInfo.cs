@@ -529,10 +529,10 @@ public class BPlayerCardBaseInfo
        switch(pos)
        {
            case BPLAYER_DEF_POSITION.eBPDP_CATCHER:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_CATCHER];
-           case BPLAYER_DEF_POSITION.eBPDP_PITCHER:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_BATTER_PITCHER];
-           case BPLAYER_DEF_POSITION.eBPDP_1STBASE:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_1STMAN];
-           case BPLAYER_DEF_POSITION.eBPDP_2STBASE:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_2STMAN];
-           case BPLAYER_DEF_POSITION.eBPDP_3STBASE:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_3STMAN];
+           case BPLAYER_DEF_POSITION.eBPDP_PITCHER:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_SPITCHER];
+           case BPLAYER_DEF_POSITION.eBPDP_1STBASE:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_1STBASE];
+           case BPLAYER_DEF_POSITION.eBPDP_2STBASE:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_2STBASE];
+           case BPLAYER_DEF_POSITION.eBPDP_3STBASE:     return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_3STBASE];
            case BPLAYER_DEF_POSITION.eBPDP_SSMAN:       return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_SSMAN];
            case BPLAYER_DEF_POSITION.eBPDP_LFMAN:       return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_LFMAN];
            case BPLAYER_DEF_POSITION.eBPDP_CFMAN:       return playerPositionData.m_Position[(int)BPLAYER_POSITION.eBPP_CFMAN];

@@ -19,7 +19,7 @@ public class BPlayerReportPitcherTBL : ClassObject
     {
         m_PlayerReportPitcherTBL = null;
     }
-    public override int GetClassType() { return (int)eActorElement.BPLAYER_REPORT_PITCHER; }
+    public override int GetClassType() { return (int)TBL_NAME.eTN_PLAYER_REPORTPITCHER_TBL; }
     /// <summary>
     /// Each line is one record: UID, one skipped column, one byte per course, then one signed byte
     /// per pitch. Any unparsable cell or a repeated UID throws and stops the load.
@@ -56,12 +56,12 @@ public class BPlayerReportPitcherTBL : ClassObject
 
             // Column order follows the enum order from eBPC_LU up to the max; reordering the enum
             // shifts every later column.
-            for (BPLAYER_COURSE course = BPLAYER_COURSE.eBPC_LU; course < BPLAYER_COURSE.eBPLAYER_COURSE_MAX; course = (BPLAYER_COURSE)((int)course + 1))
+            for (BPLAYER_COURSE course = BPLAYER_COURSE.eBPC_LU; course < BPLAYER_COURSE.eBPC_MAX; course = (BPLAYER_COURSE)((int)course + 1))
             {
                 playerReportPitcher.m_PitcherCourse[(int)course] = byte.Parse(pGetLine[cellIndex++]);
             }
 
-            for (BPLAYER_PITCH pitch = BPLAYER_PITCH.eBP_PITCH1; pitch < BPLAYER_PITCH.eBPLAYER_PITCH_MAX; pitch = (BPLAYER_PITCH)((int)pitch + 1))
+            for (BPLAYER_PITCH pitch = BPLAYER_PITCH.eBP_PITCH1; pitch < BPLAYER_PITCH.eBP_MAX; pitch = (BPLAYER_PITCH)((int)pitch + 1))
             {
                 // Pitch values are signed, so negative entries are allowed here, unlike the course
                 // bytes.

@@ -21,7 +21,7 @@ public class BPlayerStatSpecialTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_PLAYER_STATSPECIAL;
+        return (int)TBL_NAME.eTN_PLAYER_STATSPECIAL_TBL;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class BPlayerStatePitcherPitchTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_PLAYER_STATPITCHER_PITCH;
+        return (int)TBL_NAME.eTN_PLAYER_STATPITCHER_PITCH_TBL;
     }
 
     /// <summary>

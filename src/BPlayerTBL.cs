@@ -62,7 +62,7 @@ public class BPlayerTBL : ClassObject
         m_PlayerTBL = null;
     }
 
-    public override int GetClassType() { return (int)eActorElement.BPLAYER; }
+    public override int GetClassType() { return (int)TBL_NAME.eTN_PLAYER_TBL; }
     /// <summary>
     /// Each line is one player with a fixed column order; inserting a column means updating every
     /// later read. A short line throws IndexOutOfRange, a bad number throws FormatException.

@@ -21,7 +21,7 @@ public class BPlayerTeamColorTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_PLAYER_TEAMCOLOR;
+        return (int)TBL_NAME.eTN_PLAYER_TEAM_COLOR_TBL;
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class BPlayerTeamTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_PLAYER_TEAM;
+        return (int)TBL_NAME.eTN_PLAYER_TEAM_TBL;
     }
 
     /// <summary>

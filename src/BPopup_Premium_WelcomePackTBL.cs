@@ -22,7 +22,7 @@ public class BPopup_Premium_WelcomePackTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_FMMPREMIUMADBANNERTBL;
+        return (int)TBL_NAME.eTN_NOTICE_POPUP_TBL;
     }
 	
 	

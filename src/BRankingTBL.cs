@@ -21,7 +21,7 @@ public class BRankingTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_BRANKING;
+        return (int)TBL_NAME.eTN_RANKING_TBL;
     }
 
     /// <summary>

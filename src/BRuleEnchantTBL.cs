@@ -20,7 +20,7 @@ public class BRuleEnchantTBL : ClassObject
     }
 	public override int GetClassType()
     {
-        return (int)CLASS_TYPE.eCT_RULE_ENCHANT;
+        return (int)TBL_NAME.eTN_RULE_ENCHANT_TBL;
     }
 	
     public bool Initialize(string tblName)

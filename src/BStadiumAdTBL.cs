@@ -20,7 +20,7 @@ public class BStadiumAdTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_NAME.CLASSNAME_BSTADIUMAD_TBL;
+        return (int)TBL_NAME.eTN_STADIUM_AD_TBL;
     }
 
     bool LoadData(string tblName)

@@ -25,7 +25,7 @@ public class BStarpackageChargeTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_NAME.CLASSNAME_BSTARPACKAGE_TBL;
+        return (int)TBL_NAME.eTN_STARPACKAGE_TBL;
     }
     
     public bool Initialize_BStarpackageChargeTBL(string tblName)

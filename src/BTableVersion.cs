@@ -25,7 +25,7 @@ public class BTableVersion : ClassObject
 
     public override int GetClassType()
     {
-        return (int)CLASS_NAME.CLASSNAME_TABLE_VERSION;
+        return (int)TBL_NAME.eTN_TABLE_VERSION_TBL;
     }
 
     public bool Initialize(string tblName)

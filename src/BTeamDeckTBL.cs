@@ -20,7 +20,7 @@ public class BTeamDeckTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_NAME.CLASSNAME_BTEAM_DECK_TBL;
+        return (int)TBL_NAME.eTN_TEAM_DECK_TBL;
     }
 
     bool LoadData(string tblName)

@@ -23,7 +23,7 @@ public class BTeamGroupTBL : ClassObject
     }
     public override int GetClassType()
     {
-        return (int)CLASS_NAME.CLASSNAME_BTEAMGROUP_TBL;
+        return (int)TBL_NAME.eTN_TEAM_GROUP_TBL;
     }
 
     bool LoadData(string tblName)

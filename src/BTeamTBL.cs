@@ -20,7 +20,7 @@ public class BTeamTBL : ClassObject
 
 	public override int GetClassType()
 
-	{ return (int)eBASE_CLASS.EBC_TEAM_TABLE; }
+	{ return (int)TBL_NAME.eTN_TEAM_TBL; }
 
 	private bool LoadData(string tblName)
     {

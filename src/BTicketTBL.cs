@@ -15,7 +15,7 @@ public class BTicketTBL : ClassObject
 
     override public int GetClassType()
     {
-        return (int)eBASE_CLASS.EBC_TICKET_TABLE;
+        return (int)TBL_NAME.eTN_TICKET_TBL;
     }
 
     //=================================================================================================================================================

@@ -22,7 +22,7 @@ public class BTradeResultTBL : ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)eBASE_CLASS.EBC_INVALID;
+		return (int)TBL_NAME.eTN_TRADE_RESULT_TBL;
 	}
 
     //=================================================================================================================================================

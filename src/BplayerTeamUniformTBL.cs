@@ -18,7 +18,7 @@ public class BplayerTeamUniformTBL : ClassObject
 
     public override int GetClassType()
 
-    { return (int)eBASE_CLASS.EBC_PLAYER_CUSTOM_TABLE; }
+    { return (int)TBL_NAME.eTN_PLAYER_TEAM_UNIFORM_TBL; }
 
     private bool LoadData(string tblName)
     {

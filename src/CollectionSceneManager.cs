@@ -137,7 +137,7 @@ public class CollectionSceneManager : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)BaseClassType.eBCT_COLLECTIONSCENE;
+        return (int)GAMEMANAGER_TYPE.eGMT_COLLECTION;
     }
 
     public override void RJoystickOnPress(RJoyStick stick)

@@ -31,7 +31,7 @@ public class DefenderScene : MonoBehaviourExtend
     public float cfAdjustForce2 = 0.55f;
     public float cfAdjustForce3 = 0.55f;
 
-    public override int GetClassType() { return (int)eGAME_MODE.eGAME_MODE_DEFENDER; }
+    public override int GetClassType() { return (int)GAMEMANAGER_TYPE.eGMT_DEFENDER_MANAGER; }
 
     public override void OnReport(OBJECT_REPORT_TYPE reportType, GameObject go)
     {

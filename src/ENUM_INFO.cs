@@ -934,10 +934,11 @@ public enum TBL_NAME
 	/// </summary>
 	eTN_MAX,
 	/// <summary>
-	/// Id of the month MVP table, which TBLManager does not load; kept past eTN_MAX so the load
-	/// loop never reaches it.
+	/// Ids of the month MVP and tip string tables, which TBLManager does not load; kept past
+	/// eTN_MAX so the load loop never reaches them.
 	/// </summary>
 	eTN_LEAGUE_MONTH_MVP,
+	eTN_COMMON_TIP_STRING_TBL,
 }
 
 public enum BATTLEMODE_ENTERTYPE {

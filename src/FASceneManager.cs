@@ -590,7 +590,7 @@ public class FASceneManager : MonoBehaviourExtend, INetwork
     #region MonoBehaviourExtend : override
     public override int GetClassType()
     {
-        return (int)LevelManager.E_GAME_MANAGER_TYPE.IDC_F_A_SCENE;
+        return (int)GAMEMANAGER_TYPE.eGMT_FA;
     }
 
     public override void RJoystickOnPress(RJoyStick stick)

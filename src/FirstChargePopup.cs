@@ -150,7 +150,7 @@ public class FirstChargePopup : MonoBehaviour
 		gameObject.SetActive(false);
 
 		MonoBehaviourExtend gameManager = GlobalData.GetGameManager();
-		if( gameManager != null && gameManager.GetClassType() == (int)( GAME_MANAGER_TYPE.SINGLE_PLAY_MENY ) )
+		if( gameManager != null && gameManager.GetClassType() == (int)( GAMEMANAGER_TYPE.eGMT_SINGLE_MENU ) )
 		{
 			SinglePlayMenuSceneManager manager = gameManager as SinglePlayMenuSceneManager;
 			if( manager != null ) manager.ReturnFromFirstChargePopup();
@@ -162,7 +162,7 @@ public class FirstChargePopup : MonoBehaviour
 		gameObject.SetActive(false);
 
 		MonoBehaviourExtend gameManager = GlobalData.GetGameManager();
-		if( gameManager != null && gameManager.GetClassType() == (int)( GAME_MANAGER_TYPE.SINGLE_PLAY_MENY ) )
+		if( gameManager != null && gameManager.GetClassType() == (int)( GAMEMANAGER_TYPE.eGMT_SINGLE_MENU ) )
 		{
 			SinglePlayMenuSceneManager manager = gameManager as SinglePlayMenuSceneManager;
 			if( manager != null ) manager.ReturnFromFirstChargePopup();

@@ -434,7 +434,7 @@ public class GameRule
 	public static int GetRandomBallType( BPlayerCardBaseInfo pData, out int type )
 	{
 		sbyte  ball_count = 0;
-		for( int loop = 0; (int)BPLAYER_PITCH.eBP_PITCH_MAX > loop; ++loop )
+		for( int loop = 0; (int)BPLAYER_PITCH.eBP_MAX > loop; ++loop )
 		{
 			if( 0 < pData.GetPitcherPitchType( (BPLAYER_PITCH)loop ) )
 			{
@@ -446,7 +446,7 @@ public class GameRule
 		// would write out of bounds.
 		int[] vTypeList = new int[ball_count];
 		ball_count = 0;
-		for( int loop = 0; (int)BPLAYER_PITCH.eBP_PITCH_MAX > loop; ++loop )
+		for( int loop = 0; (int)BPLAYER_PITCH.eBP_MAX > loop; ++loop )
 		{
 			int value = pData.GetPitcherPitchType( (BPLAYER_PITCH)loop );
 			
@@ -486,7 +486,7 @@ public class GameRule
 		int inputRand = 0;
 		int total = 0;
 		
-		for (BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_PITCH_MAX > loop; loop++)
+		for (BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_MAX > loop; loop++)
 		{
 			int playerValue = CardInfo.GetPitcherPitchType(loop);
 			// Slots whose card value is -1 are skipped, so a report weight for a pitch the card
@@ -1459,7 +1459,7 @@ public class GameRule
 	/// </summary>
 	public static int GetDefaultPicherPitchPos(BPlayerCardBaseInfo pData)
 	{
-		for( BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_PITCH_MAX > loop; ++loop )
+		for( BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_MAX > loop; ++loop )
 		{
 			int value = pData.GetPitcherPitchType( loop );
 			if( 0 < value )

@@ -526,13 +526,13 @@ public class GlobalUIManager : MonoBehaviour
 							popupShown = true;
 							switch (gameManager.GetClassType())
 							{
-							case ClassType.eCT_ShopScene:
+							case (int)GAMEMANAGER_TYPE.eGMT_SHOP:
 							{
 								ShopSceneManager shopSceneManager2 = gameManager as ShopSceneManager;
 								GamePopupUI.OpenPopup_Icon(new CPopupInfo_Icon(BCommonStringTBL.GetStringG(7000618u), Singlton<StarPackageSingleton>.I.m_PurchasePackage.m_ItemID, 0u, shopSceneManager2.m_SceneUI.m_StarPackage.GetComponent<StarPackage>().Control_PurchaseBonusPopUpOpen, BCommonStringTBL.GetStringG(220484u)));
 								break;
 							}
-							case ClassType.eCT_SinglePlayMenuScene:
+							case (int)GAMEMANAGER_TYPE.eGMT_SINGLE_MENU:
 							{
 								SinglePlayMenuSceneManager singlePlayMenuSceneManager = gameManager as SinglePlayMenuSceneManager;
 								GamePopupUI.OpenPopup_Icon(new CPopupInfo_Icon(BCommonStringTBL.GetStringG(7000618u), Singlton<StarPackageSingleton>.I.m_PurchasePackage.m_ItemID, 0u, singlePlayMenuSceneManager.m_SceneUI.m_StarPackage.GetComponent<StarPackage>().Control_PurchaseBonusPopUpOpen, BCommonStringTBL.GetStringG(220484u)));
@@ -540,7 +540,7 @@ public class GlobalUIManager : MonoBehaviour
 							}
 							}
 						}
-						else if (gameManager.GetClassType() == ClassType.eCT_ShopScene)
+						else if (gameManager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_SHOP)
 						{
 							ShopSceneManager shopSceneManager3 = gameManager as ShopSceneManager;
 							shopSceneManager3.m_SceneUI.SetMileage();
@@ -579,13 +579,13 @@ public class GlobalUIManager : MonoBehaviour
 					popupShown = true;
 					switch (gameManager.GetClassType())
 					{
-					case ClassType.eCT_SinglePlayMenuScene:
+					case (int)GAMEMANAGER_TYPE.eGMT_SINGLE_MENU:
 					{
 						SinglePlayMenuSceneManager singlePlayMenuSceneManager2 = gameManager as SinglePlayMenuSceneManager;
 						GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(1090501u), BCommonStringTBL.GetStringG(220799u), true, singlePlayMenuSceneManager2.m_SceneUI.m_StarPackage.GetComponent<StarPackage>().Control_PurchaseError));
 						break;
 					}
-					case ClassType.eCT_ShopScene:
+					case (int)GAMEMANAGER_TYPE.eGMT_SHOP:
 					{
 						ShopSceneManager shopSceneManager = gameManager as ShopSceneManager;
 						GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(1090501u), BCommonStringTBL.GetStringG(220799u), true, shopSceneManager.m_SceneUI.m_StarPackage.GetComponent<StarPackage>().Control_PurchaseError));
@@ -662,7 +662,7 @@ public class GlobalUIManager : MonoBehaviour
 		{
 			return;
 		}
-		if (GlobalData.GetGameManager().GetClassType() == ClassType.eCT_InGameBase)
+		if (GlobalData.GetGameManager().GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
 		{
 			return;
 		}

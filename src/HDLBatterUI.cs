@@ -248,7 +248,7 @@ public class HDLBatterUI
 
         MonoBehaviourExtend cur_scene = GlobalData.GetGameManager();
 
-        if (cur_scene.GetClassType() == (int)eCLASSTYPE.CT_SCENE_HDL)
+        if (cur_scene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             HDLSceneManager pHDLScene = cur_scene as HDLSceneManager;
             // The batter's view and the pitcher's view scale the throw by different ratios, so the

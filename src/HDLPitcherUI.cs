@@ -535,7 +535,7 @@ public class HDLPitcherUI
 		float changemovaDis = fTempMoveRate * 3600f / HitScene.m_fSecPrtMeter;
         MonoBehaviourExtend eClassType = GlobalData.GetGameManager();
         
-        if (eClassType.GetClassType() == (uint)MONOBEHAVIOUR_CLASS_TYPE.MCT_HDLSCENE_MANAGER)
+        if (eClassType.GetClassType() == (uint)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             HDLSceneManager gm_SceneManager = (object)eClassType as HDLSceneManager;
             if (gm_SceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER)

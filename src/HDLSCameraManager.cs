@@ -122,7 +122,7 @@ public class HDLSCameraManager
         MonoBehaviourExtend Mgr = GlobalData.GetGameManager();
 
         // 경기장일때만 활성화/비활성화 되게 한다.
-        if(Mgr.GetClassType() == (int)GameClassType.GCT_BASEBALLMGR)
+        if(Mgr.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             AIPlayers = (Mgr as HDLSceneManager).GetAIPlayerManager();
             AIPlayers.ActiveNameCard(bActive);

@@ -82,7 +82,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public bool m_bIsInGameTempBallPopupActive = false;
 	public AISimulationManager m_CurSimulationManager = null;
 
-	public override int GetClassType() { return (int)CLASS_TYPE.ct_HDLSceneManager; }
+	public override int GetClassType() { return (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER; }
 
 	/// <summary>
 	/// Sets the scene's time scale on enable. Auto play runs the scene at five times speed,

@@ -68,7 +68,7 @@ public class HDLSceneUI : SceneUI
 
 	public HDLSceneUI() : base() {}
 
-	public override int GetClassType(){ return (int)CLASS_SCENE_UI.eCL_SCENE_HDL_UI; }
+	public override int GetClassType(){ return (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER; }
 	~HDLSceneUI() { m_UIList = null; }
 
 	private void AttachUI() {

@@ -9,7 +9,7 @@ public class HRDerby_ResultSceneManager : MonoBehaviourExtend, INetwork {
 	
 	private bool	m_bInitialize = false;
 
-	public override int GetClassType(){ return (int)MONO_CLASS.MC_HRDERBY_RESULT_SCENE_MANAGER; }
+	public override int GetClassType(){ return (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_RESULT; }
 
 	void Awake () {
 		SceneChangeSetting ();

@@ -89,7 +89,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)E_CLASS_TYPE.e_CT_HOME_RUN_DERBY_SCENE;
+        return (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_INGAME;
     }
 	
 	private void	Awake()

@@ -95,7 +95,7 @@ public class LeagueIntroSceneManager : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)eMONO_BEHAVIOUREXTEND_CLASSTYPE.eMBC_LeagueIntroScene;
+        return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_INTRO;
     }
 
     public override void RJoystickOnPress(RJoyStick stick) { }

@@ -695,7 +695,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 		return false;
 	}
 	
-	public override int GetClassType() { return (int)CLASS_TYPE.CT_SCENE_MANAGER; }
+	public override int GetClassType() { return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN; }
 	
 	public override void RJoystickOnPress( RJoyStick stick ){}
 	

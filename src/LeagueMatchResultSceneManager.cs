@@ -53,7 +53,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)BASEOBJ_TYPE.LEAGUEMATCHRESULT_SCENE_MANAGER;
+        return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT;
     }
 
     void Awake()

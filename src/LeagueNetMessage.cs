@@ -335,11 +335,11 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 			{
 				_REQ_GAME_END(0);
 			}
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 			{
 				(pScene as LeagueMatchResultSceneManager).ReceiveMatchResult();
 			}
@@ -889,7 +889,7 @@ public class LeagueNetMessage : NetMessage
 			GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash -= reward_cost_cash;
 			GlobalUIManager.Instance.RefreshPointAndCash();
 			MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 				((LeagueMatchResultSceneManager)pScene).ReceiveRandomReward();
 		}
 	}
@@ -914,9 +914,9 @@ public class LeagueNetMessage : NetMessage
 			else
 			{
 				MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-				if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+				if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 					_REQ_GAME_END(0);
-				if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+				if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
                 {
                     GameUI.ActiveLoadingUI(false);
 					(pScene as LeagueMatchResultSceneManager).ReceiveMatchResult();
@@ -975,7 +975,7 @@ public class LeagueNetMessage : NetMessage
 
             {
                 MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-                if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+                if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 					(pScene as LeagueMatchResultSceneManager).SetLeagueEnd(true);
             }
 		}
@@ -1021,7 +1021,7 @@ public class LeagueNetMessage : NetMessage
 
 			{
 				MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-				if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+				if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 					(pScene as LeagueMatchResultSceneManager).SetLeagueEnd(true);
 			}
 		}
@@ -1033,7 +1033,7 @@ public class LeagueNetMessage : NetMessage
 		{
 			Debug.LogError("A_LEAGUE_POSTSEASON_ADVANCE failed return =  :" + bReturn);
 			MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-			if(pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+			if(pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 			{
 				(pScene as LeagueMatchResultSceneManager).CheckLeagueEnd();
 			}
@@ -1085,7 +1085,7 @@ public class LeagueNetMessage : NetMessage
 
 			{
 				MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-				if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+				if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 					(pScene as LeagueMatchResultSceneManager).SetLeagueEnd(true);
 			}
 		}
@@ -1251,9 +1251,9 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 			(pScene as LeagueMainSceneManager).Init();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.AllStarGame)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_ALLSTAR_MAIN)
 				(pScene as AllStarSceneManager).Init();
 		}
 	}
@@ -1327,20 +1327,20 @@ public class LeagueNetMessage : NetMessage
 
 		GlobalData.GetLevelManager().m_GameDataStorage.m_MyHandPlayRecordTempDataDB.ReadData();
 		MonoBehaviourExtend GameScene = GlobalData.GetGameManager();
-		if (GameScene != null && GameScene.GetClassType() == (int)GameManagerType.LeagueMain)
+		if (GameScene != null && GameScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 		(GameScene as LeagueMainSceneManager).Init();
 
-		if (GameScene != null && GameScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+		if (GameScene != null && GameScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
 			(GameScene as LeagueMatchResultSceneManager).Init();
 		
-		if (GameScene != null && GameScene.GetClassType() == (int)GameManagerType.AllStarGame)
+		if (GameScene != null && GameScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_ALLSTAR_MAIN)
 			(GameScene as AllStarSceneManager).Init();
 
-		if (GameScene != null && GameScene.GetClassType() == (int)GameManagerType.HRDIntro)
+		if (GameScene != null && GameScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_INTRO)
 			((HRDerby_IntroSceneManager)GameScene).Init();
-        if (GameScene != null && GameScene.GetClassType() == (int)GameManagerType.HRDLobby)
+        if (GameScene != null && GameScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_LOBBY)
 			((HRDerby_LobbySceneManager)GameScene).Init();
-        if (GameScene != null && GameScene.GetClassType() == (int)GameManagerType.HRDResult)
+        if (GameScene != null && GameScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_RESULT)
             ((HRDerby_ResultSceneManager)GameScene).Init();
 
 
@@ -1431,12 +1431,12 @@ public class LeagueNetMessage : NetMessage
 
             MonoBehaviourExtend pScene = GlobalData.GetGameManager();
             
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
             {
                 (pScene as LeagueMainSceneManager).OnResponseGameEnd();
             }
 
-            else if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch)
+            else if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT)
             {
                 (pScene as LeagueMatchResultSceneManager).ReceiveGameEnd(nWin, nLose, nDuelWin, nDuelLose, btMatchMvp, nGoldGlove, staffUseCount);
             }
@@ -1462,9 +1462,9 @@ public class LeagueNetMessage : NetMessage
 			Singlton<LeagueManager>.I.m_LeagueInfo.GetMatchInfo().SetLeagueMatchState(LEAGUE_MATCH_STATE.eLMS_RESULT);
 			// The player-result chain starts automatically on the league main screen, or on the
 			// match screen when auto play is on.
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 				R_LEAGUE_GAME_PLAYER_RESULT();
-			else if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMatch
+			else if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT
 				&& Singlton<LeagueManager>.I.PLAYMODE != LEAGUE_PLAYMODE.NONE && LeagueManager.bAutoPlay)
 				R_LEAGUE_GAME_PLAYER_RESULT();
 
@@ -1513,9 +1513,9 @@ public class LeagueNetMessage : NetMessage
 			}
 
 			MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 			(pScene as LeagueMainSceneManager).OnStartGame();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.AllStarGame)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_ALLSTAR_MAIN)
 				(pScene as AllStarSceneManager).OnStartGame();
 		}
 		else
@@ -1594,7 +1594,7 @@ public class LeagueNetMessage : NetMessage
 			
 
 			MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-			if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+			if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 				(pScene as LeagueMainSceneManager).ReceiveLeagueRestResult();
 		}
 		else
@@ -1650,9 +1650,9 @@ public class LeagueNetMessage : NetMessage
 
 		
 		MonoBehaviourExtend pScene = GlobalData.GetGameManager();
-		if (pScene != null && pScene.GetClassType() == (int)GameManagerType.LeagueMain)
+		if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN)
 			(pScene as LeagueMainSceneManager).OnReceiveTicketRefill(newGameMoney);
-		else if (pScene != null && pScene.GetClassType() == (int)GameManagerType.BattleModeLobby)
+		else if (pScene != null && pScene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_NETWORK_MAIN)
 			(pScene as BattleModeLobbySceneManager).OnReceiveTicketRefill(newGameMoney);
     }
 }

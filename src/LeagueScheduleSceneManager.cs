@@ -14,7 +14,7 @@ public class LeagueScheduleSceneManager : MonoBehaviourExtend
     
     public override int GetClassType()
     {
-		return (int)WINDOW_CHILD_CLASS_TAG.LEAGUE_SCHEDULE_SCENE_MANAGER;
+		return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_SCHEDULE;
 	}
 
 	void Awake()

@@ -30,7 +30,7 @@ public class LeagueSettingSceneManager : MonoBehaviourExtend, INetwork {
     #region MonoBehaviourExtend CallBack
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CLASS_MAIN;
+        return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_SETTING;
     }
 
 

@@ -101,7 +101,7 @@ public class LeagueHistoryUI {
         MonoBehaviourExtend gameManager = GlobalData.GetGameManager();
         // Selection is only forwarded while the league history scene is the active game manager;
         // on any other scene the click does nothing.
-        if (gameManager.GetClassType() == (int)eMONO_BEHAVIOUREXTEND_CLASSTYPE.eMBC_LeagueHistoryScene) {
+        if (gameManager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_HISTORY) {
             LeagueHistorySceneManager manager = gameManager as LeagueHistorySceneManager;
             manager.OnSelectSeason(nSeasonIndex);
         }

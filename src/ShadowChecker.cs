@@ -12,7 +12,7 @@ public class ShadowChecker : MonoBehaviour {
 		MonoBehaviourExtend gm;
 		gm = GlobalData.GetGameManager();
 		// A missing game manager leaves the shadow on.
-		if(null != gm && GameClassType.ePlay == gm.GetClassType())
+		if(null != gm && (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER == gm.GetClassType())
 		{
 			if(false == GlobalData.g_bUseShadow)
 			{

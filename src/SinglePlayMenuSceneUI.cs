@@ -98,7 +98,7 @@ public class SinglePlayMenuSceneUI : SceneUI
 
     public override int GetClassType()
     {
-        return (int)CLASS_TYPE.CLASS_UI_SINGLE_PLAYMENU_SCENE;
+        return (int)GAMEMANAGER_TYPE.eGMT_SINGLE_MENU;
     }
 
     void Start()

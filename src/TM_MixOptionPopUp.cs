@@ -266,10 +266,10 @@ public class TM_MixOptionPopUp : Mono_UI
         {
             cashcost += cost;
         }
-        // The VIP discount table is picked by trade type; any type other than DEFAULT and SE uses
+        // The VIP discount table is picked by trade type; any type other than NORMAL and SE uses
         // the PAA entry.
         VipInfo vipdata = null;
-        if (tradeType == PLAYER_TRADE_TYPE.DEFAULT)
+        if (tradeType == PLAYER_TRADE_TYPE.NORMAL)
         {
             vipdata = BVipBenefitTBL.GetData(E_VIP_BENEFITS.eVB_TEAM_DISCOUNT_TRADE);
         }

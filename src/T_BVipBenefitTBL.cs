@@ -29,7 +29,7 @@ public class BVipBenefitTBL : ClassObject
 	}
 	
 	public override int GetClassType()
-	{	return (int)CLASS_TYPE.CT_BVipbenefitTBL;
+	{	return (int)TBL_NAME.eTN_VIPBENEFIT_TBL;
 	}
 
 	public bool Initialize(string tblName)

@@ -82,7 +82,7 @@ public class TeamCreateSceneManager : MonoBehaviourExtend, INetwork
 
 	public override int GetClassType()
 	{
-		return (int)eSceneClassType.INTEAMCREATESCENE;
+		return (int)GAMEMANAGER_TYPE.eGMT_TEAM_CREATE;
 	}
 
 	// Use this for initialization

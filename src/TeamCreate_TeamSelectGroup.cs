@@ -202,7 +202,7 @@ public class TeamCreate_TeamSelectGroup : MonoBehaviour {
 
         // The duplicate check is only requested when the current manager is the team-create
         // manager. In any other scene this method ends without changing the UI.
-        if (GlobalData.GetGameManager().GetClassType() == (int)Enum_GameManagerType.TEAMCREATE)
+        if (GlobalData.GetGameManager().GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_TEAM_CREATE)
         {
             TeamCreateSceneManager pGameManager = (TeamCreateSceneManager)GlobalData.GetGameManager();
             pGameManager.REQ_GAMEACCOUNT_VALIDTEAMNAME(m_strTeamNickName);

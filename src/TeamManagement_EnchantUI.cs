@@ -719,11 +719,11 @@ public class TeamManagement_EnchantUI : MonoBehaviour
                 // Experience for a card is looked up by an offset from the base enum entry: (kind
                 // - 1). Kind value 1 maps to the base entry, so the GAMECOMMON_DATA entries must
                 // follow the kind enum in the same order.
-                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_SE_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
             }
             else
             {
-                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
             }
         }
 
@@ -831,20 +831,20 @@ public class TeamManagement_EnchantUI : MonoBehaviour
             }
             else if (pcardInfo.IsSeCard())
             {
-                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_SE_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
 
                 if (i < iLoopMaxCnt)
                 {
-                    SaveExp = SaveExp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_SE_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                    SaveExp = SaveExp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
                 }
             }
             else
             {
-                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
 
                 if (i < iLoopMaxCnt)
                 {
-                    SaveExp = SaveExp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                    SaveExp = SaveExp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
                 }
             }
 
@@ -919,11 +919,11 @@ public class TeamManagement_EnchantUI : MonoBehaviour
 
             if (pcardInfo.IsSeCard())
             {
-                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_SE_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_SE_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
             }
             else
             {
-                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.E_FARM_CARD_EXP + ((int)(pcardInfo.GetKind()) - 1)));
+                Exp = Exp + (float)kBGameCommonTBL.GetGameCommonData((GAMECOMMON_DATA)(GAMECOMMON_DATA.eGCOM_ENCHANT_PLAYERGRADE1_CHANGEEXP + ((int)(pcardInfo.GetKind()) - 1)));
             }
         }
 

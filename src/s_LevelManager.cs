@@ -598,7 +598,7 @@ public class s_LevelManager : MonoBehaviour {
             
             MonoBehaviourExtend gamemanager = GlobalData.GetGameManager();
 
-            if( gamemanager != null && gamemanager.GetClassType() == (int)eCLASSTYPE.GAME_MGR)
+            if( gamemanager != null && gamemanager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
             {
                 Debug.LogError("OnCreateSurface - Goto LogoScene");
                 PushScene( GameScene.LogoScene );
@@ -967,7 +967,7 @@ public class s_LevelManager : MonoBehaviour {
 
         MonoBehaviourExtend gamemanager = GlobalData.GetGameManager();
 
-        if (gamemanager != null && gamemanager.GetClassType() == (int)eCLASSTYPE.GAME_MGR)
+        if (gamemanager != null && gamemanager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             GameUI.OpenGamePausePopup();
         }  
@@ -1015,7 +1015,7 @@ public class s_LevelManager : MonoBehaviour {
         
         // The logo scene is pushed only while the in-game manager is present, because this
         // callback can also arrive during shutdown.
-        if (gamemanager != null && gamemanager.GetClassType() == (int)eCLASSTYPE.GAME_MGR)
+        if (gamemanager != null && gamemanager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             PushScene(GameScene.LogoScene);
 		    Debug.LogError ("OnCreateSurface : \"" + arg);
