@@ -111,11 +111,11 @@ public class TextBroadCastSceneManager
         {
             this.m_SimulationManager = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
         }
-        else if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_LEAGUE)
+        else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             this.m_SimulationManager = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
         }
-        else if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_DLC_BATTLEMODE_ONLINE)
+        else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
         {
             this.m_SimulationManager = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
         }
@@ -170,7 +170,7 @@ public class TextBroadCastSceneManager
     {
         int homeScore;
         int awayScore;
-        if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.GameResult(out homeScore, out awayScore);
             // GameResult returns home first, but home is stored in m_Team[1] and away in
@@ -180,7 +180,7 @@ public class TextBroadCastSceneManager
             AISimulationTeam myTeam = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Team[GlobalData.IsMyHomeGround() ? 1 : 0];
             Singlton<LeagueManager>.I.LeagueMission.CheckCompletePitcherRecord(myTeam.m_Pitcher, true);
         }
-        else if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_DLC_BATTLEMODE_ONLINE)
+        else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
         {
             GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.GameResult(out homeScore, out awayScore);
             GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_Team[1].m_Score = homeScore;
@@ -208,11 +208,11 @@ public class TextBroadCastSceneManager
         GlobalData.GetPlayerCacheManager().ClearAll();
         Resources.UnloadUnusedAssets();
         GC.Collect();
-        if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             GlobalData.GetLevelManager().PushScene(GameScene.LeagueMatchResultScene, false);
         }
-        else if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_DLC_BATTLEMODE_ONLINE)
+        else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
         {
             GlobalData.GetLevelManager().PushScene(GameScene.BattleMode_ResultScene, false);
         }
@@ -255,7 +255,7 @@ public class TextBroadCastSceneManager
         }
         // The inning alarm fires once per set of m_bNetworkdAlarm, because the flag is cleared
         // before the pop-up is shown, and that frame does not advance the simulation.
-        if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_DLC_BATTLEMODE_ONLINE && GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_NetworkInningAlarm && true == this.m_bNetworkdAlarm)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE && GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_NetworkInningAlarm && true == this.m_bNetworkdAlarm)
         {
             this.m_bNetworkdAlarm = false;
             if (GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_vibe)
@@ -310,7 +310,7 @@ public class TextBroadCastSceneManager
                     this.m_SimulationManager.ForceChangePitcher(0);
                 }
             }
-            if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_LEAGUE && Singlton<LeagueManager>.I.bCareerOn && !this.m_CareerPlayCancel && !LeagueManager.LeagueInfo.IsAllStarGame())
+            if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE && Singlton<LeagueManager>.I.bCareerOn && !this.m_CareerPlayCancel && !LeagueManager.LeagueInfo.IsAllStarGame())
             {
                 // The value -1 is passed to CheckRecord when the checked player is a pitcher; it
                 // becomes a lineup index only when the current batter is checked.
@@ -406,7 +406,7 @@ public class TextBroadCastSceneManager
                 }
                 // Progress for the current mode is written after every simulated pitch, including
                 // the last one, so a game that is resumed picks up from the latest result.
-                if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_LEAGUE)
+                if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                 {
                     if (LeagueManager.LeagueInfo.IsAllStarGame())
                     {
@@ -417,11 +417,11 @@ public class TextBroadCastSceneManager
                         GlobalData.GetLevelManager().m_GameDataStorage.m_OnLeagueGameDataDB.WriteData();
                     }
                 }
-                else if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_DLC_BATTLEMODE_ONLINE)
+                else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_OnBattleModeGameDataDB.WriteData();
                 }
-                else if (GlobalData.g_eGameMode == GAME_MODE.eTYPE_MATCHDAY)
+                else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_OnMatchDayGameDataDB.WriteData();
                 }

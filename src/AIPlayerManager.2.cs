@@ -143,7 +143,7 @@ public partial class AIPlayerManager
 				m_BaseRunnerManager.ActiveLeadReturn2();
 				GetPitcher().CalcPitcherStrength(PITCHER_ADJ_STRENGTH.ePAS_RUNNER_HOLD);
 				//特殊任務達成
-				if( m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER&&GlobalData.g_eGameMode == GAME_MODE.ST_CAREER_MISSION_MODE )
+				if( m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER&&GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					GlobalData.GetLevelManager ().m_MissionManager.Control_SuccessMission ( eMissionValue.IS_CHECK_HOLDRUN , 1);
 				}

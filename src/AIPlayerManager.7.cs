@@ -159,7 +159,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatter1B();
 		this.GetPitcher().m_AIPlayerData.AddPitcherHit();
 		this.BatterLog();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.HIT1);
 		}
@@ -182,7 +182,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_TeamManager.AddHit();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatter2B();
 		this.GetPitcher().m_AIPlayerData.AddPitcherHit();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.HIT2);
 		}
@@ -206,7 +206,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_TeamManager.AddHit();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatter3B();
 		this.GetPitcher().m_AIPlayerData.AddPitcherHit();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.HIT3);
 		}
@@ -223,7 +223,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_TeamManager.AddHit();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterHR();
 		this.GetPitcher().m_AIPlayerData.AddPitcherHR();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.HOMERUN);
 		}
@@ -238,7 +238,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterHR();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterGS();
 		this.GetPitcher().m_AIPlayerData.AddPitcherHR();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.HOMERUN);
 		}
@@ -271,7 +271,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_TeamManager.AddBall();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterBB();
 		this.GetPitcher().m_AIPlayerData.AddPitcherBB();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.BASEONBALL);
 		}
@@ -285,7 +285,7 @@ public partial class AIPlayerManager
 		this.m_BattingInfo.m_Hitter.m_TeamManager.AddBall();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBaterHBP();
 		this.GetPitcher().m_AIPlayerData.AddPitcherHBP();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.BASEONBALL);
 		}
@@ -297,7 +297,7 @@ public partial class AIPlayerManager
 		this.SetNextBatterOrder();
 		this.m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterSO();
 		this.GetPitcher().m_AIPlayerData.AddPitcherSO();
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.STRIKEOUT);
 		}
@@ -454,11 +454,11 @@ public partial class AIPlayerManager
 			}
 		}
 		this.m_HDLSceneManager.m_CommentaryManager.PlayCommentary(COMMENTATOR_SITUATION.eBS_RUNNER_STEAL_SUCCESS, false, aiPlayer);
-		if (GlobalData.g_eGameMode == GAME_MODE.GM_NORMAL)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			this.m_HDLSceneManager.UpdateMatchDayPoint(MATCHDAYRECORD.STEAL);
 		}
-		if (GlobalData.g_eGameMode == GAME_MODE.TEST)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission(eMissionValue.TODAY_CHECK_STEAL_SUCCESS, 1);
 		}
@@ -618,7 +618,7 @@ public partial class AIPlayerManager
 			{
 				// In the all-star TEST mode the two sides can field pitchers whose team IDs differ
 				// while in the same league, so the win moves only across leagues.
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.TEST)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					TEAM_LEAGUE winPitcherLeague = Utility.GetLeague(this.m_PitcherInfo.m_WinPitcher.GetPlayerCardInfo().GetTeamID());
 					TEAM_LEAGUE pitcherLeague = Utility.GetLeague(pitcher.m_AIPlayerData.GetPlayerCardInfo().GetTeamID());

@@ -18,7 +18,7 @@ public partial class AIPlayerManager {
 		
 		// Battle mode keeps the player's team ID in battle data, and the other modes keep it in
 		// team data. The log is labelled MYTEAM or OTHERTEAM from whichever one applies.
-		if (GlobalData.g_eGameMode == GameMode.BATTLE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			if (GlobalData.GetLevelManager().m_GameDataStorage.m_BattleModeData.m_MyTeamID == m_DefenseTeam.GetTeamID())
 			{
@@ -76,7 +76,7 @@ public partial class AIPlayerManager {
 		
 		string logstring;
 		
-		if (GlobalData.g_eGameMode == GameMode.BATTLE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			if (GlobalData.GetLevelManager().m_GameDataStorage.m_BattleModeData.m_MyTeamID == m_AttackTeam.GetTeamID())
 			{

@@ -57,7 +57,7 @@ public class AISimulationPlayer
                 this.m_pCardBaseInfo.initialize(playerCard.GetCardID());
                 //---------------------------------------------------------------------
                 // 스태미너 설정
-                if (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+                if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                 {
                     this.m_PlayerCard.SetMaxLeagueStamina(this.m_pCardBaseInfo.GetCommonStrength());
                 }
@@ -265,7 +265,7 @@ public class AISimulationPlayer
 
         // In season mode only, a batter's current stamina rate weakens his contact, power and
         // fielding stats.
-        if (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             contact = GameRule.CalcBatterStaminaStat(contact, this.m_PlayerCard.GetCurrentStaminaRate());
         }
@@ -286,7 +286,7 @@ public class AISimulationPlayer
         int staffStat = (int)GameRule.GetStaffBuff(this.m_PlayerCard.GetTeamID(), this.m_pCardBaseInfo.GetTeamNo(), PLAYERCARD_ADD_STAT.B_POWER);
         float power = GameRule.CalcStat(m_pCardBaseInfo.GetBatterPower(), m_PlayerCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER), (int)staffStat, (int)itemStat, m_PlayerCard.GetGameCondition());
 
-        if (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             power = GameRule.CalcBatterStaminaStat(power, this.m_PlayerCard.GetCurrentStaminaRate());
         }
@@ -312,7 +312,7 @@ public class AISimulationPlayer
         int staffStat = (int)GameRule.GetStaffBuff(this.m_PlayerCard.GetTeamID(), this.m_pCardBaseInfo.GetTeamNo(), PLAYERCARD_ADD_STAT.B_LCONTACT);
         float contact = GameRule.CalcStat(m_pCardBaseInfo.GetBatterContactL(), m_PlayerCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT), (int)staffStat, (int)itemStat, m_PlayerCard.GetGameCondition());
 
-        if (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             contact = GameRule.CalcBatterStaminaStat(contact, this.m_PlayerCard.GetCurrentStaminaRate());
         }
@@ -335,7 +335,7 @@ public class AISimulationPlayer
 
         // Pitchers skip the stamina penalty here, because their stamina is drained per pitch in
         // CalcPitcherStrength instead.
-        if ((false == this.m_pCardBaseInfo.IsPitcher()) && (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON))
+        if ((false == this.m_pCardBaseInfo.IsPitcher()) && (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE))
         {
             speed = GameRule.CalcBatterStaminaStat(speed, this.m_PlayerCard.GetCurrentStaminaRate());
         }
@@ -348,7 +348,7 @@ public class AISimulationPlayer
         int staffStat = (int)GameRule.GetStaffBuff(this.m_PlayerCard.GetTeamID(), this.m_pCardBaseInfo.GetTeamNo(), PLAYERCARD_ADD_STAT.C_THROW);
         float throwPower = GameRule.CalcStat(m_pCardBaseInfo.GetCommonThrow(), m_PlayerCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_THROW), (int)staffStat, 0, m_PlayerCard.GetGameCondition());
 
-        if ((false == this.m_pCardBaseInfo.IsPitcher()) && (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON))
+        if ((false == this.m_pCardBaseInfo.IsPitcher()) && (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE))
         {
             throwPower = GameRule.CalcBatterStaminaStat(throwPower, this.m_PlayerCard.GetCurrentStaminaRate());
         }
@@ -360,7 +360,7 @@ public class AISimulationPlayer
     {
         float throwPower = GameRule.CalcStat(m_PlayerCard.GetTotalDefense(), 0, 0, 0, m_PlayerCard.GetGameCondition());
 
-        if ((false == this.m_pCardBaseInfo.IsPitcher()) && (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON))
+        if ((false == this.m_pCardBaseInfo.IsPitcher()) && (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE))
         {
             throwPower = GameRule.CalcBatterStaminaStat(throwPower, this.m_PlayerCard.GetCurrentStaminaRate());
         }
@@ -374,7 +374,7 @@ public class AISimulationPlayer
     /// </summary>
     private float LimitStat(float inStat, bool bSeasonBuff = false)
     {
-        if (bSeasonBuff && GetPlayerCardInfo().GetUniqueID() == 0 && GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+        if (bSeasonBuff && GetPlayerCardInfo().GetUniqueID() == 0 && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             inStat += GlobalData.g_SeasonBuffValue;
         }
@@ -530,7 +530,7 @@ public class AISimulationPlayer
 
 
         // The drain must go to the same pool that SetPlayerCardInfo filled for the current mode.
-        if (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             this.m_PlayerCard.DecLeagueStamina(stamina);
         }
@@ -716,7 +716,7 @@ public class AISimulationPlayer
     /// </summary>
     public string GetRecordAVG(bool AVG = true)
     {
-        if (GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (AVG)
             {

@@ -359,7 +359,7 @@ public class AISimulationTeam
 				CheckDuplicatePosition(m_BatterLineup[i].GetPlayerCardInfo().GetDefensePosition());
 			}
 
-			if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+			if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				card.SetBeforeConditionStamina();
 			}
@@ -377,7 +377,7 @@ public class AISimulationTeam
 			{
 				PlayerSetting( card, m_BatterSub[i], false);
 
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
@@ -407,7 +407,7 @@ public class AISimulationTeam
 			{
 				PlayerSetting( card, m_PitcherSub[i], false );
 				
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME || GlobalData.g_eGameMode == GAME_MODE.ePM_CLOSEANDPLAY )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE || GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
@@ -469,7 +469,7 @@ public class AISimulationTeam
 				if ( card.GetCardID() > 0 )
 				{
 					PlayerSetting( card, m_PitcherSub[i], false );
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
@@ -515,7 +515,7 @@ public class AISimulationTeam
 				CheckDuplicatePosition(m_BatterLineup[i].GetPlayerCardInfo().GetDefensePosition());
 
 				// 현재 스테미나를 경기전으로 설정한다.
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
@@ -533,7 +533,7 @@ public class AISimulationTeam
 				{
 					PlayerSetting( card, m_BatterSub[i], false);
 
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
@@ -704,11 +704,11 @@ public class AISimulationTeam
 				if ( card.GetCardID() > 0 )
 				{
 					PlayerSetting( card, m_PitcherSub[i], false );
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
-					if ( GlobalData.g_eGameMode == GAME_MODE.eMATCH_MULTI )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 					{
 						card.SetFullStamina();
 						card.SetExCondition(SUB_CONDITION.BATTLE3);
@@ -776,11 +776,11 @@ public class AISimulationTeam
 				}
 
 				// 현재 스테미나를 경기전으로 설정한다.
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
-				if ( GlobalData.g_eGameMode == GAME_MODE.eMATCH_MULTI )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 				{
 					card.SetFullStamina();
 					card.SetExCondition(SUB_CONDITION.BATTLE3);
@@ -799,11 +799,11 @@ public class AISimulationTeam
 				{
 					PlayerSetting( card, m_BatterSub[i], false);
 
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
-					if ( GlobalData.g_eGameMode == GAME_MODE.eMATCH_MULTI )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 					{
 						card.SetFullStamina();
 						card.SetExCondition(SUB_CONDITION.BATTLE3);
@@ -868,7 +868,7 @@ public class AISimulationTeam
 				}
 				m_StartPitcher = m_Pitcher.GetPlayerCardInfo().GetCardID();
 			}
-			else if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+			else if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if ( LeagueManager.LeagueInfo.IsAllStarGame() == true )
 				{
@@ -956,7 +956,7 @@ public class AISimulationTeam
 					for( int i = 0; i < 6; ++i )
 					{
 						PlayerSetting( aiTeamData.m_SubPitcherList[i], m_PitcherSub[i], false );
-						if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+						if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 						{
 							aiTeamData.m_SubPitcherList[i].SetBeforeConditionStamina();
 						}

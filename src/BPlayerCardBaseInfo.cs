@@ -559,7 +559,7 @@ public class BPlayerCardBaseInfo
        {
            if (LeagueManager.LeagueInfo.IsAllStarGame() == true)
            {
-               if (GlobalData.g_eGameMode == GAME_MODE.eGM_DRAFT)
+               if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                {
                    return 100.0f;
                }

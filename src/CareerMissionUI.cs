@@ -135,7 +135,7 @@ public class CareerMissionUI : MonoBehaviour
 		{
 			bool bPlayerInn = true;
 			// Player bats in the top half when away and in the bottom half when at home.
-			if (gm.m_InningType == INNING_TYPE.TOP)
+			if (gm.m_InningType == INNING_TYPE.eIT_TOP)
 			{
 				if (GlobalData.g_bMyHomeGround == true)
 				{

@@ -42,13 +42,13 @@ public class ChancePlayPopUp : MonoBehaviour
 		BCommonStringTBL bcommonStringTBL = (BCommonStringTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_STRING_TBL);
 		// Battle mode shows the current points and the intervention cost, because OK spends that
 		// cost there; other modes show fixed text only.
-		if (GlobalData.g_eGameMode == E_PLAYMODE.BATTLE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			if (this.m_Manager.m_SimulationManager.IsMyTeamAttack())
 			{
 				this.m_InterventionPopup_Title.GetComponent<UILabel>().text = bcommonStringTBL.GetString(220919u);
 				string text;
-				if (this.m_Manager.m_SimulationManager.m_InningType == INNINGTYPE.INNINGTYPE_NONE)
+				if (this.m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 				{
 					text = string.Format(bcommonStringTBL.GetString(220868u), this.m_Manager.m_SimulationManager.m_Inning);
 				}
@@ -78,7 +78,7 @@ public class ChancePlayPopUp : MonoBehaviour
 			{
 				this.m_InterventionPopup_Title.GetComponent<UILabel>().text = bcommonStringTBL.GetString(220920u);
 				string text;
-				if (this.m_Manager.m_SimulationManager.m_InningType == INNINGTYPE.INNINGTYPE_NONE)
+				if (this.m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 				{
 					text = string.Format(bcommonStringTBL.GetString(220868u), this.m_Manager.m_SimulationManager.m_Inning);
 				}
@@ -144,7 +144,7 @@ public class ChancePlayPopUp : MonoBehaviour
 
 	public void OnChancePlayOKButton()
 	{
-		if (GlobalData.g_eGameMode == E_PLAYMODE.BATTLE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			// The timer stops before the checks, so the popup stays open and no timeout fires
 			// while the charge popup or the request is pending.

@@ -38,7 +38,7 @@ public class EventUI : MonoBehaviour {
 		{
 			// This switch reads the current eType rather than the Type argument, so only a stored
 			// league type gets remapped to its mission or matchday form.
-			if(GlobalData.g_eGameMode == GAME_MODE.NSM_FREE) // mission
+			if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE) // mission
 			{
 				switch(eType)
 				{
@@ -51,7 +51,7 @@ public class EventUI : MonoBehaviour {
 				}
 			}
 
-			if(GlobalData.g_eGameMode == GAME_MODE.NSM_MATCHDAY) // single
+			if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY) // single
 			{
 				switch(eType)
 				{
@@ -72,7 +72,7 @@ public class EventUI : MonoBehaviour {
 
 			// In dual mission mode the tags are hidden here, but the method still goes on to the
 			// table lookup below, which can show them again.
-			if(GlobalData.g_eGameMode == GAME_MODE.NSM_DUAL_MISSION)  
+			if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_TUTORIAL)  
 			{
 				DontShowAll();
 			}
@@ -80,7 +80,7 @@ public class EventUI : MonoBehaviour {
 
         // In league mode, mission and matchday front types map back to their league forms so that
         // all modes share the league table rows.
-        if (GlobalData.g_eGameMode == GAME_MODE.NSM_LEAGUE) // league
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) // league
 		{
 			// front 는 Matchday, Mission으로 교체
 			switch(Type)

@@ -125,7 +125,7 @@ public class HDLBatterUI
 
         // At minor T2 level and above in lobby league, the zone and ball markers are hidden again.
         // This runs after SetHitGroup, which has already used the zone's position.
-        if (GlobalData.g_eGameMode == eGAME_MODE.GM_LOBBY_LEAGUE
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE
             && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL_TYPE.eLLT_MINOR_T2)
         {
             m_BatterZone.SetActive(false);
@@ -188,7 +188,7 @@ public class HDLBatterUI
         m_HitGroup.SetActive(false);  //조절중 강제로 active된 것을 바꾸어놓는다
         // This repeats the league-level hiding because ShowStealBaseUI just turned the zone,
         // contact box and balls back on.
-        if (GlobalData.g_eGameMode == eGAME_MODE.GM_LOBBY_LEAGUE
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE
             && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL_TYPE.eLLT_MINOR_T2)
         {
             m_BatterZone.SetActive(false);

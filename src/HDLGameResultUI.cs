@@ -101,7 +101,7 @@ public class HDLGameResultUI
 
         // An All-Star season game shows league logos rather than team icons; bALHome decides which
         // league is the home side on both the board and the result screen.
-        if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.e_GM_SEASON)
+        if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (Singlton<AllStarManager>.I.bALHome)
             {
@@ -956,7 +956,7 @@ public class HDLGameResultUI
 
 
         //포스트시즌일 경우. 시리즈 승패에 따라 사운드 효과
-        if (GlobalData.g_eGameMode == GAME_MODE.e_GM_SEASON)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (LeagueManager.LeagueInfo.IsLeaguePostseason())
             {

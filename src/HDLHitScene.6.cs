@@ -113,7 +113,7 @@ public partial class HDLHitScene : ClassObject
 		
 		CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_BUNT);
 		
-		if( GlobalData.g_eGameMode == eGameMode.MISSION )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission( eMissionValue.IS_CHECK_BUNT, 1 );
 		
 		if( GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_vibe == true )
@@ -127,13 +127,13 @@ public partial class HDLHitScene : ClassObject
 		// Stores the hit under the current game mode; other modes store nothing.
 		switch(GlobalData.g_eGameMode)
 		{
-		case eGameMode.MISSION:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
-		case eGameMode.BATTLE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
-		case eGameMode.MANAGER:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 			break;
 		}
@@ -233,13 +233,13 @@ public partial class HDLHitScene : ClassObject
 
 		switch(GlobalData.g_eGameMode)
 		{
-		case eGameMode.MISSION:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
-		case eGameMode.BATTLE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
-		case eGameMode.MANAGER:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
 		}

@@ -453,13 +453,13 @@ public partial class HDLHitScene : ClassObject
         // Only these three modes record the hit. Other modes write nothing here.
         switch ( GlobalData.g_eGameMode )
         {
-            case (int)GAME_MODE.eGM_GIGA:
+            case (int)GAMEMODE.GAMEMODE_LEAGUE:
                 LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(vBallPos, nLaunchAngle, nPullShove, nHittingForce, true);
                 break;
-            case (int)GAME_MODE.eGM_BATTLE:
+            case (int)GAMEMODE.GAMEMODE_BATTLE:
                 LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(vBallPos, nLaunchAngle, nPullShove, nHittingForce, true);
                 break;
-            case (int)GAME_MODE.eGM_MATCHDAY:
+            case (int)GAMEMODE.GAMEMODE_MATCHDAY:
                 LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(vBallPos, nLaunchAngle, nPullShove, nHittingForce, true);
                 break;
         }

@@ -384,15 +384,15 @@ public partial class HDLHitScene : ClassObject
 		
 		switch (GlobalData.g_eGameMode)
 		{
-		case eGAMEMODE_SELECT.RANKMODE:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitPow, true);
 			break;
 
-		case eGAMEMODE_SELECT.BATTLEMODE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitPow, true);
 			break;
 
-		case eGAMEMODE_SELECT.MATCH_DAY:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitPow, true);
 			break;
 		}
@@ -745,15 +745,15 @@ public partial class HDLHitScene : ClassObject
 		
 		switch (GlobalData.g_eGameMode)
 		{
-		case eGAMEMODE_SELECT.RANKMODE:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitForceRandom, true);
 			break;
 			
-		case eGAMEMODE_SELECT.BATTLEMODE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitForceRandom, true);
 			break;
 			
-		case eGAMEMODE_SELECT.MATCH_DAY:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitForceRandom, true);
 			break;
 		}

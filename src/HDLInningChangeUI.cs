@@ -183,7 +183,7 @@ public class HDLInningChangeUI
 
 		// In a league All-Star game the two sides are shown as fixed leagues with fixed names and
 		// red or blue, not the club names and colours.
-		if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+		if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			// The string chosen for home and the red colour swap sides together with bALHome.
 			if (Singlton<AllStarManager>.I.bALHome)

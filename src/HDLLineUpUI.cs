@@ -120,7 +120,7 @@ public class HDLLineUpUI
         {
             case INNING_TYPE.eIT_TOP:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					// In the All-Star game the fielding side is named by league; which league is
 					// home follows bALHome.
@@ -145,7 +145,7 @@ public class HDLLineUpUI
                 break;
             case INNING_TYPE.eIT_BOTTOM:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					if (Singlton<AllStarManager>.I.bALHome)
 					{
@@ -169,11 +169,11 @@ public class HDLLineUpUI
 
         AISimulationManager manager;
 
-        if (GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             manager = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
         }
-        else if (GlobalData.g_eGameMode == GAME_MODE.NETWORKMODE_PVP)
+        else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
         {
             manager = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
         }
@@ -224,7 +224,7 @@ public class HDLLineUpUI
             // the current game mode.
             case INNING_TYPE.eIT_TOP:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					if (Singlton<AllStarManager>.I.bALHome)
 					{
@@ -244,11 +244,11 @@ public class HDLLineUpUI
 					m_AttackLogo.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + szImgPath, false) as Texture;
 				}
 
-                if (GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+                if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_awayTeamLineUp = true;
                 }
-                else if (GlobalData.g_eGameMode == GAME_MODE.NETWORKMODE_PVP)
+                else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_awayTeamLineUp = true;
                 }
@@ -262,7 +262,7 @@ public class HDLLineUpUI
                 break;
             case INNING_TYPE.eIT_BOTTOM:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					if (Singlton<AllStarManager>.I.bALHome)
 					{
@@ -282,11 +282,11 @@ public class HDLLineUpUI
 					m_AttackLogo.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + szImgPath, false) as Texture;
 				}
 
-                if (GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+                if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_homeTeamLineUp = true;
                 }
-                else if (GlobalData.g_eGameMode == GAME_MODE.NETWORKMODE_PVP)
+                else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_homeTeamLineUp = true;
                 }

@@ -38,7 +38,7 @@ public class HDLMainPopUp : MonoBehaviour
     {
         // Only quick league matches can cost tickets; every other mode hands the match to the AI
         // at once.
-        if (((eMATCH_MODE)GlobalData.g_eGameMode) == eMATCH_MODE.MM_LEAGUE_QUICK)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             // Broadcast-mode league matches skip the ticket check and the confirmation.
             if (LeagueManager.LeagueInfo.GetMatchInfo().IsBroadcastMode())

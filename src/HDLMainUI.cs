@@ -92,7 +92,7 @@ public class HDLMainUI
 		
 		// The mission hint exists only in career games other than the all-star game; every use
 		// below checks it for null.
-		if(GlobalData.g_eGameMode == GameMode.CAREER && LeagueManager.LeagueInfo.IsAllStarGame() == false
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE && LeagueManager.LeagueInfo.IsAllStarGame() == false
 		  )
 		{
 			m_MissionUI = ICreate.Create<CareerMissionUI>("Anchor", "UI/PlayGame/CareerMission");

@@ -141,7 +141,7 @@ public class HDLPitcherUI
         // In career mode at WORLD1 level and above, the strike zone and ball markers are hidden
         // while the gauge and point stay visible. The same level check hides the zone rings at
         // timing and the gauge at release.
-        if (GlobalData.g_eGameMode == E_GAMEMODE.eGM_CAREER)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
             {
@@ -206,7 +206,7 @@ public class HDLPitcherUI
 
         SetPitcherThrowTiming();
 
-        if (GlobalData.g_eGameMode == E_GAMEMODE.eGM_CAREER)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
             {
@@ -223,7 +223,7 @@ public class HDLPitcherUI
         m_PitcherThrowGroup.SetActive(true);
         SetPitcherThrow();
 
-        if (GlobalData.g_eGameMode == E_GAMEMODE.eGM_CAREER)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
             {

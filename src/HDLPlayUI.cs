@@ -258,7 +258,7 @@ public class HDLPlayUI
 	
 	public void OnEnter()
 	{
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			MatchDayUI.SetActive(true);
 			// Normal-mode entry resets all pop-up state and timers, so nothing left over from the
@@ -335,7 +335,7 @@ public class HDLPlayUI
 
 		// Top of the inning with the home ground, or bottom without it, means the local side is
 		// pitching, so the pitcher's hidden bonuses are shown instead of the batter's.
-		if(HDLSceneManager.m_InningType == INNING_TYPE.eIT_HIGH)
+		if(HDLSceneManager.m_InningType == INNING_TYPE.eIT_TOP)
 		{
 			if(GlobalData.g_bMyHomeGround)
 				isBatterOrPitcher = false;
@@ -466,7 +466,7 @@ public class HDLPlayUI
 	{
 		m_StickUI.Update();
 		
-		if(matchdayupdate == 2 && GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(matchdayupdate == 2 && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			if(UpdateMatchdaypoint != MATCHDAYRECORD.MAX)
 			{
@@ -526,7 +526,7 @@ public class HDLPlayUI
 
 		m_MainBoardUI.onExit();
 
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			MatchDayUI.SetActive(false);
 		}
@@ -538,7 +538,7 @@ public class HDLPlayUI
 	{
 		UpdateHiddenStat();
 		
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			ShowMatchDayPoint();
 		
 		HDLSceneManager HDLSceneManager = (HDLSceneManager)(GlobalData.GetGameManager());
@@ -575,7 +575,7 @@ public class HDLPlayUI
 		
 		m_MainBoardUI.ShowBatterSwing();
 		
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			MatchDayUI.SetActive(true);
 		}
@@ -721,7 +721,7 @@ public class HDLPlayUI
 	
 	public void ShowUI_Prepare()
 	{
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			ShowMatchDayPoint();
 		
 		HDLSceneManager HDLSceneManager = (HDLSceneManager)(GlobalData.GetGameManager());
@@ -752,7 +752,7 @@ public class HDLPlayUI
 	
 	public void ShowUI_ControlWait()
 	{
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			MatchDayUI.SetActive(true);	
 		
 		m_StickUI.ShowControlWaitUI();
@@ -791,7 +791,7 @@ public class HDLPlayUI
 		HDLSceneManager.ShowMinimapGroup( false );
 		m_MainBoardUI.onExit();
 		
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			MatchDayUI.SetActive(false);
 		
 		m_PlayerInfoGroup.SetActive(false) ;
@@ -869,7 +869,7 @@ public class HDLPlayUI
 		{
 			HDLSceneManager.m_HDLHitScene.m_SceneState.SetHitterMode( HDLS_HITTER_MODE.eHDLS_HM_GUESS );
 			// ミッション 「オート（推定）を使って打つ」 に関して 
-			if( GlobalData.g_eGameMode == GAME_MODE.eGM_MISSION ){
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE ){
 				GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission( eMissionValue.IS_CHECK_AUTOCONTACT, 1 );
 			}
 		}

@@ -49,7 +49,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend , INetwork
 	{
 		if (m_AIPlayerManager.GetAIBallStatus() == AI_BALL_STATUS.eABS_FOUL_STATUS) return;
 
-		if (GlobalData.g_eGameMode == E_GAME_MODE.MISSION )
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 		{
 			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission( eMissionValue.IS_CHECK_STEAL, 1 );
 		}
@@ -316,9 +316,9 @@ public partial class HDLSceneManager : MonoBehaviourExtend , INetwork
 		// 팀 전력을 생성해 낸다.
 		AISimulationTeam team = m_CurSimulationManager.m_Team[(int)teamType];
 
-		if( GlobalData.g_eGameMode == E_GAME_MODE.NETWORK )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 			team.TeamPlayerSetting_Network(pitcherRot, eLeague);
-		else if( GlobalData.g_eGameMode == E_GAME_MODE.NORMAL )
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 			team.TeamPlayerSetting_MatchDay(pitcherRot, eLeague);
 		else 
 			team.TeamPlayerSetting(pitcherRot, eLeague);

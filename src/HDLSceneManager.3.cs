@@ -82,10 +82,10 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			{
 				// In league mode g_MyTeamUID is used only when it is nonzero. Battle mode uses it
 				// as is. Every other case falls back to the stored team of the player.
-				if(GlobalData.g_MyTeamUID != 0 && GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_LEAGUE) {
+				if(GlobalData.g_MyTeamUID != 0 && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 					m_homeTeamUID = GlobalData.g_MyTeamUID;
 				}
-				else if (GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_BATTLE) {
+				else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE) {
 					m_homeTeamUID = GlobalData.g_MyTeamUID;
 				}
 				else {
@@ -100,10 +100,10 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				// away.
 				m_homeTeamUID = GlobalData.g_OtherTeamUID;
 				
-				if (GlobalData.g_MyTeamUID != 0 && GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_LEAGUE) {
+				if (GlobalData.g_MyTeamUID != 0 && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 					m_awayTeamUID = GlobalData.g_MyTeamUID;
 				}
-				else if (GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_BATTLE) {
+				else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE) {
 					m_awayTeamUID = GlobalData.g_MyTeamUID;
 				}
 				else {
@@ -132,7 +132,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					homeUniformID = _HomeTeam.m_HomeUniform;
 					awayUniformID = _AwayTeam.m_AwayUniform;
 				}
-				else if (GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_BATTLE) //대전
+				else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE) //대전
 				{
 					// In battle mode each side wears the uniform its user picked. An ID not found
 					// in the uniform table falls back to the team's default home or away uniform.
@@ -161,7 +161,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					homeUniformID = _HomeTeam.m_HomeUniform;
 					awayUniformID = _AwayTeam.m_AwayUniform;
 				}
-				else if (GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_BATTLE) //대전
+				else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE) //대전
 				{
 					// Same as the home-ground branch with the sides swapped: the other user is
 					// home and the player is away.
@@ -200,7 +200,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					
 					// A tutorial value of 1 starts in the bottom half of the inning. Any other
 					// value starts in the top half. Ball and strike counts always start at 0.
-					m_InningType = m_CurSimulationManager.m_InningType = (BTutorialTBL.GetBTutorialInGame(7).m_Val == 1) ? INNING_TYPE.INNING_TYPE_DOWN : INNING_TYPE.INNING_TYPE_TOP;
+					m_InningType = m_CurSimulationManager.m_InningType = (BTutorialTBL.GetBTutorialInGame(7).m_Val == 1) ? INNING_TYPE.eIT_BOTTOM : INNING_TYPE.eIT_TOP;
 					m_Inning = m_CurSimulationManager.m_Inning = BTutorialTBL.GetBTutorialInGame(6).m_Val;
 					m_OutCount = m_CurSimulationManager.m_OutCount = BTutorialTBL.GetBTutorialInGame(11).m_Val;
 					m_StrikeCount = m_CurSimulationManager.m_StrikeCount = 0;
@@ -230,7 +230,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					
 					m_CurSimulationManager.m_eLeague = teamLeague;
 					
-					m_InningType = m_CurSimulationManager.m_InningType = (BTutorialTBL.GetBTutorialInGame(19).m_Val == 1) ? INNING_TYPE.INNING_TYPE_DOWN : INNING_TYPE.INNING_TYPE_TOP;
+					m_InningType = m_CurSimulationManager.m_InningType = (BTutorialTBL.GetBTutorialInGame(19).m_Val == 1) ? INNING_TYPE.eIT_BOTTOM : INNING_TYPE.eIT_TOP;
 					m_Inning = m_CurSimulationManager.m_Inning = BTutorialTBL.GetBTutorialInGame(18).m_Val;
 					m_OutCount = m_CurSimulationManager.m_OutCount = BTutorialTBL.GetBTutorialInGame(23).m_Val;
 					m_StrikeCount = m_CurSimulationManager.m_StrikeCount = 0;
@@ -254,7 +254,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			{
 				switch(GlobalData.g_eGameMode)
 				{
-				case (int)GAME_MODE.GAMEMODE_LEAGUE:
+				case (int)GAMEMODE.GAMEMODE_LEAGUE:
 					{
 						m_CurSimulationManager = m_LevelManager.m_GameDataStorage.m_AILeagueSimulationManager;						
 						GLOBAL_CONST_LEVEL homeTeamlevel = (GLOBAL_CONST_LEVEL)LeagueManager.LeagueInfo.GetLeagueLevel();
@@ -302,10 +302,10 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 							if(GlobalData.IsMyHomeGround()){
 								// The away team bats in the top half. When the player is home, the
 								// player pitches in the top half and bats in the bottom half.
-								SetPlayType(m_InningType == INNING_TYPE.INNING_TYPE_TOP ? PLAY_SCENE_TYPE.ePST_PITCHER : PLAY_SCENE_TYPE.ePST_BATTER);
+								SetPlayType(m_InningType == INNING_TYPE.eIT_TOP ? PLAY_SCENE_TYPE.ePST_PITCHER : PLAY_SCENE_TYPE.ePST_BATTER);
 							}
 							else{
-								SetPlayType(m_InningType == INNING_TYPE.INNING_TYPE_TOP ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER);
+								SetPlayType(m_InningType == INNING_TYPE.eIT_TOP ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER);
 							}
 						}
 						
@@ -331,7 +331,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					}
 					break;
 					
-				case (int)GAME_MODE.GAMEMODE_BATTLE:
+				case (int)GAMEMODE.GAMEMODE_BATTLE:
 					{
 						m_CurSimulationManager = m_LevelManager.m_GameDataStorage.m_AINetworkModeSimulationManager;
 						//승부치기 세팅을 위해 TEAM_LEAGUE를 셋팅합니다.
@@ -379,16 +379,16 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 							GlobalData.g_PlayGround = m_CurSimulationManager.m_Ground;
 							
 							if(GlobalData.IsMyHomeGround()){
-								SetPlayType(m_InningType == INNING_TYPE.INNING_TYPE_TOP ? PLAY_SCENE_TYPE.ePST_PITCHER : PLAY_SCENE_TYPE.ePST_BATTER);
+								SetPlayType(m_InningType == INNING_TYPE.eIT_TOP ? PLAY_SCENE_TYPE.ePST_PITCHER : PLAY_SCENE_TYPE.ePST_BATTER);
 							}
 							else{
-								SetPlayType(m_InningType == INNING_TYPE.INNING_TYPE_TOP ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER);
+								SetPlayType(m_InningType == INNING_TYPE.eIT_TOP ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER);
 							}							
 						}
 					}
 					break;
 					
-				case (int)GAME_MODE.GAMEMODE_MATCH_DAY:
+				case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 					{
 					
 						m_CurSimulationManager = m_LevelManager.m_GameDataStorage.m_AIMatchDaySimulationManager;
@@ -430,10 +430,10 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 							GlobalData.g_PlayGround = m_CurSimulationManager.m_Ground;
 							
 							if(GlobalData.IsMyHomeGround()){
-								SetPlayType(m_InningType == INNING_TYPE.INNING_TYPE_TOP ? PLAY_SCENE_TYPE.ePST_PITCHER : PLAY_SCENE_TYPE.ePST_BATTER);
+								SetPlayType(m_InningType == INNING_TYPE.eIT_TOP ? PLAY_SCENE_TYPE.ePST_PITCHER : PLAY_SCENE_TYPE.ePST_BATTER);
 							}
 							else{
-								SetPlayType(m_InningType == INNING_TYPE.INNING_TYPE_TOP ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER);
+								SetPlayType(m_InningType == INNING_TYPE.eIT_TOP ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER);
 							}
 						}
 					}
@@ -462,7 +462,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
 				// League all-star games use one of two fixed grounds, chosen by the league start
 				// type for the current league count.
-				if(LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_LEAGUE){
+				if(LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE){
 					LEAGUE_START_TYPE leagueType = BLeagueStartTBL.GetLeagueType(LeagueManager.LeagueInfo.GetLeagueTotalCount());
 					if(leagueType == LEAGUE_START_TYPE.ALLSTAR){
 						GlobalData.g_PlayGround = 200007;
@@ -687,7 +687,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			}
 			
 			//INIT START TURN
-			if(m_InningType == INNING_TYPE.INNING_TYPE_TOP)
+			if(m_InningType == INNING_TYPE.eIT_TOP)
 			{
 				m_AIPlayerManager.SetAttackTeam(TEAM_TYPE.eTM_AWAY);
 				m_AIPlayerManager.SetDefenseTeam(TEAM_TYPE.eTM_HOME);
@@ -810,7 +810,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				m_MainUI.SetTeamColor(1, Utility.GetTeamColor (_HomeTeam.m_UID));
 				m_MainUI.SetTeamColor(0, Utility.GetTeamColor (_AwayTeam.m_UID));
 			}
-			else if (LeagueManager.LeagueInfo.IsAllStarGame () && GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_LEAGUE) {
+			else if (LeagueManager.LeagueInfo.IsAllStarGame () && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 				// All-star games show the two league names and colors instead of club names.
 				// bALHome decides which league is home.
 				if (Singlton<AllStarManager>.I.bALHome) {
@@ -845,7 +845,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			{
 				m_MainUI.SetOpeningString(_CommonGround.m_Name, homeName, awayName); 
 			}
-			else if(GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_BATTLE)
+			else if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 			{
 				string otherUserName = GlobalData.GetLevelManager ().m_GameDataStorage.m_BattleModeData.m_UserTeamName;
 				string myUserName = GlobalData.GetLevelManager ().m_GameDataStorage.m_MyTeamData.m_teamName;
@@ -911,11 +911,11 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			
 			if (Singlton<TutoManager>.I.GetActive()) {			
 			}
-			else if(GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_LEAGUE) {
+			else if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 				m_MainUI.GetPlayUI().SetActiveWitnessToggle(true);
 			}
 			
-			if (GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_LEAGUE || GlobalData.g_eGameMode == (int)GAME_MODE.GAMEMODE_MATCH_DAY)
+			if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE || GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			{
 				// The alternate uniform setting is copied only in league and match-day modes.
 				m_CurSimulationManager.m_nAltUniform = GlobalData.nAltUniform;

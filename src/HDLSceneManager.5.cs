@@ -234,7 +234,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// written. Other modes skip both steps.
 		switch(GlobalData.g_eGameMode)
 		{
-		case GameMode.LEAGUE:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
         {
             if (LeagueManager.LeagueInfo.IsAllStarGame())
 				GlobalData.GetLevelManager().m_GameDataStorage.m_OnAllStarGameDataDB.WriteData();
@@ -246,11 +246,11 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			m_LevelManager.m_GameDataStorage.m_InGameHitBallTempDataDB.DeleteData();
 			break;
         }
-		case GameMode.BATTLE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			m_LevelManager.m_GameDataStorage.m_OnBattleModeGameDataDB.WriteData();
 			m_LevelManager.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.DeleteData();
 			break;
-		case GameMode.MATCH:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			m_LevelManager.m_GameDataStorage.m_OnMatchDayGameDataDB.WriteData();
 			m_LevelManager.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.DeleteData();
 			break;
@@ -262,7 +262,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
     public void SavePlayerData()
     {
-        if (GlobalData.g_eGameMode == GameMode.LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             TeamManager teamManager;
             // The opponent's team is the one whose cards go to the other-team store. On the home
@@ -559,7 +559,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         changePlayer.CalcAIStat();
 
-        if (GlobalData.g_eGameMode == GameMode.LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
             GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission( eMissionValue.IS_CHANGED_DEFENDER, 1 );
 
         SaveOnGameData();

@@ -186,7 +186,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				switch (GlobalData.g_eGameMode)
 				{
 				//리그전
-				case (int)eGAME_TYPE.GAME_TYPE_LEAGUE:
+				case (int)GAMEMODE.GAMEMODE_LEAGUE:
 					{
 						// League mode resets the league through the net manager, which may still
 						// be null if the failure came before AttachingLevelManager set it.
@@ -197,7 +197,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					break;
 
 				//경기모드
-				case (int)eGAME_TYPE.GAME_TYPE_MATCH_DAY:
+				case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 					{
 						LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, e);
 					
@@ -209,7 +209,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					break;
 					
 				//배틀모드
-				case (int)eGAME_TYPE.GAME_TYPE_BATTLE:
+				case (int)GAMEMODE.GAMEMODE_BATTLE:
 					{
 						LogManager.ShowErrorLogPopup(7000333, GameScene.SinglePlayMenuScene, e);
 						
@@ -900,7 +900,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		m_CurSimulationManager.m_Team[TBLDefine.TEAM_HOME].m_Score = m_HomeTeamPoint;
 		m_CurSimulationManager.m_Team[TBLDefine.TEAM_AWAY].m_Score = m_AwayTeamPoint;
 		m_CurSimulationManager.GameResult(out m_HomeTeamPoint, out m_AwayTeamPoint);
-		if (GlobalData.g_eGameMode == (int) eGAME_TYPE.GAME_TYPE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			AISimulationTeam team = m_CurSimulationManager.m_Team[GlobalData.IsMyHomeGround()?TBLDefine.TEAM_HOME:TBLDefine.TEAM_AWAY];
 			Singlton<LeagueManager>.I.LeagueMission.CheckCompletePitcherRecord(team.m_Pitcher, false);

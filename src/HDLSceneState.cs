@@ -1340,7 +1340,7 @@ public class HDLSceneState : SceneState2
 
 			case BPLAYER_PITCH_RELEASE.eBPP_RELEASE_PERFECT :
 			{
-				if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE )
+				if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 				{
 					if( m_SceneManager.m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER )
 					{
@@ -1367,7 +1367,7 @@ public class HDLSceneState : SceneState2
 		// In exhibition mode as batter, the league level overrides the release rules above. Easy
 		// shows both aids at the final position. User levels show nothing. Hard shows only the
 		// gauge, and only for releases up to GOOD.
-		if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE && m_SceneManager.m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY && m_SceneManager.m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER )
 		{
 			if(LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_EASY)
 			{
@@ -1526,7 +1526,7 @@ public class HDLSceneState : SceneState2
 			bool bFixed = IsFixedStrikePicker() ;
 
 			
-			if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE )
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 			{
 				// In exhibition mode on the hard league level or a user league level, the gauge
 				// always follows the ball, even for BAD or NORMAL releases.
@@ -1595,7 +1595,7 @@ public class HDLSceneState : SceneState2
 
 		// In exhibition mode the gauge is updated again only on the easy level, and it is pinned
 		// to the final position there. In every other mode this overrides the value set above.
-		if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 		{
 			if(LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_EASY )
 			{

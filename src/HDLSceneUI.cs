@@ -610,7 +610,7 @@ public class HDLSceneUI : SceneUI
 
 				// The AL and NL logos and colours replace the team's own only in league-mode
 				// all-star games. The away side always gets the opposite league of the home skin.
-				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == GAME_MODE.eGM_LEGUAE )
+				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					if( hitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == DOT_TYPE.eDT_AWAY )
 					{		// Away 팀일때,
@@ -720,7 +720,7 @@ public class HDLSceneUI : SceneUI
 				UISprite LGHomeRunSpr = LGHomeRunBG.transform.FindChild("Homerun_TeamColorSprite").GetComponent<UISprite>();
 				UISprite LGHomeRunSpr2 = LGHomeRunBG.transform.FindChild("Homerun_TeamColorSprite2").GetComponent<UISprite>();
 
-				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == GAME_MODE.eGM_LEGUAE )
+				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					if( LGhitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == DOT_TYPE.eDT_AWAY )
 					{		// Away 팀일때,

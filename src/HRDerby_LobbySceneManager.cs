@@ -237,7 +237,7 @@ public class HRDerby_LobbySceneManager : MonoBehaviourExtend, INetwork
         if (NETMANAGER.Write != null)
         {
             NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-            NETMANAGER.Write.Serialize((byte)GAME_COMMON_SCENE.SCENE_3);
+            NETMANAGER.Write.Serialize((byte)GameScene.HRDerby_Lobby);
             NETMANAGER.Write.SerializeEnd();
         }
     }

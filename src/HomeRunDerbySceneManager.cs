@@ -1340,7 +1340,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
         if (NETMANAGER.Write != null)
         {
             NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-            NETMANAGER.Write.Serialize((byte)SINGLEGAME_MODE.eSGM_HOMERUN);
+            NETMANAGER.Write.Serialize((byte)GameScene.HRDerby_InGame);
             NETMANAGER.Write.SerializeEnd();
         }
     }

@@ -95,7 +95,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 
 	private void Initialize()
 	{
-		GlobalData.g_eGameMode = E_GAME_MODE.LEAGUE;
+		GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_LEAGUE;
 
 		// LEVEL_MANAGER is used later without a null check, so a missing "LevelManager" object
 		// makes Initialize throw and Awake falls into its reset path.

@@ -49,8 +49,8 @@ public class LeagueManager : Singlton<LeagueManager>
 		GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.Init();
 
 		GlobalData.g_bCheckPlayInningCount = false;
-		// Inning counting is checked only for league games; every other game type leaves it off.
-		if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Type == GAME_TYPE.LEAGUE)
+		// Inning counting is checked only for games played in full; every other play type leaves it off.
+		if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Type == eGAME_PLAY_TYPE.eGPT_ALL)
 		{
 			GlobalData.g_bCheckPlayInningCount = true;
 		}

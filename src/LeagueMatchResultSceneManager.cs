@@ -628,7 +628,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
     void _NOTIFY_GAME_SCENE()
     {
         this.NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-        this.NETMANAGER.Write.Serialize((byte)GAME_SCENE.LeagueMatchResultScene);
+        this.NETMANAGER.Write.Serialize((byte)GameScene.LeagueMatchResultScene);
         this.NETMANAGER.Write.SerializeEnd();
     }
     /// <summary>

@@ -21,7 +21,7 @@ public class LeagueMissionManager
         {
             AISimulationManager leaguemgr = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
             {
-                if (leaguemgr.m_InningType == INNING_TYPE.TOP)
+                if (leaguemgr.m_InningType == INNING_TYPE.eIT_TOP)
                 {
                     if (GlobalData.g_bMyHomeGround)
                     {

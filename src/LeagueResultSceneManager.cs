@@ -32,7 +32,7 @@ public class LeagueResultSceneManager : MonoBehaviourExtend, INetwork
     
     void Start()
     {
-        GlobalData.g_eGameMode = (int)GameMode.League;
+        GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_LEAGUE;
 
         Initialize();
 
@@ -43,7 +43,7 @@ public class LeagueResultSceneManager : MonoBehaviourExtend, INetwork
     {
         NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
 
-        NETMANAGER.Write.Serialize((byte)GAME_SCENE.LEAGUERESULT);
+        NETMANAGER.Write.Serialize((byte)GameScene.LeagueResultScene);
 
         NETMANAGER.Write.SerializeEnd();
     }

@@ -123,7 +123,7 @@ public class LeagueSettingSceneManager : MonoBehaviourExtend, INetwork {
     void _NOTIFY_LEAGUE_SCENE()
     {
         NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.N_GAME_SCENE );
-        NETMANAGER.Write.Serialize( (byte)GAME_SCENE_TYPE.GST_LEAGUE );
+        NETMANAGER.Write.Serialize( (byte)GameScene.LeagueSettingScene );
         NETMANAGER.Write.SerializeEnd();
     }
 

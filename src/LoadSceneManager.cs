@@ -75,7 +75,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 			
 			// All-Star and derby games use the compact loading UI, and clearing its data hides the
 			// standard loading panel.
-			if( GlobalData.g_eGameMode == BaseballGameMode.League &&
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE &&
 				( LeagueManager.LeagueInfo.IsAllStarGame() || LeagueManager.LeagueInfo.IsHRDerbyGame() ) )
 			{
 				// 홈런 더비의 경우 - 로딩 UI를 짝게 사용중입니다.
@@ -91,7 +91,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 				}
 			}
 			
-			if (GlobalData.g_eGameMode == BaseballGameMode.League && LeagueManager.LeagueInfo.IsHRDerbyGame() )
+			if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE && LeagueManager.LeagueInfo.IsHRDerbyGame() )
 				StartCoroutine( OnLoad_HRDerby() );
 			else
 				StartCoroutine(OnLoad());
@@ -102,18 +102,18 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 			// saved match data, and Battle sends a reset to the server and deletes battle data.
 			switch( GlobalData.g_eGameMode )
 			{
-			case BaseballGameMode.League:
+			case (int)GAMEMODE.GAMEMODE_LEAGUE:
 				// 로그를 남겨준다.
 				LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, inException);
 				Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
 				break;
-			case BaseballGameMode.MatchUp:
+			case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 				// 로그를 남겨준다.
 				LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, inException);
 				m_LevelManager.m_GameDataStorage.m_OnMatchDayGameDataDB.DeleteData();
 				m_LevelManager.m_GameDataStorage.m_OnMatchdayGameLinupDB.DeleteData();
 				break;
-			case BaseballGameMode.Battle:
+			case (int)GAMEMODE.GAMEMODE_BATTLE:
 				// 네트워크를 끊어준다.
 				LogManager.ShowErrorLogPopup(7000333, GameScene.SinglePlayMenuScene, inException);
 				NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.R_BATTLE_GAME_RESET);
@@ -448,7 +448,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 				}
 			}
 
-			if( GlobalData.g_eGameMode == BaseballGameMode.League && 
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE && 
 				LeagueManager.LeagueInfo.IsAllStarGame() == true )
 			{
 				// All-Star games preload every uniform collected while building the motion lists.
@@ -606,14 +606,14 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 			GlobalData.g_MyTeamUID		= (byte)BTutorialTBL.GetBTutorialInGame(0).m_Val;
 			GlobalData.g_OtherTeamUID	= (byte)BTutorialTBL.GetBTutorialInGame(1).m_Val;
 		}
-		else if( GlobalData.g_eGameMode == BaseballGameMode.League &&
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE &&
 				LeagueManager.LeagueInfo.IsAllStarGame() )
 		{
 			GlobalData.g_MyTeamUID		= 17;
 			GlobalData.g_OtherTeamUID	= 17;
 		}
 		// 배틀모드는 추가 작업을 하지 않는다.
-		else if ( GlobalData.g_eGameMode != BaseballGameMode.Battle )
+		else if ( GlobalData.g_eGameMode != (int)GAMEMODE.GAMEMODE_BATTLE )
 		{
 			GlobalData.g_MyTeamUID		= m_LevelManager.m_GameDataStorage.m_MyTeamData.m_teamUID;
 		}
@@ -662,13 +662,13 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 		}
 		else if( m_LevelManager.GetLoadSceneName() == "HitDefenceLocalScene" )
 		{
-			if( GlobalData.g_eGameMode == BaseballGameMode.Battle )
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 			{
 				// Battle and MatchUp report their own success. A false return makes Start skip the
 				// loading coroutine and the scene change.
 				return InitializeNetworkMode();
 			}
-			else if( GlobalData.g_eGameMode == BaseballGameMode.League )
+			else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if( LeagueManager.LeagueInfo.IsAllStarGame() )
 				{
@@ -1172,7 +1172,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 			
 			BTeamTBL tmpTable		= m_LevelManager.m_TBLManager.GetTable( TBL_NAME.eTN_TEAM_TBL ) as BTeamTBL;
 			
-			if( GlobalData.g_eGameMode == BaseballGameMode.League )
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				// The simulation flag is read again below. Both reads must agree, since awayUID is
 				// set in both blocks.
@@ -1197,7 +1197,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 
 			m_LoadSceneUI.SetLogo(GlobalData.g_MyTeamUID, awayUID);
 
-			if( GlobalData.g_eGameMode == BaseballGameMode.League )
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				bGameManager    = m_LevelManager.m_GameDataStorage.m_AILeagueSimulationManager.m_IsGameOn;
 				
@@ -1319,7 +1319,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 				//선발투수만
 				SettingPitcherMotionList( myPitcherIndex );
 
-				if( GlobalData.g_eGameMode == BaseballGameMode.League )
+				if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					SettingPitcherMotionList( m_LevelManager.m_GameDataStorage.m_AILeagueSimulationManager.m_Team[GlobalData.IsMyHomeGround() ? 0 : 1].m_PitcherSub );
 				
@@ -1351,7 +1351,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 				//선발투수만
 				SettingPitcherMotionList( otherPitcherIndex );
 
-				if( GlobalData.g_eGameMode == BaseballGameMode.League )
+				if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					SettingPitcherMotionList( m_LevelManager.m_GameDataStorage.m_AILeagueSimulationManager.m_Team[GlobalData.IsMyHomeGround() ? 1 : 0].m_PitcherSub );
 				
@@ -1582,7 +1582,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 			}
 		}
 		
-		if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == BaseballGameMode.League )
+		if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 		{
 			// With the shared All-Star uniform on, 1001-1004 are appended on every call without a
 			// duplicate check. The team-uniform branch below checks for duplicates.
@@ -1708,7 +1708,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 					m_CurrPitcherMotionCount ++;
 				}
 			}
-			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == BaseballGameMode.League )
+			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if (Singlton<AllStarManager>.I.bAllStarUniform == true)
 				{
@@ -1828,7 +1828,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 				}
 			}
 
-			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == BaseballGameMode.League )
+			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if (Singlton<AllStarManager>.I.bAllStarUniform == true)
 				{
@@ -1929,7 +1929,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 					m_CurrBatterMotionCount    = m_CurrBatterMotionCount + 1;
 				}
 			}
-			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == BaseballGameMode.League )
+			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if (Singlton<AllStarManager>.I.bAllStarUniform == true)
 				{
@@ -2030,7 +2030,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 				}
 			}
 
-			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == BaseballGameMode.League )
+			if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if (Singlton<AllStarManager>.I.bAllStarUniform == true)
 				{

@@ -58,7 +58,7 @@ class LoadSceneUI
             TeamLogoHome.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object( "MLB_UITexture/" + TeamIDTBL.GetIcon((byte)myTeamUID, TEAM_ICON.SIZE_256x256)) as Texture;
             TeamLogoAway.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object( "MLB_UITexture/" + TeamIDTBL.GetIcon((byte)CpuTeamUID, TEAM_ICON.SIZE_256x256)) as Texture;
         }
-        else if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+        else if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             if (Singlton<AllStarManager>.I.bALHome)
             {

@@ -227,13 +227,13 @@ public class MatchDayManager : Singlton<MatchDayManager>
         {
             if (etype == MATCHDAYRECORD.STRIKEOUT || etype == MATCHDAYRECORD.BASEONBALL)
             {
-                if (eInningType == INNING_TYPE.TOP)
+                if (eInningType == INNING_TYPE.eIT_TOP)
                     point = pointinfo.MyteamPoint;
                 else point = pointinfo.OtherTeamPoint;
             }
             else
             {
-                if (eInningType == INNING_TYPE.TOP)
+                if (eInningType == INNING_TYPE.eIT_TOP)
                     point = pointinfo.OtherTeamPoint;
                 else point = pointinfo.MyteamPoint;
             }
@@ -245,13 +245,13 @@ public class MatchDayManager : Singlton<MatchDayManager>
             // above.
             if (etype == MATCHDAYRECORD.STRIKEOUT || etype == MATCHDAYRECORD.BASEONBALL)
             {
-                if (eInningType == INNING_TYPE.TOP)
+                if (eInningType == INNING_TYPE.eIT_TOP)
                     point = pointinfo.OtherTeamPoint;
                 else point = pointinfo.MyteamPoint;
             }
             else
             {
-                if (eInningType == INNING_TYPE.TOP)
+                if (eInningType == INNING_TYPE.eIT_TOP)
                     point = pointinfo.MyteamPoint;
                 else point = pointinfo.OtherTeamPoint;
 

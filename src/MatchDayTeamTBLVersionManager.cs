@@ -73,7 +73,7 @@ public class MatchDayTeamTBLVersionManager
     {
         MatchDay_TeamTBL res = null;
 
-        if (GlobalData.g_eGameMode == eGameMode.OnMatchDay)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
         {
             if (GlobalData.GetLevelManager().m_GameDataStorage.m_OnMatchDayGameDataDB.m_Read == true)
             {

@@ -245,7 +245,7 @@ public class Minimap
 
 		// In story mode, only bunt, outfield and infield count toward the formation mission.
 		// Normal does not.
-		if(GlobalData.g_eGameMode == GameMode.GAME_MODE_STORY) {
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission ( eMissionValue.IS_CHANGED_FORMATION, 1 );
 		}
 
@@ -257,7 +257,7 @@ public class Minimap
 		HDLSceneManager gameManager = (HDLSceneManager)GlobalData.GetGameManager();
 		gameManager.SetDefenceFormation( DEF_FORMATION.eMMDF_OUTFIELD);
 				
-		if(GlobalData.g_eGameMode == GameMode.GAME_MODE_STORY) {
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission ( eMissionValue.IS_CHANGED_FORMATION, 1 );
 		}
 
@@ -271,7 +271,7 @@ public class Minimap
 		
 		SelectDefenceFormationList(DEF_FORMATION.eMMDF_INFIELD);
 		
-		if(GlobalData.g_eGameMode == GameMode.GAME_MODE_STORY) {
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE) {
 			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission ( eMissionValue.IS_CHANGED_FORMATION, 1 );
 		}
 	}

@@ -1151,7 +1151,7 @@ public class MyTeamPlayerCardManager
     /// </summary>
     public void MyteamCardPlayerDataClearTodayRecord()
     {
-        if (GlobalData.g_eGameMode == GAME_TYPE.eGT_LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             for (int i = 0; i < m_EquipBatterCardList.Length; i++)
             {

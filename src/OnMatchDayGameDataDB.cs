@@ -494,7 +494,7 @@ public class OnMatchDayGameDataDB : SQLInterface
 
             // When this condition is false, only the header above is restored and the rest of the
             // blob is ignored.
-            if (main.m_IsGameOn && (GlobalData.g_eGameMode == GAME_MODE.GM_MATCHDAY))
+            if (main.m_IsGameOn && (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY))
             {
                 main.m_homeTeamLineUp = int.Parse(reader.ReadString()) == 1 ? true : false;
                 main.m_awayTeamLineUp = int.Parse(reader.ReadString()) == 1 ? true : false;

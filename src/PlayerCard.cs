@@ -276,12 +276,12 @@ public class PlayerCard
 
 		// Only the current mode's lists are cleared. League lists and the other mode's lists
 		// survive.
-		if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			m_LastHitterRecordBattle.Clear();
 			m_LastHitterRecordBattleEx.Clear();
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			m_LastHitterRecordMatch.Clear();
 			m_LastHitterRecordMatchEx.Clear();
@@ -450,7 +450,7 @@ public class PlayerCard
 	/// </summary>
 	public int GetGameCondition()
 	{
-		if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			return m_Condition.m_Currnt;
 		}
@@ -525,7 +525,7 @@ public class PlayerCard
 	/// </summary>
 	public float GetMaxStamina()
 	{
-		if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			return m_LeagueStamina.m_max;
 		}
@@ -536,7 +536,7 @@ public class PlayerCard
 	}
 	public float GetCurrentStaminaRate()
 	{
-		if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			return m_LeagueStamina.m_Current / m_LeagueStamina.m_max;
 		}
@@ -984,15 +984,15 @@ public class PlayerCard
 	public int GetLastHitterRecordCount()
 	{
 		int nRet = 0;
-		if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			nRet = m_LastHitterRecord.Count;
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			nRet = m_LastHitterRecordBattle.Count;
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			nRet = m_LastHitterRecordMatch.Count;
 		}
@@ -1004,15 +1004,15 @@ public class PlayerCard
 	/// </summary>
 	public void SetLastHitterRecord(uint _input)
 	{
-		if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			m_LastHitterRecord.Add(_input);
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			m_LastHitterRecordBattle.Add(_input);
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			m_LastHitterRecordMatch.Add(_input);
 		}
@@ -1086,7 +1086,7 @@ public class PlayerCard
 	/// </summary>
 	public PLAYERCARD_RECORD GetLastHitterRecordEx( int bat )
 	{
-		if ( GlobalData.g_eGameMode == MODE_TYPE.eMODE_LEAGUE )
+		if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 		{
 			for (int i = 0; i < m_LastHitterRecordEx.Count; i++)
 			{
@@ -1096,7 +1096,7 @@ public class PlayerCard
 				}
 			}
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			for (int i = 0; i < m_LastHitterRecordBattleEx.Count; i++)
 			{
@@ -1106,7 +1106,7 @@ public class PlayerCard
 				}
 			}
 		}
-		else if (GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION)
+		else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			for (int i = 0; i < m_LastHitterRecordMatchEx.Count; i++)
 			{
@@ -1173,7 +1173,7 @@ public class PlayerCard
 	{
 		uint _input = (uint)type;
 		// Only battle and exhibition have lists here. In any other mode this call records nothing.
-		if ( GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE )
+		if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 		{
 			if( m_LastHitterRecordBattle.Count > 5)
 			{
@@ -1182,7 +1182,7 @@ public class PlayerCard
 			m_LastHitterRecordBattle.Add(_input);
 			m_LastHitterRecordBattleEx.Add(new LastHItterRecord(GetTodayRecordValue(PLAYERCARD_RECORD.BATS) - 1, (int)type));
 		}
-		else if ( GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION )
+		else if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
         {
 			if( m_LastHitterRecordMatch.Count > 5)
 			{
@@ -1195,7 +1195,7 @@ public class PlayerCard
 
 	public PLAYERCARD_RECORD GetLastHitterRecordEX()
 	{
-		if( GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 		{
 			int nCount = m_LastHitterRecordBattle.Count;
 			if( nCount > 1)
@@ -1209,7 +1209,7 @@ public class PlayerCard
 
 			return (PLAYERCARD_RECORD)m_LastHitterRecordBattle[0];
 		}
-		else if( GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION )
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
         {
 			int nCount = m_LastHitterRecordMatch.Count;
 			if( nCount > 1)
@@ -1230,7 +1230,7 @@ public class PlayerCard
 	public List<uint> GetLastHitterRecordStringEX()
 	{
 		List<uint> _output = new List<uint>();
-		if ( GlobalData.g_eGameMode == MODE_TYPE.eMODE_BATTLE )
+		if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 		{
 			// This rebuild also calls AddRecordEX, so the Ex list gets at-bat entries indexed from
 			// the current BATS count, not from the bats where the hits happened.
@@ -1271,7 +1271,7 @@ public class PlayerCard
 				_output.Add(EncordingRecordIndex(m_LastHitterRecordBattle[i]));
 			}
 		}
-		else if ( GlobalData.g_eGameMode == MODE_TYPE.eMODE_EXHIBITION )
+		else if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
         {
 			if ( m_LastHitterRecordMatch.Count == 0 )
 			{
@@ -1345,7 +1345,7 @@ public class PlayerCard
 	{
 		// Outside the league, only the Ex today record changes. Recent-result lists are updated
 		// but no milestone checks run.
-		if (GlobalData.g_eGameMode != MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode != (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			m_ExTodayRecord.m_Record[(int)type] += value;
 			SetHitterRecordEX(type);
@@ -1389,7 +1389,7 @@ public class PlayerCard
 	/// </summary>
 	public int GetTodayRecordValue(PLAYERCARD_RECORD type)
 	{
-		if (GlobalData.g_eGameMode != MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode != (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			return m_ExTodayRecord.m_Record[(int)type];
 		}
@@ -1413,7 +1413,7 @@ public class PlayerCard
 	/// </summary>
 	public void SetTodayRecordValue(PLAYERCARD_RECORD type, int value, bool bUpdateMission = false )
 	{
-		if (GlobalData.g_eGameMode != MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode != (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			m_ExTodayRecord.m_Record[(int)type] = value;
 			return;
@@ -1451,7 +1451,7 @@ public class PlayerCard
 	public PlayerRecord GetLeagueTodayRecord() { return m_TodayRecord; }
 	public PlayerRecord GetTodayRecord()
 	{
-		if (GlobalData.g_eGameMode != MODE_TYPE.eMODE_LEAGUE)
+		if (GlobalData.g_eGameMode != (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			return m_ExTodayRecord;
 		}

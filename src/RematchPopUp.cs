@@ -25,7 +25,7 @@ public class RematchPopUp : Mono_UI
         LeagueRematchInfo = trFrame.Find("LeagueInfo").gameObject;
 
         // The type is fixed once, in Awake, from the game mode.
-        if(GlobalData.g_eGameMode == GAME_MODE.eMODE_MATCHDAY_1P)
+        if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
         {
             m_Type = REMATCHTYPE.MATCHDAY;
         }

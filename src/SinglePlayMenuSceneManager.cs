@@ -738,7 +738,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 	private void _NOTIFY_GAME_SCENE()
 	{
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-        NETMANAGER.Write.Serialize((byte)GameModeType.GMT_NONE);
+        NETMANAGER.Write.Serialize((byte)GameScene.SinglePlayMenuScene);
         NETMANAGER.Write.SerializeEnd();
 	}
 	

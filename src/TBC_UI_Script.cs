@@ -104,14 +104,14 @@ public class TextBroadCast_CurPlayerUI
 		if( m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP )
 		{
 			SetBatterInfo(
-				m_Manager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_AWAY].m_CurrBatterLineUp,
-				m_Manager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_AWAY].GetCurrBatter() );
+				m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_CurrBatterLineUp,
+				m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_AWAY].GetCurrBatter() );
 		}
 		else
 		{
 			SetBatterInfo(
-				m_Manager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_HOME].m_CurrBatterLineUp,
-				m_Manager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_HOME].GetCurrBatter() );
+				m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_CurrBatterLineUp,
+				m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].GetCurrBatter() );
 		}
 	}
 
@@ -148,7 +148,7 @@ public class TextBroadCast_CurPlayerUI
 	{
 		// The last argument is true only when the home team is in the AL, whichever side the
 		// pitcher belongs to.
-		m_PitcherCard.DisplayPlayerCard( pitcher.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_HOME].m_eLeague == TEAM_LEAGUE.eTL_AL ? true : false );
+		m_PitcherCard.DisplayPlayerCard( pitcher.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_eLeague == TEAM_LEAGUE.eTL_AL ? true : false );
 		m_PitcherControl.text = ((int)pitcher.PitcherControl()).ToString();
 		m_PitcherSpeed.text   = ((int)pitcher.PitcherSpeed()).ToString();
 		m_PitcherSprit.text   = ((int)pitcher.PitcherSpirits()).ToString();
@@ -171,7 +171,7 @@ public class TextBroadCast_CurPlayerUI
 
 	public void SetBatterInfo( int lineUp, AISimulationPlayer Batter )
 	{
-		m_BatterCard.DisplayPlayerCard( Batter.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_HOME].m_eLeague == TEAM_LEAGUE.eTL_AL ? true : false );
+		m_BatterCard.DisplayPlayerCard( Batter.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_eLeague == TEAM_LEAGUE.eTL_AL ? true : false );
 		
 		int Contact = 0;
 		HDLSceneManager Mgr = (HDLSceneManager)(GlobalData.GetGameManager());
@@ -237,7 +237,7 @@ public class TextBroadCast_CurPlayerUI
             List<uint> stringList;
 
             // Season mode reads a different record-string list from the other modes.
-            if( GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON )
+            if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
             {
                 stringList = Batter.GetPlayerCardInfo().GetLastHitterRecordString();
             }
@@ -296,7 +296,7 @@ public class TextBroadCast_CurrentBoard : MonoBehaviour
 
 		// A season all-star game shows league logos, with the sides chosen by which league is at
 		// home; otherwise team icons are used.
-		if( LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON  )
+		if( LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE  )
 		{
 			if( Singlton<AllStarManager>.I.bALHome == true )
 			{

@@ -76,7 +76,7 @@ public class TeamTBLVersionManager
 	public BTeamTBL GetTeamTable()
 	{
 		BTeamTBL Team_Tbl = null;
-		if( (GlobalData.g_eGameMode == GAME_MODE.eGM_PENNANTRACE)  && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB != null && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB.m_Read )
+		if( (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)  && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB != null && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB.m_Read )
 		{
 			int nGame_Version = GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB.m_Version;
 			// Versions below the minimum read the minimum's table, e.g. save version 2 with
@@ -98,7 +98,7 @@ public class TeamTBLVersionManager
 		// Starts from the current version and only changes it for a pennant race with league data
 		// already read; the minimum is clamped as in GetTeamTable.
 		int nGame_Version = GetCurVersion();
-		if( (GlobalData.g_eGameMode == GAME_MODE.eGM_PENNANTRACE)  && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB != null && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB.m_Read )
+		if( (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)  && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB != null && GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB.m_Read )
 		{
 			nGame_Version = GlobalData.GetLevelManager().m_GameDataStorage.m_LeagueDataDB.m_Version;
 			if ( nGame_Version < m_Min_Version ) nGame_Version = m_Min_Version;

@@ -184,7 +184,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 		m_UpdateScoreboard_focus = false;
 		m_GameEnd = false;
 
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_ARCADE) // matchday
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY) // matchday
 		{
 			MatchDayUI.SetActive(true);
 			MatchDayCurrentPoint.text		= string.Empty;
@@ -202,7 +202,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 			MatchDayUI.SetActive(false);
 		}
 		// The career toggle is only shown for league games that are not the all-star game.
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_LEAGUE && !LeagueManager.LeagueInfo.IsAllStarGame() )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE && !LeagueManager.LeagueInfo.IsAllStarGame() )
 		{
 			m_Career.gameObject.SetActive(true);
 			SetCareer();
@@ -238,7 +238,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	{
 		// Point popups hide themselves after two seconds. RealTime.deltaTime is NGUI's unscaled
 		// time, so the fade still runs while time scale is changed.
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_ARCADE) // matchday
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY) // matchday
 		{
 			if(MatchDayCurrentPoint.gameObject.activeSelf)
 			{
@@ -286,17 +286,17 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 		int	nSpeedCost			= 0;
 		int	hardmodespeedCost	= 0;
 		// The cost comes from the mode's common table. In any other mode both costs stay 0.
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_LEAGUE)
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			BLeagueCommonTBL	pBTBL	= GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_LEAGUE_COMMON_TBL) as BLeagueCommonTBL;
 			pBTBL.GetDoubleSpeedPlayCost( out nSpeedCost, out hardmodespeedCost);
 		}
-		else if( GlobalData.g_eGameMode == GAME_MODE.GM_BATTLE)
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			BBattleModeCommonTBL    pBTBL   = GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_BATTLEMODE_COMMON_TBL) as BBattleModeCommonTBL;
 			pBTBL.GetDoubleSpeedPlayCost(out nSpeedCost, out hardmodespeedCost);
 		}
-		else if( GlobalData.g_eGameMode == GAME_MODE.GM_ARCADE) // matchday
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY) // matchday
 		{
 			BMatchdayCommonTBL	pBTBL	= GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_MATCHDAY_COMMON_TBL) as BMatchdayCommonTBL;
 			pBTBL.GetDoubleSpeedPlayCost( out nSpeedCost, out hardmodespeedCost);
@@ -332,17 +332,17 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	{
 		int	nSpeedCost			= 0;
 		int	hardmodespeedCost	= 0;
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_LEAGUE)
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			BLeagueCommonTBL	pBTBL	= GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_LEAGUE_COMMON_TBL) as BLeagueCommonTBL;
 			pBTBL.GetDoubleSpeedPlayCost( out nSpeedCost, out hardmodespeedCost);
 		}
-		else if( GlobalData.g_eGameMode == GAME_MODE.GM_BATTLE)
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			BBattleModeCommonTBL    pBTBL   = GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_BATTLEMODE_COMMON_TBL) as BBattleModeCommonTBL;
 			pBTBL.GetDoubleSpeedPlayCost(out nSpeedCost, out hardmodespeedCost);
 		}
-		else if( GlobalData.g_eGameMode == GAME_MODE.GM_ARCADE) // matchday
+		else if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY) // matchday
 		{
 			BMatchdayCommonTBL	pBTBL	= GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_MATCHDAY_COMMON_TBL) as BMatchdayCommonTBL;
 			pBTBL.GetDoubleSpeedPlayCost( out nSpeedCost, out hardmodespeedCost);
@@ -390,20 +390,20 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	{
 	    switch (GlobalData.g_eGameMode)
 	    {
-		    case GAME_MODE.GM_ARCADE:
+		    case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 		        m_Manager.m_SimulationManager.m_FastMode = true;
 		        GlobalData.GetLevelManager().m_GameDataStorage.m_OnMatchDayGameDataDB.WriteData();
 		        break;
-		    case GAME_MODE.GM_LEAGUE:
+		    case (int)GAMEMODE.GAMEMODE_LEAGUE:
 		        LeagueManager.LeagueInfo.GetMatchInfo().SetLeagueMatchDoubleSpeedPlay(true);
 		        break;
-		    case GAME_MODE.GM_BATTLE:
+		    case (int)GAMEMODE.GAMEMODE_BATTLE:
 		        m_Manager.m_SimulationManager.m_FastMode = true;
 		        GlobalData.GetLevelManager().m_GameDataStorage.m_OnBattleModeGameDataDB.WriteData();
 		        break;
 	    }
 
-        if (GlobalData.g_eGameMode == GAME_MODE.GM_LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			LeagueManager.LeagueInfo.GetMatchInfo().SetLeagueMatchDoubleSpeedPlay(true);
 		}
@@ -433,7 +433,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 
 		// Battle mode fills both lineup headers. Which side is the user's team depends on
 		// g_bMyHomeGround: home takes the user's own team data, and away takes the opposing side.
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_BATTLE)
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			UILabel teamname	= GameObject.Find("HomeLineUp_bg_Battlemode").transform.FindChild("BattleModeTeamName").GetComponent<UILabel>();
 			teamname.text		= GlobalData.g_bMyHomeGround ? GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamName : GlobalData.GetLevelManager().m_GameDataStorage.m_BattleModeData.m_UserTeamName;
@@ -505,7 +505,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 		Texture			backGround;
 		// The all-star league game always uses the ground of team index 23 instead of the home
 		// team's ground.
-		if( LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.GM_LEAGUE )
+		if( LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 		{
 			curBackGround	= BCommonGroundTBL.GetAIBG( BTeamTBL.GetGroundIdx(23));
 			backGround		= Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + curBackGround, false) as Texture;
@@ -524,14 +524,14 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 		// Fast mode bought earlier in the same match is reapplied when the scene is rebuilt.
 		switch( GlobalData.g_eGameMode)
 		{
-			case GAME_MODE.GM_LEAGUE:
+			case (int)GAMEMODE.GAMEMODE_LEAGUE:
 				if( LeagueManager.LeagueInfo.IsLeagueMatchDoubleSpeedPlay())
 				{
 					SetFastMode();
 				}
 				break;
-			case GAME_MODE.GM_BATTLE:
-			case GAME_MODE.GM_ARCADE:
+			case (int)GAMEMODE.GAMEMODE_BATTLE:
+			case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 				if( m_Manager.m_SimulationManager.m_FastMode)
 				{
 					SetFastMode();
@@ -651,7 +651,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	/// </summary>
 	public void SetInterventionItemCount()
 	{
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_BATTLE)
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			m_InterventionButton.SetActive( true);
 			UIButton b = m_InterventionButton.GetComponent<UIButton>();
@@ -662,7 +662,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 			m_InterventionButton.SetActive( true);
 
             int nCost = 0;
-            if (GlobalData.g_eGameMode == GAME_MODE.GM_ARCADE)
+            if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
             {
                 BMatchdayCommonTBL pBMatchdayCommonTBL = GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_MATCHDAY_COMMON_TBL) as BMatchdayCommonTBL;
                 nCost = pBMatchdayCommonTBL.GetEntranceCost();
@@ -799,7 +799,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 
 	void SetChanceAlarmBtn()
 	{
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_BATTLE)
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			SetChanceAlarmButtonState_BattleMode(GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_NetworkInningAlarm);
 			m_ChanceAlarmButton_BattleMode.SetActive(true);
@@ -981,7 +981,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 			return ;	
 		}
 		
-		if( GlobalData.g_eGameMode == GAME_MODE.GM_BATTLE)
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			OnBattleModeIntervention();
 			return;
@@ -990,7 +990,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 		m_Manager.m_On = false;
 
         int nCost = 0;
-        if (GlobalData.g_eGameMode == GAME_MODE.GM_ARCADE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
         {
             BMatchdayCommonTBL pBMatchdayCommonTBL = GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_MATCHDAY_COMMON_TBL) as BMatchdayCommonTBL;
             nCost = pBMatchdayCommonTBL.GetEntranceCost();

@@ -114,8 +114,8 @@ class TextBroadCast_LineUpUI : MonoBehaviour
 	public void SetLineup()
 	{
 		HDLSceneManager Mgr = (HDLSceneManager)(GlobalData.GetGameManager());
-		AISimulationTeam Home = Mgr.m_TBCManager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_HOME];
-		AISimulationTeam Away = Mgr.m_TBCManager.m_SimulationManager.m_Team[(int)GAME_TYPE.eGT_AWAY];
+		AISimulationTeam Home = Mgr.m_TBCManager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME];
+		AISimulationTeam Away = Mgr.m_TBCManager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_AWAY];
 		
 		
 		// A single card-info instance is re-initialized for each card, so each value is read right
@@ -153,7 +153,7 @@ class TextBroadCast_LineUpUI : MonoBehaviour
 
 		// In battle mode the colour groups are hidden and only the deck names are set. The team
 		// and all-star setup below applies only outside battle mode.
-		if( GlobalData.g_eGameMode == GAME_MODE.eGM_BATTLE )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 		{
 			AwayTeamColorGroup.SetActive(false);
 			HomeTeamColorGroup.SetActive(false);
@@ -259,7 +259,7 @@ class TextBroadCast_LineUpUI : MonoBehaviour
 				return;
 			}
 
-			if( LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.eGM_SEASON )
+			if( LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 			    // All-star sides take league names, colours and logos: the AL side is red and uses
 			    // 1000003u, the NL side is blue and uses 1000004u.

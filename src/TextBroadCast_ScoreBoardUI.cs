@@ -150,7 +150,7 @@ public class TextBroadCast_ScoreBoardUI : MonoBehaviour
 
 	public void ActiveFocusHomeTeam()
 	{
-		if( AIINNING_TYPE.AIINNING_TOP == m_Manager.m_SimulationManager.m_InningType )
+		if( INNING_TYPE.eIT_TOP == m_Manager.m_SimulationManager.m_InningType )
 		{
 			m_ScoreBoardFocusHomeTeam.SetActive(false);
 			m_ScoreBoardFocusAwayTeam.SetActive(true);
@@ -165,7 +165,7 @@ public class TextBroadCast_ScoreBoardUI : MonoBehaviour
 	public void UpdateScoreBoard()
 	{
 		// Both branches set the same text, so top and bottom of an inning look alike here.
-		if( AIINNING_TYPE.AIINNING_TOP == m_Manager.m_SimulationManager.m_InningType )
+		if( INNING_TYPE.eIT_TOP == m_Manager.m_SimulationManager.m_InningType )
 		{
 			m_InningText.text = m_Manager.m_SimulationManager.m_Inning.ToString();
 		}
