@@ -731,11 +731,11 @@ public class AISimulationPlayer
         {
             if (AVG)
             {
-                return Utility.ConvertRecordValue(this.m_pCardBaseInfo.GetPlayerBaseRecord((int)BPLAYER_BASERECORD.eBPR_AVG));
+                return Utility.ConvertRecordValue(this.m_pCardBaseInfo.GetPlayerBaseRecord((int)BPLAVER_BASERECORD_BATTER.AVG));
             }
             else
             {
-                return Utility.ConvertRecordValue2(this.m_pCardBaseInfo.GetPlayerBaseRecord((int)BPLAYER_BASERECORD.eBPR_ERA));
+                return Utility.ConvertRecordValue2(this.m_pCardBaseInfo.GetPlayerBaseRecord((int)BPLAVER_BASERECORD_PITCHER.ERA));
             }
         }
     }

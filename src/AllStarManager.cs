@@ -357,7 +357,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 				I.m_SubBatterList[CampIdx, i].SetPlayerID(RowCard.m_PlayerUID);
 
 				// Sub batters have no defensive position until they enter the game.
-				I.m_SubBatterList[CampIdx, i].SetCurrGameDefensePosition((int)BPLAYER_CARD_POSITION.ePOSITION_INVALID);
+				I.m_SubBatterList[CampIdx, i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_NONE);
 
 				playerBaseInfo = new BPlayerCardBaseInfo();
 				playerBaseInfo.initialize(RowCard.m_UID);
@@ -651,7 +651,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 					continue;
 				}
 				// The extra batter gets no position, just like a sub.
-				rankList[i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_INVALID);
+				rankList[i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_NONE);
 				newCardList.Add(rankList[i]);
 				break;
 			}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class BPlayerStatSpecial
 {
     public uint m_UID;   
-    public short[] m_StatSpecial = new short[(int)BPLAYER_STAT_SPECIAL.eBPSS_MAX];
+    public short[] m_StatSpecial = new short[(int)BPLAYER_STATSPECIAL.eBPSS_KIND_MAX];
     public short[] m_StateCondition = new short[5];
 
     public BPlayerStatSpecial() { }

@@ -30,7 +30,7 @@ public class BPlayer
     public string m_Country = string.Empty;    
     public float m_Height;
     public float m_weight;
-    public float[] m_baseRecord = new float[(int)BPLAYER_BASE_RECORD.eBPLAYER_BRECORD_MAX];
+    public float[] m_baseRecord = new float[(int)BPLAVER_BASERECORD_BATTER.MAX];
     public string m_PlayerCheer;
     
     /// <summary>
@@ -118,7 +118,7 @@ public class BPlayerTBL : ClassObject
             player.m_Height = float.Parse(pGetLine[cellIndex++]);            
             player.m_weight = float.Parse(pGetLine[cellIndex++]);            
             // Base record columns are read in enum index order, one float per entry.
-            for (int i = 0; i < (int)BPLAYER_BASE_RECORD.eBPLAYER_BRECORD_MAX; ++i)
+            for (int i = 0; i < (int)BPLAVER_BASERECORD_BATTER.MAX; ++i)
             {
                 player.m_baseRecord[i] = float.Parse(pGetLine[cellIndex++]);
             }

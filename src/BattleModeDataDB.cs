@@ -27,9 +27,9 @@ public class BattleModeDataDB : SQLInterface
 		// values in.
 		nSQLSchema.m_TableName = GetTableName();
 		// Version
-		nSQLSchema.AddColumn("Version", (int)ESQLType.SQL_INTEGER);
+		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
 		// SaveData
-		nSQLSchema.AddColumn("SaveData", (int)ESQLType.SQL_BLOB);
+		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
 	}
 
 	//==================================================================================

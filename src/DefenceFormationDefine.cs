@@ -11,6 +11,7 @@ public enum DEF_FORMATION
 }
 public enum BPLAYER_DEF_POSITION
 {
+	eBPDP_NONE			= -1,
 	eBPDP_DH			= 0,
 	eBPDP_PITCHER		= 1,
 	eBPDP_CATCHER		= 2,

@@ -456,11 +456,11 @@ public class FASceneManager : MonoBehaviourExtend, INetwork
                         BPlayerTBL pPlayerTBL = (BPlayerTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL);
 
                         // TBL UID 계산 
-                        int[] nSubSkillIdx = new int[(int)(BPLAYER_DEF.eBPD_MAX)];
-                        System.Array.Clear(nSubSkillIdx, 0, (int)(BPLAYER_DEF.eBPD_MAX));
+                        int[] nSubSkillIdx = new int[(int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX)];
+                        System.Array.Clear(nSubSkillIdx, 0, (int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX));
 
-                        int[] nTrainingPosition = new int[(int)(BPLAYER_DEF_POSITION.eBPDP_MAX)];
-                        System.Array.Clear(nTrainingPosition, 0, (int)(BPLAYER_DEF_POSITION.eBPDP_MAX));
+                        int[] nTrainingPosition = new int[(int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX)];
+                        System.Array.Clear(nTrainingPosition, 0, (int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX));
 
                         uint nTeamUID = GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID;
                         BPlayerCard pPlayerCard = null;

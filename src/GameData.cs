@@ -34,8 +34,8 @@ public class StarPackageDB : SQLInterface
 		
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", SQLValueType.eVALUE_TYPE_INTEGER);
-		nSQLSchema.AddColumn("SaveData", SQLValueType.eVALUE_TYPE_BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)
@@ -93,7 +93,7 @@ public class StarPackageDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.UpdateDB(this, SQLTableType.eTABLE_USER) == true)
+		if(m_GameDataStorage.m_SQLManager.UpdateDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == true)
 		{
 			// m_Read is set after a successful write too, marking the in-memory value as in step
 			// with the table.
@@ -114,7 +114,7 @@ public class StarPackageDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.ReadDB(this, SQLTableType.eTABLE_USER) == true)
+		if(m_GameDataStorage.m_SQLManager.ReadDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == true)
 		{
 			m_Read = true;
 		}
@@ -132,7 +132,7 @@ public class StarPackageDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, SQLTableType.eTABLE_USER) == false)
+		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == false)
 		{
 			bResult = false;
 		}
@@ -165,8 +165,8 @@ public class TutorialDB : SQLInterface
 		
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", SQLValueType.eVALUE_TYPE_INTEGER);
-		nSQLSchema.AddColumn("SaveData", SQLValueType.eVALUE_TYPE_BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)
@@ -210,7 +210,7 @@ public class TutorialDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.UpdateDB(this, SQLTableType.eTABLE_USER) == true)
+		if(m_GameDataStorage.m_SQLManager.UpdateDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == true)
 		{
 			m_Read = true;
 		}
@@ -231,7 +231,7 @@ public class TutorialDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.ReadDB(this, SQLTableType.eTABLE_USER) == true)
+		if(m_GameDataStorage.m_SQLManager.ReadDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == true)
 		{
 			m_Read = true;
 		}
@@ -249,7 +249,7 @@ public class TutorialDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, SQLTableType.eTABLE_USER) == false)
+		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == false)
 		{
 			bResult = false;
 		}
@@ -283,8 +283,8 @@ public class WebPopupDB : SQLInterface
 		
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", SQLValueType.eVALUE_TYPE_INTEGER);
-		nSQLSchema.AddColumn("SaveData", SQLValueType.eVALUE_TYPE_BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)
@@ -330,7 +330,7 @@ public class WebPopupDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.UpdateDB(this, SQLTableType.eTABLE_USER) == true)
+		if(m_GameDataStorage.m_SQLManager.UpdateDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == true)
 		{
 			m_Read = true;
 		}
@@ -349,7 +349,7 @@ public class WebPopupDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.ReadDB(this, SQLTableType.eTABLE_USER) == true)
+		if(m_GameDataStorage.m_SQLManager.ReadDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == true)
 		{
 			m_Read = true;
 		}
@@ -367,7 +367,7 @@ public class WebPopupDB : SQLInterface
 		
 		bool bResult = true;
 		
-		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, SQLTableType.eTABLE_USER) == false)
+		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, (int)SAVE_GROUP_ID.eSQ_SAVEDATA_1_DATA) == false)
 		{
 			bResult = false;
 		}

@@ -420,8 +420,8 @@ public class AllStarTeamDataDB : SQLInterface
     {
         nSQLSchema = new SQLSchema();
         nSQLSchema.m_TableName = this.GetTableName();
-        nSQLSchema.AddColumn("Version", (int)SQLSchema.DATATYPE.DATATYPE_INTEGER);
-        nSQLSchema.AddColumn("SaveData", (int)SQLSchema.DATATYPE.DATATYPE_BLOB);
+        nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+        nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
     }
 
     /// <summary>

@@ -581,7 +581,7 @@ public class HDLChangeSceneUI
 		{
 			// In an all-star game the back dugout is the side opposite the home league. With
 			// bALHome true, the back side shows the NL logo in blue; otherwise the AL logo in red.
-			if(player.GetTeamManager().GetDugOutType() == DUGOUT_TYPE.DOT_BACK)
+			if(player.GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_AWAY)
 			{
 				if(Singlton<AllStarManager>.I.bALHome == true)
 				{
@@ -741,7 +741,7 @@ public class HDLChangeSceneUI
 		{
 			// Same dugout-to-league mapping as the batter card, and it also sets the league name
 			// label.
-			if(player.GetTeamManager().GetDugOutType() == DUGOUT_TYPE.DOT_BACK)
+			if(player.GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_AWAY)
 			{
 				if(Singlton<AllStarManager>.I.bALHome == true)
 				{

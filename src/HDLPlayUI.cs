@@ -891,7 +891,7 @@ public class HDLPlayUI
 	public void SetPlayerInfo()
 	{
 		HDLSceneManager	HDLSceneManager = ((HDLSceneManager)(GlobalData.GetGameManager()));
-		m_PlayerBatterCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)BASEBALL_LEAGUE.eBL_ONE ? true : false,true);
+		m_PlayerBatterCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)TEAM_LEAGUE.AL ? true : false,true);
 	
 		int contactCount = 0;
 		// The contact shown is the batter's value against the pitcher's throwing arm. All three LT
@@ -930,7 +930,7 @@ public class HDLPlayUI
 		// The lineup index is zero-based, so one is added for display.
 		m_BatterLineUp.text = (HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetBatterCurrLineUP(HDLSceneManager.m_HDLHitScene.m_PlayerBatter)+1).ToString();
 		
-		m_PlayerPitcherCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)BASEBALL_LEAGUE.eBL_ONE ? true : false,true);
+		m_PlayerPitcherCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)TEAM_LEAGUE.AL ? true : false,true);
 		
 		int speedCount2 = (int)HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.PitcherSpeed(false);
 		int controlCount = (int)HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.PitcherControl(false);

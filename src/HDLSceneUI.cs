@@ -612,7 +612,7 @@ public class HDLSceneUI : SceneUI
 				// all-star games. The away side always gets the opposite league of the home skin.
 				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
-					if( hitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == DOT_TYPE.eDT_AWAY )
+					if( hitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_AWAY )
 					{		// Away 팀일때,
 						if( Singlton<AllStarManager>.I.bALHome == true )
 						{
@@ -722,7 +722,7 @@ public class HDLSceneUI : SceneUI
 
 				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
-					if( LGhitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == DOT_TYPE.eDT_AWAY )
+					if( LGhitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_AWAY )
 					{		// Away 팀일때,
 						if( Singlton<AllStarManager>.I.bALHome == true )
 						{

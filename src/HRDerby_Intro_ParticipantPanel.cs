@@ -80,7 +80,7 @@ public class HRDerby_Intro_ParticipantPanel : MonoBehaviour {
             HRDerby_CardListItem item;
             // Division values from AL_EAST upward go to the AL grid, the rest to NL, so this
             // relies on the enum order.
-            if ((int)Utility.GetDivision(part.Card.GetTeamID()) >= (int)DIVISION.AL_EAST)
+            if ((int)Utility.GetDivision(part.Card.GetTeamID()) >= (int)LEAGUE_DIVISION.eLD_AL_WEST)
             {
                 item = ICreate.Create<HRDerby_CardListItem>(ALGrid.gameObject, "UI/HomeRunDerby/HRDerby_CardListItem");
             }

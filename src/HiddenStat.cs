@@ -745,9 +745,9 @@ public class HiddenStat
             AISimulationTeam aiSimulationTeam = simulationManager.m_Team[(simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 1 : 0)];
             pitcher = aiSimulationTeam.m_Pitcher.GetPlayerCardInfo();
 
-            // Text mode walks position indices 2 through eBPD_RIGHT inclusive; the pitcher is
+            // Text mode walks position indices 2 through eBPDP_RFMAN inclusive; the pitcher is
             // handled separately below.
-            for (int n = 2; n < (int)BPLAYER_DEF_POSITION.eBPD_RIGHT + 1; ++n)
+            for (int n = 2; n < (int)BPLAYER_DEF_POSITION.eBPDP_RFMAN + 1; ++n)
             {
                 PlayerCard player = aiSimulationTeam.GetDefensePlayer((BPLAYER_DEF_POSITION)n).GetPlayerCardInfo();
 
@@ -790,7 +790,7 @@ public class HiddenStat
             {
                 // The 3D scene returns every position, so the pitcher is skipped here and handled
                 // below.
-                if (n == (int)BPLAYER_DEF_POSITION.eBPD_PITCHER)
+                if (n == (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER)
                     continue;
 
                 aidefense[n].m_AIPlayerData.GetPlayerCardInfo().InitHiddenAddStat();

@@ -57,9 +57,9 @@ public class LeagueAwardBestPlayerUI : MonoBehaviour
 
         BPlayerCardBaseInfo player = new BPlayerCardBaseInfo();
 
-        // Walks positions from eBPDP_DH up to eBPDP_MAX and skips the pitcher, whose slot stays
+        // Walks positions from eBPDP_DH up to eBPDP_BEST_MAX and skips the pitcher, whose slot stays
         // hidden from Awake.
-        for (BPLAYER_DEF_POSITION pos = BPLAYER_DEF_POSITION.eBPDP_DH; pos < BPLAYER_DEF_POSITION.eBPDP_MAX; ++pos)
+        for (BPLAYER_DEF_POSITION pos = BPLAYER_DEF_POSITION.eBPDP_DH; pos < BPLAYER_DEF_POSITION.eBPDP_BEST_MAX; ++pos)
         {
             if (pos == BPLAYER_DEF_POSITION.eBPDP_PITCHER)
                 continue;

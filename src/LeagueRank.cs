@@ -30,8 +30,8 @@ public class LeagueRank
 
 	private PlayerCard[] m_AwardPlayer = new PlayerCard[(int)SEASON_AWARDS.MAX];
 
-	private PlayerCard[] m_AL_SilverSlugger = new PlayerCard[(int)BPLAYER_DEF_POSITION.eBPDP_END];
-	private PlayerCard[] m_NL_SilverSlugger = new PlayerCard[(int)BPLAYER_DEF_POSITION.eBPDP_END];
+	private PlayerCard[] m_AL_SilverSlugger = new PlayerCard[(int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX];
+	private PlayerCard[] m_NL_SilverSlugger = new PlayerCard[(int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX];
 	
 	#endregion
 
@@ -50,7 +50,7 @@ public class LeagueRank
 		}
 
 
-		for(int i = 0; i < (int)BPLAYER_DEF_POSITION.eBPDP_END; i++)
+		for(int i = 0; i < (int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX; i++)
 		{
 			m_AL_SilverSlugger[i] = new PlayerCard();
 			m_NL_SilverSlugger[i] = new PlayerCard();
@@ -347,7 +347,7 @@ public class LeagueRank
 		{
 			if(eLeague == TEAM_LEAGUE.AL)
 			{
-				// btAwardParam indexes the position array directly, so it must be below eBPDP_END.
+				// btAwardParam indexes the position array directly, so it must be below eBPDP_BEST_MAX.
 				m_AL_SilverSlugger[btAwardParam].SetTeamID( btTeamUID );
 				m_AL_SilverSlugger[btAwardParam].SetCardID( (uint)nCardID );
 			}
@@ -787,7 +787,7 @@ public class LeagueRank
 	{
 		// Starts at DH and skips pitcher. Slots for enum values before DH are never filled here
 		// and keep whatever the constructor or SetAwardPlayer put there.
-		for( BPLAYER_DEF_POSITION i = BPLAYER_DEF_POSITION.eBPDP_DH; i < BPLAYER_DEF_POSITION.eBPDP_END; i++)
+		for( BPLAYER_DEF_POSITION i = BPLAYER_DEF_POSITION.eBPDP_DH; i < BPLAYER_DEF_POSITION.eBPDP_BEST_MAX; i++)
 		{
 			if(i == BPLAYER_DEF_POSITION.eBPDP_PITCHER)	
 				continue;

@@ -35,8 +35,8 @@ public class OnBattleModeGameDataDB : SQLInterface
 		nSQLSchema = new SQLSchema();
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", 	sqlite3.SQLITE_INTEGER);
-		nSQLSchema.AddColumn("SaveData", 	sqlite3.SQLITE_BLOB);		// SaveData
+		nSQLSchema.AddColumn("Version", 	(int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", 	(int)SQL_COLUMN_TYPE.BLOB);		// SaveData
 		
 	}
 	

@@ -52,8 +52,8 @@ public class OnLeagueGameLinupDB : SQLInterface
 
 		nSQLSchema.m_TableName = GetTableName();
 
-		nSQLSchema.AddColumn("Version", (int)SQLSchema.TYPE_INT);
-        nSQLSchema.AddColumn("SaveData", (int)SQLSchema.TYPE_BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+        nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
 
 	}
 
@@ -83,14 +83,14 @@ public class OnLeagueGameLinupDB : SQLInterface
 
 
         List<PlayerCard> StartingList = new List<PlayerCard>();
-        for (int i = 0; i < LineStartIndex.NumberOfLine; ++i)
+        for (int i = 0; i < (int)BATTER_LINEUP.eBL_MAX; ++i)
         {
             PlayerCard Card = AiSim.m_Team[(int)TeamIndex].m_BatterLineup[i].GetPlayerCardInfo();
             StartingList.Add(Card);
            
         }
         // The AL uses the designated-hitter order; every other league uses the order without one.
-        if (AiSim.m_eLeague == LEAGUE_TYPE.eLT_0_AL)
+        if (AiSim.m_eLeague == TEAM_LEAGUE.AL)
         {
             StartingList.Sort(new ALStartingCompareOrder());
         }

@@ -42,8 +42,8 @@ public class OnMatchDayGameDataDB : SQLInterface
 
         nSQLSchema.m_TableName = GetTableName();
 
-        nSQLSchema.AddColumn("Version", (int)SQLColumnType.INTEGER);
-        nSQLSchema.AddColumn("SaveData", (int)SQLColumnType.BLOB);
+        nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+        nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
     }
 
     /// <summary>
@@ -853,7 +853,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                     // The pitcher's current-game position is forced to pitcher rather than read
                     // from the save.
                     AISimulationTeam.PlayerSetting(t1, main.m_Team[i].m_Pitcher, true);
-                    main.m_Team[i].m_Pitcher.GetPlayerCardInfo().SetCurrGameDefensePosition((int)BPLAYER_DEFENSE.ePD_PITCHER);
+                    main.m_Team[i].m_Pitcher.GetPlayerCardInfo().SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_PITCHER);
                     AISimulationTeam.DefenseSetting(main.m_Team[i].m_Pitcher);
 
                     main.m_Team[i].m_Pitcher.m_ReliefSlot = (BPLAYER_RP_SLOT)int.Parse(reader.ReadString());

@@ -69,7 +69,7 @@ public class OnMatchdayGameLinupDB : SQLInterface
 
         // The sort order depends on the league, so the stored list order follows it; ReadData
         // hands the list back in that stored order.
-        if (m_TempAIMatchDaySimulationManager.m_eLeague == LEAGUE_TYPE.eLT_AL)
+        if (m_TempAIMatchDaySimulationManager.m_eLeague == TEAM_LEAGUE.AL)
         {
             newplayerCards.Sort(new ALStartingCompareOrder());
         }

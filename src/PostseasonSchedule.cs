@@ -446,7 +446,7 @@ public class PostseasonSchedule
         {
             // Divisions ordered at or after eCD_AL_E go to the AL series. Every other division
             // goes to the NL series.
-            if (Utility.GetDivision(btHomeTeamUID) >= CONTINENTS_DIVISION.eCD_AL_E)
+            if (Utility.GetDivision(btHomeTeamUID) >= LEAGUE_DIVISION.eLD_AL_WEST)
             {
                 // The first game rewrites the whole series from this game's pair. That way every
                 // later slot holds the right teams even if GeneratePostseasonSchedule was never
@@ -499,7 +499,7 @@ public class PostseasonSchedule
         }
         else if (btRoundState == 5)
         {
-            if (Utility.GetDivision(btHomeTeamUID) >= CONTINENTS_DIVISION.eCD_AL_E)
+            if (Utility.GetDivision(btHomeTeamUID) >= LEAGUE_DIVISION.eLD_AL_WEST)
             {
                 if (btTotalRound == 0)
                 {
@@ -567,7 +567,7 @@ public class PostseasonSchedule
         }
         else if (btRoundState == 6)
         {
-            if (Utility.GetDivision(btHomeTeamUID) >= CONTINENTS_DIVISION.eCD_AL_E)
+            if (Utility.GetDivision(btHomeTeamUID) >= LEAGUE_DIVISION.eLD_AL_WEST)
             {
                 if (btTotalRound == 0)
                 {
@@ -627,7 +627,7 @@ public class PostseasonSchedule
         }
         else if (btRoundState == 7)
         {
-            if (Utility.GetDivision(btHomeTeamUID) >= CONTINENTS_DIVISION.eCD_AL_E)
+            if (Utility.GetDivision(btHomeTeamUID) >= LEAGUE_DIVISION.eLD_AL_WEST)
             {
                 if (btTotalRound == 0)
                 {

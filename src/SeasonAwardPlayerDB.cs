@@ -26,8 +26,8 @@ public class SeasonAwardPlayerDB : SQLInterface
 		nSQLSchema = new SQLSchema();
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", (int)DBDataType.F_INTEGER);
-		nSQLSchema.AddColumn("SaveData", (int)DBDataType.F_BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)

@@ -416,7 +416,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 	{
 		// The country is read only on success; on failure the stored value stays the same.
 		byte nResultCode = NETMANAGER.Read.ReadByte();
-		if (nResultCode == (byte)ACTION_RESULT_CODE.RESULT_SUCCESS)
+		if (nResultCode == (byte)ERESULT_COMMON.RC_COMMON_OK)
 		{
 			LEVEL_MANAGER.m_GameDataStorage.m_PersonalData.m_nCountry = NETMANAGER.Read.ReadInt32();
 		}
@@ -1896,7 +1896,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 		bool bFailed = false;
 			
 		int		nResultCode	= NETMANAGER.Read.ReadByte();
-		if (nResultCode == (int)GIFT_BOX_LIST_OP_RESULT.eRESULT_ADD_OP_SUCCESS)
+		if (nResultCode == (int)ERESULT_COMMON.RC_COMMON_OK)
 		{
 			// The UID is read only on success. A mismatch counts as failure, and the remaining-day
 			// byte is then left unread.
@@ -1964,7 +1964,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 		bool bFailed = false;
 			
 		int		nResultCode	= NETMANAGER.Read.ReadByte();
-		if (nResultCode == (int)GIFT_BOX_LIST_OP_RESULT.eRESULT_ADD_OP_SUCCESS)
+		if (nResultCode == (int)ERESULT_COMMON.RC_COMMON_OK)
 		{
 			// The cost field is read before the UID is compared, so it is always consumed on
 			// success. Cash is only deducted when the UID matches.
@@ -2234,7 +2234,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 		
 		// Any result other than success disconnects and shows an error popup whose OK button calls
 		// LEVEL_MANAGER.OnBack.
-		if (nResultCode != (byte)ACTION_RESULT_CODE.RESULT_SUCCESS)
+		if (nResultCode != (byte)ERESULT_COMMON.RC_COMMON_OK)
 		{
 			NETMANAGER.Disconnect();
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(1170090), true, LEVEL_MANAGER.OnBack));
@@ -2245,7 +2245,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 	{
 		byte nResultCode = NETMANAGER.Read.ReadByte();
 		
-		if (nResultCode == (byte)ACTION_RESULT_CODE.RESULT_SUCCESS)
+		if (nResultCode == (byte)ERESULT_COMMON.RC_COMMON_OK)
 		{
 			USER_ACCTENDANCE_TYPE	userAcctendanceType	= (USER_ACCTENDANCE_TYPE)NETMANAGER.Read.ReadByte();
 			byte nDay			= NETMANAGER.Read.ReadByte();

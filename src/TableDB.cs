@@ -23,8 +23,8 @@ public class MyTeamPlayerCardDataDB : SQLInterface
 		nSQLSchema           = new SQLSchema ();
 		nSQLSchema.m_TableName = GetTableName ();		
 		
-		nSQLSchema.AddColumn ("Version"     , (int)EFieldType.INTEGER);
-		nSQLSchema.AddColumn ("SaveData"    , (int)EFieldType.BLOB);
+		nSQLSchema.AddColumn ("Version"     , (int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn ("SaveData"    , (int)SQL_COLUMN_TYPE.BLOB);
 	}
 
 
@@ -352,8 +352,8 @@ public class OnAllStarLeagueGameDataDB : SQLInterface
 		nSQLSchema           = new SQLSchema ();
 		nSQLSchema.m_TableName = GetTableName ();		
 
-		nSQLSchema.AddColumn ("Version"     , (int)EFieldType.INTEGER);
-		nSQLSchema.AddColumn ("SaveData"    , (int)EFieldType.BLOB);
+		nSQLSchema.AddColumn ("Version"     , (int)SQL_COLUMN_TYPE.INTEGER);
+		nSQLSchema.AddColumn ("SaveData"    , (int)SQL_COLUMN_TYPE.BLOB);
 	}
 
 
