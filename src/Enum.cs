@@ -789,4 +789,8 @@ public enum GAMEFRIENDBUTTONSTATE
 	DISABLE,
 	SEND,
 	RECEIVE,
+	/// <summary>
+	/// A point was sent and the send waits for its cool time.
+	/// </summary>
+	COOLTIMEADNREWARD,
 }
