@@ -2062,7 +2062,7 @@ public class AISimulationTeam
 			if ( baseinfo.GetMainPosition() == BPLAYER_DEF_POSITION.eBPDP_PITCHER )
 			{
 				PlayerRecord plyerRecord = m_PitcherSub[i].GetPlayerCardInfo().GetTodayRecord();
-				if ( plyerRecord.m_Record[(int)PLAYERCARD_RECORD.PITCH_OUT] > 0 )
+				if ( plyerRecord.m_Record[(int)PLAYERCARD_RECORD.OUTS] > 0 )
 				{
 					if ( bAdd )
 					{

@@ -899,7 +899,7 @@ public class HDLSceneState : SceneState2
         // today.
         if (isBadRelease)
         {
-            if (m_SceneManager.m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetTodayRecord().m_Record[(int)STAT.throw_count] > 0)
+            if (m_SceneManager.m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetTodayRecord().m_Record[(int)PLAYERCARD_RECORD.PITCHCOUNT] > 0)
             {
                 showPitchingGiude();
             }

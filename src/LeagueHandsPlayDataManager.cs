@@ -4,9 +4,9 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
 {
     public MyTotalTeamData TotalData = new MyTotalTeamData();
     public MyTotalTeamData HandPlayData = new MyTotalTeamData();
-    public int[] _OneGameRecord = new int[(int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX];
+    public int[] _OneGameRecord = new int[(int)PLAYERCARD_RECORD.MAX];
 
-    public int[] m_HandsPlayRecord = new int[(int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX];
+    public int[] m_HandsPlayRecord = new int[(int)PLAYERCARD_RECORD.MAX];
     public long[] Update_Todayrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
     public long[] Update_Handrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
     public int[] Update_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
@@ -97,7 +97,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     {
         //현재 bullpen 이냐?
 
-        for (int i = 0; i < (int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX; i++)
+        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
         {
             // A hand-played count can never exceed the full-game count for the same stat. Any
             // excess is logged and clamped down to the full-game value before anything is derived
@@ -134,7 +134,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
         // An all-zero hand record means nothing was played by hand, so every hand achievement is
         // cleared and no points can be derived from it.
         bool _zeroGo = true;
-        for (int i = 0; i < (int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX; i++)
+        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
         {
             if (m_HandsPlayRecord[i] != 0)
             {
@@ -700,7 +700,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
             }
         }
 
-        for (int i = 0; i < (int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX; i++)
+        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
         {
             _OneGameRecord[i] = 0;
             m_HandsPlayRecord[i] = 0;
@@ -724,7 +724,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     {
         Debug.LogError("__________________________________________________________________HANDS DB INIT !!!!!!");
 
-        for (int i = 0; i < (int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX; i++)
+        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
         {
             _OneGameRecord[i] = 0;
             m_HandsPlayRecord[i] = 0;
@@ -935,7 +935,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     }
     public void ResetTotalData()
     {
-        for (int i = 0; i < (int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX; i++)
+        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
         {
             _OneGameRecord[i] = 0;
 
@@ -1306,7 +1306,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     {
         if (_save[1] > 0)
         {
-            for (int i = 0; i < (int)PLAYERCARD_RECORD.PLAYERCARD_RECORD_MAX; i++)
+            for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
             {
                 if(_save[i] > 0)
                 {

@@ -138,7 +138,7 @@ public class PlayerCard
 
 		m_Lock = 0;
 
-		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
 		{
 			m_AddStatus[i] = 0;
 			m_TeamDeckAddStatus[i] = 0;
@@ -215,7 +215,7 @@ public class PlayerCard
 			m_ExStamina = new PlayerStamina();
 		}
 
-		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
 		{
 			m_AddStatus[i] = 0;
 			m_TeamDeckAddStatus[i] = 0;
@@ -241,7 +241,7 @@ public class PlayerCard
 
 	public void ClearTeamDeckAddStatus()
 	{
-		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
 		{
 			m_TeamDeckAddStatus[i] = 0;
 		}
@@ -326,7 +326,7 @@ public class PlayerCard
 
 		m_Lock = card.m_Lock;
 
-		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
 		{
 			m_AddStatus[i] = card.GetAddStatus((PLAYERCARD_ADD_STAT)i);
 		}
@@ -336,7 +336,7 @@ public class PlayerCard
 			m_HiddenStat[i] = card.GetHiddenStat(i);
 		}
 
-		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
 		{
 			m_TeamDeckAddStatus[i] = card.GetTeamDeckAddStatus((PLAYERCARD_ADD_STAT)i);
 		}
@@ -464,7 +464,7 @@ public class PlayerCard
 	{
 		int EnchantPoint = 0;
 
-		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+		for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
 		{
 			EnchantPoint += m_AddStatus[i];
 		}
@@ -877,7 +877,7 @@ public class PlayerCard
 	/// Also drops the position and pitch bonuses of 10, unlike ClearTeamDeckAddStatus.
 	/// </summary>
 	public void ReSetTeamDeckAddStatus() {
-        for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.eAdd_Max; ++i)
+        for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
         {
             m_TeamDeckAddStatus[i] = 0;
         }
@@ -1572,30 +1572,30 @@ public class PlayerCard
 
 	private void CheckReleifPoint()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.HOLDS] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.HOLD] > 0)
 		{
 			// Each condition counts once per day, whatever its count. A save and a win give +5,
 			// and a hold and a loss give -4.
-			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELIEF] -= 2;
+			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELEIF_POINT] -= 2;
 		}
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.SAVES] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.SAVE] > 0)
 		{
-			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELIEF] += 3;
+			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELEIF_POINT] += 3;
 		}
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.WINS] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.WIN] > 0)
 		{
-			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELIEF] += 2;
+			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELEIF_POINT] += 2;
 		}
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.LOSSES] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.LOSE] > 0)
 		{
-			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELIEF] -= 2;
+			m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.RELEIF_POINT] -= 2;
 		}
 	}
 
 	private void CheckPerfectGame()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_PERFECT] > 0
-			&& m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAICP_CNT] == 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.CG] > 0
+			&& m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_HITS] == 0)
 		{
 			if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_bHandPlay == true)
 			{
@@ -1611,7 +1611,7 @@ public class PlayerCard
 			return false;
 		}
 
-		int stealCnt = m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STANDS];
+		int stealCnt = m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS];
 		if (stealCnt < 20)
 		{
 			return false;
@@ -1622,7 +1622,7 @@ public class PlayerCard
 
 	private bool Check30Club()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.B_30CLUB] > 0)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.B_3030CLUB] > 0)
 		{
 			return true;
 		}
@@ -1633,13 +1633,13 @@ public class PlayerCard
 			return false;
 		}
 
-		int stealCnt = m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STANDS];
+		int stealCnt = m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS];
 		if (stealCnt < 30)
 		{
 			return false;
 		}
 
-		m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.B_30CLUB] = 1;
+		m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.B_3030CLUB] = 1;
 
 		return false;
 	}
@@ -1651,7 +1651,7 @@ public class PlayerCard
 			return false;
 		}
 
-		int stealCnt = m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STANDS];
+		int stealCnt = m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS];
 		if (stealCnt < 50)
 		{
 			return false;
@@ -1675,14 +1675,14 @@ public class PlayerCard
 	}
 	private void CheckRBI191()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.RBIS] > 190)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.RBI] > 190)
 		{
 		}
 	}
 
 	private void CheckSteal130()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STANDS] > 129)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS] > 129)
 		{
 		}
 	}
@@ -1701,14 +1701,14 @@ public class PlayerCard
 	}
 	private void CheckGrandSlam15()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.G_SLAM] > 14)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.GRANDSLAM] > 14)
 		{
 		}
 	}
 
 	private void CheckSave63()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.SAVES] > 62)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.SAVE] > 62)
 		{
 		}
 	}
@@ -1722,14 +1722,14 @@ public class PlayerCard
 
 	private void CheckDoublePlay4()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.GIDP] > 3)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.DOUBLE_PLAY] > 3)
 		{
 		}
 	}
 
 	private void CheckInningGrandSlam2()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.G_SLAM] > 1)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.GRANDSLAM] > 1)
 		{
 		}
 	}
@@ -1743,17 +1743,17 @@ public class PlayerCard
 			return;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_PERFECT] == 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.CG] == 0)
 		{
 			return;
 		}
 
-		if ( m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAICP_CNT] > 0)
+		if ( m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_HITS] > 0)
 		{
 			return;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAIC_CNT] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_BALLS] > 0)
 		{
 			return;
 		}
@@ -1767,17 +1767,17 @@ public class PlayerCard
 			return;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_PERFECT] == 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.CG] == 0)
 		{
 			return;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAICP_CNT] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_HITS] > 0)
 		{
 			return;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAIC_CNT] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_BALLS] > 0)
 		{
 			return;
 		}
@@ -1785,12 +1785,12 @@ public class PlayerCard
 
 	private void CheckPHomrun8Win()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.WINS] == 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.WIN] == 0)
 		{
 			return;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.HOMERUN_GIVEN] < 8)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_HOMERUN] < 8)
 		{
 			return;
 		}
@@ -1798,12 +1798,12 @@ public class PlayerCard
 
 	public bool CheckPostNoHitNoRun()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_PERFECT] == 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.CG] == 0)
 		{
 			return false;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAICP_CNT] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_HITS] > 0)
 		{
 			return false;
 		}
@@ -1813,17 +1813,17 @@ public class PlayerCard
 
 	public bool CheckWSPerfectGame()
 	{
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_PERFECT] == 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.CG] == 0)
 		{
 			return false;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAICP_CNT] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_HITS] > 0)
 		{
 			return false;
 		}
 
-		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_NAIC_CNT] > 0)
+		if (m_TodayRecord.m_Record[(int)PLAYERCARD_RECORD.P_BALLS] > 0)
 		{
 			return false;
 		}
@@ -1848,28 +1848,28 @@ public class PlayerCard
 
 	private void CheckSteal40()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STANDS] > 39 )
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS] > 39 )
         {
         }
 	}
 
 	private void CheckSteal80()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STANDS] > 79)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS] > 79)
 		{
 		}
 	}
 
 	private void CheckSave30()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.SAVES] > 29)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.SAVE] > 29)
 		{
 		}
 	}
 
 	private void CheckSave50()
 	{
-		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.SAVES] > 49)
+		if (m_TotalRecord.m_Record[(int)PLAYERCARD_RECORD.SAVE] > 49)
 		{
 		}
 	}
