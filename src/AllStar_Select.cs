@@ -30,7 +30,7 @@ public class AllStar_Select : MonoBehaviour {
 		
 		if( Singlton<AllStarManager>.I.bALHome )
 		{
-			if(select == TEAM_LEAGUE.eLEAGUE_NL)
+			if(select == TEAM_LEAGUE.NL)
 			{
 				type = TEAM_TYPE.eTM_HOME;
 			}
@@ -41,7 +41,7 @@ public class AllStar_Select : MonoBehaviour {
 		}
 		else
 		{
-			if(select == TEAM_LEAGUE.eLEAGUE_NL)
+			if(select == TEAM_LEAGUE.NL)
 			{
 				type = TEAM_TYPE.eTM_AWAY;
 			}

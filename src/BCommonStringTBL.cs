@@ -10,6 +10,59 @@ public class BCommonStringTBL : ClassObject
 {
     Dictionary<uint, string> m_CommonStringTBL;
 
+    // String ids of the card guide and the collection reward popup. Those that other screens show
+    // under a number keep that number; the others have their own ids from 9000001 on.
+    public const uint ALL = 7000918;
+    public const uint POSITION_DESIGNED_HITTER = 220013;
+    public const uint POSITION_CATCHER = 220021;
+    public const uint POSITION_PITCHER = 220022;
+    public const uint POSITION_RELIEF_PITCHER = 220024;
+    public const uint COIN_GOLD = 220271;
+    public const uint HAVE = 9000001;
+    public const uint NOT_OWN = 9000002;
+    public const uint CAPTION_DIVISION = 9000003;
+    public const uint CAPTION_POSITION = 9000004;
+    public const uint CTC_PLAYER_NAME_ALPHABET = 9000005;
+    public const uint BASE_DIVISION_TEMPLE = 9000006;
+    public const uint BASE_DIVISION_STUDY = 9000007;
+    public const uint BASE_DIVISION_SONG = 9000008;
+    public const uint BASE_DIVISION_SQUARE = 9000009;
+    public const uint BASE_DIVISION_POEM = 9000010;
+    public const uint BASE_DIVISION_GODDESS = 9000011;
+    public const uint POSITION_FIELDER = 9000012;
+    public const uint POSITION_INFIELDER = 9000013;
+    public const uint POSITION_OUTFIELDER = 9000014;
+    public const uint INITIAL_GAMNA = 9000015;
+    public const uint INITIAL_CHALA = 9000016;
+    public const uint INITIAL_MATHA = 9000017;
+    public const uint INITIAL_BARASA = 9000018;
+    public const uint INITIAL_SAGAJJA = 9000019;
+    public const uint TPP_NO_DIVISION_SELECT_TITLE = 9000020;
+    public const uint CTC_PLAYER_NO_DIVISION_SELECT_MSG = 9000021;
+    public const uint PAGE = 9000022;
+    public const uint CTC_REWARD_TITLE = 9000023;
+    public const uint CTC_REWARD_RECEIVE = 9000024;
+    public const uint COIN_STAR = 9000025;
+    public const uint RECEIVE = 9000026;
+
+    /// <summary>
+    /// String ids named after their number.
+    /// </summary>
+    public class eST_G
+    {
+        public const uint _220567 = 220567;
+        public const uint _220838 = 220838;
+        public const uint _1060102 = 1060102;
+        public const uint _1060250 = 1060250;
+        public const uint _1170011 = 1170011;
+        public const uint _1170081 = 1170081;
+        public const uint _7000141 = 7000141;
+        public const uint _7000823 = 7000823;
+        public const uint _7000824 = 7000824;
+        public const uint _7000825 = 7000825;
+        public const uint _7001450 = 7001450;
+    }
+
     public BCommonStringTBL()
     {
         m_CommonStringTBL = new Dictionary<uint, string>();

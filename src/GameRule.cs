@@ -694,7 +694,7 @@ public class GameRule
 	/// </summary>
 	public static BPLAYER_PITCH_RELEASE BatterAI_GetPitchTimeLeagueLevel(BPLAYER_PITCH_RELEASE PitcherRelease)
 	{
-		if(PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD && GlobalData.g_eGameMode == 1 && LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLE_AAA)
+		if(PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD && GlobalData.g_eGameMode == 1 && LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_HARD)
 		{
 			// This returns straight away, so the tutorial override below does not apply to this
 			// case.

@@ -126,7 +126,7 @@ public class HDLBatterUI
         // At minor T2 level and above in lobby league, the zone and ball markers are hidden again.
         // This runs after SetHitGroup, which has already used the zone's position.
         if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE
-            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL_TYPE.eLLT_MINOR_T2)
+            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL.eLL_NORMAL)
         {
             m_BatterZone.SetActive(false);
 
@@ -189,7 +189,7 @@ public class HDLBatterUI
         // This repeats the league-level hiding because ShowStealBaseUI just turned the zone,
         // contact box and balls back on.
         if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE
-            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL_TYPE.eLLT_MINOR_T2)
+            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL.eLL_NORMAL)
         {
             m_BatterZone.SetActive(false);
             ContactBox.SetActive(false);

@@ -201,7 +201,7 @@ public class HDLChangeSceneUI
 		icon = TeamIDTBL.GetIcon(scene.m_awayTeamUID, TEAM_ICON.SIZE_256x256);
 		awayTeamT.GetComponent<UITexture>().mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + icon, false) as UnityEngine.Texture;
 
-		if(Utility.GetLeague(scene.m_homeTeamUID) == LEAGUE.LEAGUE_AL)
+		if(Utility.GetLeague(scene.m_homeTeamUID) == TEAM_LEAGUE.AL)
 		{
 			m_GameOpenningGroup_BattleMode.transform.FindChild("GOG_BM_SeasonImg").GetComponent<UISprite>().spriteName = "AL_256x256";			
 		}
@@ -275,7 +275,7 @@ public class HDLChangeSceneUI
 			m_SeasonImg.spriteName				=	Utility.GetPSSeriesIcon(ePostSeasonMatch);
 		}
 		else
-		if(Utility.GetLeague(scene.m_homeTeamUID) == LEAGUE.LEAGUE_AL)
+		if(Utility.GetLeague(scene.m_homeTeamUID) == TEAM_LEAGUE.AL)
 		{
 			m_SeasonImg.spriteName = "AL_256x256";
 		}

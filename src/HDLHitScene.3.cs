@@ -723,7 +723,7 @@ public partial class HDLHitScene : ClassObject
 			if( GlobalData.g_eGameMode == 1 )		// Story Mode
 			{
 				// In story mode the release indicator is not shown in HARD or PRO and above.
-				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_PRO )
+				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME )
 				{
 					// Only view for player view
 				}

@@ -143,7 +143,7 @@ public class HDLPitcherUI
         // timing and the gauge at release.
         if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
-            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
+            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
             {
                 m_PitcherZone.SetActive(false);
                 SceneMgr.m_MainUI.ActiveAllBall(false);
@@ -208,7 +208,7 @@ public class HDLPitcherUI
 
         if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
-            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
+            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
             {
                 m_PitchGaugeZone_Perfect.SetActive(false);
                 m_PitchGaugeZone_Good.SetActive(false);
@@ -225,7 +225,7 @@ public class HDLPitcherUI
 
         if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
-            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
+            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
             {
                 m_PitchGauge.SetActive(false);
                 m_PitchPoint.SetActive(false);

@@ -1376,7 +1376,7 @@ public class HDLSceneState : SceneState2
 				m_SceneManager.m_SceneUI.SetStrikePickerPosition( m_SceneManager.m_PitchFinalPos ) ;
 				m_SceneManager.m_SceneUI.SetStrikeGaugePosition( m_SceneManager.m_PitchFinalPos ) ;
 			}
-			else if(LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_USER_1)
+			else if(LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
 			{
 				m_SceneManager.m_SceneUI.SetActiveStrikeGaugePerfect( false ) ;
 				m_SceneManager.m_SceneUI.SetActiveStrikePicker( false ) ;
@@ -1530,7 +1530,7 @@ public class HDLSceneState : SceneState2
 			{
 				// In exhibition mode on the hard league level or a user league level, the gauge
 				// always follows the ball, even for BAD or NORMAL releases.
-				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_USER_1  )
+				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME  )
 				{
 					bFixed = false ;
 				}

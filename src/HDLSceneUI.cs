@@ -507,12 +507,12 @@ public class HDLSceneUI : SceneUI
 
 				// In an all-star game, the strike banner is shown for one half-inning only, and
 				// which half depends on the home skin (AL or NL) and on difficulty. Below
-				// LEVEL_NORMAL the choice is mirrored.
+				// eLL_NORMAL the choice is mirrored.
 				if( LeagueManager.LeagueInfo.IsAllStarGame() == true )
 				{
 					bool	bHARD = true;
 					// LEVEL_EASY ~ LEVEL_VERY_EASY
-					if( (int)LeagueManager.LeagueInfo.GetLeagueDivision() < (int)LEAGUE_DIVISION.LEVEL_NORMAL )
+					if( LeagueManager.LeagueInfo.GetLeagueLevel() < LEAGUE_LEVEL.eLL_NORMAL )
 						bHARD = false;
 
 					if( bHARD == true )

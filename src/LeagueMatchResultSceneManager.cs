@@ -704,13 +704,13 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
             Userleague = Utility.GetLeague(GlobalData.g_LevelManager.m_GameDataStorage.m_MyTeamData.m_teamUID);
 
             // In the all-star game the user's side comes from their team's league. Example: with
-            // bALHome set and m_Team[1] ahead, a Challenge-league user wins and any other user
+            // bALHome set and m_Team[1] ahead, an AL user wins and any other user
             // loses.
             if (AISimulator.m_Team[1].m_Score > AISimulator.m_Team[0].m_Score)
             {
                 if (AllStarManager.I.bALHome)
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = true;
                     else
                         bMyteamWin = false;
@@ -718,7 +718,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
                 }
                 else
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = false;
                     else
                         bMyteamWin = true;
@@ -728,14 +728,14 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
             {
                 if (AllStarManager.I.bALHome)
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = false;
                     else
                         bMyteamWin = true;
                 }
                 else
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = true;
                     else
                         bMyteamWin = false;

@@ -87,7 +87,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 			{
 				if (Singlton<AllStarManager>.I.bALHome == true)
 				{
-					if (league == TEAM_LEAGUE.eLEAGUE_A)
+					if (league == TEAM_LEAGUE.AL)
 					{
 						Result.spriteName = "effect03_win";
 						Result3.text = "WIN";
@@ -102,7 +102,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 				}
 				else
 				{
-					if (league == TEAM_LEAGUE.eLEAGUE_A)
+					if (league == TEAM_LEAGUE.AL)
 					{
 						Result.spriteName = "effect03_lose";
 						Result3.text = "LOSE";
@@ -120,7 +120,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 			{
 				if (Singlton<AllStarManager>.I.bALHome == true)
 				{
-					if (league == TEAM_LEAGUE.eLEAGUE_A)
+					if (league == TEAM_LEAGUE.AL)
 					{
 						Result.spriteName = "effect03_lose";
 						Result3.text = "LOSE";
@@ -135,7 +135,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 				}
 				else
 				{
-					if (league == TEAM_LEAGUE.eLEAGUE_A)
+					if (league == TEAM_LEAGUE.AL)
 					{
 						Result.spriteName = "effect03_win";
 						Result3.text = "WIN";

@@ -1092,9 +1092,9 @@ public class LeagueRank
 		BPlayerCardBaseInfo _nfo = new BPlayerCardBaseInfo();
 		
 	
-		// Division values above eLD_BLANK select the NL batter list, and all others select the AL
+		// NL divisions (below eLD_AL_WEST) select the NL batter list, and all others select the AL
 		// list.
-		if((int)_Type > (int)LEAGUE_DIVISION.eLD_BLANK)
+		if((int)_Type < (int)LEAGUE_DIVISION.eLD_AL_WEST)
 		{
 			for(int i = 0; i < m_NLRankBatterList.Count; i++)
 			{

@@ -2,6 +2,11 @@ using UnityEngine;
 
 public abstract class ClassObject
 {
+    /// <summary>
+    /// The field separator of the table files; tables split each line on its first character.
+    /// </summary>
+    protected const string FIELD_SPLIT_TOK = ",";
+
     public abstract int GetClassType();
 }
 

@@ -114,7 +114,7 @@ public class OnBattleModeGameDataDB : SQLInterface
 		// derives it the same way from m_eLeague, which is written earlier, so the two counts
 		// agree.
 		int nSubMemberCount = 0;
-		if(ai.m_eLeague == TEAM_LEAGUE.eTL_AMERICAN)
+		if(ai.m_eLeague == TEAM_LEAGUE.AL)
 			nSubMemberCount = 5;
 		else
 			nSubMemberCount = 6;
@@ -543,7 +543,7 @@ public class OnBattleModeGameDataDB : SQLInterface
 					//Batter
 					//
 					int nSubMemberCount = 0;
-					if(ai.m_eLeague == TEAM_LEAGUE.eTL_AMERICAN)
+					if(ai.m_eLeague == TEAM_LEAGUE.AL)
 						nSubMemberCount = 5;
 					else
 						nSubMemberCount = 6;

@@ -138,7 +138,7 @@ public class OnMatchDayGameDataDB : SQLInterface
         // six.
         int subBatterCount;
 
-        if (main.m_eLeague == TEAM_LEAGUE.eTL_NL)
+        if (main.m_eLeague == TEAM_LEAGUE.NL)
         {
             subBatterCount = 5;
         }
@@ -614,7 +614,7 @@ public class OnMatchDayGameDataDB : SQLInterface
 
                     int subBatterCount;
 
-                    if (main.m_eLeague == TEAM_LEAGUE.eTL_NL)
+                    if (main.m_eLeague == TEAM_LEAGUE.NL)
                     {
                         subBatterCount = 5;
                     }

@@ -53,7 +53,7 @@ public class PlayerCardGuideUI : MonoBehaviour
 	//시트 확인 정렬
 	private HAVESECARD m_SE = HAVESECARD.ALL;
 	//리그
-	private LEAGUE_DIVISION m_division = LEAGUE_DIVISION.E_NONE;
+	private LEAGUE_DIVISION m_division = LEAGUE_DIVISION.eLD_NONE;
 	//팀
 	private int m_team;
 	/// <summary>
@@ -380,7 +380,7 @@ public class PlayerCardGuideUI : MonoBehaviour
 	{
 		// The team list cannot be opened until a division is chosen, because the teams depend on
 		// it.
-		if (m_division == LEAGUE_DIVISION.E_NONE)
+		if (m_division == LEAGUE_DIVISION.eLD_NONE)
 			return;
 		SetButtonList(GUIDE_LIST_TYPE.TEAM, ButtonList[TEAM_INDEX].activeSelf);
 	}

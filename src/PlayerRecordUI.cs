@@ -116,7 +116,7 @@ public class PlayerRecordUI : MonoBehaviour
         // The lineup fetch depends on league: this league type gets the DH lineup, every other
         // league gets the lineup without DH. In both, the first nine entries are taken as batting
         // slots 1 to 9 and later entries as bench players.
-        if (team.m_eLeague == LEAGUE_TYPE.ALInternational)
+        if (team.m_eLeague == TEAM_LEAGUE.AL)
             team.GetLineupBatterList(out batterList, BATTER_TYPE.DH);       // DH
         else
             team.GetLineupBatterList(out batterList, BATTER_TYPE.NONEDH);

@@ -57,7 +57,7 @@ public class PostSeasonEnterPopupUI : Mono_UI
             mark.spriteName = Utility.GetPSSeriesIcon(type);
             TEAM_LEAGUE eLeagueType = Utility.GetLeague(GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID);
             // A team outside both leagues gets a different middle line in the description.
-            if (eLeagueType == TEAM_LEAGUE.eTEAM_LEAGUE_NONE)
+            if (eLeagueType == TEAM_LEAGUE.MAX)
             {
                 Desc.text = string.Format("{0}\n{1}\n{2}", BCommonStringTBL.GetStringG(1009126), BCommonStringTBL.GetStringG(1009127), BCommonStringTBL.GetStringG(1009129));
             }

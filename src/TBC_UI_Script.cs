@@ -148,7 +148,7 @@ public class TextBroadCast_CurPlayerUI
 	{
 		// The last argument is true only when the home team is in the AL, whichever side the
 		// pitcher belongs to.
-		m_PitcherCard.DisplayPlayerCard( pitcher.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_eLeague == TEAM_LEAGUE.eTL_AL ? true : false );
+		m_PitcherCard.DisplayPlayerCard( pitcher.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_eLeague == TEAM_LEAGUE.AL ? true : false );
 		m_PitcherControl.text = ((int)pitcher.PitcherControl()).ToString();
 		m_PitcherSpeed.text   = ((int)pitcher.PitcherSpeed()).ToString();
 		m_PitcherSprit.text   = ((int)pitcher.PitcherSpirits()).ToString();
@@ -171,7 +171,7 @@ public class TextBroadCast_CurPlayerUI
 
 	public void SetBatterInfo( int lineUp, AISimulationPlayer Batter )
 	{
-		m_BatterCard.DisplayPlayerCard( Batter.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_eLeague == TEAM_LEAGUE.eTL_AL ? true : false );
+		m_BatterCard.DisplayPlayerCard( Batter.GetPlayerCardInfo(), true, m_Manager.m_SimulationManager.m_Team[(int)TEAM_TYPE.eTM_HOME].m_eLeague == TEAM_LEAGUE.AL ? true : false );
 		
 		int Contact = 0;
 		HDLSceneManager Mgr = (HDLSceneManager)(GlobalData.GetGameManager());

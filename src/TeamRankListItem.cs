@@ -144,18 +144,18 @@ public class TeamRankListItem : UIDragScrollView
         // Only the six listed divisions set a prefix; any other value leaves SetText null.
         switch( pIDTBL.m_Division )
         {
-            case (byte)LEAGUE_DIVISION.AL_EAST:
-            case (byte)LEAGUE_DIVISION.NL_EAST:
+            case (byte)LEAGUE_DIVISION.eLD_AL_EAST:
+            case (byte)LEAGUE_DIVISION.eLD_NL_EAST:
                 SetText = "[FFFFFF]W - {0}";
                 break;
 
-            case (byte)LEAGUE_DIVISION.AL_CENTRAL:
-            case (byte)LEAGUE_DIVISION.NL_CENTRAL:
+            case (byte)LEAGUE_DIVISION.eLD_AL_CENTRAL:
+            case (byte)LEAGUE_DIVISION.eLD_NL_CENTRAL:
                 SetText = "[FFFFFF]C - {0}";
                 break;
 
-            case (byte)LEAGUE_DIVISION.AL_WEST:
-            case (byte)LEAGUE_DIVISION.NL_WEST:
+            case (byte)LEAGUE_DIVISION.eLD_AL_WEST:
+            case (byte)LEAGUE_DIVISION.eLD_NL_WEST:
                 SetText = "[FFFFFF]E - {0}";
                 break;
         }
