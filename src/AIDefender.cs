@@ -3166,7 +3166,7 @@ public class AIDefender : GameAI
 
         //튜토- 2
         if (Singlton<TutoManager>.I.GetActive() &&
-            Singlton<TutoManager>.I.GetTutoType() == TutoType.eGAME &&
+            Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE &&
             Singlton<TutoManager>.I.GetSenarioIdx() == 22 &&
             m_AIPlayer.GetBaseRole() == AIBASE_PLAYER_ROLE.eABPR_HOME)
         {

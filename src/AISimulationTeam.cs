@@ -630,7 +630,7 @@ public class AISimulationTeam
 			// 내 팀 정보인 경우 카드 데이터 매니저 에서 획득
             if ( Singlton<TutoManager>.I.GetActive() == true )
 			{
-				if ( Singlton<TutoManager>.I.GetTutoType() == TUTORIAL_TYPE.ATTACK )
+				if ( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 				{
                     GlobalData.GetLevelManager().ReportLogFile("TUTORIAL : ATTACK_USERTEAM : TeamPlayerSetting -------------------------------");
 				    Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.SetDefaultMyTeamData( (byte)BTutorialTBL.GetBTutorialInGame((int)TUTO_INGAME.USERTEAM).m_Val );
@@ -711,7 +711,7 @@ public class AISimulationTeam
 					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 					{
 						card.SetFullStamina();
-						card.SetExCondition(SUB_CONDITION.BATTLE3);
+						card.SetExCondition((int)BPLAYER_CONDITION_STATE.eBPCS_NORMAL);
 					}
 
 					m_PitcherSub[i].m_ReliefSlot = (BPLAYER_RP_SLOT)i;
@@ -783,7 +783,7 @@ public class AISimulationTeam
 				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 				{
 					card.SetFullStamina();
-					card.SetExCondition(SUB_CONDITION.BATTLE3);
+					card.SetExCondition((int)BPLAYER_CONDITION_STATE.eBPCS_NORMAL);
 				}
 
 				DefenseSetting( m_BatterLineup[i] );
@@ -806,7 +806,7 @@ public class AISimulationTeam
 					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 					{
 						card.SetFullStamina();
-						card.SetExCondition(SUB_CONDITION.BATTLE3);
+						card.SetExCondition((int)BPLAYER_CONDITION_STATE.eBPCS_NORMAL);
 					}
 				}
 			}
@@ -825,7 +825,7 @@ public class AISimulationTeam
 				aiTeamData = new TeamPlayerData();
 				BTeamTBL tblTeam = (BTeamTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_TEAM_TBL );
 				BTeam tTeamInfo;
-				if ( Singlton<TutoManager>.I.GetTutoType() == TUTORIAL_TYPE.ATTACK )
+				if ( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 				{
                     GlobalData.GetLevelManager().ReportLogFile("TUTORIAL : ATTACK_AITEAM : TeamPlayerSetting -------------------------------");
             		tblTeam.FindFromTBL((uint)BTutorialTBL.GetBTutorialInGame((int)TUTO_INGAME.AITEAM).m_Val, out tTeamInfo);

@@ -83,7 +83,7 @@ public class AssetPatchDownloader : MonoBehaviour
             if (net)
             {
                 s_NetManager NETMANAGER = net.GetComponent<s_NetManager>();
-                if (NETMANAGER.m_sType == s_NetManager.Type.Common)
+                if (NETMANAGER.m_sType == SERVER_TYPE.MAINSERVER)
                 {
                     NETMANAGER.m_NetworkManager.LoadConfig(ServerIP.text);
                 }
@@ -231,16 +231,16 @@ public class AssetPatchDownloader : MonoBehaviour
             // 다운 받을지 말지 여부
             switch (GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang)
             {
-                case GameDefine.Language.Language_KOR:
+                case (int)LANGUAGE.KOR:
                     ActivePatchConfirmPopup("MLB Perfect Inning에 오신것을 환영합니다.", "게임을 진행하기 위해서는 추가 데이터 다운로드가 필요합니다.\r\n와이파이 환경이 아니면 요금이 부과될 수 있습니다.\r\n\r\n다운로드를 진행하시겠습니까?", string.Empty, "확인", "취소");
                     break;
-                case GameDefine.Language.Language_JPN:
+                case (int)LANGUAGE.JP:
                     ActivePatchConfirmPopup("MLB パーフェクトイニングへようこそ", "ゲームに進むためにデータのダウンロードが必要です。\r\nWi-fiで通信可能な環境ではない場合、通信料が発生することがあります。\r\nダウンロードを行ないますか?", string.Empty, "はい", "いいえ");
                     break;
-                case GameDefine.Language.Language_CHN:
+                case (int)LANGUAGE.CHI:
                     ActivePatchConfirmPopup("歡迎來到MLB PERFECT INNING 16", "目前有附加數據需要下載\r\n在3G/4G環境下, 可能會收取網路費用\r\n\r\n建議使用WIFI進行下載.", string.Empty, "確認", "取消");
                     break;
-                case GameDefine.Language.Language_LATIN:
+                case (int)LANGUAGE.ESP:
                     ActivePatchConfirmPopup("Bienvenido a Perfect entradas MLB.", "Los datos adicionales con el fin de avanzar en el\r\njuego que necesita para descargar.\r\nEntorno Wi-Fi, los cargos pueden ser aplicables.\r\n\r\nDescargar ¿Quiere continuar?", string.Empty, "Aceptar", "Cancelar");
                     break;
                 default:
@@ -554,16 +554,16 @@ public class AssetPatchDownloader : MonoBehaviour
     {
         switch (GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang)
         {
-            case GameDefine.Language.Language_KOR:
+            case (int)LANGUAGE.KOR:
                 GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, "현재 네트워크 연결이 원할하지 못합니다.\r\n잠시 후 다시 시도해 주세요.", false, new UIEventListener.VoidDelegate(PatchFailOk), "확인", string.Empty));
                 break;
-            case GameDefine.Language.Language_JPN:
+            case (int)LANGUAGE.JP:
                 GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, "ネットワークが混雑しています。\r\nしばらくしてから再度ご利用下さい。", false, new UIEventListener.VoidDelegate(PatchFailOk), "はい", string.Empty));
                 break;
-            case GameDefine.Language.Language_CHN:
+            case (int)LANGUAGE.CHI:
                 GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, "網路狀態不穩定，\r\n請稍後重試。", false, new UIEventListener.VoidDelegate(PatchFailOk), "確認", string.Empty));
                 break;
-            case GameDefine.Language.Language_LATIN:
+            case (int)LANGUAGE.ESP:
                 GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, "La conexión a la red no es estable.\r\nPor favor, intenta de nuevo más tarde.", false, new UIEventListener.VoidDelegate(PatchFailOk), "Aceptar", string.Empty));
                 break;
             default:

@@ -229,7 +229,7 @@ public class HDLGameResultUI
             {
                 if (Singlton<TutoManager>.I.GetActive())
                 {
-                    if (Singlton<TutoManager>.I.GetTutoType() == TutoMode.eTuto_Batting)
+                    if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
                     {
                         if (Singlton<TutoManager>.I.GetSenarioIdx() >= 41 && (Singlton<TutoManager>.I.GetSenarioIdx() == 41))
                             Singlton<TutoManager>.I.NextScenario();

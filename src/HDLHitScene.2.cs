@@ -13,7 +13,7 @@ public partial class HDLHitScene : ClassObject
 			// 관전모드 변경
 			if (m_HDLSceneManager.IsGotoWitnessMode()) {
 				m_HDLSceneManager.SetPlayType(PLAY_SCENE_TYPE.ePST_WITNESS);
-				m_SceneState.SetSceneState(WIT_STEP.eWS_PREPARE);
+				m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_PREPARE);
 				return;
 			}
 			break;
@@ -146,9 +146,9 @@ public partial class HDLHitScene : ClassObject
 		m_HDLSceneManager.ShowMinimapGroup(true);
 	}
 	public void OnCallBackGround()			{	m_HDLSceneManager.OnCallBackGround();		}
-	public void OnCallBackLineUp()			{	m_SceneState.SetSceneState(SCENE_ANI_STEP.eSAS_LINEUP);		}
-	public void OnCallBackLineUp2()		{	m_SceneState.SetSceneState(SCENE_ANI_STEP.eSAS_LINEUP2);	}
-	public void OnCallBackLineUp3()		{	m_SceneState.SetSceneState(SCENE_ANI_STEP.eSAS_LINEUP3);	}
+	public void OnCallBackLineUp()			{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP);		}
+	public void OnCallBackLineUp2()		{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP_2);	}
+	public void OnCallBackLineUp3()		{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP_3);	}
 	public void OnCallBackDefencePosition()	{	m_HDLSceneManager.OnCallDefencePosition();	}
 	public void OnCallBackVisual()			{	m_HDLSceneManager.OnCallBackVisual();		}
 	public void OnCallBackFoulBall()		{	m_HDLSceneManager.OnCallBackFoulBall();		}
@@ -362,7 +362,7 @@ public partial class HDLHitScene : ClassObject
 	public void OnEnterCalcOut()
 	{
 		// Advances tutorial 3 past scenario step 13 when an out is calculated.
-		if (Singlton<TutoManager>.I.GetActive()) if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.eTT_TUTO3 &&
+		if (Singlton<TutoManager>.I.GetActive()) if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE &&
 			Singlton<TutoManager>.I.GetSenarioIdx() == 13) Singlton<TutoManager>.I.NextScenario();
 		
 		m_HDLSceneManager.OnEnterCalcOut();
@@ -482,7 +482,7 @@ public partial class HDLHitScene : ClassObject
 				// A returning batter skips to throw timing. The reset, UI and prepare steps below
 				// do not run for it.
 				if (m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER) {
-					m_SceneState.SetSceneState(SCENE_STEP.eSS_THROW_TIMING);
+					m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_THROWTIMING);
 					return;
 				}
 			}
@@ -553,7 +553,7 @@ public partial class HDLHitScene : ClassObject
 
 			// 튜토리얼 모드일 경우 견제 사용금지
 			if (Singlton<TutoManager>.I.GetActive())
-				if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.eTT_TUTO3)
+				if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE)
 				nRole = AIBASE_PLAYER_ROLE.eABPR_NONE;
 			
 			if (nRole != AIBASE_PLAYER_ROLE.eABPR_NONE)
@@ -567,7 +567,7 @@ public partial class HDLHitScene : ClassObject
 		
 		m_HDLSceneManager.ActiveSteal(m_bAIProcessBunt);
 		
-		m_SceneState.SetSceneState(SCENE_STEP.eSS_STEAL_SET_MODE);
+		m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_STEAL_BASE);
 		
 		int		nLineUP		= m_PlayerBatter.m_AIManager.m_AttackTeam.GetBatterCurrLineUP(m_PlayerBatter);
 		// The first lineup slot gets the course-select hint. Other slots hide it and show the bunt

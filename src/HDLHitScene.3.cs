@@ -646,7 +646,7 @@ public partial class HDLHitScene : ClassObject
 		// tutorial leaves m_PitchPos unchanged.
 		if(TutoManager.I.GetActive())
 		{
-			if(TutoManager.I.GetTutoType() == TUTO_TYPE.STORY)
+			if(TutoManager.I.GetTutoType() == eTutoType.ATTACK)
 			{
 				if(TutoManager.I.GetSenarioIdx() == 29)
 				{

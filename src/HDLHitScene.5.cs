@@ -199,7 +199,7 @@ public partial class HDLHitScene : ClassObject
         m_SceneUI.SetActivePicterReleasePoint(true);
 		m_SceneUI.SetPicterReleasePointPosition(m_PitchPos);
 
-		m_SceneState.SetSceneState( (int)ENUM_SCENE_STATE.eSS_SENDBALL );
+		m_SceneState.SetSceneState( (int)PITCHER_SCENESTATE.ePS_THROW );
 
 		CalcAIHitTimming();
 		CalcAISwing( CalcAISwingCase() );
@@ -215,9 +215,9 @@ public partial class HDLHitScene : ClassObject
 	{
 		// The catcher's return throw ball is only spawned when the pitch ended without a hit, as a
 		// walk, or as a strikeout.
-		if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_NONE_HIT
-            || m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_BASEONBALL
-            || m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_STRIKEOUT )
+		if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_THROWEND
+            || m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_CALC_PITCHING
+            || m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_CALC_OUT )
 		{
 			m_HDBall = Object.Instantiate( Resources.Load( "Game/HDBall" ), Vector3.zero, Quaternion.identity) as GameObject;
 			m_HDBall.name = "BALL_HD";
@@ -276,7 +276,7 @@ public partial class HDLHitScene : ClassObject
 		{
 			// On a walk, the batter's own swing or cancel finishing restarts the scene. Other
 			// objects sending these motions only return to the wait pose.
-			if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_BASEONBALL && m_PlayerBatter.GetGameObject() == go )
+			if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_CALC_PITCHING && m_PlayerBatter.GetGameObject() == go )
 			{
 				m_HDLSceneManager.StartScene();
 			}
@@ -308,7 +308,7 @@ public partial class HDLHitScene : ClassObject
 		{
 			// m_bPitcherReturnCam is cleared on every throw, so this branch runs only if it was
 			// set again after the last release.
-			if( m_bPitcherReturnCam && m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_BASEONBALL )
+			if( m_bPitcherReturnCam && m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_CALC_PITCHING )
 			{
 #region	볼넷 배터리 리턴
 				if( m_HDLSceneManager.GetAIPlayerManager().GetAIBallStatus() == AI_BALL_STATUS.eABS_BASE_ON_BALLS_STATUS )
@@ -341,7 +341,7 @@ public partial class HDLHitScene : ClassObject
 		}
 		else if( motion == PLAYER_MOTION_TYPE.ePMT_B_FOUR_BALL )
 		{
-			if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_BASEONBALL && m_PlayerBatter.GetGameObject() == go )
+			if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_CALC_PITCHING && m_PlayerBatter.GetGameObject() == go )
 			{
 				// Picks one of two batter cameras at random, each with a 50 percent chance.
 				m_CameraManager.ActiveCamera( Utility.CheckRandomPer100(50f) ? eCameraType.eCT_BATTERCAMERA_BACK : eCameraType.eCT_SPECTATE_BATTERCAM  );
@@ -378,7 +378,7 @@ public partial class HDLHitScene : ClassObject
                  motion == PLAYER_MOTION_TYPE.ePMT_C_CATCH16_DE || motion == PLAYER_MOTION_TYPE.ePMT_C_CATCH17_DE )
 		{
 			//	Catcher의 Throw_1모션이 실행되면 다음에는 돌아오는 모션이 있음.
-			if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_NONE_HIT )
+			if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_THROWEND )
 			{
 				// A strikeout with at most two outs plays the not-out return, which depends on the
 				// batter's side. Otherwise the catcher throws back, unless the strikeout changed
@@ -455,7 +455,7 @@ public partial class HDLHitScene : ClassObject
 		}
 		else if( motion == PLAYER_MOTION_TYPE.ePMT_B_DEAD_BALL_1 )
 		{
-			if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_DEAD_BALL )
+			if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_DEAD_BALL )
 			{
 				m_CameraManager.ActiveCamera( Utility.CheckRandomPer100(50f) ? eCameraType.eCT_BATTERCAMERA_BACK : eCameraType.eCT_SPECTATE_BATTERCAM  );
 				m_PlayerBatter.PlayAnimation ( PLAYER_MOTION_TYPE.ePMT_R_WAIT );
@@ -464,7 +464,7 @@ public partial class HDLHitScene : ClassObject
 		}
 		else if( motion == PLAYER_MOTION_TYPE.ePMT_R_HOMERUN_RUN )
         {
-            if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_HOMERUN )
+            if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HOMERUN_SCENE )
 			{
                 m_HDLSceneManager.GetAIPlayerManager().InitializeJudgeMotion( PLAYER_MOTION_TYPE.ePMT_J_RES_1 );
                 // Home run cameras are chosen at random, each with a 50 percent chance.
@@ -482,7 +482,7 @@ public partial class HDLHitScene : ClassObject
 		}
         else if(motion == PLAYER_MOTION_TYPE.ePMT_R_HOMERUN_RUN_1)
         {
-            if( m_SceneState.GetSceneState() == (int)ENUM_SCENE_STATE.eSS_HOMERUN )
+            if( m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HOMERUN_SCENE )
             {
                 m_HDLSceneManager.GetAIPlayerManager().InitializeJudgeMotion( PLAYER_MOTION_TYPE.ePMT_J_RES_1 );
                 if( Utility.CheckRandomPer100( 50.0f ) )

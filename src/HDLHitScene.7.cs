@@ -15,7 +15,7 @@ public partial class HDLHitScene : ClassObject
         bool bSkipStateCheck = false;
         if (Singlton<TutoManager>.I.GetActive() == true)
         {
-            if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.eTT_INGAME)
+            if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
             {
                 int iSenario = Singlton<TutoManager>.I.GetSenarioIdx();
                 if (iSenario == 33)
@@ -413,7 +413,7 @@ public partial class HDLHitScene : ClassObject
         // they take precedence over it.
         if (Singlton<TutoManager>.I.GetActive() == true)
         {
-            if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.eTT_INGAME)
+            if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
             {
                 int iSenario = Singlton<TutoManager>.I.GetSenarioIdx();
                 if (iSenario == 13)

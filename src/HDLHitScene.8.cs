@@ -13,7 +13,7 @@ public partial class HDLHitScene : ClassObject
 		bool isCollectionHitCodeTuto = false;
 
 		if (Singlton<TutoManager>.I.GetActive() == true && 
-			Singlton<TutoManager>.I.GetTutoType() == eTutoType.OFFENCE)
+			Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
 		{
 			var senarioIdx = Singlton<TutoManager>.I.GetSenarioIdx();
 			if (senarioIdx == eTutorial_Offence.HIT_CODE2)
@@ -346,7 +346,7 @@ public partial class HDLHitScene : ClassObject
 		// In offence tutorials every scenario uses fixed values, so each tutorial hit is the same
 		// on every run.
 		if (Singlton<TutoManager>.I.GetActive() == true && 
-			Singlton<TutoManager>.I.GetTutoType() == eTutoType.OFFENCE )
+			Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 		{
 			var senarioIdx = Singlton<TutoManager>.I.GetSenarioIdx();
 			if (senarioIdx == eTutorial_Offence.HIT_CODE)
@@ -824,31 +824,31 @@ public partial class HDLHitScene : ClassObject
 	/// </summary>
 	public void OnRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_DEFENSE_WAIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_PREPARE)
 			m_HDLSceneManager.SelectStealToggle(aiBase);
 		
-		else if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		else if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 			m_HDLSceneManager.ActiveRun(aiBase);
 	
 	}
 
 	public void OnBackRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 		m_HDLSceneManager.ActiveBackRun(aiBase);
 		
 	}
 
 	public void OnAllNextBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 			m_HDLSceneManager.ActiveAllNextBaseRun();
 	
 	}
 
 	public void OnAllBackBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 			m_HDLSceneManager.ActiveAllBackBaseRun();
 	
 	}

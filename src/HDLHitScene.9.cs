@@ -11,7 +11,7 @@ public partial class HDLHitScene : ClassObject {
     public void OnBaseButton(AIBASE_PLAYER_ROLE aiBase) {
 
         bool bIsRunnerExist = true;
-        if (m_SceneState.GetSceneState () == (int)SCENE_STATE.EST_PA_WAIT_NEXT_SCENE)
+        if (m_SceneState.GetSceneState () == (int)PITCHER_SCENESTATE.ePS_TURN_END_WAIT)
         {
             return;
         }
@@ -31,7 +31,7 @@ public partial class HDLHitScene : ClassObject {
                     break;
             }
         }
-        else if (m_SceneState.GetSceneState() == (int)SCENE_STATE.EST_PLAY_PLAY)
+        else if (m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
         {
             // Home is never held; a home tap during live play is ignored rather than thrown to.
             if (aiBase != AIBASE_PLAYER_ROLE.eABPR_HOME)
@@ -75,7 +75,7 @@ public partial class HDLHitScene : ClassObject {
     /// </summary>
     public void OnReturnBaseButton(AIBASE_PLAYER_ROLE aiBase) {
 
-        if (m_SceneState.GetSceneState() == (int)SCENE_STATE.EST_PA_WAIT_NEXT_SCENE)
+        if (m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_TURN_END_WAIT)
         {
             return;
         }

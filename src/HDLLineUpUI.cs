@@ -20,7 +20,7 @@ public class HDLLineUpUI
     /// <summary>
     /// One row per card slot: rows 0 to 8 are the nine batters, row 9 is the pitcher.
     /// </summary>
-    GameObject[] AttackLineUpList = new GameObject[((int)MACRO.PLAYER_CARD_MAX)];
+    GameObject[] AttackLineUpList = new GameObject[((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX)];
     PlayerCardDisplay m_CurPlayerCard;
 
 
@@ -38,7 +38,7 @@ public class HDLLineUpUI
         m_DefencePositionTeamName = GameObject.Find("DefenceTeamName");
 
         string cardname = string.Empty;
-        m_PlayerCard = new PlayerCardDisPlay_s[(int)MACRO.PLAYER_CARD_MAX];
+        m_PlayerCard = new PlayerCardDisPlay_s[(int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX];
         // Ten position cards, indexed by defensive position; each is found under a name built from
         // that position index.
         for (int i = 0; i < 10; i++)
@@ -57,7 +57,7 @@ public class HDLLineUpUI
 
         m_AttackLogo = GameObject.Find("AttackLogo").GetComponent<UITexture>();
 
-        for (int i = 0; i < (int)MACRO.PLAYER_CARD_MAX; i++)
+        for (int i = 0; i < (int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX; i++)
         {
             AttackLineUpList[i] = GameObject.Find("AttackLineUp" + (i + 1).ToString());
         }
@@ -337,7 +337,7 @@ public class HDLLineUpUI
     {
         m_CurPlayerCard.gameObject.SetActive(true);
         m_CurPlayerCard.DisplayPlayerCard(card, PLAYERCARD_L_BACKTYPE.POSITION);
-        for (int i = 0; i < ((int)MACRO.PLAYER_CARD_MAX); i++)
+        for (int i = 0; i < ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX); i++)
         {
             AttackLineUpList[i].transform.Find("point").gameObject.SetActive(false);
         }
@@ -353,7 +353,7 @@ public class HDLLineUpUI
     public int SetFocusLineUp()
     {
         // Past the last row the index is returned without further change.
-        if (m_LineUp == ((int)MACRO.PLAYER_CARD_MAX + 1))
+        if (m_LineUp == ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX + 1))
         {
             return m_LineUp;
         }
@@ -361,13 +361,13 @@ public class HDLLineUpUI
         AIPlayer Player = null;
         HDLSceneManager Manager = (HDLSceneManager)GlobalData.GetGameManager();
         // The last row index is the pitcher's.
-        if (m_LineUp == ((int)MACRO.PLAYER_CARD_MAX - 1))
+        if (m_LineUp == ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX - 1))
         {
             Player = Manager.GetAIPlayerManager().m_AttackTeam.GetPitcher();
         }
 
         // Indices below the pitcher row map straight to batting-order slots.
-        for (int j = (int)BATTER_LINEUP.eBL_NUM_1; j < ((int)MACRO.PLAYER_CARD_MAX - 1); j++)
+        for (int j = (int)BATTER_LINEUP.eBL_NUM_1; j < ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX - 1); j++)
         {
             if (m_LineUp == j)
             {

@@ -355,7 +355,7 @@ public class HDLPlayUI
 				{
 					if(PlayerCardInfo.HiddenAddStatus[i] != 0)
 					{
-						if(i == HIDDEN_STATUS_CLASS.eHSC_Running)
+						if(i == (int)PLAYERCARD_ADD_STAT.C_SPEED)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -370,7 +370,7 @@ public class HDLPlayUI
 							// the reset loop above.
 							m_BatterInfo[2].color = new Color(255/255.0f, 171/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_ContactPower)
+						else if(i == (int)PLAYERCARD_ADD_STAT.B_POWER)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -382,14 +382,14 @@ public class HDLPlayUI
 
 							m_BatterInfo[1].color = new Color(255/255.0f, 171/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_M_ContactRate || 
-								i == HIDDEN_STATUS_CLASS.eHSC_H_ContactRate)
+						else if(i == (int)PLAYERCARD_ADD_STAT.B_LCONTACT || 
+								i == (int)PLAYERCARD_ADD_STAT.B_RCONTACT)
 						{
 							// The two contact-rate bonuses are shown as one number, their integer
 							// average. For example, 3 and 4 give 3. A bonus in only one of them is
 							// halved, so a single 1 displays as "+ 0".
-							int iCount = (PlayerCardInfo.HiddenAddStatus[HIDDEN_STATUS_CLASS.eHSC_M_ContactRate] + 
-										  PlayerCardInfo.HiddenAddStatus[HIDDEN_STATUS_CLASS.eHSC_H_ContactRate]) / 2;
+							int iCount = (PlayerCardInfo.HiddenAddStatus[(int)PLAYERCARD_ADD_STAT.B_LCONTACT] + 
+										  PlayerCardInfo.HiddenAddStatus[(int)PLAYERCARD_ADD_STAT.B_RCONTACT]) / 2;
 							
 							if(iCount > 0)
 							{
@@ -416,7 +416,7 @@ public class HDLPlayUI
 				{
 					if(PlayerCardInfo.HiddenAddStatus[i] != 0)
 					{
-						if(i == HIDDEN_STATUS_CLASS.eHSC_Control)
+						if(i == (int)PLAYERCARD_ADD_STAT.P_CONTROL)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -428,7 +428,7 @@ public class HDLPlayUI
 
 							m_PitcherInfo[0].color = new Color(255/255.0f, 77/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_Speed)
+						else if(i == (int)PLAYERCARD_ADD_STAT.P_SPEED)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -440,7 +440,7 @@ public class HDLPlayUI
 
 							m_PitcherInfo[1].color = new Color(255/255.0f, 77/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_Spirits)
+						else if(i == (int)PLAYERCARD_ADD_STAT.C_SPIRITS)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -912,16 +912,16 @@ public class HDLPlayUI
 		m_BatterInfo[2].text = speedCount.ToString();
 		// The condition colour is set in three steps: white above LOW, grey for VERY_LOW, blue for
 		// LOW. Any grade outside these keeps its previous colour.
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_BatterInfo[3].color = Color.white;
 		}
 		m_BatterInfo[3].text = PlayerCardDisPlay_s.GetConditionPer(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition());
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_VERY_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_WORST)
 		{
 			 m_BatterInfo[3].color = new Color(179/255.0f,179/255.0f,180/255.0f);
 		}
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_BatterInfo[3].color = new Color(29/255.0f,190/255.0f,233/255.0f);
 		}
@@ -939,16 +939,16 @@ public class HDLPlayUI
 		m_PitcherInfo[0].text = controlCount.ToString();
 		m_PitcherInfo[1].text = speedCount2.ToString();
 		m_PitcherInfo[2].text = spiritsCount.ToString();
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_PitcherInfo[3].color = Color.white;
 		}
 		m_PitcherInfo[3].text = PlayerCardDisPlay_s.GetConditionPer(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition());
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_VERY_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_WORST)
 		{
 			 m_PitcherInfo[3].color = new Color(179/255.0f,179/255.0f,180/255.0f);
 		}
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_PitcherInfo[3].color = new Color(29/255.0f,190/255.0f,233/255.0f);
 		}

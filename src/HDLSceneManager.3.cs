@@ -65,7 +65,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				
 				Singlton<TutoManager>.I.NextScenario();
 				
-				if(Singlton<TutoManager>.I.GetTutoType() == TutoType.eTutoType_ATTACK) 
+				if(Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK) 
 				{
 		            m_homeTeamUID = (byte)BTutorialTBL.GetBTutorialInGame(0).m_Val;
 		            m_awayTeamUID = (byte)BTutorialTBL.GetBTutorialInGame(1).m_Val;
@@ -187,7 +187,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
 			if (Singlton<TutoManager>.I.GetActive()) 
 			{
-				if(Singlton<TutoManager>.I.GetTutoType() == TutoType.eTutoType_ATTACK)
+				if(Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
 				{
 					//ATTACK HITTING
 					m_CurSimulationManager = m_LevelManager.m_GameDataStorage.m_AILeagueSimulationManager;

@@ -720,7 +720,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// rewind to the step before their block and advance, so that part repeats.
 		if (Singlton<TutoManager>.I.GetActive())
 		{
-			if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.TUTO_STADIUM)
+			if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
 			{
 				if (Singlton<TutoManager>.I.GetSenarioIdx() == 11 || Singlton<TutoManager>.I.GetSenarioIdx() == 12 || Singlton<TutoManager>.I.GetSenarioIdx() == 13)
 				{

@@ -25,7 +25,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public int m_homePitcherRot = 0;
 	[HideInInspector]
 	public int m_awayPitcherRot = 0;
-	public byte m_otherTeam = TBLDefine.TEAM_HOME;
+	public byte m_otherTeam = (byte)TEAM_TYPE.eTM_HOME;
 	public TextBroadCastSceneManager m_TBCManager;
 	public DefenceFormation m_DefenceFormation;
 	private int m_Inning = 1;
@@ -783,7 +783,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	/// </summary>
 	public void AdjustForceRunner()
 	{
-		if ( m_HDLHitScene.m_SceneState.GetSceneState() == (int)eHITDEFENCE_SCENE_STATE.eHDSS_FORCE_RELEASE_WAIT )
+		if ( m_HDLHitScene.m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_THROW_WAIT )
 		{
 			m_AIPlayerManager.AdjustForceRunner();
 			
@@ -897,12 +897,12 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		
 		// Scores are handed to the simulation, which returns the final scores through the same
 		// fields.
-		m_CurSimulationManager.m_Team[TBLDefine.TEAM_HOME].m_Score = m_HomeTeamPoint;
-		m_CurSimulationManager.m_Team[TBLDefine.TEAM_AWAY].m_Score = m_AwayTeamPoint;
+		m_CurSimulationManager.m_Team[(byte)TEAM_TYPE.eTM_HOME].m_Score = m_HomeTeamPoint;
+		m_CurSimulationManager.m_Team[(byte)TEAM_TYPE.eTM_AWAY].m_Score = m_AwayTeamPoint;
 		m_CurSimulationManager.GameResult(out m_HomeTeamPoint, out m_AwayTeamPoint);
 		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
-			AISimulationTeam team = m_CurSimulationManager.m_Team[GlobalData.IsMyHomeGround()?TBLDefine.TEAM_HOME:TBLDefine.TEAM_AWAY];
+			AISimulationTeam team = m_CurSimulationManager.m_Team[GlobalData.IsMyHomeGround()?(byte)TEAM_TYPE.eTM_HOME:(byte)TEAM_TYPE.eTM_AWAY];
 			Singlton<LeagueManager>.I.LeagueMission.CheckCompletePitcherRecord(team.m_Pitcher, false);
 		}
 		

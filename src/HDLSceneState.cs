@@ -952,7 +952,7 @@ public class HDLSceneState : SceneState2
 	{
 		if( Singlton<TutoManager>.I.GetActive() == true )
 		{
-			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 			{
 				if( Singlton<TutoManager>.I.GetSenarioIdx() == 6 )
 				{
@@ -1571,7 +1571,7 @@ public class HDLSceneState : SceneState2
 			{
 				if( Singlton<TutoManager>.I.GetActive() == true )
 				{
-					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 					{
 						if( Singlton<TutoManager>.I.GetSenarioIdx() == 29 )
 						{
@@ -1803,7 +1803,7 @@ public class HDLSceneState : SceneState2
 				m_StateTimer.Time += Time.deltaTime ;
 				if( Singlton<TutoManager>.I.GetActive() == true )
 				{
-					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 					{
 						if( Singlton<TutoManager>.I.GetSenarioIdx() == 29 )
 						{
@@ -2198,7 +2198,7 @@ public class HDLSceneState : SceneState2
 
 					if( Singlton<TutoManager>.I.GetActive() == true )
 					{						
-						if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+						if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 						{
 							if( Singlton<TutoManager>.I.GetSenarioIdx() == 33 )
 							{
@@ -2386,7 +2386,7 @@ public class HDLSceneState : SceneState2
 	{
 		if( Singlton<TutoManager>.I.GetActive() == true )
 		{
-			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 			{
 				// In the tutorial, the game result advances the scenario only at exactly 41 for
 				// the batter tutorial and 47 for the other types.

@@ -386,7 +386,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 	private void _NOTIFY_GAME_SCENE()
 	{
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.N_GAME_SCENE );
-		NETMANAGER.Write.Serialize((byte) SELFMESSAGE_LISTENER.LEAGUE_MAINSCENE);
+		NETMANAGER.Write.Serialize((byte) GameScene.LeagueMainScene);
 		NETMANAGER.Write.SerializeEnd();	
 	}
 

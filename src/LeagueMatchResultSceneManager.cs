@@ -175,7 +175,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
     {
         // While the pennant race still has rounds left, the current match is settled; once the
         // total round reaches the limit, the reward view opens and the season end check runs.
-        if (LeagueManager.LeagueInfo.GetLeagueTotalRound() < (int)LeagueMaxRound.PENNANTRACE)
+        if (LeagueManager.LeagueInfo.GetLeagueTotalRound() < (int)LEAGUE_MATCH_COUNT.eLMC_DEFAULT_MATCHCOUNT)
         {
             this.CalculateMatch();
         }

@@ -1110,7 +1110,7 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 
 		// The batting/defence tutorial uses team rows 0 and 1 and swaps which uniform set each
 		// side wears compared with the other tutorials (rows 12 and 13).
-		if (Singlton<TutoManager>.I.GetTutoType() == TUTORIAL_TYPE.BATTING_DEFENCE)
+		if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE)
 		{
 			if( tmpTable.FindFromTBL ( (uint)BTutorialTBL.GetBTutorialInGame(0).m_Val, out HomeTeam ) == false )	return;		
 			// The away team's lookup result is not checked. If the ID is missing, AwayTeam stays

@@ -20,8 +20,8 @@ public class TeamPlayerData
 
     public TeamPlayerData()
     {
-        m_StartingBatterList = new PlayerCard[(int)BATTING_ORDER.MAX];
-        for (int i = 0; i < (int)BATTING_ORDER.MAX; ++i)
+        m_StartingBatterList = new PlayerCard[(int)BATTER_LINEUP.eBL_MAX];
+        for (int i = 0; i < (int)BATTER_LINEUP.eBL_MAX; ++i)
         {
             m_StartingBatterList[i] = new PlayerCard();
         }
@@ -136,7 +136,7 @@ public class TeamPlayerData
             }
             m_StartingPitcherList[i].SetPlayerID(playerCardData.m_PlayerUID);
 
-            m_StartingPitcherList[i].SetDefensePosition((int)BPLAYER_DEF_POSITION.ePOS_STARTING_PITCHER);
+            m_StartingPitcherList[i].SetDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_PITCHER);
             m_StartingPitcherList[i].SetTeamID(teamData.m_Team);
         }
 
@@ -153,7 +153,7 @@ public class TeamPlayerData
             }
             m_SubBatterList[i].SetPlayerID(playerCardData.m_PlayerUID);
 
-            m_SubBatterList[i].SetDefensePosition((int)BPLAYER_DEF_POSITION.ePOS_SUB_BATTER);
+            m_SubBatterList[i].SetDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SUB_BATTER);
             m_SubBatterList[i].SetTeamID(teamData.m_Team);
         }
 
@@ -170,13 +170,13 @@ public class TeamPlayerData
             }
             m_SubPitcherList[i].SetPlayerID(playerCardData.m_PlayerUID);
 
-            m_SubPitcherList[i].SetDefensePosition((int)BPLAYER_DEF_POSITION.ePOS_SUB_PITCHER);
+            m_SubPitcherList[i].SetDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER);
             m_SubPitcherList[i].SetTeamID(teamData.m_Team);
         }
 
         int StaffCardUID = m_TeamData.m_StaffID;
 
-        int[] uiSkillCardArr = new int[(int)STAFFCARD_EFFECT_TYPE.eSCET_MAX];
+        int[] uiSkillCardArr = new int[(int)PLAYERCARD_ADD_STAT.MAX];
         for (int i = 0; i < uiSkillCardArr.Length; i++)
             uiSkillCardArr[i] = 0;
 
@@ -273,7 +273,7 @@ public class TeamPlayerData
         if (eType == TEAM_LEAGUE.NL)
         {
             // In NL the pitcher's batting slot is filled by the starting pitcher of this rotation.
-            if (idx == (int)BATTING_ORDER.ePOS_STARTING_PITCHER)
+            if (idx == (int)BATTER_LINEUP.eBL_NUM_9)
             {
                 return m_StartingPitcherList[pitcherRot];
             }
@@ -302,7 +302,7 @@ public class TeamPlayerData
             if (Team == null)
                 return null;
 
-            if (idx == (int)BATTING_ORDER.ePOS_STARTING_PITCHER)
+            if (idx == (int)BATTER_LINEUP.eBL_NUM_9)
             {
                 return m_StartingPitcherList[pitcherRot];
             }
@@ -343,7 +343,7 @@ public class TeamPlayerData
 
             // Builds an NL order from the NDH lineup; a slot with no matching card stays null. The
             // pitcher slot is set only if at least one card matches.
-            PlayerCard[] ndhStartingBatterList = new PlayerCard[(int)BATTING_ORDER.MAX];
+            PlayerCard[] ndhStartingBatterList = new PlayerCard[(int)BATTER_LINEUP.eBL_MAX];
             for (int i = 0; i < m_StartingBatterList.Length; ++i)
             {
                 for (int j = 0; j < m_StartingBatterList.Length; ++j)
@@ -351,7 +351,7 @@ public class TeamPlayerData
                     if (m_StartingBatterList[i].GetCardID() == Team.m_NDHStartingBatterLineUp[j])
                     {
                         ndhStartingBatterList[j] = m_StartingBatterList[i];
-                        ndhStartingBatterList[(int)BATTING_ORDER.ePOS_STARTING_PITCHER] = m_StartingPitcherList[pitcherRot];
+                        ndhStartingBatterList[(int)BATTER_LINEUP.eBL_NUM_9] = m_StartingPitcherList[pitcherRot];
                     }
                 }
             }

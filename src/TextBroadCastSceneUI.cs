@@ -562,7 +562,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 			m_UpdateScoreboard_focus = false;
 			// In the top of the inning, the lineup shows the side chosen by true, matching team 0
 			// batting in BatterAppear.
-			if( m_Manager.m_SimulationManager.m_InningType == PLAY_GROUND_FROM_TYPE.ePGFT_TOP_OF_INNING)
+			if( m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 			{
 				m_LineUpUI.SetLineUp( true);
 			}
@@ -745,7 +745,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 		{
 			m_ScoreBaordUI.ActiveFocusHomeTeam();
 			m_UpdateScoreboard_focus = false;
-			if( m_Manager.m_SimulationManager.m_InningType == PLAY_GROUND_FROM_TYPE.ePGFT_TOP_OF_INNING)
+			if( m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 			{
 				m_LineUpUI.SetLineUp( true);
 			}
@@ -775,7 +775,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	{
 		m_CurPlayer.BatterAppear();
 		// In the top of the inning, team 0 bats. Otherwise team 1 bats.
-		if( m_Manager.m_SimulationManager.m_InningType == PLAY_GROUND_FROM_TYPE.ePGFT_TOP_OF_INNING)
+		if( m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 		{
 			m_LineUpUI.SetCurBatter( m_Manager.m_SimulationManager.m_Team[0].m_CurrBatterLineUp);
 		}
@@ -949,7 +949,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	void OnBattleModeIntervention()
 	{
         string ioValue = null;
-        if (m_Manager.m_SimulationManager.m_InningType == PLAY_GROUND_FROM_TYPE.ePGFT_TOP_OF_INNING)
+        if (m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
         {
             ioValue = string.Format(BCommonStringTBL.GetStringG(220868), m_Manager.m_SimulationManager.m_Inning) + "\n\n" +
                         BCommonStringTBL.GetStringG(1060259) + "\n\n" +

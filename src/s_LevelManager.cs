@@ -644,17 +644,17 @@ public class s_LevelManager : MonoBehaviour {
 		int nLang = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang;
         switch (nLang)
         {
-		case (int)eLanguage.Korean:
+		case (int)LANGUAGE.KOR:
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok("ERROR", "현재 디바이스가 루팅되었거나, 게임에 악영향을 미치는 프로그램이 탐지되어 게임을 종료합니다.",true, OnBack, "확인" ) );
 			break;
             
-		case (int)eLanguage.Japanese:
+		case (int)LANGUAGE.JP:
 			GamePopupUI.OpenPopup_Ok( new CPopupInfo_Ok("ERROR","改ざんした端末であるか、不正プログラムが検知されたためゲームを終了します。",true,OnBack,"はい") );
 			break;
-		case (int)eLanguage.TW:
+		case (int)LANGUAGE.CHI:
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok("ERROR", "您的設備已被root或探測到對遊戲造成不良影響的程式，因此即將退出遊戲。", true, OnBack , "確認"));
 			break;
-		case (int)eLanguage.Latin:
+		case (int)LANGUAGE.ESP:
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok("ERROR", "Este dispositivo puede estar utilizando un programa ilegal. Cerrando el juego.", true, OnBack , "Aceptar"));
 			break;
 		default:	//English
