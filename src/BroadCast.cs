@@ -448,7 +448,7 @@ class BroadCast
 
 		// In the top of the inning the batter comes from m_Team[0]. Otherwise it comes from
 		// m_Team[1]. The pitcher change below uses the opposite team.
-		if (m_Manager.m_SimulationManager.m_InningType == eiInning.TOP_INNING)
+		if (m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 			batter = m_Manager.m_SimulationManager.m_Team[0].GetCurrBatter();
 		else
 			batter = m_Manager.m_SimulationManager.m_Team[1].GetCurrBatter();
@@ -466,7 +466,7 @@ class BroadCast
 		AISimulationPlayer pitcher = null;
 
 		// The pitcher shown belongs to the team that is not batting in this half-inning.
-		if (m_Manager.m_SimulationManager.m_InningType == eiInning.TOP_INNING)
+		if (m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 			pitcher = m_Manager.m_SimulationManager.m_Team[1].m_Pitcher;
 		else
 			pitcher = m_Manager.m_SimulationManager.m_Team[0].m_Pitcher;
@@ -495,7 +495,7 @@ class BroadCast
 
 		// The inning number is read, but the end text depends only on whether this was the top or
 		// bottom half.
-		if (m_Manager.m_SimulationManager.m_InningType == eiInning.TOP_INNING)
+		if (m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 		{
 			BroadCast_Main(BCommonStringTBL.GetStringG(1030117), 8);
 		}
@@ -512,7 +512,7 @@ class BroadCast
 		m_Manager.m_TweenManager.ResetPlayAll(m_InningBroadCast, TextBroadCastSceneManager.INTERVARSPEED, -2, null, null);
 		int inning = m_Manager.m_SimulationManager.m_Inning;
 
-		if (m_Manager.m_SimulationManager.m_InningType == eiInning.TOP_INNING)
+		if (m_Manager.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
 		{
 			// The inning number is passed as a string into the {0} slot of the top or bottom
 			// template. For example, inning 3 fills the slot with "3".

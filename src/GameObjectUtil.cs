@@ -40,4 +40,43 @@ public class GameObjectUtil
 		}
 		return null;
 	}
+
+	/// <summary>
+	/// The names from the top of the hierarchy down to the object, joined by separator.
+	/// </summary>
+	public static string GetHiberarchyPosition(GameObject obj, string separator)
+	{
+		string path = obj.name;
+		for (Transform parent = obj.transform.parent; parent != null; parent = parent.parent)
+		{
+			path = parent.name + separator + path;
+		}
+		return path;
+	}
+
+	/// <summary>
+	/// The descendant of rootObj whose hierarchy path (as GetHiberarchyPosition gives it with "/")
+	/// is path, or null.
+	/// </summary>
+	public static GameObject Find(GameObject rootObj, string path)
+	{
+		GameObject found = null;
+		IterateChildren(rootObj, delegate(GameObject child)
+		{
+			if (found == null && GetHiberarchyPosition(child, "/") == path)
+			{
+				found = child;
+			}
+		}, true);
+		return found;
+	}
+
+	/// <summary>
+	/// Reads a vector written as prefix + Vector3.ToString(), e.g. "position(1.0, 2.0, 3.0)".
+	/// </summary>
+	public static void AssignValueToVector3(string line, string prefix, ref Vector3 value)
+	{
+		string[] parts = line.Substring(prefix.Length).TrimEnd(')').Split(',');
+		value = new Vector3(float.Parse(parts[0]), float.Parse(parts[1]), float.Parse(parts[2]));
+	}
 }

@@ -106,7 +106,7 @@ public class GameOption_Inquiry : Mono_UI
     // The copied value is the same Hive VID shown in CsLabel, so what the player pastes matches
     // the code on screen.
     UnityToApp.SetClipboardUUID(HiveManager.GetHiveVID());
-    GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, BCommonStringTBL.GetStringG(1019159U), false, (Action) null, (PopupData) null, string.Empty));
+    GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, BCommonStringTBL.GetStringG(1019159U), false, (Action) null, (string) null, string.Empty));
   }
 
   public void OnPrivacyPolicy()

@@ -480,7 +480,7 @@ public partial class HDLHitScene : ClassObject
 		
 		TeamManager attackTeam = m_HDLSceneManager.GetAIPlayerManager().m_AttackTeam;
 		
-		if( attackTeam.GetDugOutType() == eDugOutType.eAWAY)
+		if( attackTeam.GetDugOutType() == TEAM_TYPE.eTM_AWAY)
 		{
 			iAwayTeamPoint = m_HDLSceneManager.m_AwayTeamPoint;
 			iHomeTeamPoint = m_HDLSceneManager.m_HomeTeamPoint;
@@ -515,7 +515,7 @@ public partial class HDLHitScene : ClassObject
 		
 		TeamManager attackTeam = m_HDLSceneManager.GetAIPlayerManager().m_AttackTeam;
 		
-		if( attackTeam.GetDugOutType() == eDugOutType.eAWAY)
+		if( attackTeam.GetDugOutType() == TEAM_TYPE.eTM_AWAY)
 		{
 			iAwayTeamPoint = m_HDLSceneManager.m_AwayTeamPoint;
 			iHomeTeamPoint = m_HDLSceneManager.m_HomeTeamPoint;

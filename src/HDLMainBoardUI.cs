@@ -211,7 +211,7 @@ public class HDLMainBoardUI
 	public void SetTeamText(int Team, string TeamName)
 	{
 		GameObject game = null;
-		if (Team == (int)eInningType.INNING_TOP)
+		if (Team == (int)INNING_TYPE.eIT_TOP)
 			game = m_ATeamText;
 		else
 			game = m_BTeamText;
@@ -220,7 +220,7 @@ public class HDLMainBoardUI
 
 	public void SetTeamColor(int Team,Color _team)
 	{
-		if (Team == (int)eInningType.INNING_TOP)
+		if (Team == (int)INNING_TYPE.eIT_TOP)
 			m_ATeamColor.color = _team;
 		else
 			m_BTeamColor.color = _team;
@@ -229,7 +229,7 @@ public class HDLMainBoardUI
 	public void SetTeamPoint(int Team, int point)
 	{
 		GameObject game = null;
-		if (Team == (int)eInningType.INNING_TOP)
+		if (Team == (int)INNING_TYPE.eIT_TOP)
 			game = m_ATeamPoint;
 		else
 			game = m_BTeamPoint;
@@ -239,7 +239,7 @@ public class HDLMainBoardUI
 	
 	public void SetTeamActive(int Team)
 	{
-		if (Team == (int)eInningType.INNING_TOP)
+		if (Team == (int)INNING_TYPE.eIT_TOP)
 		{
 			m_ATeamActive.SetActive( true );
 			m_BTeamActive.SetActive( false );

@@ -198,7 +198,7 @@ public class HDLMainUI
 		if (m_MissionUI != null)
 		{
 			bool bVisitMission = true;
-			if(sceneMgr.m_InningType == eInningType.INNING_TOP)
+			if(sceneMgr.m_InningType == INNING_TYPE.eIT_TOP)
 			{
 				if(GlobalData.g_bMyHomeGround == true)
 				{

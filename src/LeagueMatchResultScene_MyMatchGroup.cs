@@ -319,8 +319,8 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 			}
 
 			// 정규시즌이 아니면 홈 앤 어웨이 둘중하나.
-			if (LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision((TEAM_CODE)match.m_homeTeam) ||
-					LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision((TEAM_CODE)match.m_awayTeam))
+			if (LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision((byte)match.m_homeTeam) ||
+					LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision((byte)match.m_awayTeam))
 			{
 				AddOtherMatchResult(match.m_homeTeam, match.m_awayTeam, match.m_homeTeamScore, match.m_awayTeamScore, match.m_winPitcher, match.m_losePitcher);
 			}

@@ -2043,7 +2043,7 @@ public class MyTeamPlayerCardManager
                     byte btItemCategory = NETMANAGER.Read.ReadByte();
                     byte btEffectValue = NETMANAGER.Read.ReadByte();
                     // ==========================================
-                    if (btResult == (byte)eRESULT.SUCC)
+                    if (btResult == (byte)ERESULT_COMMON.RC_COMMON_OK)
                     {
                         bool bSuccess = false;
                         GlobalData.GetLevelManager().m_MyItemManager.DecreaseItemData((uint)nItemInstanceUid, 1, out bSuccess);
@@ -2131,7 +2131,7 @@ public class MyTeamPlayerCardManager
                     byte btItemCategory = NETMANAGER.Read.ReadByte();
                     byte btEffectValue = NETMANAGER.Read.ReadByte();
                     // ==========================================
-                    if (btResult == (byte)eRESULT.SUCC)
+                    if (btResult == (byte)ERESULT_COMMON.RC_COMMON_OK)
                     {
                         bool bSuccess = false;
                         GlobalData.GetLevelManager().m_MyItemManager.DecreaseItemData((uint)nItemInstanceUid, 1, out bSuccess);
