@@ -711,7 +711,7 @@ public partial class AIPlayerManager
 												// is past the fence and still rolling.
 												if(GlobalData.g_SMBallPhysic.IsOverFence(out physicsStatus))
 												{
-													if(physicsStatus == BALL_PHYSICS_STATUS.eBPS_ROLLING_STATUS)
+													if(physicsStatus == BALL_PHYSICS_STATUS.eBPS_1_ROLLING)
 													{
 														bIsFence = true;
 													}

@@ -255,7 +255,7 @@ public class AssetPatchDownloader : MonoBehaviour
 
     IEnumerator DownloadPatch()
     {
-        if(m_DownLoadSeq > PatchSequence.PatchSequence_PatchListParseEnd)
+        if(m_DownLoadSeq > PatchSequence.PatchSequence_LocalPatchListParse)
         {
             yield return null;
         }
@@ -337,7 +337,7 @@ public class AssetPatchDownloader : MonoBehaviour
 
     IEnumerator LoadDefaultData()
     {
-        if(m_DownLoadSeq > PatchSequence.PatchSequence_ServerDataDownEnd)
+        if(m_DownLoadSeq > PatchSequence.PatchSequence_ServerDataDown)
         {
             yield return null;
         }

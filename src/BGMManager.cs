@@ -11,7 +11,7 @@ public class BGMManager : MonoBehaviour {
 	/// One source per track, found as children named Bgm_Track1 upward.
 	/// </summary>
 	[HideInInspector]
-	AudioSource[] m_BgmList = new AudioSource[ (int)E_BGM_TRACK.MAX_TRACK ];
+	AudioSource[] m_BgmList = new AudioSource[ (int)E_BGM_TRACK.eBGM_Max ];
 
 	/// <summary>
 	/// Indexed by track, so it needs one entry per E_BGM_TRACK value below MAX_TRACK.
@@ -52,7 +52,7 @@ public class BGMManager : MonoBehaviour {
 		DontDestroyOnLoad (gameObject);
 
 		// init Bgm list
-		for( int i = 0 ; i < (int)E_BGM_TRACK.MAX_TRACK ; i++ )
+		for( int i = 0 ; i < (int)E_BGM_TRACK.eBGM_Max ; i++ )
 		{
 			m_BgmList[i] =	(AudioSource)gameObject.transform.FindChild ("Bgm_Track"+(i+1)).GetComponent<AudioSource>();
 			
@@ -142,14 +142,14 @@ public class BGMManager : MonoBehaviour {
 		// Range with int arguments excludes the upper bound, so this picks a valid track below
 		// MAX_TRACK.
 		m_eCurrentTrack = (E_BGM_TRACK)Random.Range( (int)E_BGM_TRACK.eBGM_Track1
-		                                             , (int)E_BGM_TRACK.MAX_TRACK );
+		                                             , (int)E_BGM_TRACK.eBGM_Max );
 	}
 
 	public void PlayBGM( E_BGM_TRACK eTrack, bool bForce = false )
 	{
 
 		// Only the upper bound is checked; a negative value would index outside the list.
-		if( eTrack >= E_BGM_TRACK.MAX_TRACK )
+		if( eTrack >= E_BGM_TRACK.eBGM_Max )
 		{
 			Debug.LogError("ERROR : BGMManager::PlayBGM() Invalid Track" );
 			return ;
@@ -193,7 +193,7 @@ public class BGMManager : MonoBehaviour {
 		StopBGM();
 		// Wraps to track 1 after the last, e.g. with two tracks: 0, 1, 0, 1.
 		E_BGM_TRACK eNextTrack = ( m_eCurrentTrack + 1);
-		if( eNextTrack >= E_BGM_TRACK.MAX_TRACK )
+		if( eNextTrack >= E_BGM_TRACK.eBGM_Max )
 			eNextTrack = E_BGM_TRACK.eBGM_Track1;
 		
 		// Forced so the stop just done and the check above are not repeated.
@@ -237,7 +237,7 @@ public class BGMManager : MonoBehaviour {
 	 */
 	public void SetVolume( float fVolume )
 	{
-		for( int i = 0 ; i < (int)E_BGM_TRACK.MAX_TRACK ; i++ )
+		for( int i = 0 ; i < (int)E_BGM_TRACK.eBGM_Max ; i++ )
 		{
 			m_BgmList[i].volume = fVolume;
 		}
@@ -256,7 +256,7 @@ public class BGMManager : MonoBehaviour {
 	public void SetMute( bool bMute )
 	{
 		m_bMute = bMute;
-		for( int i = 0 ; i < (int)E_BGM_TRACK.MAX_TRACK ; i++ )
+		for( int i = 0 ; i < (int)E_BGM_TRACK.eBGM_Max ; i++ )
 		{
 			m_BgmList[i].mute = bMute;
 		}

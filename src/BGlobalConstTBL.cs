@@ -20,13 +20,13 @@ public class BGlobalConstTBL : ClassObject
 
 	public	BGlobalConstTBL()
 	{
-		m_GlobalConstDataNormalList = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
-		m_GlobalConstDataHardList   = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
-		m_GlobalConstDataEasyList   = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
+		m_GlobalConstDataNormalList = new float[(int)GLOBAL_CONST_TYPE.cMax];
+		m_GlobalConstDataHardList   = new float[(int)GLOBAL_CONST_TYPE.cMax];
+		m_GlobalConstDataEasyList   = new float[(int)GLOBAL_CONST_TYPE.cMax];
 
 
-		m_GlobalConstDataExtreamList = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
-		m_GlobalConstDataMuyExtreamList = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
+		m_GlobalConstDataExtreamList = new float[(int)GLOBAL_CONST_TYPE.cMax];
+		m_GlobalConstDataMuyExtreamList = new float[(int)GLOBAL_CONST_TYPE.cMax];
 	}
 	~BGlobalConstTBL()
 	{

@@ -11,7 +11,7 @@ public class BMatchdayCommonTBL : ClassObject
     
     public BMatchdayCommonTBL()
     {
-        m_DataList = new float[(int)E_MATCHDAY_COMMON_DATA.E_END];
+        m_DataList = new float[(int)E_MATCHDAY_COMMON_DATA.eMCD_MAX];
     }
     ~BMatchdayCommonTBL() { }
 
@@ -39,7 +39,7 @@ public class BMatchdayCommonTBL : ClassObject
         {
             tempStr = stream.ReadLine();
             string[] sValue = tempStr.Split(',');
-            for (int i = 0; i < (int)E_MATCHDAY_COMMON_DATA.E_END; i++)
+            for (int i = 0; i < (int)E_MATCHDAY_COMMON_DATA.eMCD_MAX; i++)
                 m_DataList[i] = float.Parse(sValue[i]);
         }
         // Logs the array length, not the number of lines read.
@@ -63,7 +63,7 @@ public class BMatchdayCommonTBL : ClassObject
     public int GetEntranceCost()
     {
         // The cast truncates, so 150.9 becomes 150.
-        int retGold = (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.AttackEntrance];
+        int retGold = (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_MATCHDAY_ENTRANCE_COST];
         return retGold;
     }
 
@@ -75,9 +75,9 @@ public class BMatchdayCommonTBL : ClassObject
     {
         int retGold = 0;
 
-        retGold = (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.ReAttackFixGold];
+        retGold = (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_REMATCH_COST_DEFAULT];
         if (2 <= nRematchCount)
-            retGold += (nRematchCount - 1) * (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.ReAttackPerGold];
+            retGold += (nRematchCount - 1) * (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_REMATCH_COST_INCREASE];
 
         return retGold;
     }
@@ -91,8 +91,8 @@ public class BMatchdayCommonTBL : ClassObject
         nCost = 0; 
         nDiscountRate = 0;
         // 할인 적용후 값.
-        nCost           = (int)(m_DataList[(int)E_MATCHDAY_COMMON_DATA.DoubleSpeedPlayGold] * m_DataList[(int)E_MATCHDAY_COMMON_DATA.DoubleSpeedPlayDiscount]);
+        nCost           = (int)(m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_DOUBLE_SPEED_PLAY_COST] * m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_DOUBLE_SPEED_PLAY_INCREASE]);
         // 할인율
-        nDiscountRate   = (int)((1.0f - m_DataList[(int)E_MATCHDAY_COMMON_DATA.DoubleSpeedPlayDiscount]) * 100.0f);
+        nDiscountRate   = (int)((1.0f - m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_DOUBLE_SPEED_PLAY_INCREASE]) * 100.0f);
     }
 }

@@ -241,7 +241,7 @@ public class BattleModeLobbyNetwork
     {
         if (nHiveUserDataList == null) return;
 
-        if (m_SceneManager.m_BottomMenu == eBattleBottomMenu.BattleMode)
+        if (m_SceneManager.m_BottomMenu == eBattleBottomMenu.BattleLobby)
         {
             for (int i = 0; i < nHiveUserDataList.Count; ++i)
             {
@@ -887,7 +887,7 @@ public class BattleModeLobbyNetwork
         // The request type chooses the view. BattleTeam opens a read-only line-up; TopRanker1
         // opens the match-ready screen with both teams. Any other type leaves only the panels
         // hidden.
-        if (m_SceneManager.m_RequestLineUpType == eBattleModeLobby.BattleTeam)
+        if (m_SceneManager.m_RequestLineUpType == eBattleModeLobby.Request_LineUp)
         {
             m_SceneManager.m_MainUi.m_LineUpUI.Control_ActiveUI(true, m_SceneManager.m_RequestUserInfo, m_SceneManager.m_UserTeamPlayerCardManager, false);
             m_SceneManager.m_BottomMenuManager.Control_BackMenuActive(true, BottomSubMenuIdx.SubMenu_0);

@@ -135,8 +135,8 @@ public class BipedLinker : MonoBehaviour
 
         // The array is indexed by TEXTURE_MESH. A slot stays null when no child has that mesh
         // name.
-        m_SkinMeshList = new GameObject[(int)TEXTURE_MESH.eTM_END];
-        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_END; ++i)
+        m_SkinMeshList = new GameObject[(int)TEXTURE_MESH.eTM_MAX];
+        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_MAX; ++i)
         {
             m_SkinMeshList[(int)i] = FindBiped(MotionUtil.GetMeshName(i));
         }
@@ -437,7 +437,7 @@ public class BipedLinker : MonoBehaviour
         string textureFileName = null;
         Texture texture = null;
 
-        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_END; ++i)
+        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_MAX; ++i)
         {
             // The resource path is the folder followed by the per-slot texture name.
             textureFileName = tData.m_Folder + tData.m_TextureName[(int)i];
@@ -454,7 +454,7 @@ public class BipedLinker : MonoBehaviour
     }
     public void ShaderChange(string ShaderName)
     {
-        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_END; ++i)
+        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_MAX; ++i)
         {
             if (m_SkinMeshList[(int)i] != null)
             {
@@ -471,7 +471,7 @@ public class BipedLinker : MonoBehaviour
 
     private void ResetShader()
     {
-        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_END; ++i)
+        for (TEXTURE_MESH i = TEXTURE_MESH.eTM_START; i < TEXTURE_MESH.eTM_MAX; ++i)
         {
             if (m_SkinMeshList[(int)i] != null)
             {

@@ -78,7 +78,7 @@ public class BroadcastPopupUI : MonoBehaviour
 
 	static private bool IsAvailableBroadcast()
 	{
-		if( GameScene.Empty == GlobalData.GetLevelManager().GetCurrentScene() ||
+		if( GameScene.None == GlobalData.GetLevelManager().GetCurrentScene() ||
 			GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene ||
 			GlobalData.GetLevelManager().GetCurrentScene() == GameScene.LoadingScene )
 		{

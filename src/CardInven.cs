@@ -166,7 +166,7 @@ public class CardInven : MonoBehaviour
     public bool RefreshInven(TEAMMGR_INVENTYPE _eType
                 , TEAMMGR_INVEN_CHECK _eCheck = TEAMMGR_INVEN_CHECK.NONE
                 , INVEN_SORT eSort = INVEN_SORT.DEFAULT
-                , INVEN_SORT_POSITION ePositionSort = INVEN_SORT_POSITION.ALL
+                , INVEN_SORT_POSITION ePositionSort = INVEN_SORT_POSITION.DEFAULT
                 , bool _bcondition = false
                 , PLAYERCARD_KIND _Kind = PLAYERCARD_KIND.BRONZE)
     {
@@ -250,7 +250,7 @@ public class CardInven : MonoBehaviour
     public bool Sort(INVEN_SORT _sort, INVEN_SORT_POSITION _positionSort)
     {
         #region POSITION관련
-        if (_positionSort != INVEN_SORT_POSITION.ALL)
+        if (_positionSort != INVEN_SORT_POSITION.DEFAULT)
         {
             List<InvenPlayerCard> TempPosition = new List<InvenPlayerCard>();
 

@@ -222,7 +222,7 @@ public class CareerMissionInfoPopup : Mono_UI {
 		}
 
 		gameobj.transform.FindChild("result").GetComponent<UILabel>().color =Color.white;
-		if(carrerinfo.eState == CareerMissionState.FAIL)
+		if(carrerinfo.eState == CareerMissionState.NONE)
 		{
 			gameobj.transform.FindChild("result").GetComponent<UILabel>().text =BCommonStringTBL.GetStringG( 7001431);
 		}else if(carrerinfo.eState == CareerMissionState.READY)

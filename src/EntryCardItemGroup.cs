@@ -92,7 +92,7 @@ public class EntryCardGroup : MonoBehaviour
         }
     }
 
-    public bool RefreshInven(TEAMMGR_INVENTYPE _eType, BATTER_TYPE eType = BATTER_TYPE.eBT_VS_RIGHT, bool _bcondition = true)
+    public bool RefreshInven(TEAMMGR_INVENTYPE _eType, BATTER_TYPE eType = BATTER_TYPE.DH, bool _bcondition = true)
     {
         grid.Reposition();
         panel.ResetPosition();
@@ -177,7 +177,7 @@ public class EntryCardGroup : MonoBehaviour
                         CardList[i].position = (i + 1).ToString() + " (" + Utility.GetCardPositionName(tCardList[i].GetDefensePosition()) + ")";
                     else
                     {
-                        if (eType == BATTER_TYPE.eBT_VS_RIGHT)
+                        if (eType == BATTER_TYPE.DH)
                             CardList[i].position = (i + 1).ToString() + " (" + Utility.GetCardPositionName(tCardList[i].GetDefensePosition()) + ")";
                         else
                             CardList[i].position = (i + 1).ToString() + " (" + Utility.GetCardPositionName(tCardList[i].GetNDHDefensePosition()) + ")";

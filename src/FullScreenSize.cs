@@ -15,14 +15,14 @@ public class FullScreenSize : MonoBehaviour {
 		Temp = (480.0f / Screen.height) / (800.0f / Screen.width);
         if (Temp < 1.0f)
         {
-            if (eType == FCS_TYPE.CAN || eType == FCS_TYPE.HEIGHT)
+            if (eType == FCS_TYPE.ALL || eType == FCS_TYPE.HEIGHT)
             {
                 this.transform.localScale = new Vector3(this.transform.localScale.x, this.transform.localScale.y / Temp, this.transform.localScale.z);
             }
         }
         else
         {
-            if (eType == FCS_TYPE.CAN || eType == FCS_TYPE.WIDTH)
+            if (eType == FCS_TYPE.ALL || eType == FCS_TYPE.WIDTH)
             {
                 this.transform.localScale = new Vector3(this.transform.localScale.x * Temp, this.transform.localScale.y, this.transform.localScale.z);
             }

@@ -515,6 +515,10 @@ public enum eBattleModeLobby
 	PopUpWeek = 0,
 	PopUpDaily = 1,
 	Max = 2,
+	/// <summary>
+	/// The weekly reward popup kind; the daily reward popups use the TopRanker values.
+	/// </summary>
+	RewardWeek = 0,
 }
 
 public enum eBattleTopMenu
@@ -613,6 +617,27 @@ public enum eCameraType
 	eCT_WITNESS_MODE_CAMERA2 = 78,
 	eCT_WITNESS_MODE_CAMERA3 = 79,
 	eCT_HIT_CAMERA = 80,
+	eCT_BATTERCAMERA_BACK = 81,
+	eCT_HOMERUNDERBY_AICAMERA = 82,
+	eCT_HOMERUNDERBYCAMERA = 83,
+	eCT_LINEUPCAMERA2_2 = 84,
+	eCT_LINEUPCAMERA2_3 = 85,
+	eCT_LINEUPCAMERA2_4 = 86,
+	eCT_SPECTATE_BATTERCAM = 87,
+	eCT_STRIKE_OUT_55 = 88,
+	eCT_STRIKE_OUT_56 = 89,
+	eCT_STRIKE_OUT_57 = 90,
+	eCT_STRIKE_OUT_58 = 91,
+	eCT_STRIKE_OUT_59 = 92,
+	eCT_STRIKE_OUT_60 = 93,
+	eCT_STRIKE_OUT_61 = 94,
+	eCT_STRIKE_OUT_62 = 95,
+	eCT_STRIKE_OUT_69 = 96,
+	eCT_STRIKE_OUT_70 = 97,
+	eCT_STRIKE_OUT_71 = 98,
+	eCT_STRIKE_OUT_72 = 99,
+	eCT_STRIKE_OUT_73 = 100,
+	eCT_STRIKE_OUT_74 = 101,
 }
 
 public enum eFABID_STATE

@@ -126,7 +126,7 @@ public class HDLChangeSceneUI
 	{
 		switch(eType)
 		{
-			case HDLSCENE_UI_STATE.INNING_CHANGE:
+			case HDLSCENE_UI_STATE.INNINGCHANGE:
 			{
 				m_GameOpenningGroup.SetActive(false);
 				m_GameOpenningGroup_BattleMode.SetActive(false);
@@ -159,7 +159,7 @@ public class HDLChangeSceneUI
 	{
 		switch(eType)
 		{
-			case HDLSCENE_UI_STATE.INNING_CHANGE:
+			case HDLSCENE_UI_STATE.INNINGCHANGE:
 			{
 				if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_BATTLE)
 				{

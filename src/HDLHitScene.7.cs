@@ -226,7 +226,7 @@ public partial class HDLHitScene : ClassObject
         fHitPowerItem = Mathf.Sin(fHitPowerItem) * m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_Power_1) + m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_Power_2);
 
 
-        if (m_PitcherRelease == BPLAYER_PITCH_RELEASE.eBPR_BAD)
+        if (m_PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD)
             fThrowPitcItem *= m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.pitCorrection__throwPitch_ReleseBad);
 
         // This is the ball's offset from the hit indicator. The cast leaves z at 0, so only x and

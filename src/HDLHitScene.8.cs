@@ -218,7 +218,7 @@ public partial class HDLHitScene : ClassObject
 		Debug.LogError("투수의 구속은 : " + m_PlayerPitcher.m_AIPlayerData.PitcherSpeed() + ", 구질 능력치는 : " 
 			+ m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetPitcherPitchValue((BPLAYER_PITCH)m_BallType) +"입니다. 이에따른 타자의 포인트 값은 : " + fBallSpeedPointDeficiency);
 
-		if(m_PitcherRelease == BPLAYER_PITCH_RELEASE.BAD)
+		if(m_PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD)
 		{
 			Debug.LogError("배드 릴리즈이기 때문에 추가 보정됩니다.");
 			// A bad release multiplies the pitch factor by a table constant, after the log lines,

@@ -183,7 +183,7 @@ public class HDLPlayUI
 	/// </summary>
 	public void UpdateMatchDayPoint(MATCHDAYRECORD eType)
 	{
-		if(eType != MATCHDAYRECORD.RS_11_50)
+		if(eType != MATCHDAYRECORD.SCORE)
 		{
 			UpdateMatchdaypoint = eType;
 			MatchDayManager.CaculateCurrentGamePoint( UpdateMatchdaypoint, out MaxtchDayScoreString, out MatchDayPoint );

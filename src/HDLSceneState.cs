@@ -1879,7 +1879,7 @@ public class HDLSceneState : SceneState2
 					}
 					else
 					{
-						if( eType == BALL_POS.eBP_BALLUP )
+						if( eType == BALL_POS.eBP_CENTER )
 						{
 							m_SceneManager.PlayHitterMotion( PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2, false ) ;
 							m_SceneManager.CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2;									
@@ -1903,7 +1903,7 @@ public class HDLSceneState : SceneState2
 					}
 					else
 					{
-						if( eType == BALL_POS.eBP_BALLUP )
+						if( eType == BALL_POS.eBP_CENTER )
 						{
 							m_SceneManager.PlayHitterMotion( PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2, false ) ;
 							m_SceneManager.CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2;

@@ -144,7 +144,7 @@ public class HRDerby_ResultSceneManager : MonoBehaviourExtend, INetwork {
 		if( NETMANAGER.Write != null )
 		{
 			NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.N_GAME_SCENE );
-			NETMANAGER.Write.Serialize( (byte)(GameScene.ResultHomeRunScene) );
+			NETMANAGER.Write.Serialize( (byte)(GameScene.HRDerby_Result) );
 			NETMANAGER.Write.SerializeEnd() ;
 		}
 	}

@@ -18,6 +18,10 @@ public enum HRDerby_Result
 	Round2,
 	Round3,
 	Champion,
+	/// <summary>
+	/// The derby has not started.
+	/// </summary>
+	Ready = -1,
 }
 
 /// <summary>

@@ -796,7 +796,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
                 Vector3 overFencePos = ball.GetImpactPosition(BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT);
                 if (ball.IsOverFence(out status))
                 {
-                    if (status == BALL_PHYSICS_STATUS.eBPS_0_IMPACT)
+                    if (status == BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT)
                     {
                         bOverFence = true;
                     }
@@ -1093,7 +1093,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
                 // is an out.
                 if (ball.IsOverFence(out status))
                 {
-                    if (status == BALL_PHYSICS_STATUS.eBPS_0_IMPACT)
+                    if (status == BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT)
                     {
                         bOverFence = true;
                         CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_HOMERUN);
@@ -1783,7 +1783,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
         // fence on the fly, HIT2 for contact inside the core box and HIT3 otherwise.
         if (gHitBall.GetComponent<BallPhysics3>().IsOverFence(out status))
         {
-            if (status == BALL_PHYSICS_STATUS.eBPS_0_IMPACT)
+            if (status == BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT)
             {
                 bOvearFence = true;
             }

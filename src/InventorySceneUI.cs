@@ -341,7 +341,7 @@ public class InventorySceneUI : MonoBehaviour
     /// </summary>
     public void ItemUseResult(ItemInfo.E_ITEM_CATEGORY ItemCategory, ITEMRESULT eResult, uint uiUniqueID)
     {
-        if (ITEMRESULT.SUCCESS == eResult)
+        if (ITEMRESULT.REFRESH == eResult)
         {
             SetInventory(ItemCategory);
         }

@@ -66,7 +66,7 @@ public class JudgeMananager
 	{
 		// Every option except SO_DISABLE applies the level's shadow setting rather than the option
 		// passed in.
-		if( SHADOW_OPTION.SO_DISABLE == shOption )
+		if( SHADOW_OPTION.eSHO_NONE == shOption )
 		{
 			foreach( AIPlayer aiplayer in m_JudgeList )
 			{

@@ -84,6 +84,10 @@ public enum LEAGUE_MATCH_STATE
 	eLMS_PLAY,
 	eLMS_RESULT,
 	eLMS_END,
+	/// <summary>
+	/// No league match is under way.
+	/// </summary>
+	eLMS_NONE = -1,
 }
 
 public enum LEAGUE_MATCH_TYPE

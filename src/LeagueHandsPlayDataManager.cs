@@ -7,18 +7,18 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     public int[] _OneGameRecord = new int[(int)PLAYERCARD_RECORD.MAX];
 
     public int[] m_HandsPlayRecord = new int[(int)PLAYERCARD_RECORD.MAX];
-    public long[] Update_Todayrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
-    public long[] Update_Handrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
-    public int[] Update_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
+    public long[] Update_Todayrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
+    public long[] Update_Handrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
+    public int[] Update_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
 
 
-    public long[] A_Todayrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
-    public long[] A_Handrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
-    public int[] A_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
+    public long[] A_Todayrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
+    public long[] A_Handrecord = new long[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
+    public int[] A_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
 
-    public int[] R_Todayrecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
-    public int[] R_Handrecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
-    public int[] R_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
+    public int[] R_Todayrecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
+    public int[] R_Handrecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
+    public int[] R_PoiontRecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
     
     private bool _IsBreak;
     private int m_BullPen = 0;
@@ -75,7 +75,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     /// </summary>
     public void CheckingRecord()
     {
-        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
         {
             if (R_Handrecord[i] == 0)
             {
@@ -145,7 +145,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
 
         if (_zeroGo)
         {
-            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
             {
                 R_Handrecord[i] = 0;
             }
@@ -158,7 +158,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
         if (m_HandsPlayRecord[23] == 0 &&
             m_HandsPlayRecord[2] == 0)
         {
-            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
             {
                 R_Handrecord[i] = 0;
             }
@@ -171,7 +171,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
         if (m_HandsPlayRecord[23] == _OneGameRecord[23] &&
             m_HandsPlayRecord[2] == _OneGameRecord[2])
         {
-            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
             {
                 R_Handrecord[i] = R_Todayrecord[i];
             }
@@ -263,7 +263,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
         R_Handrecord[37] = m_HandsPlayRecord[23];
 
         // Every record entry is capped at 500 before points are computed from it.
-        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
         {
             if (R_Handrecord[i] > 500)
             {
@@ -285,9 +285,9 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
         // that case the record stays all zero and R_count ends at 0.
         if (R_Todayrecord == null)
         {
-            R_Todayrecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT];
+            R_Todayrecord = new int[(int)LEAGUE_RECORD_TYPE.eLRT_MAX];
 
-            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
             {
                 R_Todayrecord[i] = 0;
             }
@@ -363,7 +363,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
             R_Todayrecord[37] = _OneGameRecord[23];
         }
 
-        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
         {
             if (R_Todayrecord[i] > 0)
             {
@@ -373,13 +373,13 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
 
         // R_count can only reach the slot count, so this clamp is a guard that is never expected
         // to trigger.
-        if (R_count > (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT)
+        if (R_count > (int)LEAGUE_RECORD_TYPE.eLRT_MAX)
         {
             Debug.LogError("#############################################R_count ERROR!");
-            R_count = (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT;
+            R_count = (int)LEAGUE_RECORD_TYPE.eLRT_MAX;
         }
 
-        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
         {
             if (R_Todayrecord[i] > 500)
             {
@@ -404,7 +404,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
 
         AchievementPointInfo Info = new AchievementPointInfo();
 
-        for (uint i = 0; i < (uint)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+        for (uint i = 0; i < (uint)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
         {
             if (pBAchievement_PointTBL.m_TBL.TryGetValue(i, out Info))
             {
@@ -641,7 +641,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
     /// </summary>
     public void Push(int _type, int _totalValue, int _handsValue, int _point)
     {
-        if (_type >= (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT)
+        if (_type >= (int)LEAGUE_RECORD_TYPE.eLRT_MAX)
         {
             Debug.LogError(string.Format("HandsPlayDataManager Push error : {0}", _type.ToString()));
             return;
@@ -665,7 +665,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
             return;
         }
 
-        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+        for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
         {
             // Point totals are not cleared here, so they add up across calls until InitWeeklyPoint
             // resets them.
@@ -675,7 +675,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
 
         if (_init)
         {
-            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
             {
                 Update_Todayrecord[i] = A_Todayrecord[i];
                 Update_Handrecord[i] = A_Handrecord[i];
@@ -688,7 +688,7 @@ public class LeagueHandsPlayDataManager : Singlton<LeagueHandsPlayDataManager>
         }
         else
         {
-            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_RECORD_COUNT; i++)
+            for (int i = 0; i < (int)LEAGUE_RECORD_TYPE.eLRT_MAX; i++)
             {
                 Update_Todayrecord[i] += R_Todayrecord[i];
                 Update_Handrecord[i] += R_Handrecord[i];

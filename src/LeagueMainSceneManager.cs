@@ -157,7 +157,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 				Debug.LogError("포스트시즌에러");
 
 				LEAGUE_STATE _postState = Singlton<LeagueManager>.I.UpdateNextRound (Convert.ToByte(LeagueManager.LeagueInfo.GetLeagueTotalRound() - 1));
-				if (_postState == LEAGUE_STATE.ePNS_END)
+				if (_postState == LEAGUE_STATE.eLS_NONE)
 				{
 					Singlton<LeagueManager>.I.LeagueEndState = _postState;
 					Singlton<LeagueManager>.I.m_NetMessage._REQ_LEAGUE_POSTSEASON_END ();

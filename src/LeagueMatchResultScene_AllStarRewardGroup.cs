@@ -84,7 +84,7 @@ public class LeagueMatchResultScene_AllStarRewardGroup : MonoBehaviour
 
         bool isAllstar = false;
         // Any type other than REGULAR, not just ALLSTAR, takes the all-star reward row.
-        if (BLeagueStartTBL.GetLeagueType(LeagueManager.LeagueInfo.GetLeagueTotalCount()) != LEAGUE_START_TYPE.REGULAR)
+        if (BLeagueStartTBL.GetLeagueType(LeagueManager.LeagueInfo.GetLeagueTotalCount()) != LEAGUE_START_TYPE.SEASON)
         {
             isAllstar = true;
         }

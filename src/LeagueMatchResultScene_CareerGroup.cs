@@ -57,11 +57,11 @@ public class LeagueMatchResultScene_CareerGroup : MonoBehaviour
             {
                 for (int x = 0; x < GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList.Count; ++x)
                 {
-                    // The career types are split by enum order: values below PITCHER_FALTER are
-                    // batter milestones and values above BATTER_H_ONLYAVG are pitcher milestones.
+                    // The career types are split by enum order: values below CAREER_GET_P_WIN are
+                    // batter milestones and values above CAREER_GET_H_HIT_ALL are pitcher milestones.
                     // Reordering CareerType changes which list each entry appears in.
                     if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].UID == team.m_BatterLineup[i].GetPlayerCardInfo().GetUniqueID() &&
-                        GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].type < CareerType.PITCHER_FALTER)
+                        GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].type < CareerType.CAREER_GET_P_WIN)
                     {
                         // One row is added for each matching milestone, so a player with several
                         // milestones gets several rows.
@@ -81,7 +81,7 @@ public class LeagueMatchResultScene_CareerGroup : MonoBehaviour
                 for (int x = 0; x < GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList.Count; ++x)
                 {
                     if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].UID == team.m_BatterSub[i].GetPlayerCardInfo().GetUniqueID() &&
-                        GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].type < CareerType.PITCHER_FALTER)
+                        GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].type < CareerType.CAREER_GET_P_WIN)
                     {
                         // The bench index restarts at 0, so the stripe pattern continues from the
                         // lineup only when the counts line up.
@@ -96,7 +96,7 @@ public class LeagueMatchResultScene_CareerGroup : MonoBehaviour
              for (int i = 0; i < GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList.Count; ++i)
              {
                  if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[i].UID == team.m_Pitcher.GetPlayerCardInfo().GetUniqueID() &&
-                     GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[i].type > CareerType.BATTER_H_ONLYAVG)
+                     GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[i].type > CareerType.CAREER_GET_H_HIT_ALL)
                  {
                      // The starting pitcher is passed index 0, so his rows always get the striped
                      // background.
@@ -109,7 +109,7 @@ public class LeagueMatchResultScene_CareerGroup : MonoBehaviour
                 for (int x = 0; x < GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList.Count; ++x)
                 {
                     if (GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].UID == team.m_PitcherSub[i].GetPlayerCardInfo().GetUniqueID() &&
-                        GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].type > CareerType.BATTER_H_ONLYAVG)
+                        GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x].type > CareerType.CAREER_GET_H_HIT_ALL)
                     {
                         AddList(team.m_PitcherSub[i].GetPlayerCardInfo(), GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList[x],i);
                     }
@@ -191,7 +191,7 @@ public class LeagueMatchResultScene_CareerGroup : MonoBehaviour
         careerRecordItem.transform.FindChild("career").GetComponent<UILabel>().text = LeagueMissionManager.GetCareerString(data.TitleString);
         careerRecordItem.transform.FindChild("result").GetComponent<UILabel>().color = Color.white;
         // READY is shown with the same text as FAIL; all other states get the other string.
-        if ((careernInfo.eState == CareerMissionState.FAIL) || (careernInfo.eState == CareerMissionState.READY))
+        if ((careernInfo.eState == CareerMissionState.NONE) || (careernInfo.eState == CareerMissionState.READY))
             careerRecordItem.transform.FindChild("result").GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(7001431);
         else
             careerRecordItem.transform.FindChild("result").GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(7001430);

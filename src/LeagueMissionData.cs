@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LeagueMissionData
 {
-    public CareerMissionState state = CareerMissionState.NOT;
+    public CareerMissionState state = CareerMissionState.NONE;
     public CareerMissionData data = null;
 
     public LeagueMissionData(CareerMissionState _state, CareerMissionData _data)

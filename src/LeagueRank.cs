@@ -28,7 +28,7 @@ public class LeagueRank
 	private List<PlayerCard> m_ALRankPitcherList = new List<PlayerCard>();
 	private List<PlayerCard> m_NLRankPitcherList = new List<PlayerCard>();
 
-	private PlayerCard[] m_AwardPlayer = new PlayerCard[(int)SEASON_AWARDS.MAX];
+	private PlayerCard[] m_AwardPlayer = new PlayerCard[(int)SEASON_AWARDS.eSA_MAX];
 
 	private PlayerCard[] m_AL_SilverSlugger = new PlayerCard[(int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX];
 	private PlayerCard[] m_NL_SilverSlugger = new PlayerCard[(int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX];
@@ -43,7 +43,7 @@ public class LeagueRank
 	/// </summary>
 	public LeagueRank()
 	{
-		for( int i = 0; i < (int)SEASON_AWARDS.MAX; i++ )
+		for( int i = 0; i < (int)SEASON_AWARDS.eSA_MAX; i++ )
 		{
 			m_AwardPlayer[i] = new PlayerCard();
 			m_AwardPlayer[i].Init();
@@ -62,7 +62,7 @@ public class LeagueRank
 	/// </summary>
 	public void Reset()
 	{
-		for( int i = 0; i < (int)SEASON_AWARDS.MAX; i++ )
+		for( int i = 0; i < (int)SEASON_AWARDS.eSA_MAX; i++ )
 		{
 			m_AwardPlayer[i].Clear();
 		}
@@ -343,7 +343,7 @@ public class LeagueRank
 	public void SetAwardPlayer(byte btAwardType, byte btAwardParam, byte btTeamUID, int nCardID)
 	{
 		TEAM_LEAGUE eLeague = Utility.GetLeague(btTeamUID);
-		if(btAwardType == (byte)E_LEAGUE_AWARD_TYPE.BEST_POSITION)
+		if(btAwardType == (byte)E_LEAGUE_AWARD_TYPE.eLAT_SIVER_SLUGGER)
 		{
 			if(eLeague == TEAM_LEAGUE.AL)
 			{
@@ -650,8 +650,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.CY_JR_AWARD_AL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.CY_JR_AWARD_AL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_CY_YOUNG].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_CY_YOUNG].SetLinkRecord(rankList[0]);
 		}
 	}
 
@@ -663,8 +663,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.CY_JR_AWARD_NL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.CY_JR_AWARD_NL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_CY_YOUNG].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_CY_YOUNG].SetLinkRecord(rankList[0]);
 		}
 	}
 	
@@ -676,8 +676,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.HANK_AARON_AL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.HANK_AARON_AL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_HANK_AARON].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_HANK_AARON].SetLinkRecord(rankList[0]);
 		}
 
 	}
@@ -690,8 +690,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.HANK_AARON_NL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.HANK_AARON_NL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_HANK_AARON].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_HANK_AARON].SetLinkRecord(rankList[0]);
 		}
 
 	}
@@ -704,8 +704,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.RELIEF_MAN_AL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.RELIEF_MAN_AL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_RELIEF_MAN].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_RELIEF_MAN].SetLinkRecord(rankList[0]);
 		}
 	}
 
@@ -717,8 +717,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.RELIEF_MAN_NL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.RELIEF_MAN_NL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_RELIEF_MAN].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_RELIEF_MAN].SetLinkRecord(rankList[0]);
 		}
 	}
 
@@ -732,8 +732,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.MVP_AL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.MVP_AL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_MVP].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_AL_MVP].SetLinkRecord(rankList[0]);
 		}
 		
 	}
@@ -746,8 +746,8 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.MVP_NL].SetCardInfo(rankList[0]);
-			m_AwardPlayer[(int)SEASON_AWARDS.MVP_NL].SetLinkRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_MVP].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_NL_MVP].SetLinkRecord(rankList[0]);
 		}
 	}
 
@@ -777,9 +777,9 @@ public class LeagueRank
 
 		if(rankList.Count > 0)
 		{
-			m_AwardPlayer[(int)SEASON_AWARDS.WORLD_SERIES_MVP].SetCardInfo(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_WS_MVP].SetCardInfo(rankList[0]);
 			// This slot uses SetCopyRecord, while the other awards use SetLinkRecord.
-			m_AwardPlayer[(int)SEASON_AWARDS.WORLD_SERIES_MVP].SetCopyRecord(rankList[0]);
+			m_AwardPlayer[(int)SEASON_AWARDS.eSA_WS_MVP].SetCopyRecord(rankList[0]);
 		}
 	}
 

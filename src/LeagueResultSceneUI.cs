@@ -36,9 +36,9 @@ public class LeagueResultSceneUI : MonoBehaviour
         {
             m_LeagueResultPopup.OnEnter();
         }
-        // eLS_MATCHOFF means the player's team was eliminated; every other state here means it
+        // eLS_NONE means the player's team was eliminated; every other state here means it
         // advanced or won.
-        if (eType == LEAGUE_STATE.eLS_MATCHOFF)
+        if (eType == LEAGUE_STATE.eLS_NONE)
         {
             if (m_PostSeasonEndUI == null)
             {
@@ -49,7 +49,7 @@ public class LeagueResultSceneUI : MonoBehaviour
             LEAGUE_START_TYPE sType = BLeagueStartTBL.GetLeagueType(LeagueManager.LeagueInfo.GetLeagueTotalCount());
             // The award menu is built once and only for normal league types; while m_AwardMenu
             // stays null, every navigation path skips the AWARD step.
-            if (m_AwardMenu == null && sType == LEAGUE_START_TYPE.eLST_NORMAL)
+            if (m_AwardMenu == null && sType == LEAGUE_START_TYPE.SEASON)
             {
                 m_AwardMenu = ICreate.Create<LeagueAwardMenuUI>("DefaultPanel", "UI/League/LeagueResult/LeagueAwardGroup");
                 // Lets the award menu hide or show the progress button while the player moves
@@ -83,7 +83,7 @@ public class LeagueResultSceneUI : MonoBehaviour
             if (eType == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES_WIN)
             {
                 LEAGUE_START_TYPE sType = BLeagueStartTBL.GetLeagueType(LeagueManager.LeagueInfo.GetLeagueTotalCount());
-                if (m_AwardMenu == null && sType == LEAGUE_START_TYPE.eLST_NORMAL)
+                if (m_AwardMenu == null && sType == LEAGUE_START_TYPE.SEASON)
                 {
                     m_AwardMenu = ICreate.Create<LeagueAwardMenuUI>("DefaultPanel", "UI/League/LeagueResult/LeagueAwardGroup");
                     m_AwardMenu.NextBtnAction = SetProgressBtn;
@@ -213,14 +213,14 @@ public class LeagueResultSceneUI : MonoBehaviour
                 LEAGUE_START_TYPE sType = BLeagueStartTBL.GetLeagueType(LeagueManager.LeagueInfo.GetLeagueTotalCount());
                 // Normal leagues without an award menu leave straight from the bracket; other
                 // league types show END first only when the season is over.
-                if (sType == LEAGUE_START_TYPE.eLST_NORMAL)
+                if (sType == LEAGUE_START_TYPE.SEASON)
                 {
                     GoLeagueEnd();
                 }
                 else
                 {
                     LEAGUE_STATE state = LeagueManager.LeagueInfo.GetLeagueState();
-                    if (state == LEAGUE_STATE.eLS_MATCHOFF || state == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES_WIN)
+                    if (state == LEAGUE_STATE.eLS_NONE || state == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES_WIN)
                         SetState(LEAGUE_RESULTSCENE_STATE.END);
                     else
                         GoLeagueEnd();
@@ -246,7 +246,7 @@ public class LeagueResultSceneUI : MonoBehaviour
         // This local shadows the eState field; it holds the league state, not the screen state.
         LEAGUE_STATE eState = LeagueManager.LeagueInfo.GetLeagueState();
 
-        if (eState == LEAGUE_STATE.eLS_MATCHOFF || eState == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES_WIN)
+        if (eState == LEAGUE_STATE.eLS_NONE || eState == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES_WIN)
         {
             // InitLeague runs before the scenes are deleted and the intro is pushed, so the intro
             // opens on a reset league.

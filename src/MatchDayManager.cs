@@ -309,13 +309,13 @@ public class MatchDayManager : Singlton<MatchDayManager>
 
         if (Singlton<MatchDayManager>.I.bAway == true)
         {
-            myteam = aimgr.m_Team[(int)TEAM_TYPE.TEAM_TYPE_AWAY];
-            aiteam = aimgr.m_Team[(int)TEAM_TYPE.TEAM_TYPE_HOME];
+            myteam = aimgr.m_Team[(int)TEAM_TYPE.eTM_AWAY];
+            aiteam = aimgr.m_Team[(int)TEAM_TYPE.eTM_HOME];
         }
         else
         {
-            myteam = aimgr.m_Team[(int)TEAM_TYPE.TEAM_TYPE_HOME];
-            aiteam = aimgr.m_Team[(int)TEAM_TYPE.TEAM_TYPE_AWAY];
+            myteam = aimgr.m_Team[(int)TEAM_TYPE.eTM_HOME];
+            aiteam = aimgr.m_Team[(int)TEAM_TYPE.eTM_AWAY];
         }
 
         Singlton<MatchDayManager>.I.MyteamRecord[(int)MATCHDAYRECORD.SCORE] = (int)myteam.m_Score;

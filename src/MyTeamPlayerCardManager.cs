@@ -175,7 +175,7 @@ public class MyTeamPlayerCardManager
     /// </summary>
     public void GetEquipBatterCardList(out PlayerCard[] cardList, BATTER_TYPE etype)
     {
-        if (etype == BATTER_TYPE.BATTER_NO_DH)
+        if (etype == BATTER_TYPE.NONEDH)
         {
             cardList = new PlayerCard[m_EquipBatterCardList.Length - 1];
             // m_EquipBatterCardList.Length 15;

@@ -4,9 +4,9 @@
 /// </summary>
 public class MyTotalTeamData
 {
-    public double[] m_Team = new double[(int)TEAMDATA.eTEAM_MAXCOUNT];
-    public double[] m_Batter = new double[(int)BATTINGDATA.MAX_COUNT];
-    public float[] m_Pitcher = new float[(int)PITCHINGDATA.MAX_COUNT];
+    public double[] m_Team = new double[(int)TEAMDATA.END];
+    public double[] m_Batter = new double[(int)BATTINGDATA.END];
+    public float[] m_Pitcher = new float[(int)PITCHINGDATA.END];
 
     public MyTotalTeamData()
     {
@@ -19,11 +19,11 @@ public class MyTotalTeamData
 
     public void ClearData()
     {
-        for (int i = 0; i < (int)TEAMDATA.eTEAM_MAXCOUNT; i++)
+        for (int i = 0; i < (int)TEAMDATA.END; i++)
             m_Team[i] = 0;
-        for (int i = 0; i < (int)BATTINGDATA.MAX_COUNT; i++)
+        for (int i = 0; i < (int)BATTINGDATA.END; i++)
             m_Batter[i] = 0;
-        for (int i = 0; i < (int)PITCHINGDATA.MAX_COUNT; i++)
+        for (int i = 0; i < (int)PITCHINGDATA.END; i++)
             m_Pitcher[i] = 0;
     }
 

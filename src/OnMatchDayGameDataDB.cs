@@ -647,7 +647,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                             // The player's card is rebuilt from its card data plus the saved
                             // positions. Condition, strength and experience come from the card
                             // base info, not from the save.
-                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
+                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
 
                             // The deck is applied only when a positive deck number was saved.
                             if (teamTabNo > 0)
@@ -746,7 +746,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                         if (isMyTeam)
                         {
                             card.initialize(teamUID);
-                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
+                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
 
                             if (teamTabNo > 0)
                             {
@@ -838,7 +838,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                     if (isMyTeam)
                     {
                         card1.initialize(teamUID);
-                        t1.Init(playerUID, teamUID, card1.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_PITCHER, pitcherPosition, 0, -1, card1.GetRandomCondition(), card1.GetCommonStrength(), card1.GetMaxExp(), card1.GetDuplicateID(), -1, 0);
+                        t1.Init(playerUID, teamUID, card1.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_PITCHER, pitcherPosition, 0, -1, card1.GetRandomCondition(), card1.GetCommonStrength(), card1.GetMaxExp(), card1.GetDuplicateID(), -1, 0);
 
                         if (teamTabNo > 0)
                         {
@@ -942,7 +942,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                             card.initialize(teamUID);
                             // Rebuilt as middle relief. The final slot is then set from the saved
                             // relief slot below.
-                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_PITCHER, pitcherPosition, 0, (int)BPLAYER_SUB_POSITION.eBPP_MIDDLE_RELIEF, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), 101, 0);
+                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_PITCHER, pitcherPosition, 0, (int)BPLAYER_SUB_POSITION.eBPP_RPITCHER, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), 101, 0);
 
                             if (teamTabNo > 0)
                             {

@@ -47,7 +47,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
         // Indexes are mapped to card types through if/else, and every index that is not one of the
         // first three becomes ePT_SUB_PITCHER. The reader uses the same mapping, so any change
         // here has to be made in both places.
-        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_MAX; i++)
+        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_SUB_PITCHER + 1; i++)
         {
             BPLAYER_CARD_TYPE ePLAYER_CARD_TYPE;
             if (i == (int)BPLAYER_CARD_TYPE.ePT_STARTING_BATTER)
@@ -152,7 +152,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
 
         // The team UID must be read first, since it decides which team object receives the cards.
         uid = byte.Parse(m_Reader.ReadString());
-        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_MAX; i++)
+        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_SUB_PITCHER + 1; i++)
         {
             if (i == (int)BPLAYER_CARD_TYPE.ePT_STARTING_BATTER)
             {

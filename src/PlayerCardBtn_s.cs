@@ -56,7 +56,7 @@ public class PlayerCardBtn_s : MonoBehaviour {
 
 		m_eState	= state;
 
-		if( state == CardBtn_State.Normal ) {
+		if( state == CardBtn_State.NORMAL ) {
 			m_card.SetImage(state,false);
 		}
 

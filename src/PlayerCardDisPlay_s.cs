@@ -119,7 +119,7 @@ public class PlayerCardDisPlay_s : MonoBehaviour {
 	/// only read here and nothing shown assigns them.
 	/// </summary>
 	public void SetImage(CardBtn_State state , bool bShow) {
-		if( state == CardBtn_State.Normal ) {
+		if( state == CardBtn_State.NORMAL ) {
 			SetImage(m_strNormalImage,false);
 		}
 

@@ -838,7 +838,7 @@ public class PlayerDetailPopup : Mono_UI
 		// Zone children are found by name, "AVGSpriteGroup" followed by the course index, so the
 		// prefab must have one group for each course from eBPC_LU up to, but not including,
 		// eBPC_EE.
-		for (BPLAYER_COURSE bPLAYER_COURSE = BPLAYER_COURSE.eBPC_LU; bPLAYER_COURSE < BPLAYER_COURSE.eBPC_EE; bPLAYER_COURSE++)
+		for (BPLAYER_COURSE bPLAYER_COURSE = BPLAYER_COURSE.eBPC_LU; bPLAYER_COURSE < BPLAYER_COURSE.eBPC_MAX; bPLAYER_COURSE++)
 		{
 			string name = str + (int)bPLAYER_COURSE;
 			// Each average is shown with three decimals, so 0.3 appears as 0.300.
@@ -1318,7 +1318,7 @@ public class PlayerDetailPopup : Mono_UI
 			// display are STAR grade or higher.
 			if (m_PlayerCard != null && m_CardFront.m_PlayerCard != null)
 			{
-				if (m_PlayerCard.GetKind() >= PLAYERCARD_KIND.STAR && m_CardFront.m_PlayerCard.GetKind() >= PLAYERCARD_KIND.STAR)
+				if (m_PlayerCard.GetKind() >= PLAYERCARD_KIND.GOLDEN && m_CardFront.m_PlayerCard.GetKind() >= PLAYERCARD_KIND.GOLDEN)
 				{
 					settingHiddenStatSlot(bShow: true);
 				}
@@ -1336,7 +1336,7 @@ public class PlayerDetailPopup : Mono_UI
 		// The toggle button is enabled only for front cards of STAR grade or higher; on a lower
 		// grade, hidden stat mode is dropped back to normal so the next refresh shows the default
 		// group.
-		if (m_CardFront.m_PlayerCard_BaseInfo.GetKind() < PLAYERCARD_KIND.STAR)
+		if (m_CardFront.m_PlayerCard_BaseInfo.GetKind() < PLAYERCARD_KIND.GOLDEN)
 		{
 			changeButton(IsEndable: false);
 			if (m_InfoType == DETAILINFOTYPE.HIDDENSTAT_INFOMATION)
@@ -1402,7 +1402,7 @@ public class PlayerDetailPopup : Mono_UI
 	/// </summary>
 	public void OnclickTranning()
 	{
-		if (m_PlayerCard != null && m_PlayerCard.GetKind() >= PLAYERCARD_KIND.STAR)
+		if (m_PlayerCard != null && m_PlayerCard.GetKind() >= PLAYERCARD_KIND.GOLDEN)
 		{
 			if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.TeamManagementScene)
 			{

@@ -82,7 +82,7 @@ public class PlayerManager
 
         foreach (CPlayer player in m_PlayerList)
         {
-            if (player.m_eGameRole == GAME_ROLE.eGR_INVALID)
+            if (player.m_eGameRole == GAME_ROLE.eGR_NONE)
             {
                 Invalidcount++;
             }

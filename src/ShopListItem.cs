@@ -407,7 +407,7 @@ public class ShopListItem : MonoBehaviour
 
 		// Any blocked state is replaced by DAILY when the band is daily free. The tap handler then
 		// receives DAILY rather than the reason for the block.
-		if( m_BuyCheck != eShopListItem.NONE )
+		if( m_BuyCheck != eShopListItem.BUY )
 		{
 			if( m_ShopData.m_BonusIcon == eShopTBL_BonusIcon.DAILY_FREE )
 			{

@@ -1971,7 +1971,7 @@ public class ShopSceneUI : MonoBehaviour
 	{
 		// Only a slot in the buying state opens the popup or buys; other states show their own
 		// message.
-		if(nBuyCheck == eShopListItem.BUYING)
+		if(nBuyCheck == eShopListItem.BUY)
 		{
 			if(nFlag == true)
 			{

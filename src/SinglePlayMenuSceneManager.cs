@@ -1038,7 +1038,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 		// click does nothing beyond the sound.
 		if (banners.Count > 0)
 		{
-			if (banners[0].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_OUT_URL))		{
+			if (banners[0].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_DIRECT_URL))		{
 				Application.OpenURL(banners[0].LinkURL);
 			}
 			else if(banners[0].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_GAME_SCENE))		{
@@ -1064,7 +1064,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 		System.Collections.Generic.List<BannerLink> banners = bBannerTBL.GetBannerURLList(BANNER_KIND.MAIN);
 		if (banners.Count > 1)
 		{
-			if (banners[1].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_OUT_URL))		{
+			if (banners[1].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_DIRECT_URL))		{
 				Application.OpenURL(banners[1].LinkURL);
 			}
 			else if(banners[1].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_GAME_SCENE))		{
@@ -1090,7 +1090,7 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 		System.Collections.Generic.List<BannerLink> banners = bBannerTBL.GetBannerURLList(BANNER_KIND.MAIN);
 		if (banners.Count > 2)
 		{
-			if (banners[2].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_OUT_URL))		{
+			if (banners[2].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_DIRECT_URL))		{
 				Application.OpenURL(banners[2].LinkURL);
 			}
 			else if (banners[2].LinkType == (BANNER_LINK_TYPE.eLINK_TYPE_GAME_SCENE))	{

@@ -65,7 +65,7 @@ public class StarPackageSingleton : Singlton<StarPackageSingleton>
 			switch (tData.m_PackageType)
 			{
 				case PACKAGE_TYPE.AGAIN:
-				case PACKAGE_TYPE.NORMAL:
+				case PACKAGE_TYPE.FRIST:
 				mBool = true;
 				break;
 			}

@@ -81,7 +81,7 @@ public class TeamManagement_UpgradeSubSceneUI{
 		
 		BPlayerCardBaseInfo pBaseInfo = new BPlayerCardBaseInfo();
 		// Kind is compared by its numeric order, so every kind at or above SUPERSTAR counts.
-		if(pBaseInfo.initialize(m_Parent.m_UpgradeCard.GetCardID()) && (int)(pBaseInfo.GetKind()) >= (int)PLAYERCARD_KIND.SUPERSTAR)
+		if(pBaseInfo.initialize(m_Parent.m_UpgradeCard.GetCardID()) && (int)(pBaseInfo.GetKind()) >= (int)PLAYERCARD_KIND.PLATINUM)
 		{
 			m_bStarUpgradeDisable = true;
 		}
@@ -182,7 +182,7 @@ public class TeamManagement_UpgradeSubSceneUI{
 		// first. Its buttons set IsUseTeamPoint and then continue to OnRankupOkBtn_Gold.
 		if(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.CheckTeamPoint())
 		{
-			if((int)(m_matCardL.m_PlayerCard_BaseInfo.GetKind()) < (int)PLAYERCARD_KIND.EPIC)
+			if((int)(m_matCardL.m_PlayerCard_BaseInfo.GetKind()) < (int)PLAYERCARD_KIND.SIGNATURE)
 			{
 				OnCheckTeamPoint();
 				return;

@@ -105,7 +105,7 @@ public class TeamMgr_BottomPanel : MonoBehaviour
 
 		// Only the inventory sub-screen keeps the tab buttons and the main-menu home button; every
 		// other sub-screen hides them.
-		if(eScene != TEAMMGR_SUBSCENE.INVENTORY)
+		if(eScene != TEAMMGR_SUBSCENE.INVENTORY_ALL)
 		{
 			Utility.ChangeHomeBtn(m_HomeBtn, false);
 

@@ -142,18 +142,18 @@ public class TeamMgr_InvenPanel : MonoBehaviour
 		{
 			return;
 		}
-		// Positions below TYPE_PITCHER are treated as invalid for batter lists, and TYPE_PITCHER
+		// Positions below BATTER_LF (the pitcher positions) are treated as invalid for batter lists, and BATTER_LF
 		// and above as invalid for pitcher lists. An invalid position falls back to DEFAULT and
 		// the position label is reset.
 		if (this.m_eCurInvenType == TEAMMGR_INVENTYPE.INVENTYPE_BATTER || this.m_eCurInvenType == TEAMMGR_INVENTYPE.INVENTYPE_LINEUP_BATTER)
 		{
-			if (_position < INVEN_SORT_POSITION.TYPE_PITCHER)
+			if (_position < INVEN_SORT_POSITION.BATTER_LF)
 			{
 				_position = INVEN_SORT_POSITION.DEFAULT;
 				this.m_SortGroup.ChangePosition(7000140u);
 			}
 		}
-		else if (_position >= INVEN_SORT_POSITION.TYPE_PITCHER)
+		else if (_position >= INVEN_SORT_POSITION.BATTER_LF)
 		{
 			_position = INVEN_SORT_POSITION.DEFAULT;
 			this.m_SortGroup.ChangePosition(7000140u);

@@ -12,7 +12,7 @@ public class UGameObjectManager
 
     public UGameObjectManager()
     {
-        m_GameObejctList = new GameObject[(int)GOBJECT_TYPE.GOBJECT_MAX];
+        m_GameObejctList = new GameObject[(int)GOBJECT_TYPE.eGOT_MAX];
     }
 
     ~UGameObjectManager()
@@ -26,7 +26,7 @@ public class UGameObjectManager
 
         // The scan starts at HitLBase, so members declared before it are never filled and stay
         // null.
-        for (GOBJECT_TYPE index = GOBJECT_TYPE.HitLBase; index < GOBJECT_TYPE.GOBJECT_MAX; index++)
+        for (GOBJECT_TYPE index = GOBJECT_TYPE.HitLBase; index < GOBJECT_TYPE.eGOT_MAX; index++)
         {
             obj = GameObject.Find(index.ToString());
 

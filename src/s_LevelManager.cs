@@ -526,7 +526,7 @@ public class s_LevelManager : MonoBehaviour {
     public bool CheckChangeScene( GameScene nGameScene )
     {
         // These scenes have no loading UI; the loading gauge shows for every other target.
-        if (nGameScene == GameScene.None || nGameScene == GameScene.FATitleScene || nGameScene ==  GameScene.PreLoadingScene ||
+        if (nGameScene == GameScene.None || nGameScene == GameScene.PressKeyScene || nGameScene ==  GameScene.PreLoadingScene ||
             nGameScene == GameScene.PressKeyScene || nGameScene == GameScene.LoadingScene )
         {
             return false;
@@ -752,8 +752,8 @@ public class s_LevelManager : MonoBehaviour {
         m_bNetResume = true;
     }
 	
-	public TEAMMGR_SCENE m_TeamManagementJumpPage = TEAMMGR_SCENE.Team_Overview;
-	public COLLECTION_CATEGORY m_CollectionMenu = COLLECTION_CATEGORY.COLLECTION_CATEGORY_CARD;
+	public TEAMMGR_SCENE m_TeamManagementJumpPage = TEAMMGR_SCENE.TEAMMGR_MAIN;
+	public COLLECTION_CATEGORY m_CollectionMenu = COLLECTION_CATEGORY.COLLECTION;
     public int m_OptionMenu = 0;
     [HideInInspector]public bool m_BattleModeRandomHome		= true;
     [HideInInspector]public bool m_BattleModeIntro          = true;
@@ -985,7 +985,7 @@ public class s_LevelManager : MonoBehaviour {
 		// reminders are re-armed on every resume.
 		if( m_RalraTiaDelegater != null)
 		{
-			if( m_GameSceneManager.CurrentScene == GameScene.FATitleScene || 
+			if( m_GameSceneManager.CurrentScene == GameScene.PressKeyScene || 
 				m_GameSceneManager.CurrentScene == GameScene.SinglePlayMenuScene )
 			{
 				m_RalraTiaDelegater.onGameResume(arg);
