@@ -34,8 +34,8 @@ public class StarPackageDB : SQLInterface
 		
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
-		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)
@@ -165,8 +165,8 @@ public class TutorialDB : SQLInterface
 		
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
-		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)
@@ -283,8 +283,8 @@ public class WebPopupDB : SQLInterface
 		
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
-		nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
 	}
 	
 	public void WriteData(SQLiteQuery qr, int nRowID)

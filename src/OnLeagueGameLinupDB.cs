@@ -52,8 +52,8 @@ public class OnLeagueGameLinupDB : SQLInterface
 
 		nSQLSchema.m_TableName = GetTableName();
 
-		nSQLSchema.AddColumn("Version", (int)SQL_COLUMN_TYPE.INTEGER);
-        nSQLSchema.AddColumn("SaveData", (int)SQL_COLUMN_TYPE.BLOB);
+		nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
+        nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
 
 	}
 
