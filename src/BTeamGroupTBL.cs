@@ -96,10 +96,9 @@ public class BTeamGroupTBL : ClassObject
         BTeamGroupTBL tbl = GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_GROUP_TBL) as BTeamGroupTBL;
         BTeamGroup data = null;
 
-        // The key is eLL_TOP's value plus the current league level, so group UIDs must be numbered
-        // upward from that base. For example, if eLL_TOP were 1 and the level 2, group 3 would be
-        // read.
-        if (!tbl.FindFromTBL((int)LeagueDefine.ELeagueLevel.eLL_TOP + (int)LeagueManager.LeagueInfo.GetLeagueLevel(), out data))
+        // The key is eLL_EASY's value plus the current league level, so group UIDs are numbered
+        // upward from that base: level eLL_HARD (2) reads group 2.
+        if (!tbl.FindFromTBL((int)LEAGUE_LEVEL.eLL_EASY + (int)LeagueManager.LeagueInfo.GetLeagueLevel(), out data))
         {
             Debug.LogError("EntryLeagueTeamPlayerData BTeamGroupTBL ID not Exist!! ID : ");
             return null;
