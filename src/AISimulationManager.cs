@@ -145,12 +145,6 @@ public class AISimulationManager
 		m_Team[1].TeamPlayerSetting( homePitcherRot, m_eLeague );
 		m_Team[0].TeamPlayerSetting( awayPitcherRot, m_eLeague );
 
-		for ( int i = 0; i < 2; ++i )
-		{
-			m_Team[i].m_Pitcher.GetPlayerCardInfo().SetTodayRecordValue( PLAYERCARD_RECORD.STARTING_COUNT, 1 );
-			m_Team[i].m_Pitcher.GetPlayerCardInfo().SetTodayRecordValue( PLAYERCARD_RECORD.COMPETE_IN, 1 );
-		}
-
 		bool bGameEnd = false;
 		while ( !bGameEnd )
 		{
@@ -511,7 +505,15 @@ public class AISimulationManager
 			return !m_bGameEnd;
 		}
 
-		AISimulationPlayer pitcher = GetDefenseTeam().m_Pitcher;
+		AISimulationTeam defense = GetDefenseTeam();
+		AISimulationPlayer pitcher = defense.m_Pitcher;
+		// 첫 투구로 등판 (선발이면 선발 등판)
+		if ( pitcher.GetPlayerCardInfo().GetTodayRecordValue( PLAYERCARD_RECORD.PITCHCOUNT ) == 0 )
+		{
+			pitcher.GetPlayerCardInfo().SetTodayRecordValue( PLAYERCARD_RECORD.COMPETE_IN, 1 );
+			if ( pitcher.GetPlayerCardInfo().GetCardID() == defense.m_StartPitcher )
+				pitcher.GetPlayerCardInfo().SetTodayRecordValue( PLAYERCARD_RECORD.STARTING_COUNT, 1 );
+		}
 		pitcher.AddPitchingCount();
 		pitcher.CalcPitcherStrength( PITCHER_ADJ_STRENGTH.ePAS_THROW, 1 );
 
@@ -1564,7 +1566,6 @@ public class AISimulationManager
 
 		AISimulationPlayer pitcher = team.m_Pitcher;
 		pitcher.m_ReliefSlot = slot;
-		pitcher.GetPlayerCardInfo().AddTodayRecord( PLAYERCARD_RECORD.COMPETE_IN, 1 );
 		pitcher.m_HoldConditionOutCount = GetHoldConditionOutCount( team.m_Score - m_Team[1 - defense].m_Score );
 
 		AddText( TEXT_COLOR_TYPE.eTCT_CHANGE_PITCHER, pitcher, "CHANGE_PITCHER", 0 );
