@@ -66,16 +66,9 @@ public class TeamManager
 			if ( cardIDList[i] == 0 || GetPlayer( cardIDList[i] ) != null )
 				continue;
 
-			AISimulationPlayer player = m_SimulationTeam != null ? m_SimulationTeam.GetPlayer( cardIDList[i] ) : null;
-			if ( player == null )
-			{
-				player = new AISimulationPlayer();
-				PlayerCard card = new PlayerCard();
-				card.SetCardID( cardIDList[i] );
-				card.SetTeamID( (byte)m_TeamID );
-				player.SetPlayerCardInfo( card, false );
-			}
-			AddPlayer( player );
+			AISimulationPlayer player = m_SimulationTeam.GetPlayer( cardIDList[i] );
+			if ( player != null )
+				AddPlayer( player );
 		}
 	}
 
@@ -138,8 +131,8 @@ public class TeamManager
 	}
 
 	/// <summary>
-	/// Takes the batting order, bench and pitcher back from the simulation data, where the
-	/// substitutions of the game have been written.
+	/// Takes the batting order, the fielders' places, the bench and the pitcher back from the
+	/// simulation data, where the substitutions of the game have been written.
 	/// </summary>
 	public void ReLocatePlayerLineup()
 	{
@@ -149,8 +142,13 @@ public class TeamManager
 		for ( int i = 0; i < m_BatterLineUp.Length; ++i )
 		{
 			AIPlayer player = GetPlayer( m_SimulationTeam.m_BatterLineup[i].GetPlayerCardInfo().GetCardID() );
-			if ( player != null )
-				m_BatterLineUp[i] = player;
+			if ( player == null )
+				continue;
+
+			m_BatterLineUp[i] = player;
+			AIPLAYER_ROLE role = Utility.ConvertAIPlayerRole( GetPlayerPosition( player ) );
+			if ( role != AIPLAYER_ROLE.eAPR_NONE )
+				m_DefensePlayer[(int)role] = player;
 		}
 
 		for ( int i = 0; i < m_SubBatter.Length; ++i )
