@@ -359,7 +359,7 @@ public class AISimulationTeam
 				CheckDuplicatePosition(m_BatterLineup[i].GetPlayerCardInfo().GetDefensePosition());
 			}
 
-			if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+			if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				card.SetBeforeConditionStamina();
 			}
@@ -377,7 +377,7 @@ public class AISimulationTeam
 			{
 				PlayerSetting( card, m_BatterSub[i], false);
 
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
@@ -407,7 +407,7 @@ public class AISimulationTeam
 			{
 				PlayerSetting( card, m_PitcherSub[i], false );
 				
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME || GlobalData.g_eGameMode == GAME_MODE.ePM_CLOSEANDPLAY )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE || GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
@@ -469,7 +469,7 @@ public class AISimulationTeam
 				if ( card.GetCardID() > 0 )
 				{
 					PlayerSetting( card, m_PitcherSub[i], false );
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
@@ -515,7 +515,7 @@ public class AISimulationTeam
 				CheckDuplicatePosition(m_BatterLineup[i].GetPlayerCardInfo().GetDefensePosition());
 
 				// 현재 스테미나를 경기전으로 설정한다.
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
@@ -533,7 +533,7 @@ public class AISimulationTeam
 				{
 					PlayerSetting( card, m_BatterSub[i], false);
 
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
@@ -630,7 +630,7 @@ public class AISimulationTeam
 			// 내 팀 정보인 경우 카드 데이터 매니저 에서 획득
             if ( Singlton<TutoManager>.I.GetActive() == true )
 			{
-				if ( Singlton<TutoManager>.I.GetTutoType() == TUTORIAL_TYPE.ATTACK )
+				if ( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 				{
                     GlobalData.GetLevelManager().ReportLogFile("TUTORIAL : ATTACK_USERTEAM : TeamPlayerSetting -------------------------------");
 				    Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.SetDefaultMyTeamData( (byte)BTutorialTBL.GetBTutorialInGame((int)TUTO_INGAME.USERTEAM).m_Val );
@@ -704,14 +704,14 @@ public class AISimulationTeam
 				if ( card.GetCardID() > 0 )
 				{
 					PlayerSetting( card, m_PitcherSub[i], false );
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
-					if ( GlobalData.g_eGameMode == GAME_MODE.eMATCH_MULTI )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 					{
 						card.SetFullStamina();
-						card.SetExCondition(SUB_CONDITION.BATTLE3);
+						card.SetExCondition((int)BPLAYER_CONDITION_STATE.eBPCS_NORMAL);
 					}
 
 					m_PitcherSub[i].m_ReliefSlot = (BPLAYER_RP_SLOT)i;
@@ -776,14 +776,14 @@ public class AISimulationTeam
 				}
 
 				// 현재 스테미나를 경기전으로 설정한다.
-				if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
 					card.SetBeforeConditionStamina();
 				}
-				if ( GlobalData.g_eGameMode == GAME_MODE.eMATCH_MULTI )
+				if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 				{
 					card.SetFullStamina();
-					card.SetExCondition(SUB_CONDITION.BATTLE3);
+					card.SetExCondition((int)BPLAYER_CONDITION_STATE.eBPCS_NORMAL);
 				}
 
 				DefenseSetting( m_BatterLineup[i] );
@@ -799,14 +799,14 @@ public class AISimulationTeam
 				{
 					PlayerSetting( card, m_BatterSub[i], false);
 
-					if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 					{
 						card.SetBeforeConditionStamina();
 					}
-					if ( GlobalData.g_eGameMode == GAME_MODE.eMATCH_MULTI )
+					if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE )
 					{
 						card.SetFullStamina();
-						card.SetExCondition(SUB_CONDITION.BATTLE3);
+						card.SetExCondition((int)BPLAYER_CONDITION_STATE.eBPCS_NORMAL);
 					}
 				}
 			}
@@ -825,7 +825,7 @@ public class AISimulationTeam
 				aiTeamData = new TeamPlayerData();
 				BTeamTBL tblTeam = (BTeamTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_TEAM_TBL );
 				BTeam tTeamInfo;
-				if ( Singlton<TutoManager>.I.GetTutoType() == TUTORIAL_TYPE.ATTACK )
+				if ( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 				{
                     GlobalData.GetLevelManager().ReportLogFile("TUTORIAL : ATTACK_AITEAM : TeamPlayerSetting -------------------------------");
             		tblTeam.FindFromTBL((uint)BTutorialTBL.GetBTutorialInGame((int)TUTO_INGAME.AITEAM).m_Val, out tTeamInfo);
@@ -868,7 +868,7 @@ public class AISimulationTeam
 				}
 				m_StartPitcher = m_Pitcher.GetPlayerCardInfo().GetCardID();
 			}
-			else if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+			else if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 			{
 				if ( LeagueManager.LeagueInfo.IsAllStarGame() == true )
 				{
@@ -956,7 +956,7 @@ public class AISimulationTeam
 					for( int i = 0; i < 6; ++i )
 					{
 						PlayerSetting( aiTeamData.m_SubPitcherList[i], m_PitcherSub[i], false );
-						if ( GlobalData.g_eGameMode == GAME_MODE.eGM_TONIGHT_GAME )
+						if ( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 						{
 							aiTeamData.m_SubPitcherList[i].SetBeforeConditionStamina();
 						}
@@ -2062,7 +2062,7 @@ public class AISimulationTeam
 			if ( baseinfo.GetMainPosition() == BPLAYER_DEF_POSITION.eBPDP_PITCHER )
 			{
 				PlayerRecord plyerRecord = m_PitcherSub[i].GetPlayerCardInfo().GetTodayRecord();
-				if ( plyerRecord.m_Record[(int)PLAYERCARD_RECORD.PITCH_OUT] > 0 )
+				if ( plyerRecord.m_Record[(int)PLAYERCARD_RECORD.OUTS] > 0 )
 				{
 					if ( bAdd )
 					{

@@ -933,6 +933,12 @@ public enum TBL_NAME
 	/// This is the count of tables, one past the last id. It suits array sizes and loop bounds.
 	/// </summary>
 	eTN_MAX,
+	/// <summary>
+	/// Ids of the month MVP and tip string tables, which TBLManager does not load; kept past
+	/// eTN_MAX so the load loop never reaches them.
+	/// </summary>
+	eTN_LEAGUE_MONTH_MVP,
+	eTN_COMMON_TIP_STRING_TBL,
 }
 
 public enum BATTLEMODE_ENTERTYPE {

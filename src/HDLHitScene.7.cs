@@ -15,7 +15,7 @@ public partial class HDLHitScene : ClassObject
         bool bSkipStateCheck = false;
         if (Singlton<TutoManager>.I.GetActive() == true)
         {
-            if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.eTT_INGAME)
+            if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
             {
                 int iSenario = Singlton<TutoManager>.I.GetSenarioIdx();
                 if (iSenario == 33)
@@ -226,7 +226,7 @@ public partial class HDLHitScene : ClassObject
         fHitPowerItem = Mathf.Sin(fHitPowerItem) * m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_Power_1) + m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_Power_2);
 
 
-        if (m_PitcherRelease == BPLAYER_PITCH_RELEASE.eBPR_BAD)
+        if (m_PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD)
             fThrowPitcItem *= m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.pitCorrection__throwPitch_ReleseBad);
 
         // This is the ball's offset from the hit indicator. The cast leaves z at 0, so only x and
@@ -413,7 +413,7 @@ public partial class HDLHitScene : ClassObject
         // they take precedence over it.
         if (Singlton<TutoManager>.I.GetActive() == true)
         {
-            if (Singlton<TutoManager>.I.GetTutoType() == TUTO_TYPE.eTT_INGAME)
+            if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
             {
                 int iSenario = Singlton<TutoManager>.I.GetSenarioIdx();
                 if (iSenario == 13)
@@ -453,13 +453,13 @@ public partial class HDLHitScene : ClassObject
         // Only these three modes record the hit. Other modes write nothing here.
         switch ( GlobalData.g_eGameMode )
         {
-            case (int)GAME_MODE.eGM_GIGA:
+            case (int)GAMEMODE.GAMEMODE_LEAGUE:
                 LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(vBallPos, nLaunchAngle, nPullShove, nHittingForce, true);
                 break;
-            case (int)GAME_MODE.eGM_BATTLE:
+            case (int)GAMEMODE.GAMEMODE_BATTLE:
                 LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(vBallPos, nLaunchAngle, nPullShove, nHittingForce, true);
                 break;
-            case (int)GAME_MODE.eGM_MATCHDAY:
+            case (int)GAMEMODE.GAMEMODE_MATCHDAY:
                 LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(vBallPos, nLaunchAngle, nPullShove, nHittingForce, true);
                 break;
         }

@@ -13,7 +13,7 @@ public partial class HDLHitScene : ClassObject
 		bool isCollectionHitCodeTuto = false;
 
 		if (Singlton<TutoManager>.I.GetActive() == true && 
-			Singlton<TutoManager>.I.GetTutoType() == eTutoType.OFFENCE)
+			Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
 		{
 			var senarioIdx = Singlton<TutoManager>.I.GetSenarioIdx();
 			if (senarioIdx == eTutorial_Offence.HIT_CODE2)
@@ -218,7 +218,7 @@ public partial class HDLHitScene : ClassObject
 		Debug.LogError("투수의 구속은 : " + m_PlayerPitcher.m_AIPlayerData.PitcherSpeed() + ", 구질 능력치는 : " 
 			+ m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetPitcherPitchValue((BPLAYER_PITCH)m_BallType) +"입니다. 이에따른 타자의 포인트 값은 : " + fBallSpeedPointDeficiency);
 
-		if(m_PitcherRelease == BPLAYER_PITCH_RELEASE.BAD)
+		if(m_PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD)
 		{
 			Debug.LogError("배드 릴리즈이기 때문에 추가 보정됩니다.");
 			// A bad release multiplies the pitch factor by a table constant, after the log lines,
@@ -346,7 +346,7 @@ public partial class HDLHitScene : ClassObject
 		// In offence tutorials every scenario uses fixed values, so each tutorial hit is the same
 		// on every run.
 		if (Singlton<TutoManager>.I.GetActive() == true && 
-			Singlton<TutoManager>.I.GetTutoType() == eTutoType.OFFENCE )
+			Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 		{
 			var senarioIdx = Singlton<TutoManager>.I.GetSenarioIdx();
 			if (senarioIdx == eTutorial_Offence.HIT_CODE)
@@ -384,15 +384,15 @@ public partial class HDLHitScene : ClassObject
 		
 		switch (GlobalData.g_eGameMode)
 		{
-		case eGAMEMODE_SELECT.RANKMODE:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitPow, true);
 			break;
 
-		case eGAMEMODE_SELECT.BATTLEMODE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitPow, true);
 			break;
 
-		case eGAMEMODE_SELECT.MATCH_DAY:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitPow, true);
 			break;
 		}
@@ -745,15 +745,15 @@ public partial class HDLHitScene : ClassObject
 		
 		switch (GlobalData.g_eGameMode)
 		{
-		case eGAMEMODE_SELECT.RANKMODE:
+		case (int)GAMEMODE.GAMEMODE_LEAGUE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitForceRandom, true);
 			break;
 			
-		case eGAMEMODE_SELECT.BATTLEMODE:
+		case (int)GAMEMODE.GAMEMODE_BATTLE:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitForceRandom, true);
 			break;
 			
-		case eGAMEMODE_SELECT.MATCH_DAY:
+		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(ballPos, fBallLHPoint, fBallLRPoint, fHitForceRandom, true);
 			break;
 		}
@@ -824,31 +824,31 @@ public partial class HDLHitScene : ClassObject
 	/// </summary>
 	public void OnRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_DEFENSE_WAIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_PREPARE)
 			m_HDLSceneManager.SelectStealToggle(aiBase);
 		
-		else if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		else if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 			m_HDLSceneManager.ActiveRun(aiBase);
 	
 	}
 
 	public void OnBackRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 		m_HDLSceneManager.ActiveBackRun(aiBase);
 		
 	}
 
 	public void OnAllNextBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 			m_HDLSceneManager.ActiveAllNextBaseRun();
 	
 	}
 
 	public void OnAllBackBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int) HDLS_SCENE_STATE.eSS_SCENE_BATTER_RUN)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 			m_HDLSceneManager.ActiveAllBackBaseRun();
 	
 	}

@@ -20,7 +20,7 @@ public class HDLLineUpUI
     /// <summary>
     /// One row per card slot: rows 0 to 8 are the nine batters, row 9 is the pitcher.
     /// </summary>
-    GameObject[] AttackLineUpList = new GameObject[((int)MACRO.PLAYER_CARD_MAX)];
+    GameObject[] AttackLineUpList = new GameObject[((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX)];
     PlayerCardDisplay m_CurPlayerCard;
 
 
@@ -38,7 +38,7 @@ public class HDLLineUpUI
         m_DefencePositionTeamName = GameObject.Find("DefenceTeamName");
 
         string cardname = string.Empty;
-        m_PlayerCard = new PlayerCardDisPlay_s[(int)MACRO.PLAYER_CARD_MAX];
+        m_PlayerCard = new PlayerCardDisPlay_s[(int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX];
         // Ten position cards, indexed by defensive position; each is found under a name built from
         // that position index.
         for (int i = 0; i < 10; i++)
@@ -57,7 +57,7 @@ public class HDLLineUpUI
 
         m_AttackLogo = GameObject.Find("AttackLogo").GetComponent<UITexture>();
 
-        for (int i = 0; i < (int)MACRO.PLAYER_CARD_MAX; i++)
+        for (int i = 0; i < (int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX; i++)
         {
             AttackLineUpList[i] = GameObject.Find("AttackLineUp" + (i + 1).ToString());
         }
@@ -120,7 +120,7 @@ public class HDLLineUpUI
         {
             case INNING_TYPE.eIT_TOP:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					// In the All-Star game the fielding side is named by league; which league is
 					// home follows bALHome.
@@ -145,7 +145,7 @@ public class HDLLineUpUI
                 break;
             case INNING_TYPE.eIT_BOTTOM:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					if (Singlton<AllStarManager>.I.bALHome)
 					{
@@ -169,11 +169,11 @@ public class HDLLineUpUI
 
         AISimulationManager manager;
 
-        if (GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             manager = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
         }
-        else if (GlobalData.g_eGameMode == GAME_MODE.NETWORKMODE_PVP)
+        else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
         {
             manager = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
         }
@@ -224,7 +224,7 @@ public class HDLLineUpUI
             // the current game mode.
             case INNING_TYPE.eIT_TOP:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					if (Singlton<AllStarManager>.I.bALHome)
 					{
@@ -244,11 +244,11 @@ public class HDLLineUpUI
 					m_AttackLogo.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + szImgPath, false) as Texture;
 				}
 
-                if (GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+                if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_awayTeamLineUp = true;
                 }
-                else if (GlobalData.g_eGameMode == GAME_MODE.NETWORKMODE_PVP)
+                else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_awayTeamLineUp = true;
                 }
@@ -262,7 +262,7 @@ public class HDLLineUpUI
                 break;
             case INNING_TYPE.eIT_BOTTOM:
 
-				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+				if (LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 				{
 					if (Singlton<AllStarManager>.I.bALHome)
 					{
@@ -282,11 +282,11 @@ public class HDLLineUpUI
 					m_AttackLogo.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + szImgPath, false) as Texture;
 				}
 
-                if (GlobalData.g_eGameMode == GAME_MODE.LEAGUE)
+                if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_homeTeamLineUp = true;
                 }
-                else if (GlobalData.g_eGameMode == GAME_MODE.NETWORKMODE_PVP)
+                else if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
                 {
                     GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_homeTeamLineUp = true;
                 }
@@ -337,7 +337,7 @@ public class HDLLineUpUI
     {
         m_CurPlayerCard.gameObject.SetActive(true);
         m_CurPlayerCard.DisplayPlayerCard(card, PLAYERCARD_L_BACKTYPE.POSITION);
-        for (int i = 0; i < ((int)MACRO.PLAYER_CARD_MAX); i++)
+        for (int i = 0; i < ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX); i++)
         {
             AttackLineUpList[i].transform.Find("point").gameObject.SetActive(false);
         }
@@ -353,7 +353,7 @@ public class HDLLineUpUI
     public int SetFocusLineUp()
     {
         // Past the last row the index is returned without further change.
-        if (m_LineUp == ((int)MACRO.PLAYER_CARD_MAX + 1))
+        if (m_LineUp == ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX + 1))
         {
             return m_LineUp;
         }
@@ -361,13 +361,13 @@ public class HDLLineUpUI
         AIPlayer Player = null;
         HDLSceneManager Manager = (HDLSceneManager)GlobalData.GetGameManager();
         // The last row index is the pitcher's.
-        if (m_LineUp == ((int)MACRO.PLAYER_CARD_MAX - 1))
+        if (m_LineUp == ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX - 1))
         {
             Player = Manager.GetAIPlayerManager().m_AttackTeam.GetPitcher();
         }
 
         // Indices below the pitcher row map straight to batting-order slots.
-        for (int j = (int)BATTER_LINEUP.eBL_NUM_1; j < ((int)MACRO.PLAYER_CARD_MAX - 1); j++)
+        for (int j = (int)BATTER_LINEUP.eBL_NUM_1; j < ((int)BPLAYER_DEF_POSITION.eBPDP_BEST_MAX - 1); j++)
         {
             if (m_LineUp == j)
             {

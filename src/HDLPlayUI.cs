@@ -183,7 +183,7 @@ public class HDLPlayUI
 	/// </summary>
 	public void UpdateMatchDayPoint(MATCHDAYRECORD eType)
 	{
-		if(eType != MATCHDAYRECORD.RS_11_50)
+		if(eType != MATCHDAYRECORD.SCORE)
 		{
 			UpdateMatchdaypoint = eType;
 			MatchDayManager.CaculateCurrentGamePoint( UpdateMatchdaypoint, out MaxtchDayScoreString, out MatchDayPoint );
@@ -258,7 +258,7 @@ public class HDLPlayUI
 	
 	public void OnEnter()
 	{
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			MatchDayUI.SetActive(true);
 			// Normal-mode entry resets all pop-up state and timers, so nothing left over from the
@@ -335,7 +335,7 @@ public class HDLPlayUI
 
 		// Top of the inning with the home ground, or bottom without it, means the local side is
 		// pitching, so the pitcher's hidden bonuses are shown instead of the batter's.
-		if(HDLSceneManager.m_InningType == INNING_TYPE.eIT_HIGH)
+		if(HDLSceneManager.m_InningType == INNING_TYPE.eIT_TOP)
 		{
 			if(GlobalData.g_bMyHomeGround)
 				isBatterOrPitcher = false;
@@ -355,7 +355,7 @@ public class HDLPlayUI
 				{
 					if(PlayerCardInfo.HiddenAddStatus[i] != 0)
 					{
-						if(i == HIDDEN_STATUS_CLASS.eHSC_Running)
+						if(i == (int)PLAYERCARD_ADD_STAT.C_SPEED)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -370,7 +370,7 @@ public class HDLPlayUI
 							// the reset loop above.
 							m_BatterInfo[2].color = new Color(255/255.0f, 171/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_ContactPower)
+						else if(i == (int)PLAYERCARD_ADD_STAT.B_POWER)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -382,14 +382,14 @@ public class HDLPlayUI
 
 							m_BatterInfo[1].color = new Color(255/255.0f, 171/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_M_ContactRate || 
-								i == HIDDEN_STATUS_CLASS.eHSC_H_ContactRate)
+						else if(i == (int)PLAYERCARD_ADD_STAT.B_LCONTACT || 
+								i == (int)PLAYERCARD_ADD_STAT.B_RCONTACT)
 						{
 							// The two contact-rate bonuses are shown as one number, their integer
 							// average. For example, 3 and 4 give 3. A bonus in only one of them is
 							// halved, so a single 1 displays as "+ 0".
-							int iCount = (PlayerCardInfo.HiddenAddStatus[HIDDEN_STATUS_CLASS.eHSC_M_ContactRate] + 
-										  PlayerCardInfo.HiddenAddStatus[HIDDEN_STATUS_CLASS.eHSC_H_ContactRate]) / 2;
+							int iCount = (PlayerCardInfo.HiddenAddStatus[(int)PLAYERCARD_ADD_STAT.B_LCONTACT] + 
+										  PlayerCardInfo.HiddenAddStatus[(int)PLAYERCARD_ADD_STAT.B_RCONTACT]) / 2;
 							
 							if(iCount > 0)
 							{
@@ -416,7 +416,7 @@ public class HDLPlayUI
 				{
 					if(PlayerCardInfo.HiddenAddStatus[i] != 0)
 					{
-						if(i == HIDDEN_STATUS_CLASS.eHSC_Control)
+						if(i == (int)PLAYERCARD_ADD_STAT.P_CONTROL)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -428,7 +428,7 @@ public class HDLPlayUI
 
 							m_PitcherInfo[0].color = new Color(255/255.0f, 77/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_Speed)
+						else if(i == (int)PLAYERCARD_ADD_STAT.P_SPEED)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -440,7 +440,7 @@ public class HDLPlayUI
 
 							m_PitcherInfo[1].color = new Color(255/255.0f, 77/255.0f, 0/255.0f);
 						}
-						else if(i == HIDDEN_STATUS_CLASS.eHSC_Spirits)
+						else if(i == (int)PLAYERCARD_ADD_STAT.C_SPIRITS)
 						{
 							if(PlayerCardInfo.HiddenAddStatus[i] > 0)
 							{
@@ -466,7 +466,7 @@ public class HDLPlayUI
 	{
 		m_StickUI.Update();
 		
-		if(matchdayupdate == 2 && GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(matchdayupdate == 2 && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			if(UpdateMatchdaypoint != MATCHDAYRECORD.MAX)
 			{
@@ -526,7 +526,7 @@ public class HDLPlayUI
 
 		m_MainBoardUI.onExit();
 
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			MatchDayUI.SetActive(false);
 		}
@@ -538,7 +538,7 @@ public class HDLPlayUI
 	{
 		UpdateHiddenStat();
 		
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			ShowMatchDayPoint();
 		
 		HDLSceneManager HDLSceneManager = (HDLSceneManager)(GlobalData.GetGameManager());
@@ -575,7 +575,7 @@ public class HDLPlayUI
 		
 		m_MainBoardUI.ShowBatterSwing();
 		
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			MatchDayUI.SetActive(true);
 		}
@@ -721,7 +721,7 @@ public class HDLPlayUI
 	
 	public void ShowUI_Prepare()
 	{
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			ShowMatchDayPoint();
 		
 		HDLSceneManager HDLSceneManager = (HDLSceneManager)(GlobalData.GetGameManager());
@@ -752,7 +752,7 @@ public class HDLPlayUI
 	
 	public void ShowUI_ControlWait()
 	{
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			MatchDayUI.SetActive(true);	
 		
 		m_StickUI.ShowControlWaitUI();
@@ -791,7 +791,7 @@ public class HDLPlayUI
 		HDLSceneManager.ShowMinimapGroup( false );
 		m_MainBoardUI.onExit();
 		
-		if(GlobalData.g_eGameMode == GAME_MODE.eGM_NORMAL)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 			MatchDayUI.SetActive(false);
 		
 		m_PlayerInfoGroup.SetActive(false) ;
@@ -869,7 +869,7 @@ public class HDLPlayUI
 		{
 			HDLSceneManager.m_HDLHitScene.m_SceneState.SetHitterMode( HDLS_HITTER_MODE.eHDLS_HM_GUESS );
 			// ミッション 「オート（推定）を使って打つ」 に関して 
-			if( GlobalData.g_eGameMode == GAME_MODE.eGM_MISSION ){
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE ){
 				GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission( eMissionValue.IS_CHECK_AUTOCONTACT, 1 );
 			}
 		}
@@ -891,7 +891,7 @@ public class HDLPlayUI
 	public void SetPlayerInfo()
 	{
 		HDLSceneManager	HDLSceneManager = ((HDLSceneManager)(GlobalData.GetGameManager()));
-		m_PlayerBatterCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)BASEBALL_LEAGUE.eBL_ONE ? true : false,true);
+		m_PlayerBatterCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)TEAM_LEAGUE.AL ? true : false,true);
 	
 		int contactCount = 0;
 		// The contact shown is the batter's value against the pitcher's throwing arm. All three LT
@@ -912,16 +912,16 @@ public class HDLPlayUI
 		m_BatterInfo[2].text = speedCount.ToString();
 		// The condition colour is set in three steps: white above LOW, grey for VERY_LOW, blue for
 		// LOW. Any grade outside these keeps its previous colour.
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_BatterInfo[3].color = Color.white;
 		}
 		m_BatterInfo[3].text = PlayerCardDisPlay_s.GetConditionPer(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition());
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_VERY_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_WORST)
 		{
 			 m_BatterInfo[3].color = new Color(179/255.0f,179/255.0f,180/255.0f);
 		}
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_BatterInfo[3].color = new Color(29/255.0f,190/255.0f,233/255.0f);
 		}
@@ -930,7 +930,7 @@ public class HDLPlayUI
 		// The lineup index is zero-based, so one is added for display.
 		m_BatterLineUp.text = (HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetBatterCurrLineUP(HDLSceneManager.m_HDLHitScene.m_PlayerBatter)+1).ToString();
 		
-		m_PlayerPitcherCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)BASEBALL_LEAGUE.eBL_ONE ? true : false,true);
+		m_PlayerPitcherCard.DisplayPlayerCard(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo(),true,(int)HDLSceneManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague == (int)TEAM_LEAGUE.AL ? true : false,true);
 		
 		int speedCount2 = (int)HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.PitcherSpeed(false);
 		int controlCount = (int)HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.PitcherControl(false);
@@ -939,16 +939,16 @@ public class HDLPlayUI
 		m_PitcherInfo[0].text = controlCount.ToString();
 		m_PitcherInfo[1].text = speedCount2.ToString();
 		m_PitcherInfo[2].text = spiritsCount.ToString();
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() > (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_PitcherInfo[3].color = Color.white;
 		}
 		m_PitcherInfo[3].text = PlayerCardDisPlay_s.GetConditionPer(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition());
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_VERY_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_WORST)
 		{
 			 m_PitcherInfo[3].color = new Color(179/255.0f,179/255.0f,180/255.0f);
 		}
-		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == PLAYER_GAME_OPTIMIZATION.ePGCN_LOW)
+		if(HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetGameCondition() == (int)BPLAYER_CONDITION_STATE.eBPCS_BAD)
 		{
 			 m_PitcherInfo[3].color = new Color(29/255.0f,190/255.0f,233/255.0f);
 		}

@@ -899,7 +899,7 @@ public class HDLSceneState : SceneState2
         // today.
         if (isBadRelease)
         {
-            if (m_SceneManager.m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetTodayRecord().m_Record[(int)STAT.throw_count] > 0)
+            if (m_SceneManager.m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData.GetPlayerCardInfo().GetTodayRecord().m_Record[(int)PLAYERCARD_RECORD.PITCHCOUNT] > 0)
             {
                 showPitchingGiude();
             }
@@ -952,7 +952,7 @@ public class HDLSceneState : SceneState2
 	{
 		if( Singlton<TutoManager>.I.GetActive() == true )
 		{
-			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 			{
 				if( Singlton<TutoManager>.I.GetSenarioIdx() == 6 )
 				{
@@ -1340,7 +1340,7 @@ public class HDLSceneState : SceneState2
 
 			case BPLAYER_PITCH_RELEASE.eBPP_RELEASE_PERFECT :
 			{
-				if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE )
+				if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 				{
 					if( m_SceneManager.m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER )
 					{
@@ -1367,7 +1367,7 @@ public class HDLSceneState : SceneState2
 		// In exhibition mode as batter, the league level overrides the release rules above. Easy
 		// shows both aids at the final position. User levels show nothing. Hard shows only the
 		// gauge, and only for releases up to GOOD.
-		if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE && m_SceneManager.m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY && m_SceneManager.m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER )
 		{
 			if(LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_EASY)
 			{
@@ -1376,7 +1376,7 @@ public class HDLSceneState : SceneState2
 				m_SceneManager.m_SceneUI.SetStrikePickerPosition( m_SceneManager.m_PitchFinalPos ) ;
 				m_SceneManager.m_SceneUI.SetStrikeGaugePosition( m_SceneManager.m_PitchFinalPos ) ;
 			}
-			else if(LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_USER_1)
+			else if(LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
 			{
 				m_SceneManager.m_SceneUI.SetActiveStrikeGaugePerfect( false ) ;
 				m_SceneManager.m_SceneUI.SetActiveStrikePicker( false ) ;
@@ -1526,11 +1526,11 @@ public class HDLSceneState : SceneState2
 			bool bFixed = IsFixedStrikePicker() ;
 
 			
-			if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE )
+			if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 			{
 				// In exhibition mode on the hard league level or a user league level, the gauge
 				// always follows the ball, even for BAD or NORMAL releases.
-				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_USER_1  )
+				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME  )
 				{
 					bFixed = false ;
 				}
@@ -1571,7 +1571,7 @@ public class HDLSceneState : SceneState2
 			{
 				if( Singlton<TutoManager>.I.GetActive() == true )
 				{
-					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 					{
 						if( Singlton<TutoManager>.I.GetSenarioIdx() == 29 )
 						{
@@ -1595,7 +1595,7 @@ public class HDLSceneState : SceneState2
 
 		// In exhibition mode the gauge is updated again only on the easy level, and it is pinned
 		// to the final position there. In every other mode this overrides the value set above.
-		if( GlobalData.g_eGameMode == GAME_MODE.eEXHIBITIONMODE )
+		if( GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY )
 		{
 			if(LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_EASY )
 			{
@@ -1803,7 +1803,7 @@ public class HDLSceneState : SceneState2
 				m_StateTimer.Time += Time.deltaTime ;
 				if( Singlton<TutoManager>.I.GetActive() == true )
 				{
-					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 					{
 						if( Singlton<TutoManager>.I.GetSenarioIdx() == 29 )
 						{
@@ -1879,7 +1879,7 @@ public class HDLSceneState : SceneState2
 					}
 					else
 					{
-						if( eType == BALL_POS.eBP_BALLUP )
+						if( eType == BALL_POS.eBP_CENTER )
 						{
 							m_SceneManager.PlayHitterMotion( PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2, false ) ;
 							m_SceneManager.CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2;									
@@ -1903,7 +1903,7 @@ public class HDLSceneState : SceneState2
 					}
 					else
 					{
-						if( eType == BALL_POS.eBP_BALLUP )
+						if( eType == BALL_POS.eBP_CENTER )
 						{
 							m_SceneManager.PlayHitterMotion( PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2, false ) ;
 							m_SceneManager.CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2;
@@ -2198,7 +2198,7 @@ public class HDLSceneState : SceneState2
 
 					if( Singlton<TutoManager>.I.GetActive() == true )
 					{						
-						if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+						if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 						{
 							if( Singlton<TutoManager>.I.GetSenarioIdx() == 33 )
 							{
@@ -2386,7 +2386,7 @@ public class HDLSceneState : SceneState2
 	{
 		if( Singlton<TutoManager>.I.GetActive() == true )
 		{
-			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.BATTER )
+			if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 			{
 				// In the tutorial, the game result advances the scenario only at exactly 41 for
 				// the batter tutorial and 47 for the other types.

@@ -68,7 +68,7 @@ public class HDLSceneUI : SceneUI
 
 	public HDLSceneUI() : base() {}
 
-	public override int GetClassType(){ return (int)CLASS_SCENE_UI.eCL_SCENE_HDL_UI; }
+	public override int GetClassType(){ return (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER; }
 	~HDLSceneUI() { m_UIList = null; }
 
 	private void AttachUI() {
@@ -507,12 +507,12 @@ public class HDLSceneUI : SceneUI
 
 				// In an all-star game, the strike banner is shown for one half-inning only, and
 				// which half depends on the home skin (AL or NL) and on difficulty. Below
-				// LEVEL_NORMAL the choice is mirrored.
+				// eLL_NORMAL the choice is mirrored.
 				if( LeagueManager.LeagueInfo.IsAllStarGame() == true )
 				{
 					bool	bHARD = true;
 					// LEVEL_EASY ~ LEVEL_VERY_EASY
-					if( (int)LeagueManager.LeagueInfo.GetLeagueDivision() < (int)LEAGUE_DIVISION.LEVEL_NORMAL )
+					if( LeagueManager.LeagueInfo.GetLeagueLevel() < LEAGUE_LEVEL.eLL_NORMAL )
 						bHARD = false;
 
 					if( bHARD == true )
@@ -610,9 +610,9 @@ public class HDLSceneUI : SceneUI
 
 				// The AL and NL logos and colours replace the team's own only in league-mode
 				// all-star games. The away side always gets the opposite league of the home skin.
-				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == GAME_MODE.eGM_LEGUAE )
+				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
-					if( hitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == DOT_TYPE.eDT_AWAY )
+					if( hitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_AWAY )
 					{		// Away 팀일때,
 						if( Singlton<AllStarManager>.I.bALHome == true )
 						{
@@ -720,9 +720,9 @@ public class HDLSceneUI : SceneUI
 				UISprite LGHomeRunSpr = LGHomeRunBG.transform.FindChild("Homerun_TeamColorSprite").GetComponent<UISprite>();
 				UISprite LGHomeRunSpr2 = LGHomeRunBG.transform.FindChild("Homerun_TeamColorSprite2").GetComponent<UISprite>();
 
-				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == GAME_MODE.eGM_LEGUAE )
+				if( LeagueManager.LeagueInfo.IsAllStarGame() == true && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE )
 				{
-					if( LGhitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == DOT_TYPE.eDT_AWAY )
+					if( LGhitScene2.m_PlayerBatter.GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_AWAY )
 					{		// Away 팀일때,
 						if( Singlton<AllStarManager>.I.bALHome == true )
 						{

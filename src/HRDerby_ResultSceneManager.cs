@@ -9,7 +9,7 @@ public class HRDerby_ResultSceneManager : MonoBehaviourExtend, INetwork {
 	
 	private bool	m_bInitialize = false;
 
-	public override int GetClassType(){ return (int)MONO_CLASS.MC_HRDERBY_RESULT_SCENE_MANAGER; }
+	public override int GetClassType(){ return (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_RESULT; }
 
 	void Awake () {
 		SceneChangeSetting ();
@@ -144,7 +144,7 @@ public class HRDerby_ResultSceneManager : MonoBehaviourExtend, INetwork {
 		if( NETMANAGER.Write != null )
 		{
 			NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.N_GAME_SCENE );
-			NETMANAGER.Write.Serialize( (byte)(GameScene.ResultHomeRunScene) );
+			NETMANAGER.Write.Serialize( (byte)(GameScene.HRDerby_Result) );
 			NETMANAGER.Write.SerializeEnd() ;
 		}
 	}

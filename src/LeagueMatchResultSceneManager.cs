@@ -53,7 +53,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)BASEOBJ_TYPE.LEAGUEMATCHRESULT_SCENE_MANAGER;
+        return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MATCH_RESULT;
     }
 
     void Awake()
@@ -175,7 +175,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
     {
         // While the pennant race still has rounds left, the current match is settled; once the
         // total round reaches the limit, the reward view opens and the season end check runs.
-        if (LeagueManager.LeagueInfo.GetLeagueTotalRound() < (int)LeagueMaxRound.PENNANTRACE)
+        if (LeagueManager.LeagueInfo.GetLeagueTotalRound() < (int)LEAGUE_MATCH_COUNT.eLMC_DEFAULT_MATCHCOUNT)
         {
             this.CalculateMatch();
         }
@@ -628,7 +628,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
     void _NOTIFY_GAME_SCENE()
     {
         this.NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-        this.NETMANAGER.Write.Serialize((byte)GAME_SCENE.LeagueMatchResultScene);
+        this.NETMANAGER.Write.Serialize((byte)GameScene.LeagueMatchResultScene);
         this.NETMANAGER.Write.SerializeEnd();
     }
     /// <summary>
@@ -704,13 +704,13 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
             Userleague = Utility.GetLeague(GlobalData.g_LevelManager.m_GameDataStorage.m_MyTeamData.m_teamUID);
 
             // In the all-star game the user's side comes from their team's league. Example: with
-            // bALHome set and m_Team[1] ahead, a Challenge-league user wins and any other user
+            // bALHome set and m_Team[1] ahead, an AL user wins and any other user
             // loses.
             if (AISimulator.m_Team[1].m_Score > AISimulator.m_Team[0].m_Score)
             {
                 if (AllStarManager.I.bALHome)
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = true;
                     else
                         bMyteamWin = false;
@@ -718,7 +718,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
                 }
                 else
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = false;
                     else
                         bMyteamWin = true;
@@ -728,14 +728,14 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
             {
                 if (AllStarManager.I.bALHome)
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = false;
                     else
                         bMyteamWin = true;
                 }
                 else
                 {
-                    if (Userleague == TEAM_LEAGUE.eTL_Challenge)
+                    if (Userleague == TEAM_LEAGUE.AL)
                         bMyteamWin = true;
                     else
                         bMyteamWin = false;

@@ -137,7 +137,7 @@ public class OnMatchDayGameDataDB : SQLInterface
         // six.
         int subBatterCount;
 
-        if (main.m_eLeague == TEAM_LEAGUE.eTL_NL)
+        if (main.m_eLeague == TEAM_LEAGUE.NL)
         {
             subBatterCount = 5;
         }
@@ -493,7 +493,7 @@ public class OnMatchDayGameDataDB : SQLInterface
 
             // When this condition is false, only the header above is restored and the rest of the
             // blob is ignored.
-            if (main.m_IsGameOn && (GlobalData.g_eGameMode == GAME_MODE.GM_MATCHDAY))
+            if (main.m_IsGameOn && (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY))
             {
                 main.m_homeTeamLineUp = int.Parse(reader.ReadString()) == 1 ? true : false;
                 main.m_awayTeamLineUp = int.Parse(reader.ReadString()) == 1 ? true : false;
@@ -613,7 +613,7 @@ public class OnMatchDayGameDataDB : SQLInterface
 
                     int subBatterCount;
 
-                    if (main.m_eLeague == TEAM_LEAGUE.eTL_NL)
+                    if (main.m_eLeague == TEAM_LEAGUE.NL)
                     {
                         subBatterCount = 5;
                     }
@@ -646,7 +646,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                             // The player's card is rebuilt from its card data plus the saved
                             // positions. Condition, strength and experience come from the card
                             // base info, not from the save.
-                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
+                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
 
                             // The deck is applied only when a positive deck number was saved.
                             if (teamTabNo > 0)
@@ -745,7 +745,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                         if (isMyTeam)
                         {
                             card.initialize(teamUID);
-                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
+                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_BATTER, ndhDefensePosition, pitcherPosition, defensePosition, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), ndhBattingOrder, 0);
 
                             if (teamTabNo > 0)
                             {
@@ -837,7 +837,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                     if (isMyTeam)
                     {
                         card1.initialize(teamUID);
-                        t1.Init(playerUID, teamUID, card1.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_PITCHER, pitcherPosition, 0, -1, card1.GetRandomCondition(), card1.GetCommonStrength(), card1.GetMaxExp(), card1.GetDuplicateID(), -1, 0);
+                        t1.Init(playerUID, teamUID, card1.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_PITCHER, pitcherPosition, 0, -1, card1.GetRandomCondition(), card1.GetCommonStrength(), card1.GetMaxExp(), card1.GetDuplicateID(), -1, 0);
 
                         if (teamTabNo > 0)
                         {
@@ -852,7 +852,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                     // The pitcher's current-game position is forced to pitcher rather than read
                     // from the save.
                     AISimulationTeam.PlayerSetting(t1, main.m_Team[i].m_Pitcher, true);
-                    main.m_Team[i].m_Pitcher.GetPlayerCardInfo().SetCurrGameDefensePosition((int)BPLAYER_DEFENSE.ePD_PITCHER);
+                    main.m_Team[i].m_Pitcher.GetPlayerCardInfo().SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_PITCHER);
                     AISimulationTeam.DefenseSetting(main.m_Team[i].m_Pitcher);
 
                     main.m_Team[i].m_Pitcher.m_ReliefSlot = (BPLAYER_RP_SLOT)int.Parse(reader.ReadString());
@@ -941,7 +941,7 @@ public class OnMatchDayGameDataDB : SQLInterface
                             card.initialize(teamUID);
                             // Rebuilt as middle relief. The final slot is then set from the saved
                             // relief slot below.
-                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)BPLAYER_POSITION.ePP_PITCHER, pitcherPosition, 0, (int)BPLAYER_SUB_POSITION.eBPP_MIDDLE_RELIEF, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), 101, 0);
+                            t.Init(playerUID, teamUID, card.GetPlayerID(), main.m_Team[i].m_UID, (int)CARD_INDEX.eCARD_PITCHER, pitcherPosition, 0, (int)BPLAYER_SUB_POSITION.eBPP_RPITCHER, card.GetRandomCondition(), card.GetCommonStrength(), card.GetMaxExp(), card.GetDuplicateID(), 101, 0);
 
                             if (teamTabNo > 0)
                             {

@@ -47,7 +47,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
         // Indexes are mapped to card types through if/else, and every index that is not one of the
         // first three becomes ePT_SUB_PITCHER. The reader uses the same mapping, so any change
         // here has to be made in both places.
-        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_MAX; i++)
+        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_SUB_PITCHER + 1; i++)
         {
             BPLAYER_CARD_TYPE ePLAYER_CARD_TYPE;
             if (i == (int)BPLAYER_CARD_TYPE.ePT_STARTING_BATTER)
@@ -86,7 +86,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
                 m_Writer.Write(playerCard.GetCurrentExp().ToString());
                 // Three values per record kind: total, month, today. eBRD_PA is the first one
                 // saved.
-                for (int k = (int)PLAYERCARD_RECORD.eBRD_PA; k < (int)PLAYERCARD_RECORD.eBRD_MAX; k++)
+                for (int k = (int)PLAYERCARD_RECORD.BATS; k < (int)PLAYERCARD_RECORD.MAX; k++)
                 {
                     m_Writer.Write(playerCard.GetTotalRecordValue((PLAYERCARD_RECORD)k).ToString());
                     m_Writer.Write(playerCard.GetMonthRecordValue((PLAYERCARD_RECORD)k).ToString());
@@ -152,7 +152,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
 
         // The team UID must be read first, since it decides which team object receives the cards.
         uid = byte.Parse(m_Reader.ReadString());
-        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_MAX; i++)
+        for (int i = 0; i < (int)BPLAYER_CARD_TYPE.ePT_SUB_PITCHER + 1; i++)
         {
             if (i == (int)BPLAYER_CARD_TYPE.ePT_STARTING_BATTER)
             {
@@ -213,7 +213,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
                 }
 
 
-               for (int k = (int)PLAYERCARD_RECORD.eBRD_PA; k < (int)PLAYERCARD_RECORD.eBRD_MAX; k++)
+               for (int k = (int)PLAYERCARD_RECORD.BATS; k < (int)PLAYERCARD_RECORD.MAX; k++)
                 {
                     playerCard.SetTotalRecordValue((PLAYERCARD_RECORD)k, int.Parse(m_Reader.ReadString()));
                     playerCard.SetMonthRecordValue((PLAYERCARD_RECORD)k, int.Parse(m_Reader.ReadString()));

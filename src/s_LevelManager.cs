@@ -526,7 +526,7 @@ public class s_LevelManager : MonoBehaviour {
     public bool CheckChangeScene( GameScene nGameScene )
     {
         // These scenes have no loading UI; the loading gauge shows for every other target.
-        if (nGameScene == GameScene.None || nGameScene == GameScene.FATitleScene || nGameScene ==  GameScene.PreLoadingScene ||
+        if (nGameScene == GameScene.None || nGameScene == GameScene.PressKeyScene || nGameScene ==  GameScene.PreLoadingScene ||
             nGameScene == GameScene.PressKeyScene || nGameScene == GameScene.LoadingScene )
         {
             return false;
@@ -598,7 +598,7 @@ public class s_LevelManager : MonoBehaviour {
             
             MonoBehaviourExtend gamemanager = GlobalData.GetGameManager();
 
-            if( gamemanager != null && gamemanager.GetClassType() == (int)eCLASSTYPE.GAME_MGR)
+            if( gamemanager != null && gamemanager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
             {
                 Debug.LogError("OnCreateSurface - Goto LogoScene");
                 PushScene( GameScene.LogoScene );
@@ -644,17 +644,17 @@ public class s_LevelManager : MonoBehaviour {
 		int nLang = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang;
         switch (nLang)
         {
-		case (int)eLanguage.Korean:
+		case (int)LANGUAGE.KOR:
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok("ERROR", "현재 디바이스가 루팅되었거나, 게임에 악영향을 미치는 프로그램이 탐지되어 게임을 종료합니다.",true, OnBack, "확인" ) );
 			break;
             
-		case (int)eLanguage.Japanese:
+		case (int)LANGUAGE.JP:
 			GamePopupUI.OpenPopup_Ok( new CPopupInfo_Ok("ERROR","改ざんした端末であるか、不正プログラムが検知されたためゲームを終了します。",true,OnBack,"はい") );
 			break;
-		case (int)eLanguage.TW:
+		case (int)LANGUAGE.CHI:
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok("ERROR", "您的設備已被root或探測到對遊戲造成不良影響的程式，因此即將退出遊戲。", true, OnBack , "確認"));
 			break;
-		case (int)eLanguage.Latin:
+		case (int)LANGUAGE.ESP:
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok("ERROR", "Este dispositivo puede estar utilizando un programa ilegal. Cerrando el juego.", true, OnBack , "Aceptar"));
 			break;
 		default:	//English
@@ -752,8 +752,8 @@ public class s_LevelManager : MonoBehaviour {
         m_bNetResume = true;
     }
 	
-	public TEAMMGR_SCENE m_TeamManagementJumpPage = TEAMMGR_SCENE.Team_Overview;
-	public COLLECTION_CATEGORY m_CollectionMenu = COLLECTION_CATEGORY.COLLECTION_CATEGORY_CARD;
+	public TEAMMGR_SCENE m_TeamManagementJumpPage = TEAMMGR_SCENE.TEAMMGR_MAIN;
+	public COLLECTION_CATEGORY m_CollectionMenu = COLLECTION_CATEGORY.COLLECTION;
     public int m_OptionMenu = 0;
     [HideInInspector]public bool m_BattleModeRandomHome		= true;
     [HideInInspector]public bool m_BattleModeIntro          = true;
@@ -967,7 +967,7 @@ public class s_LevelManager : MonoBehaviour {
 
         MonoBehaviourExtend gamemanager = GlobalData.GetGameManager();
 
-        if (gamemanager != null && gamemanager.GetClassType() == (int)eCLASSTYPE.GAME_MGR)
+        if (gamemanager != null && gamemanager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             GameUI.OpenGamePausePopup();
         }  
@@ -985,7 +985,7 @@ public class s_LevelManager : MonoBehaviour {
 		// reminders are re-armed on every resume.
 		if( m_RalraTiaDelegater != null)
 		{
-			if( m_GameSceneManager.CurrentScene == GameScene.FATitleScene || 
+			if( m_GameSceneManager.CurrentScene == GameScene.PressKeyScene || 
 				m_GameSceneManager.CurrentScene == GameScene.SinglePlayMenuScene )
 			{
 				m_RalraTiaDelegater.onGameResume(arg);
@@ -1015,7 +1015,7 @@ public class s_LevelManager : MonoBehaviour {
         
         // The logo scene is pushed only while the in-game manager is present, because this
         // callback can also arrive during shutdown.
-        if (gamemanager != null && gamemanager.GetClassType() == (int)eCLASSTYPE.GAME_MGR)
+        if (gamemanager != null && gamemanager.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             PushScene(GameScene.LogoScene);
 		    Debug.LogError ("OnCreateSurface : \"" + arg);
