@@ -1,6 +1,4 @@
 using UnityEngine;
-using Type;
-using HDL;
 public partial class AIPlayerManager
 {
     //ベースの役割で選手を探す

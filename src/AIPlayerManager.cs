@@ -3,16 +3,6 @@ using System;
 using System.Collections.Generic;
 
 
-/// <summary>
-/// One candidate in a player search: the time value, the player, and how they would catch.
-/// </summary>
-public struct FindPlayerElement
-{
-    public float fTime;
-    public AIPlayer aiPlayer;
-    public DEFENDER_CATCH_TYPE catchType;
-};
-
 
 public partial class AIPlayerManager 
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using StructDataNameSpace;
-using LeagueGameRecordStructNamespace;
 
 public class AISimulationTeam
 {

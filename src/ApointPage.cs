@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataEnum;
 
 /// <summary>
 /// Page for appointing, renewing or dismissing the team's manager card. It shows the selected card,

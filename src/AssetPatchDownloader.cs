@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using Basement_UI;
 
 public class AssetPatchDownloader : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using RKUtils;
 
 /// <summary>
 /// Saves the current online battle as one version integer plus one blob in row 1 of its table.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using SmartWcf;
-using SmartSystem.GameTweener;
 
 using System;
 using System.Linq;

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using SmartWcf;
-using SmartSystem.GameTweener;
 
 
 

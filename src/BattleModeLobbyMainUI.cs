@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using EventParameter;
 
 /// <summary>
 /// Lobby screen host: finds the sub-screens and shows one by bottom tab, plus the refresh-cost and

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon;
 
 /// <summary>
 /// Lobby network side of the ranked head-to-head mode. It writes requests through the scene

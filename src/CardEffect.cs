@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameResource;
-using GameDataEnum;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using LitJson;
 using UnityEngine;
-using GameDataEnum;
 
 /// <summary>
 /// Record entry holding a card UID and a stamina byte.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BaseData;
 
 public class CardMixEffect : MonoBehaviour
 {

@@ -2,17 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Network;
-using Global;
-using ClientDataTable;
-using ClientDataCommon;
-using StringTable;
-using GameCommon;
-using GameProtocol;
-using NetGame;
-using NetGameEvent;
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Staff card inventory screen. m_CardList holds every owned card with its display state, and

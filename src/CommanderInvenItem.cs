@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Global;
 
 /// <summary>
 /// One card slot in a row. It shows either the card display or the empty back image, never both at

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using GameDataEnum;
 
-using MultiLang;
 
 /// <summary>
 /// Popup for one staff card. It covers the re-charter notice, the paid re-charter attempt,

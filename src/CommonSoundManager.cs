@@ -8,135 +8,6 @@ using System.Collections.Generic;
 /// </summary>
 public class CommonSoundManager : MonoBehaviour
 {
-    /// <summary>
-    /// Enum order drives behaviour. Values below e_CSE_BGM_GAME_START follow the effect mute flag
-    /// and the rest follow the BGM mute flag. The CROWD1..SPECTATOR_SP range goes to the spectator
-    /// pool. Each value indexes m_SoundName, so inserting or reordering an entry requires the same
-    /// change there.
-    /// </summary>
-    public enum E_COMMON_SOUND_EFFECT
-    {
-        e_CSE_SUCCESS = 0,				// 이펙트 타입 Success
-        e_CSE_BACK,						// 이펙트 타입 Cancel
-        e_CSE_CANCEL,					// 이펙트 타입 NO
-        e_CSE_OK,						// 이펙트 타입 OK
-        e_CSE_POPUP,					// 이펙트 타입 Popup
-        e_CSE_SELECT,					// 이펙트 타입 선택
-        e_CSE_GUIDE,					// 이펙트 타입 가이드
-
-        e_CSE_DRAFT_FANFARE,			// 이펙트 타입 드래프트 
-        e_CSE_DRAFT_RG_LOW,			    // 이펙트 타입 드래프트 saa RG_LOW
-        e_CSE_DRAFT_RG_HIGH,			// 이펙트 타입 드래프트 saa RG_HIGH
-        e_CSE_DRAFT_SE_LOW,			    // 이펙트 타입 드래프트 saa SE_LOW
-        e_CSE_DRAFT_SE_HIGH,			// 이펙트 타입 드래프트 saa SE_HIGH
-
-        e_CSE_LEVELUP,					// 이펙트 타입 레벨업
-        e_CSE_TRADEOFF,					// 이펙트 타입 머니를 선수 육성에 사용했을 경우
-        e_CSE_TRADEOFFEFF_EXP,			// 이펙트 타입 머니를 EXP로 올림 할 때
-        e_CSE_TRADEOFFEFF_STAT,			// 이펙트 타입 머니를 스탯으로 올림 할 때
-        e_CSE_CREDIT,					// 타이틀에서 각종 END LOGO        
-
-        e_CSE_SEASON_START,				// 시즌 시작 팡파레
-        e_CSE_ALLSTAR_START,			// 올스타 시작 팡파레
-
-        e_CSE_REWARD_POPUP,				// 이펙트 타입 보상 지급 팝업
-
-        e_CSE_GOLDENBALL_WAIT,			// 황금볼 대기
-        e_CSE_GOLDENBALL_SPIN,			// 황금볼 스핀
-        e_CSE_GOLDENBALL_REWARD,		// 황금볼 보상
-        e_CSE_GOLDENBALL_REFRESH,		// 황금볼 리프레쉬
-        e_CSE_GOLDENBALL_GAUGEX1,		// 황금볼 게이지 X1
-        e_CSE_GOLDENBALL_GAUGEX5,		// 황금볼 게이지 X5
-        e_CSE_GOLDENBALL_CHANCE,		// 황금볼 찬스
-
-        e_CSE_RANKUP_SUCCESS,			// 랭크업 성공
-        e_CSE_RANKUP_FAIL,				// 랭크업 실패
-        e_CSE_GROW_STAT_UP,				// 소질 증가
-        e_CSE_GROW_STAT_RESET,			// 소질 초기화
-
-        //-INGAME 용------------------------------------------------ 
-        e_CSE_BAT_HIT,					// 배트 히트Bunt
-        e_CSE_CATCH1,					// 고운소리캐치
-        e_CSE_CATCH2,					// 둔탁한소리캐치
-        e_CSE_HIT_FENCE,				// 배트 맞는 소리
-        e_CSE_HIT1,						// 치는 소리
-        e_CSE_HIT2,
-        e_CSE_HIT3,
-        e_CSE_HIT4,
-
-        e_CSE_INGAME_TIME_CHECK,		// 공 선택 Time Check
-        e_CSE_SWING_K,					// Pitch Of Swing, 공 던지는 K버튼
-        e_CSE_CALL_SCORE,				// Score 올라갔다.
-        e_CSE_POINT_UP,					// Away Score 올라갔다.
-        e_CSE_PITCH_OUT,				// 투수의 던진 볼이 스트라이크 보다 벗어나는 소리
-        e_CSE_THROW_BALL,				// 피쳐가 공을 던지는 소리
-        e_CSE_CALL_TIME,				// 타임시그날 소리
-        e_CSE_SLIDE,					// 슬라이딩 할 때 나오는 효과음
-        e_CSE_PLAYER_PAIN,				// 몸에 공이 맞았을 때
-
-        e_CSE_AI_CHANCE,				// AI 찬스
-        e_CSE_AI_DANGER,				// AI 위기
-        e_CSE_AI_STOP,					// AI 엠파이어 마운드 제제
-
-        e_CSE_CALL_BALL,				// 볼
-        e_CSE_CALL_BALL2,				// 볼 (쉐이크)
-        e_CSE_CALL_BALL3,				// 볼 (딸랑딸랑)
-        e_CSE_CALL_BALL4,				// 볼 (따따다다)
-        e_CSE_CALL_FOUL,				// 파울
-        e_CSE_CALL_BASEONBALL,			// 볼넷
-        e_CSE_CALL_HITBYPITCH,			// 몸에 맞는 볼
-        e_CSE_PLAYER_PAIN2,				// 살짝 몸에 맞았을 때
-
-        e_CSE_CALL_HR,					// 홈런이냐
-
-        e_CSE_CALL_OUT2,				// 아웃(iccchayyy)
-        e_CSE_CALL_SAFE2,				// 세이프(iccchayyy)
-        e_CSE_CALL_OUT1,				// 아웃(두둠칫짝)
-        e_CSE_CALL_SAFE1,				// 세이프(두둠칫짝)
-        e_CSE_CALL_OUT,					// 아웃(엠파이어)
-
-        e_CSE_CALL_STRIKE,				// 스트라이크(딸랑이)
-        e_CSE_CALL_STRIKE2,				// 스트라이크(딸랑이)
-        e_CSE_CALL_STRIKEOUT,			// 뺏다구(1구의 공)
-        e_CSE_TIMECOUNT,				// 홈런더비 시작 전 시간 효과
-
-        e_CSE_SPECTATOR_BALLOON2,		// 응원 풍선1, 2
-        e_CSE_SPECTATOR_CROWD1,			// 응원함성1
-        e_CSE_SPECTATOR_CROWD2,			// 응원함성2
-        e_CSE_SPECTATOR_CROWD3,			// 응원함성3
-        e_CSE_SPECTATOR_CROWD4,			// 응원함성4
-        e_CSE_SPECTATOR_CROWD5,			// 응원함성5
-        e_CSE_SPECTATOR_CROWD6,			// 응원함성6
-        e_CSE_SPECTATOR_CROWD7,			// 응원함성7
-        e_CSE_SPECTATOR_CROWD8,			// 응원함성8
-        e_CSE_SPECTATOR_CROWD9,			// 응원함성9
-
-        e_CSE_PLAYER_HIT,				// 메인 타격음 2014 ver
-
-        e_CSE_SPECTATOR_SP,             //티켓팅 응원가  
-        e_CSE_SPECTATORIDLE,			// 관중 함성 기본 연주
-
-        //-BGM 용------------------------------------------------ 
-        e_CSE_BGM_GAME_START,			// BGM 입장,시작,홈런더비 초대
-        e_CSE_BGM_GAME_INNING,			// BGM 이닝 중간
-        e_CSE_BGM_GAME_CHANCE,			// BGM 역전, 찬스, 블론, 끝내기
-        e_CSE_BGM_GAME_RESULT1,			// BGM 승리
-        e_CSE_BGM_GAME_RESULT2,			// BGM 패배/무승부 결산
-
-        e_CSE_POST_WIN,			        // 폭죽
-
-        e_CSE_BGM_GAME_HOMERUNDERBY,    //홈런더비 시작/끝 BGM
-
-        e_CSE_HRDERBY_IDLE,				// 홈런더비 상황에서 관중 함성 기본 연주
-        
-        //-------------------------------------------------------- 
-        e_CSE_MAX,
-        /// <summary>
-        /// Declared after e_CSE_MAX so that e_CSE_MAX still equals the count of real entries.
-        /// </summary>
-        e_CSE_NONE = -1,				// 이펙트 타입 없음
-    };
-
     // 프리 매니저 딜레이 삭제 타임
     private const float m_fPrevManagerDeleteTime = 3.0f;
     // 프리 매니저 리스트
@@ -162,8 +33,8 @@ public class CommonSoundManager : MonoBehaviour
     private bool                            m_bFadeOutSPECTATOR = false;
 
     /// <summary>
-    /// One clip name per enum value, in enum order. Several names are shared, for example BACK and
-    /// SELECT both use "eff_main_select". The array length is fixed at e_CSE_MAX, so the compiler
+    /// One clip name per enum value, in enum order. Several names are shared, for example MAINSELECT and
+    /// MISSION_SUCCESS both use "eff_main_select". The array length is fixed at e_CSE_MAX, so the compiler
     /// rejects a count mismatch.
     /// </summary>
     private string[] m_SoundName = new string[(int)E_COMMON_SOUND_EFFECT.e_CSE_MAX] 
@@ -380,7 +251,7 @@ public class CommonSoundManager : MonoBehaviour
 
         // The mute check runs before the range check, so e_CSE_NONE is tested against the effect
         // mute flag before being rejected.
-        if(eEffectType < E_COMMON_SOUND_EFFECT.e_CSE_BGM_GAME_START)
+        if(eEffectType < E_COMMON_SOUND_EFFECT.e_CSE_LINEUP)
         {
             if (GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_effectSoundMute)
             {
@@ -465,7 +336,7 @@ public class CommonSoundManager : MonoBehaviour
             m_Instance.m_InGame_Spectator_Idle.Play();
             m_Instance.m_InGame_Spectator_Idle.loop = true;
         }
-        else if (eEffectType >= E_COMMON_SOUND_EFFECT.e_CSE_BGM_GAME_START)
+        else if (eEffectType >= E_COMMON_SOUND_EFFECT.e_CSE_LINEUP)
         {
             m_Instance.m_InGameBGM.audio.volume = 1.0f;
             m_Instance.m_InGameBGM.audio.clip = audioClip;

@@ -311,6 +311,12 @@ public enum E_COMMON_POPUP_IDENTIFY
 	eCPI_RALRATIA_LOGOUT,
 }
 
+/// <summary>
+/// Enum order drives behaviour. Values below e_CSE_LINEUP follow the effect mute flag and the rest
+/// follow the BGM mute flag. The CROWD1..SPECTATOR_SP range goes to the spectator pool. Each value
+/// indexes CommonSoundManager.m_SoundName, so inserting or reordering an entry requires the same
+/// change there.
+/// </summary>
 public enum E_COMMON_SOUND_EFFECT
 {
 	e_CSE_NONE = -1,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtocolType;
 
 /// <summary>
 /// Scene manager for the free-agent market. It sends the market requests, reads the server replies

@@ -1,4 +1,3 @@
-using RKUtils;
 
 /// <summary>
 /// Stores the fixed-purchase day as a single length-prefixed string inside the blob of row 1.

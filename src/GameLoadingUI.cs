@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
 
-using GameDataEvent;
 
 
 /// <summary>

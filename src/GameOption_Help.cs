@@ -2,15 +2,6 @@ using UnityEngine;
 
 public class GameOption_Help : Mono_UI 
 {
-    public enum OPTIONHELP_STATE
-    {
-        INTRODUCE = 0,
-        SYSTEM,
-        CONTROLL,
-        TUTORIAL,
-        MAX,
-    }
-
     
     public UILabel IntroduceLabel;
     public UILabel SystemLabel;

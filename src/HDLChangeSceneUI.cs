@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MLB;
 
 public class HDLChangeSceneUI
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ObjectSpace;
 
 public partial class HDLHitScene : ClassObject
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using BASEBALLPACKET;
-using RequestAndResponsePacket;
 using System.Collections.Generic;
 
 public partial class HDLHitScene : ClassObject

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Pause menu shown during a match; opening it pauses the match and closing it through OnClose

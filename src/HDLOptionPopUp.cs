@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Settings popup; sound and camera changes apply to the config as soon as they are toggled, while

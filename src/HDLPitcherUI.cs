@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using AsLogger;
-using AppDefine;
 
 /// <summary>
 /// Pitching-screen UI controller. Initialize must run before any other method, since every field is

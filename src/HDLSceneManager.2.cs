@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using GameHubObject;
 
 /// <summary>
 /// 게임 씬에서 각종 처리를 하는 곳

@@ -1,8 +1,4 @@
 using UnityEngine;
-using EventHandle;
-using EResult;
-using Protocols;
-using BBattleModeCommonTBLStruct;
 
 public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 {

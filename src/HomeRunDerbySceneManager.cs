@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using MotionBlur;
-using Assets.Scripts.Common;
 
 public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DbCommon;
 using System.Collections.Generic;
 
 /// <summary>

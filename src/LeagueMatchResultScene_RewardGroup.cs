@@ -1,5 +1,4 @@
 using UnityEngine;
-using DbCommon;
 
 /// <summary>
 /// Shows the round, the rewards, the MVPs and the remaining league points, and handles leaving the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.GlobalDefine;
 
 /// <summary>
 /// Drives the end-of-season screen through three steps: TREE (bracket), AWARD (award menu, only

@@ -1,6 +1,4 @@
 using UnityEngine;
-using OrbCreationExt;
-using MLB.Extension.SceneManagement;
 
 public class LeagueTeamDataUI : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ClientCommon;
 
 /// <summary>
 /// Five-card lucky draw panel. The state field gates every button and callback: NONE, START,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CS;
 
 /// <summary>
 /// Result screen for a daily match. m_Team[1] is treated as home and m_Team[0] as away throughout,

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum ONETIMETYPE
-{
-	TYPE_NONE,
-	TYPE_PC,
-	TYPE_SHOP,
-}
-
 public class OneTimeInfo
 {
 	public int nID;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.GlobalDefine;
 
 /// <summary>
 /// Elimination popup; its text depends on the round the team went out in, taken from

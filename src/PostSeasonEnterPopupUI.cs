@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.GlobalDefine;
 
 /// <summary>
 /// Popup for a team that advanced; the mark sprite shows the series it enters.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.GlobalDefine;
 
 /// <summary>
 /// One bracket slot showing two teams, the winner's connecting line and a cover over the loser.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.GlobalDefine;
 
 /// <summary>
 /// Fills the whole postseason bracket once per instance and marks the player's team and the

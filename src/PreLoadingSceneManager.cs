@@ -1,5 +1,4 @@
 using UnityEngine;
-using BaseballClubHive;
 
 /// <summary>
 /// Title screen scene manager: shows version, privacy link and optional offer-wall button, and

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using GameDB;
-using ClientCommon;
 
 public class ShopButtonInfo : Singlton<ShopButtonInfo>
 {

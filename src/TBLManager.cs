@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Common;
 
 /// <summary>
 /// Owns every loaded data table, indexed by its TBL_NAME value. Initilaize must succeed before

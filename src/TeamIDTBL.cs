@@ -8,7 +8,8 @@ using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
-/// m_Icon holds one path per TEAM_ICON value, read in enum order from the last columns.
+/// m_Icon holds one path per TEAM_ICON value, read in enum order from the last columns; ICON_MAX
+/// sets both the icon array size and the number of icon columns per row.
 /// </summary>
 public class TeamID
 {
@@ -19,20 +20,7 @@ public class TeamID
 	public string	m_FullName;
 	public byte		m_Division;
 	public byte		m_League;
-	public string[]	m_Icon = new string[(int)TEAM_ICON.TI_COUNT];
-}
-
-/// <summary>
-/// TI_COUNT sets both the icon array size and the number of icon columns per row.
-/// </summary>
-public enum TEAM_ICON : byte
-{
-	TI_M		= 0,
-	TI_MO,
-	TI_MC,
-	TI_L,
-	TI_T,
-	TI_COUNT
+	public string[]	m_Icon = new string[(int)TEAM_ICON.ICON_MAX];
 }
 
 public class TeamIDTBL :  ClassObject
@@ -85,7 +73,7 @@ public class TeamIDTBL :  ClassObject
 			data.m_FullName		= linedata[nOffSet++];
 			data.m_Division		= byte.Parse(linedata[nOffSet++]);
 			data.m_League		= byte.Parse(linedata[nOffSet++]);
-			for( int i=0; i<(int)TEAM_ICON.TI_COUNT; ++i )
+			for( int i=0; i<(int)TEAM_ICON.ICON_MAX; ++i )
 			{
 				data.m_Icon[i]	= linedata[nOffSet++];
 			}
@@ -144,7 +132,7 @@ public class TeamIDTBL :  ClassObject
 	}
 
 	/// <summary>
-	/// Index 3 is TEAM_ICON.TI_L.
+	/// Index 3 is TEAM_ICON.SIZE_256x256.
 	/// </summary>
 	public static string GetIconL(byte uid)
 	{
@@ -159,7 +147,7 @@ public class TeamIDTBL :  ClassObject
 	}
 
 	/// <summary>
-	/// Index 0 is TEAM_ICON.TI_M.
+	/// Index 0 is TEAM_ICON.SIZE_32x32.
 	/// </summary>
 	public static string GetIconM(byte uid)
 	{

@@ -1,5 +1,3 @@
-using Network;
-using ResultInfo;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

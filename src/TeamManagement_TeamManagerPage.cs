@@ -1,9 +1,7 @@
 using UnityEngine;
-using GameDataEnum;
 using System;
 using System.Collections.Generic;
 
-using MultiLang;
 
 /// <summary>
 /// Manager page of team management. It has two tabs, appointment and stat change, plus three

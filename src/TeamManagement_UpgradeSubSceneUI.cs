@@ -1,6 +1,4 @@
 using UnityEngine;
-using BaseNetwork;
-using BaseNetworkUI;
 
 /// <summary>
 /// Rank-up material step. The material is either an inventory card of the same kind (m_CurMatCard)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 //=====================================================================================
 /// <summary>
 /// GameObject 매니저 - GameObejct를 직접 검출해서 검출한 데이타를 미리캐싱함.
