@@ -305,7 +305,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 					RowTeam = BAllStarGame_TeamTBL.GetAllStarTeam((int)TEAM_LEAGUE.NL + 1, (int)LeagueManager.LeagueInfo.GetLeagueLevel() + 1);
 				}				
 			}
-			int nCardUid = RowTeam.m_StartingPitcher;
+			uint nCardUid = RowTeam.m_StartingPitcher;
 			RowCard = BPlayerCardTBL.GetCard(nCardUid);
 			I.m_StartingPitcherList[CampIdx].Clear();
 			I.m_StartingPitcherList[CampIdx].SetCardID(RowCard.m_UID);

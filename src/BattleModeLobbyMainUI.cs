@@ -213,13 +213,13 @@ public class BattleModeLobbyMainUI : MonoBehaviour
 
                 BattleLobbyDailyRewardSlotUI DailyRewardRank = m_PopUpOkDailyReward.transform.Find("DailyRewardRank").GetComponent<BattleLobbyDailyRewardSlotUI>();
 
-                DailyRewardRank.Initialize(nRankRewardData);
+                DailyRewardRank.Initialize(nRankRewardData, false, false);
                 
                 DailyRewardRank.Control_ChangeTitle(nRank.ToString("N0") + " " + BCommonStringTBL.GetStringG(220228));
 
                 BattleLobbyDailyRewardSlotUI DailyRewardGrade = m_PopUpOkDailyReward.transform.Find("DailyRewardGrade").GetComponent<BattleLobbyDailyRewardSlotUI>();
 
-                DailyRewardGrade.Initialize(nGradeRewardData);
+                DailyRewardGrade.Initialize(nGradeRewardData, false, false);
 
                 DailyRewardGrade.Control_ChangeTitle(string.Format(BCommonStringTBL.GetStringG(1060293), nGradeRewardData.m_Percent));
             }

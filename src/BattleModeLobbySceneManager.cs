@@ -229,7 +229,7 @@ public class BattleModeLobbySceneManager : MonoBehaviourExtend, INetwork
         }
         else m_Network.Request_MyInfo();
 
-        GlobalUIManager.Instance.ShowTopbar(isVisible: true, GLOBALUI_TYPE.TYPE2);
+        GlobalUIManager.Instance.ShowTopbar(show: true, GLOBALUI_TYPE.TYPE2);
 
         GlobalData.BGM_NextTrackPlay();
     }
@@ -1437,7 +1437,7 @@ public class BattleModeLobbySceneManager : MonoBehaviourExtend, INetwork
         bool bHasTicket = false;
         // The refill ticket item is checked first, then the sub item. Either one counts only if
         // its stack holds at least UseCount.
-        ulong TempItemUID = TempTicketData.RefillItemUID;
+        uint TempItemUID = TempTicketData.RefillItemUID;
         InvenData TempInvenData = GlobalData.GetLevelManager().m_MyItemManager.GetInvenData(TempItemUID);
         if (TempInvenData != null)
         {

@@ -449,7 +449,7 @@ public class CardMixEffect : MonoBehaviour
         if (m_EffectType == EFFECT_TYPE.PLAYER)
         {
             // Kinds above 4 get the extra critical effect; coach cards never do.
-            if (m_PlayerCardList[0].m_PlayerCard_BaseInfo.GetKind() > 4)
+            if ((int)m_PlayerCardList[0].m_PlayerCard_BaseInfo.GetKind() > 4)
             {
                 m_CriticalEffect[0].gameObject.SetActive(true);
             }
@@ -479,7 +479,7 @@ public class CardMixEffect : MonoBehaviour
         }        
         if (m_EffectType == EFFECT_TYPE.PLAYER)
         {
-            if (m_PlayerCardList[1].m_PlayerCard_BaseInfo.GetKind() > 4)
+            if ((int)m_PlayerCardList[1].m_PlayerCard_BaseInfo.GetKind() > 4)
             {
                 m_CriticalEffect[1].gameObject.SetActive(true);
             }
@@ -501,7 +501,7 @@ public class CardMixEffect : MonoBehaviour
         }        
         if (m_EffectType == EFFECT_TYPE.PLAYER)
         {
-            if (m_PlayerCardList[2].m_PlayerCard_BaseInfo.GetKind() > 4)
+            if ((int)m_PlayerCardList[2].m_PlayerCard_BaseInfo.GetKind() > 4)
             {
                 m_CriticalEffect[2].gameObject.SetActive(true);
             }
@@ -524,7 +524,7 @@ public class CardMixEffect : MonoBehaviour
         
         if (m_EffectType == EFFECT_TYPE.PLAYER)
         {
-            if (m_PlayerCardList[3].m_PlayerCard_BaseInfo.GetKind() > 4)
+            if ((int)m_PlayerCardList[3].m_PlayerCard_BaseInfo.GetKind() > 4)
             {
                 m_CriticalEffect[3].gameObject.SetActive(true);
             }
@@ -741,10 +741,10 @@ public class CardMixEffect : MonoBehaviour
 
             if (IsRetryCostStar)
             {
-                (GlobalData.GetGameManager() as TeamManagementSceneManager).REQ_TEAMCARD_TRADE(null, ReTryCash);
+                (GlobalData.GetGameManager() as TeamManagementSceneManager).REQ_TEAMCARD_TRADE(null, ReTryCash, 0, 0, 0, 1);
             }
             else{
-                (GlobalData.GetGameManager() as TeamManagementSceneManager).REQ_TEAMCARD_TRADE(null, 0, ReTryCash);
+                (GlobalData.GetGameManager() as TeamManagementSceneManager).REQ_TEAMCARD_TRADE(null, 0, ReTryCash, 0, 0, 1);
             }
 
             // Setting the flag before the server replies lets the next PlayEffect hide the

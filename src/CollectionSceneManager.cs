@@ -128,7 +128,7 @@ public class CollectionSceneManager : MonoBehaviourExtend, INetwork
 
     public override void SceneChangeSetting()
     {
-        GamePopupUI.ClosePopup(true);
+        GamePopupUI.ClosePopup(true, false);
     }
 
     #endregion //! Initilaize

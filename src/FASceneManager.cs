@@ -477,7 +477,7 @@ public class FASceneManager : MonoBehaviourExtend, INetwork
                         }
 
                         // The team UID is cast to byte, so only its low 8 bits are passed.
-                        GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(btPriCount, nNewCardCost, nNewCardID, 0, 0, btGrade, nForPitcher, 0f, btPriPos, nPlayerUID, (byte)nTeamUID, nSubSkillIdx, nTrainingPosition);
+                        GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(btPriCount, nNewCardCost, nNewCardID, 0, 0, btGrade, nForPitcher, 0f, btPriPos, nPlayerUID, (byte)nTeamUID, nSubSkillIdx, nTrainingPosition, 0, 0, 0, 0);
 
                         // Overwritten with the new card ID so the success popup shows the signed
                         // card.
@@ -634,7 +634,7 @@ public class FASceneManager : MonoBehaviourExtend, INetwork
     public override void SceneChangeSetting()
     {
         // Popups left open by the previous scene are closed when this scene is set up.
-        GamePopupUI.ClosePopup(true);
+        GamePopupUI.ClosePopup(true, false);
     }
     public override void Destroy()
     {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 public class FASceneUI : MonoBehaviour
 {
@@ -546,8 +545,8 @@ public class FASceneUI : MonoBehaviour
         uint feet = 0;
         uint inch = 0;
         // Height is stored in inches. Example: 74 gives 6`2".
-        feet = m_FACardListItem[nCardIdx].m_Card.m_PlayerCard_BaseInfo.GetHeight() / 12;
-        inch = m_FACardListItem[nCardIdx].m_Card.m_PlayerCard_BaseInfo.GetHeight() % 12;
+        feet = (uint)m_FACardListItem[nCardIdx].m_Card.m_PlayerCard_BaseInfo.GetHeight() / 12;
+        inch = (uint)m_FACardListItem[nCardIdx].m_Card.m_PlayerCard_BaseInfo.GetHeight() % 12;
         m_PersonVal[5].text = feet + "`" + inch + "\"";
 
         m_PersonVal[6].text = m_FACardListItem[nCardIdx].m_Card.m_PlayerCard_BaseInfo.GetWeight().ToString();

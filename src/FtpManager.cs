@@ -110,8 +110,8 @@ public class FtpManager : MonoBehaviour
 			return false;
 		
         Debug.Log( response.StatusCode.ToString() );
-		// Only TransferComplete (226) counts as success.
-		return response.StatusCode.Equals( FtpStatusCode.TransferComplete );
+		// Only ClosingData (226, transfer complete) counts as success.
+		return response.StatusCode.Equals( FtpStatusCode.ClosingData );
 	}    
     
     

@@ -66,7 +66,7 @@ public class GameOptionSceneManager : MonoBehaviourExtend,INetwork
 	}
 	public override void SceneChangeSetting()
 	{
-		GamePopupUI.ClosePopup(true);
+		GamePopupUI.ClosePopup(true, false);
 	}
 	
 	
@@ -293,7 +293,7 @@ public class GameOptionSceneManager : MonoBehaviourExtend,INetwork
 		// stays.
 		if(true == GamePopupUI.IsOpenPopup())
 		{
-			GamePopupUI.ClosePopup();			// Popup Close
+			GamePopupUI.ClosePopup(false, true);			// Popup Close
 			return false;
 		}
 		

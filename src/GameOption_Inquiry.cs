@@ -106,7 +106,7 @@ public class GameOption_Inquiry : Mono_UI
     // The copied value is the same Hive VID shown in CsLabel, so what the player pastes matches
     // the code on screen.
     UnityToApp.SetClipboardUUID(HiveManager.GetHiveVID());
-    GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, BCommonStringTBL.GetStringG(1019159U), false, (Action) null, (PopupData) null, string.Empty));
+    GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(string.Empty, BCommonStringTBL.GetStringG(1019159U), false, null, null, string.Empty));
   }
 
   public void OnPrivacyPolicy()
@@ -127,10 +127,10 @@ public class GameOption_Inquiry : Mono_UI
     if (HiveManager.IsLoginType(HIVELOGIN_TYPE.LOGIN))
       HiveManager.ShowQuestion("inquiry");
     else
-      GlobalData.GetGameManager<GameOptionSceneManager>().HiveLogin();
+      (GlobalData.GetGameManager() as GameOptionSceneManager).HiveLogin();
   }
 
-  public void OnHiveLogin() => GlobalData.GetGameManager<GameOptionSceneManager>().HiveLogin();
+  public void OnHiveLogin() => (GlobalData.GetGameManager() as GameOptionSceneManager).HiveLogin();
 
   public void OnHiveHome() => HiveManager.ShowQuestion("home");
 
@@ -148,5 +148,5 @@ public class GameOption_Inquiry : Mono_UI
   /// </summary>
   public void PromotionCall() => this.Invoke("SendAccountLink", 3f);
 
-  private void SendAccountLink() => GlobalData.GetGameManager<GameOptionSceneManager>().REQ_GAMEACCOUNT_LINK();
+  private void SendAccountLink() => (GlobalData.GetGameManager() as GameOptionSceneManager).REQ_GAMEACCOUNT_LINK();
 }

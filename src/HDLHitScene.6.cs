@@ -28,7 +28,7 @@ public partial class HDLHitScene : ClassObject
 			{
 				CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_SWING);
 				// 실패
-				this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING);
+				this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING, false);
 			}
 			return;
 		}
@@ -51,8 +51,8 @@ public partial class HDLHitScene : ClassObject
 		{
 			CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_SWING);
 			// 실패
-			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT);
-			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING);
+			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT, false);
+			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING, false);
 			
 			return;
 		}
@@ -71,8 +71,8 @@ public partial class HDLHitScene : ClassObject
 		if( !GameRule.CheckContactBoxExtInside( fBatterContact, v3HitPos, m_SceneUI.GetHitIndicatorPosition()) )
 		{
 			// 실패
-			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT);
-			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING);
+			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT, false);
+			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING, false);
 			return;
 		}
 
@@ -108,7 +108,7 @@ public partial class HDLHitScene : ClassObject
 		// The hit camera starts half a second later, leaving time for the bunt motion.
 		m_HDLSceneManager.Invoke("OnHitActiveCamera", 0.5f);
 		
-		this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_SWING);
+		this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_SWING, false);
 		
 		CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_BUNT);
 		
@@ -127,13 +127,13 @@ public partial class HDLHitScene : ClassObject
 		switch(GlobalData.g_eGameMode)
 		{
 		case eGameMode.MISSION:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case eGameMode.BATTLE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case eGameMode.MANAGER:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 			break;
 		}
 	}
@@ -160,7 +160,7 @@ public partial class HDLHitScene : ClassObject
 			{
 				CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_SWING);
 				// 실패
-				this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING);
+				this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING, false);
 			}
 			return;
 		}
@@ -176,8 +176,8 @@ public partial class HDLHitScene : ClassObject
 		{
 			CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_SWING);
 			// 실패
-			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT);
-			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING);
+			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT, false);
+			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING, false);
 			
 			return;
 		}
@@ -192,8 +192,8 @@ public partial class HDLHitScene : ClassObject
 		if( !GameRule.CheckContactBoxExtInside( fBatterContact, v3HitPos, m_AutoTrackingCurrPos ) )
 		{
 			// 실패
-			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT);
-			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING);
+			if( 2 == m_HDLSceneManager.GetStrikeCount() )	PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_OUT, false);
+			else											PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_HUTSWING, false);
 			return;
 		}
 		
@@ -222,7 +222,7 @@ public partial class HDLHitScene : ClassObject
 		
 		m_HDLSceneManager.Invoke("OnHitActiveCamera", 0.5f);
 		
-		this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_SWING);
+		this.PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_BUNT_SWING, false);
 		
 		CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_BUNT);
 
@@ -233,13 +233,13 @@ public partial class HDLHitScene : ClassObject
 		switch(GlobalData.g_eGameMode)
 		{
 		case eGameMode.MISSION:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case eGameMode.BATTLE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case eGameMode.MANAGER:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		}
 	}
@@ -464,7 +464,7 @@ public partial class HDLHitScene : ClassObject
 			m_HDLSceneManager.Invoke( szHActiveName, fHActiveTime );
 		}
 		
-		PlayHitterMotion(ePlayerMotionType);
+		PlayHitterMotion(ePlayerMotionType, false);
 	}
 	
 	/// <summary>

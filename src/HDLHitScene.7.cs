@@ -54,14 +54,14 @@ public partial class HDLHitScene : ClassObject
                 {
                     // Range(0f, 2f) < 1f splits evenly between the two strikeout motions.
                     if (UnityEngine.Random.Range(0f, 2f) < 1f)
-                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT);
+                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT, false);
                         
                     else
-                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT_2);
+                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT_2, false);
                 }
                 else
                 {
-                    PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1);
+                    PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1, false);
                     CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1;
 
                     // The camera switch is started by method name after 0.8 s. Renaming
@@ -106,9 +106,9 @@ public partial class HDLHitScene : ClassObject
                 if (m_HDLSceneManager.GetStrikeCount() == 2)
                 {
                     if (UnityEngine.Random.Range(0f, 2f) < 1f)
-                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT);
+                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT, false);
                     else
-                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT_2);
+                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT_2, false);
                 }
                 else
                 {
@@ -116,7 +116,7 @@ public partial class HDLHitScene : ClassObject
                     {
                         case BALL_POS.eBP_LEFT:
                             {
-                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1);
+                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1, false);
                                 CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1;
 
                                 m_HDLSceneManager.Invoke("OnActiveBatterCamera", 0.8f);
@@ -125,7 +125,7 @@ public partial class HDLHitScene : ClassObject
 
                         case BALL_POS.eBP_CENTER:
                             {
-                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3);
+                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3, false);
                                 CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3;
 
                                 m_HDLSceneManager.Invoke("OnActiveBatterCamera", 0.8f);
@@ -134,7 +134,7 @@ public partial class HDLHitScene : ClassObject
 
                         case BALL_POS.eBP_RIGHT:
                             {
-                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2);
+                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2, false);
                                 CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2;
 
                                 m_HDLSceneManager.Invoke("OnActiveBatterCamera", 0.8f);
@@ -169,9 +169,9 @@ public partial class HDLHitScene : ClassObject
                 if (m_HDLSceneManager.GetStrikeCount() == 2)
                 {
                     if (UnityEngine.Random.Range(0f, 2f) < 1f)
-                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT);
+                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT, false);
                     else
-                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT_2);
+                        PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_SWING_OUT_2, false);
                 }
                 else
                 {
@@ -179,7 +179,7 @@ public partial class HDLHitScene : ClassObject
                     {
                         case BALL_POS.eBP_LEFT:
                             {
-                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1);
+                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1, false);
                                 CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_1;
 
                                 m_HDLSceneManager.Invoke("OnActiveBatterCamera", 0.8f);
@@ -188,7 +188,7 @@ public partial class HDLHitScene : ClassObject
 
                         case BALL_POS.eBP_CENTER:
                             {
-                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3);
+                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3, false);
                                 CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3;
                                 m_HDLSceneManager.Invoke("OnActiveBatterCamera", 0.8f);
                             }
@@ -196,7 +196,7 @@ public partial class HDLHitScene : ClassObject
 
                         case BALL_POS.eBP_RIGHT:
                             {
-                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2);
+                                PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2, false);
                                 CURRENT_BATTER_MOTION = PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2;
 
                                 m_HDLSceneManager.Invoke("OnActiveBatterCamera", 0.8f);

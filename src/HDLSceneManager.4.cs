@@ -691,7 +691,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		{
 			flag = false;
 		}
-		Singlton<LeagueHandsPlayDataManager>.I.SetHandsPlayRecord(PLAYERCARD_RECORD.OUTS, 1.0, flag, false);
+		Singlton<LeagueHandsPlayDataManager>.I.SetHandsPlayRecord(PLAYERCARD_RECORD.OUTS, 1, flag, false);
 		if (flag)
 		{
 			uint[] array;
@@ -702,7 +702,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			{
 				if (this.m_AIPlayerManager.GetPitcher().GetCardID() == array[i])
 				{
-					Singlton<LeagueHandsPlayDataManager>.I.SetBullpenOuts(1.0);
+					Singlton<LeagueHandsPlayDataManager>.I.SetBullpenOuts(1);
 				}
 			}
 		}

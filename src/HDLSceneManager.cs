@@ -939,7 +939,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		if (m_StrikeCount > 2)
 		{
-			AddOutCount();
+			AddOutCount(true);
 			
 			if (m_OutCount > 2)
 			{
@@ -948,7 +948,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			else
 			{
 				ClearBallCount();
-				StartEndTurn();
+				StartEndTurn(false);
 			}
 		}
 		else
@@ -971,7 +971,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		}
 		else
 		{
-			StartEndTurn();
+			StartEndTurn(false);
 		}
 	}
 

@@ -595,7 +595,7 @@ public class HDLSceneUI : SceneUI
 				backNum.text		= hitScene2.GetBatterBaseInfo().GetBackNo().ToString();
 
 				UILabel playerPos	= m_HomeRunBoard.transform.FindChild( "PlayerPosition" ).GetComponent<UILabel>();
-				playerPos.text		= Utility.GetCardPositionCompactNameEx( hitScene2.GetBatterBaseInfo().GetMainPosition() );
+				playerPos.text		= Utility.GetCardPositionCompactNameEx( (int)hitScene2.GetBatterBaseInfo().GetMainPosition() );
 
 				UISprite grade		= m_HomeRunBoard.transform.FindChild( "PlayerGrade" ).GetComponent<UISprite>();
 				grade.spriteName	= IconConverter.GetKindImage( hitScene2.GetBatterBaseInfo().GetKind(), hitScene2.GetBatterBaseInfo().IsSeCard() );
@@ -707,7 +707,7 @@ public class HDLSceneUI : SceneUI
 				LGbackNum.text			= LGhitScene2.GetBatterBaseInfo().GetBackNo().ToString();
 
 				UILabel LGplayerPos		= m_HomeRunBoard.transform.FindChild( "PlayerPosition" ).GetComponent<UILabel>();
-				LGplayerPos.text		= Utility.GetCardPositionCompactNameEx( LGhitScene2.GetBatterBaseInfo().GetMainPosition() );
+				LGplayerPos.text		= Utility.GetCardPositionCompactNameEx( (int)LGhitScene2.GetBatterBaseInfo().GetMainPosition() );
 				
 				UISprite LGgrade		= m_HomeRunBoard.transform.FindChild( "PlayerGrade" ).GetComponent<UISprite>();
 				LGgrade.spriteName		= IconConverter.GetKindImage( LGhitScene2.GetBatterBaseInfo().GetKind(), LGhitScene2.GetBatterBaseInfo().IsSeCard() );

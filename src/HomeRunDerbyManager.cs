@@ -1214,13 +1214,13 @@ public class HomeRunDerbyManager
         BPlayerCardBaseInfo BaseInfo = new BPlayerCardBaseInfo();
         BaseInfo.initialize(Card.GetCardID());
 
-        float ConTact = GameRule.CalcStat(BaseInfo.GetBatterContactL(), Card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT));
-        ConTact += GameRule.CalcStat(BaseInfo.GetBatterContactR(), Card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_RCONTACT));
+        float ConTact = GameRule.CalcStat(BaseInfo.GetBatterContactL(), Card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX);
+        ConTact += GameRule.CalcStat(BaseInfo.GetBatterContactR(), Card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_RCONTACT), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX);
         // Contact is the average of the left and right contact stats. For example, L 60 and R 70
         // give 65, which picks the 61–70 band.
         ConTact /= 2.0f;
 
-        float Power = GameRule.CalcStat(BaseInfo.GetBatterPower(), Card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER));
+        float Power = GameRule.CalcStat(BaseInfo.GetBatterPower(), Card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX);
 
         float Percent_Short = 0.0f;
         float Percent_Mid = 0.0f;

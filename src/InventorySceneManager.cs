@@ -138,7 +138,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 
     public void REQ_TEAMITEM_EQUIP(byte btCategory,int nInvenUID,byte btEquiped,byte btEquipSlot)
     {
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.R_TEAMITEM_EQUIP );
 		NETMANAGER.Write.Serialize( btCategory );
@@ -150,7 +150,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 
     public void REQ_RANDOMBOX_OPEN( byte btCategory, int nInvenUID, ushort usCount )
     {
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.R_RANDOMBOX_OPEN );
 		NETMANAGER.Write.Serialize( btCategory );
@@ -659,7 +659,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 	/// </summary>
 	void _REQ_TEAM_DELETE()
 	{
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.R_GAMEACCOUNT_TEAM_DELETE );
 		NETMANAGER.Write.Serialize( (int)m_uiUsingItemUniqueID );
@@ -671,7 +671,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 	/// </summary>
 	void _REQ_LEAGUE_CANCEL()
 	{
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.R_LEAGUE_END_CANCEL );
 		NETMANAGER.Write.SerializeEnd();
@@ -684,7 +684,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 	/// <param name="go">Go.</param>
 	void OnInitTeam( GameObject go )
 	{
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 
 		// OnInitTeam opens the loading UI before this check. When no item is set, no request is
 		// sent, so no reply will arrive to close it.
@@ -845,7 +845,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 	/// </summary>
 	public void REQ_TEAMITEM_DELETE(byte btCategory, int nInvenUID)
 	{
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.R_TEAMITEM_DELETE );
 		NETMANAGER.Write.Serialize( btCategory );
@@ -871,7 +871,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 
 	public void R_TEAMITEM_USEITEM(int nItemUniqueID)
 	{
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_TEAMITEM_USEITEM);
 		NETMANAGER.Write.Serialize(nItemUniqueID);	

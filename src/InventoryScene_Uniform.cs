@@ -155,7 +155,7 @@ public class InventoryScene_Uniform : MonoBehaviour
 			else
 			{
 				m_UniformAbility[i].gameObject.SetActive(true);
-				m_UniformAbility[i].text = BItemTBL.GetItemStatString((byte)itemInfo.arrStat[i].StatCategory);
+				m_UniformAbility[i].text = BItemTBL.GetItemStatString(itemInfo.arrStat[i].StatCategory);
 				m_UniformAbilityValue[i].text =  itemInfo.arrStat[i].StatValue.ToString() + "%";
 			}
 		}

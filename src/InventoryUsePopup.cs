@@ -214,10 +214,10 @@ public class InventoryUsePopup : MonoBehaviour
 			return;
 		}
 		
-		int _max = m_CuritemInfo.MaxGrade;
+		int _max = (int)m_CuritemInfo.MaxGrade;
 		// Star index is zero-based, so MinGrade is shifted by one and clamped at 0; MaxGrade must
 		// not exceed m_Grade.Length.
-		int _min = m_CuritemInfo.MinGrade - 1;
+		int _min = (int)m_CuritemInfo.MinGrade - 1;
 		if(_min < 0)
 		{
 			_min = 0;

@@ -120,7 +120,7 @@ public class ItemInvenListItem : UIDragScrollView
 			{
 				if(m_itemInfo.arrStat[i].StatValue != -1)
 				{
-					m_UniformTitle[i].text = BItemTBL.GetItemStatString((byte)m_itemInfo.arrStat[i].StatCategory);
+					m_UniformTitle[i].text = BItemTBL.GetItemStatString(m_itemInfo.arrStat[i].StatCategory);
 					m_UniformValue[i].text =  m_itemInfo.arrStat[i].StatValue.ToString() + "%";
 				}
 				else

@@ -257,7 +257,7 @@ public class LeagueMainLineupPopup : Mono_UI
         // check, so the notice appears even with nothing selected.
         if (LeagueManager.LeagueInfo.IsLeagueMatchPlaying())
         {
-            GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220314), bDimmed: false));
+            GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220314), false));
             return;
         }
 
@@ -272,14 +272,14 @@ public class LeagueMainLineupPopup : Mono_UI
             // A single wounded card cancels the whole batch.
             if (info.IsWound())
             {
-                GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567) , BCommonStringTBL.GetStringG(7000752), bDimmed: false));
+                GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567) , BCommonStringTBL.GetStringG(7000752), false));
                 return;
             }
             // Condition 4 is treated as the top condition, and a selection that includes such a
             // card is refused.
             if (card.GetCondition() == 4)     // 선수 컨디션이 좋음일때는 사용 못함
             {
-                GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220464), bDimmed: false));
+                GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220464), false));
                 return;
             }
         }
@@ -324,7 +324,7 @@ public class LeagueMainLineupPopup : Mono_UI
 
         if (LeagueManager.LeagueInfo.IsLeagueMatchPlaying())
         {
-            GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220314), bDimmed: false));
+            GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220314), false));
             return;
         }
         
@@ -335,7 +335,7 @@ public class LeagueMainLineupPopup : Mono_UI
             // A stamina rate of 1.0 or more means full, and any full card cancels the whole batch.
             if(card.GetLeagueStaminaRate() >= 1.0f)             // 스태미나 가득차 있을때는 사용 못함
             {
-                GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220463), bDimmed: false));
+                GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(220463), false));
                 return;
             }
         }

@@ -685,7 +685,7 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
     }
     public override void SceneChangeSetting()
     {
-        GamePopupUI.ClosePopup(true);
+        GamePopupUI.ClosePopup(true, false);
     }
     public override bool OnProgressButton()
     {

@@ -64,7 +64,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 		if (ai.m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID == 0)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(Singlton<LeagueManager>.I.m_NetMessage.NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927u, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927u, GameScene.SinglePlayMenuScene, null);
 		}
 			   
 
@@ -264,7 +264,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 		
 		if (LeagueManager.LeagueInfo.IsAllStarGame())
 		{
-			Singlton<LeagueManager>.I.m_NetMessage._REQ_GAME_END();		
+			Singlton<LeagueManager>.I.m_NetMessage._REQ_GAME_END(0);		
 		}
 		else
 		{
@@ -319,8 +319,8 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 			}
 
 			// 정규시즌이 아니면 홈 앤 어웨이 둘중하나.
-			if (LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision((TEAM_CODE)match.m_homeTeam) ||
-					LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision((TEAM_CODE)match.m_awayTeam))
+			if (LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision(match.m_homeTeam) ||
+					LeagueManager.LeagueInfo.GetLeagueDivision() == Utility.GetDivision(match.m_awayTeam))
 			{
 				AddOtherMatchResult(match.m_homeTeam, match.m_awayTeam, match.m_homeTeamScore, match.m_awayTeamScore, match.m_winPitcher, match.m_losePitcher);
 			}

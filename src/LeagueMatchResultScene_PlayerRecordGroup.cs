@@ -342,28 +342,28 @@ public class LeagueMatchResultScene_PlayerRecordGroup : MonoBehaviour
 	void SetPlayerListTitleText()
 	{
 		//타자
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Rank" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009060_BATTINGORDER );
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Position" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009061_POSITIONORDER );
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Name" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009062_PLAYERORDER );
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record1" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009063_ATBATORDER );//ATBAT
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record2" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009064_HITORDER );//HIT
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record3" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009065_RUNORDER );//RUN
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record4" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009066_RBIORDER );//RBI
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record5" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009067_HRORDER );//HR
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record6" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009068_STOLENBASEORDER );//STOLEN BASE
-		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record7" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1015044_EXP );
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Rank" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009060_BATTINGORDER );
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Position" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009061_POSITIONORDER );
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Name" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009062_PLAYERORDER );
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record1" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009063_ATBATORDER );//ATBAT
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record2" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009064_HITORDER );//HIT
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record3" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009065_RUNORDER );//RUN
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record4" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009066_RBIORDER );//RBI
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record5" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009067_HRORDER );//HR
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record6" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009068_STOLENBASEORDER );//STOLEN BASE
+		m_BatterListGroup.transform.FindChild( "PlayerRecordTitle_Record7" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1015044_EXP );
 				
 		//투수
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Rank" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009060_BATTINGORDER );
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Position" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009061_POSITIONORDER );
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Name" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009062_PLAYERORDER );
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record1" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009069_INNING );//INNING
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record2" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009070_LOSERUNORDER );//실점
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record3" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009071_STRIKEOUTORDER );//K(SO)
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record4" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009072_FOURBASEORDER );//4구
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record5" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009073_HITORDER );//피안타
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record6" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1009074_HRORDER );//HR
-		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record7" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( BCommonStringType.BCOMMON_1015044_EXP );
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Rank" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009060_BATTINGORDER );
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Position" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009061_POSITIONORDER );
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Name" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009062_PLAYERORDER );
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record1" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009069_INNING );//INNING
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record2" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009070_LOSERUNORDER );//실점
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record3" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009071_STRIKEOUTORDER );//K(SO)
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record4" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009072_FOURBASEORDER );//4구
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record5" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009073_HITORDER );//피안타
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record6" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1009074_HRORDER );//HR
+		m_PitcherListGroup.transform.FindChild( "PlayerRecordTitle_Record7" ).GetComponent<UILabel>().text = BCommonStringTBL.GetStringG( (uint)BCommonStringType.BCOMMON_1015044_EXP );
 	}
 	
 	/// <summary>

@@ -475,7 +475,7 @@ public class LeagueNetMessage : NetMessage
 		{
 			GameUI.ActiveLoadingUI(false);
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -591,7 +591,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -773,7 +773,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -925,25 +925,25 @@ public class LeagueNetMessage : NetMessage
 		else if (bReturn == 1)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 		else if (bReturn == 2)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 		else if (bReturn == 3)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 	}
@@ -1046,7 +1046,7 @@ public class LeagueNetMessage : NetMessage
 		{
 			Debug.LogError("A_LEAGUE_POSTSEASON_ADVANCE failed return =  :" + bReturn);
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -1444,7 +1444,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 
 	}
@@ -1476,7 +1476,7 @@ public class LeagueNetMessage : NetMessage
 		else if (bReturn != 3)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 
 		}
 	}
@@ -1520,7 +1520,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 

@@ -50,7 +50,7 @@ public class LeagueResultSceneManager : MonoBehaviourExtend, INetwork
     
     public override void SceneChangeSetting()
     {
-        GamePopupUI.ClosePopup();
+        GamePopupUI.ClosePopup(true, false);
     }
 
     public override void Destroy()

@@ -464,7 +464,7 @@ public class LeagueWeekRecordRankSceneManager : MonoBehaviourExtend, INetwork
 
     public override void SceneChangeSetting()
     {
-        GamePopupUI.ClosePopup(true);
+        GamePopupUI.ClosePopup(true, false);
     }
 
     public override void Destroy()

@@ -249,7 +249,7 @@ public class MailBoxNetwork
 			{
 				Singlton<CollectionInfomationManager>.I.SetNewCard(nPlayerCSVID);
 			}
-			GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(nPos, nRank, nPlayerCSVID, 0, 0, nTeamID, nPassive, 0f, nSPID, nOriginTeamUID, (byte)nTeamUID, array, array2);
+			GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(nPos, nRank, nPlayerCSVID, 0, 0, nTeamID, nPassive, 0f, nSPID, nOriginTeamUID, (byte)nTeamUID, array, array2, 0, 0, 0, 0);
 			m_SceneManager.Control_MailReceiveEnd(true);
 		}
 		else if (num == 1)
@@ -477,7 +477,7 @@ public class MailBoxNetwork
 				{
 					Singlton<CollectionInfomationManager>.I.SetNewCard(num8);
 				}
-				GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(nPos, nRank, num8, 0, 0, nTeamID, nPassive, 0f, nSPID, nOriginTeamUID, (byte)nTeamUID, array, array2);
+				GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(nPos, nRank, num8, 0, 0, nTeamID, nPassive, 0f, nSPID, nOriginTeamUID, (byte)nTeamUID, array, array2, 0, 0, 0, 0);
 			}
 			num2 = m_SceneManager.m_NetManager.Read.ReadByte();
 			for (int l = 0; l < num2; l++)
@@ -730,7 +730,7 @@ public class MailBoxNetwork
 					{
 						list2.Add(num3);
 					}
-					PlayerCard playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(nPos, nRank, num3, 0, 0, nTeamID, nPassive, 0f, nSPID, bPlayerCard.m_PlayerUID, GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID, array, array2);
+					PlayerCard playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.CreateCard(nPos, nRank, num3, 0, 0, nTeamID, nPassive, 0f, nSPID, bPlayerCard.m_PlayerUID, GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID, array, array2, 0, 0, 0, 0);
 					if (playerCard != null)
 					{
 						list.Add(playerCard);

@@ -86,7 +86,7 @@ public class MatchDayLineUp : MonoBehaviour
         
         for (int i = 0; i < 11; i++)
         {
-            GameObject Newobj = UnityEngine.Instantiate(PlayerCardDisplayResource)as GameObject;
+            GameObject Newobj = UnityEngine.Object.Instantiate(PlayerCardDisplayResource)as GameObject;
             Newobj.GetComponent<PlayerCardDisPlay_s>().Initialize();
             m_PitcherListCard.Add(Newobj.GetComponent<PlayerCardDisPlay_s>());
         }
@@ -97,7 +97,7 @@ public class MatchDayLineUp : MonoBehaviour
         }
         for (int i = 0; i < 15; i++)
         {
-            GameObject Newobj = UnityEngine.Instantiate(PlayerCardDisplayResource)as GameObject;
+            GameObject Newobj = UnityEngine.Object.Instantiate(PlayerCardDisplayResource)as GameObject;
             Newobj.GetComponent<PlayerCardDisPlay_s>().Initialize();
             m_BatterListCard.Add(Newobj.GetComponent<PlayerCardDisPlay_s>());
         }

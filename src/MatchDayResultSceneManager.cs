@@ -43,7 +43,7 @@ public class MatchDayResultSceneManager : MonoBehaviourExtend, INetwork
 
     public override void SceneChangeSetting()
     {
-        GamePopupUI.ClosePopup(true);
+        GamePopupUI.ClosePopup(true, false);
     }
 
     void Initialize()

@@ -37,8 +37,7 @@ public class MissionNetwork
 			                   m_Manager.Key_Error,
 			                   null );
 		
-		// The returned ID is not used further.
-		uint t_ResultID = GamePopupUI.OpenPopup_Ok( t_Info );
+		GamePopupUI.OpenPopup_Ok( t_Info );
 	}
 
 	//=====================================================
@@ -190,7 +189,7 @@ public class MissionNetwork
 				                  false,
 				                  m_Manager.Key_DailyMissionRefresh,
 				                  null );
-			uint t_ResultID = GamePopupUI.OpenPopup_Ok( t_Info );
+			GamePopupUI.OpenPopup_Ok( t_Info );
 		}	
 		else
 		{

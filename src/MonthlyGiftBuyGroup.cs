@@ -182,6 +182,6 @@ public class MonthlyGiftBuyGroup : MonoBehaviour
                 return;
         }
 
-        GlobalUIManager.Instance._REQ_PAY_START((int)charge.m_UID);
+        GlobalUIManager.Instance._REQ_PAY_START((int)charge.m_UID, 0);
     }
 }

@@ -733,7 +733,7 @@ public class MyTeamPlayerCardManager
 
             m_EquipBatterCardList[BatterHalf] = new PlayerCard();
             m_EquipBatterCardList[BatterHalf].Clear();
-            m_EquipBatterCardList[BatterHalf].Init(uniqueID, team.m_NDHStartingBatterLineUp[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, slotIndex, BatterHalf, (int)team.m_NDHBatterPosition[batterSlotIndex], playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), (int)team.m_NDHBatterPosition[batterSlotIndex]);
+            m_EquipBatterCardList[BatterHalf].Init(uniqueID, team.m_NDHStartingBatterLineUp[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, slotIndex, BatterHalf, (int)team.m_NDHBatterPosition[batterSlotIndex], playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), (int)team.m_NDHBatterPosition[batterSlotIndex], 0);
             BatterHalf++;
             uniqueID++;
         }
@@ -760,7 +760,7 @@ public class MyTeamPlayerCardManager
             if (team.m_NDHSubBatter[batterSlotIndex] > 0)
             {
                 playerInfo.initialize(team.m_NDHSubBatter[batterSlotIndex]);
-                m_EquipBatterCardList[BatterHalf].Init(uniqueID, team.m_NDHSubBatter[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, slotIndex, BatterHalf, batterPosition, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), (int)team.m_NDHBatterPosition[batterSlotIndex]);
+                m_EquipBatterCardList[BatterHalf].Init(uniqueID, team.m_NDHSubBatter[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, slotIndex, BatterHalf, batterPosition, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), (int)team.m_NDHBatterPosition[batterSlotIndex], 0);
             }
             BatterHalf++;
             uniqueID++;
@@ -806,7 +806,7 @@ public class MyTeamPlayerCardManager
 
             m_EquipPitcherCardList[pitcherHalf] = new PlayerCard();
             m_EquipPitcherCardList[pitcherHalf].Clear();
-            m_EquipPitcherCardList[pitcherHalf].Init(uniqueID, team.m_StartingPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, pitcherHalf, pitcherHalf, pitcherPosition, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), -1);
+            m_EquipPitcherCardList[pitcherHalf].Init(uniqueID, team.m_StartingPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, pitcherHalf, pitcherHalf, pitcherPosition, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), -1, 0);
             pitcherHalf++;
             uniqueID++;
         }
@@ -820,7 +820,7 @@ public class MyTeamPlayerCardManager
             if (team.m_SubPitcher[pitcherSlotIndex] > 0)
             {
                 playerInfo.initialize(team.m_SubPitcher[pitcherSlotIndex]);
-                m_EquipPitcherCardList[pitcherHalf].Init(uniqueID, team.m_SubPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, pitcherHalf, pitcherHalf, 101, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), -1);
+                m_EquipPitcherCardList[pitcherHalf].Init(uniqueID, team.m_SubPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, pitcherHalf, pitcherHalf, 101, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), -1, 0);
             }
             pitcherHalf++;
             uniqueID++;
@@ -2262,7 +2262,7 @@ public class MyTeamPlayerCardManager
 			m_EquipBatterCardList[valueIndex].Clear();
 			m_EquipBatterCardList[valueIndex].Init(uniqueID, team.m_StartingBatterLineUp[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER,
 													chipSlotIndex, position, (int)team.m_BatterPosition[batterSlotIndex], playerInfo.GetRandomCondition(),
-													playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), (int)team.m_NDHBatterPosition[batterSlotIndex]);
+													playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), (int)team.m_NDHBatterPosition[batterSlotIndex], 0);
 
 			++valueIndex;
 			++uniqueID;
@@ -2292,7 +2292,7 @@ public class MyTeamPlayerCardManager
                 m_EquipBatterCardList[valueIndex] = new PlayerCard();
                 m_EquipBatterCardList[valueIndex].Clear();
                 
-                m_EquipBatterCardList[valueIndex].Init(uniqueID, team.m_StartingPitcher[0], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, chipSlotIndex, position, 1, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 1);
+                m_EquipBatterCardList[valueIndex].Init(uniqueID, team.m_StartingPitcher[0], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, chipSlotIndex, position, 1, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 1, 0);
                 ++valueIndex;
                 ++uniqueID;
             }
@@ -2303,7 +2303,7 @@ public class MyTeamPlayerCardManager
 
                 m_EquipBatterCardList[valueIndex] = new PlayerCard();
                 m_EquipBatterCardList[valueIndex].Clear();
-				m_EquipBatterCardList[valueIndex].Init(uniqueID, team.m_SubBatter[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, chipSlotIndex, position, 100, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 100);
+				m_EquipBatterCardList[valueIndex].Init(uniqueID, team.m_SubBatter[batterSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, chipSlotIndex, position, 100, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 100, 0);
 				++valueIndex;
 				++uniqueID;
 
@@ -2325,7 +2325,7 @@ public class MyTeamPlayerCardManager
 
             m_EquipPitcherCardList[valueIndex] = new PlayerCard();
             m_EquipPitcherCardList[valueIndex].Clear();
-            m_EquipPitcherCardList[valueIndex].Init(uniqueID, team.m_StartingPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, chipSlotIndex, position, 1, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 1);
+            m_EquipPitcherCardList[valueIndex].Init(uniqueID, team.m_StartingPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, chipSlotIndex, position, 1, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 1, 0);
             ++valueIndex;
             ++uniqueID;
             // Only the first starting pitcher keeps value 8. All other pitchers get 0.
@@ -2344,7 +2344,7 @@ public class MyTeamPlayerCardManager
 
             m_EquipPitcherCardList[valueIndex] = new PlayerCard();
             m_EquipPitcherCardList[valueIndex].Clear();
-            m_EquipPitcherCardList[valueIndex].Init(uniqueID, team.m_SubPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, chipSlotIndex, position, 101, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 101);
+            m_EquipPitcherCardList[valueIndex].Init(uniqueID, team.m_SubPitcher[pitcherSlotIndex], playerInfo.GetPlayerID(), m_MyTeamID, (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, chipSlotIndex, position, 101, playerInfo.GetRandomCondition(), playerInfo.GetCommonStrength(), playerInfo.GetMaxExp(), playerInfo.GetDuplicateID(), 101, 0);
             ++valueIndex;
             ++uniqueID;
             position = 0;

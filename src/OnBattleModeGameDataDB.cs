@@ -754,7 +754,7 @@ public class OnBattleModeGameDataDB : SQLInterface
 					}
 					else
 					{
-						aiTeam.m_Pitcher.GetPlayerCardInfo().SetPitcherSlot(aiTeam.m_Pitcher.m_ReliefSlot.ConvertSubPitcherPosition());
+						aiTeam.m_Pitcher.GetPlayerCardInfo().SetPitcherSlot(Utility.ConvertSubPitcherPosition(aiTeam.m_Pitcher.m_ReliefSlot));
 					}
 					
 					int[] nAddStatus = new int[5];
@@ -837,7 +837,7 @@ public class OnBattleModeGameDataDB : SQLInterface
 						// on the next line.
 						aiTeam.m_PitcherSub[k].m_ReliefSlot = (BPLAYER_RP_SLOT)System.Int32.Parse(sr.ReadString());	
 						aiTeam.m_PitcherSub[k].m_HoldConditionOutCount = System.Int32.Parse(sr.ReadString());	
-						aiTeam.m_PitcherSub[k].GetPlayerCardInfo().SetPitcherSlot(aiTeam.m_PitcherSub[k].m_ReliefSlot.ConvertSubPitcherPosition());
+						aiTeam.m_PitcherSub[k].GetPlayerCardInfo().SetPitcherSlot(Utility.ConvertSubPitcherPosition(aiTeam.m_PitcherSub[k].m_ReliefSlot));
 						int[] arrAddStatus = new int[5];
 						for(int l = 0; l < 5; ++l)
 						{

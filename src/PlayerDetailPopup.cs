@@ -220,7 +220,7 @@ public class PlayerDetailPopup : Mono_UI
 			m_Exp.value = m_PlayerCard.GetCurrentExpRate();
 			m_DefaultInfomationGroup.GetComponent<UIPosition>().SetChangePosition(1);
 			m_infoGroup.gameObject.GetComponent<UIPosition>().SetChangePosition(1);
-			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission(eMissionValue.IS_LOOK_PLAYERCARD_DETAIL);
+			GlobalData.GetLevelManager().m_MissionManager.Control_SuccessMission(eMissionValue.IS_LOOK_PLAYERCARD_DETAIL, 1);
 			BPlayerCardBaseInfo value;
 			if (m_DisplayList.TryGetValue((PLAYERBOOKCARD_KIND)_card.GetKind(), out value))
 			{

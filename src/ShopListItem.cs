@@ -448,7 +448,7 @@ public class ShopListItem : MonoBehaviour
 			// each grade from 1 to 6 inside [MinGrade, MaxGrade]. Example: Min 2 and Max 4 light
 			// S, G and P. Marks are only switched on, never off, so their starting state comes
 			// from the prefab.
-			if( m_ItemInfo.InvenCheckType < 3 )
+			if( (int)m_ItemInfo.InvenCheckType < 3 )
 			{
 				if( m_ItemInfo.MinGrade <= 1 && 1 <= m_ItemInfo.MaxGrade )
 				{

@@ -1651,7 +1651,7 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 
 	public override void SceneChangeSetting() {
 		//	팝업이 떠 있을 경우 팝업을 때줌.
-		GamePopupUI.ClosePopup( true );
+		GamePopupUI.ClosePopup(true, false);
 	}
 
 	public override void Destroy() {

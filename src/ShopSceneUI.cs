@@ -968,7 +968,7 @@ public class ShopSceneUI : MonoBehaviour
 			m_InfoGroup.transform.Find("GradeLabel").GetComponent<UILabel>().text				= string.Empty;
 			m_InfoGroup.transform.Find("Grade").gameObject.SetActive(false);
 		}
-		else if(nItem.InvenCheckType < 3)
+		else if((int)nItem.InvenCheckType < 3)
 		{
 			m_InfoGroup.transform.Find("GradeLabel").GetComponent<UILabel>().text				= BCommonStringTBL.GetStringG(1060448);
 			m_InfoGroup.transform.Find("Grade").gameObject.SetActive(true);

@@ -115,7 +115,7 @@ public class SinglePlayMenuSceneUI : SceneUI
         m_MainMenu = GameObject.Find("MainMenuPanel");
 
         BEventUITBL _BEventUITBL = GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_EVENTUI_TBL) as BEventUITBL;
-        EventUIInfo _EventUIInfo = _BEventUITBL.GetEventUIInfo((uint)EVENTUI_DATA.PLAYBALL);         
+        EventUIInfo _EventUIInfo = _BEventUITBL.GetEventUIInfo((int)EVENTUI_DATA.PLAYBALL);         
 
         //play ball event icon
         m_PlayBallEvent = GameObject.Find("PlayBallEvent");

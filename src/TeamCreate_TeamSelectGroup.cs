@@ -71,7 +71,7 @@ public class TeamCreate_TeamSelectGroup : MonoBehaviour {
         {
             m_TeamName.value = sName;
             UILabel lb = m_TeamName.transform.Find("Label").GetComponent<UILabel>();
-            FontChangeManger.Instance.FontChange(lb);
+            FontChangeManger.Instance.FontChange(lb, true);
         }
 
 
@@ -125,7 +125,7 @@ public class TeamCreate_TeamSelectGroup : MonoBehaviour {
     public void OnSubmit()
     {
         UILabel lb = m_TeamName.transform.Find("Label").GetComponent<UILabel>();
-        FontChangeManger.Instance.FontChange(lb);
+        FontChangeManger.Instance.FontChange(lb, true);
     }
 
     public void SetNickNameExplain(string strExplain, Color TextColor)

@@ -123,7 +123,7 @@ public class TeamManagementLineUpUI
 		}
 		m_TeamDeck.OnEnter();
 		m_LineUpGroup.SetActive(value: false);
-		m_Parent.SetTopPanel(TOP_PANEL.TYPE_NONE, setting: false);
+		m_Parent.SetTopPanel(TOP_PANEL.TYPE_NONE, false);
 		m_TeamDeckBtn.SetActive(value: false);
 		m_Parent.SettingTeamPoint(TEAMPOINTTYPE.NONE);
 	}
@@ -136,7 +136,7 @@ public class TeamManagementLineUpUI
 		}
 		ShowLineUpPitcher();
 		m_LineUpGroup.SetActive(value: true);
-		m_Parent.SetTopPanel(TOP_PANEL.TYPE1, setting: false);
+		m_Parent.SetTopPanel(TOP_PANEL.TYPE1, false);
 		m_TeamDeckBtn.SetActive(value: true);
 		m_Parent.SettingTeamPoint(TEAMPOINTTYPE.POSITION);
 	}
@@ -149,7 +149,7 @@ public class TeamManagementLineUpUI
 		}
 		m_ManagerPage.OnEnter();
 		m_LineUpGroup.SetActive(value: false);
-		m_Parent.SetTopPanel(TOP_PANEL.TYPE_NONE, setting: false);
+		m_Parent.SetTopPanel(TOP_PANEL.TYPE_NONE, false);
 		m_TeamDeckBtn.SetActive(value: false);
 		m_Parent.SettingTeamPoint(TEAMPOINTTYPE.NONE);
 	}
@@ -168,7 +168,7 @@ public class TeamManagementLineUpUI
 		settingStaffCard();
 		m_CardDisplayMgr.RefreshLineUpPitcher(m_PitcherPos);
 		m_LineUpGroup.SetActive(value: true);
-		m_Parent.SetTopPanel(TOP_PANEL.TYPE1, setting: false);
+		m_Parent.SetTopPanel(TOP_PANEL.TYPE1, false);
 		m_TeamDeckBtn.SetActive(value: true);
 		m_Parent.SettingTeamPoint(TEAMPOINTTYPE.POSITION);
 	}
@@ -279,11 +279,11 @@ public class TeamManagementLineUpUI
 			stringG += BCommonStringTBL.GetStringG(7000831u);
 			stringG += "\n";
 			stringG += BCommonStringTBL.GetStringG(1015133u);
-			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(BCommonStringTBL.GetStringG(220567u), stringG, bBackBtn: false, onLineupOptimizer));
+			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(BCommonStringTBL.GetStringG(220567u), stringG, false, onLineupOptimizer));
 		}
 		else
 		{
-			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(1015133u), bBackBtn: false, onLineupOptimizer));
+			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(1015133u), false, onLineupOptimizer));
 		}
 	}
 
@@ -378,7 +378,7 @@ public class TeamManagementLineUpUI
 		// less.
 		if (SelectCard1.m_card.m_PlayerCard.GetUniqueID() == SelectCard2.m_card.m_PlayerCard.GetUniqueID() || SelectCard1.m_card.m_PlayerCard.GetUniqueID() <= 0 || SelectCard2.m_card.m_PlayerCard.GetUniqueID() <= 0)
 		{
-			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(7000769u), bBackBtn: false, null));
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(7000769u), false, null));
 			return;
 		}
 		if (m_Parent.IsPitcherBtn())
@@ -557,7 +557,7 @@ public class TeamManagementLineUpUI
 	{
 		if (LeagueManager.LeagueInfo.IsLeagueMatchPlaying())
 		{
-			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220314u), bBackBtn: false, null));
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220314u), false, null));
 			return;
 		}
 		PlayerCard playerCard = null;
@@ -577,12 +577,12 @@ public class TeamManagementLineUpUI
 		bPlayerCardBaseInfo.initialize(playerCard.GetCardID());
 		if (bPlayerCardBaseInfo.IsWound())
 		{
-			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(7000752u), bBackBtn: false, null));
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(7000752u), false, null));
 			return;
 		}
 		if (playerCard.GetCondition() == 4)
 		{
-			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220464u), bBackBtn: false, null));
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220464u), false, null));
 			return;
 		}
 		uint outUseFree = 0u;
@@ -597,7 +597,7 @@ public class TeamManagementLineUpUI
 		}
 		else
 		{
-			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(string.Empty, BCommonStringTBL.GetStringG(220221u), bBackBtn: false, OnConditionOk));
+			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(string.Empty, BCommonStringTBL.GetStringG(220221u), false, OnConditionOk));
 		}
 	}
 
@@ -649,7 +649,7 @@ public class TeamManagementLineUpUI
 	{
 		if (LeagueManager.LeagueInfo.IsLeagueMatchPlaying())
 		{
-			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220314u), bBackBtn: false, null));
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220314u), false, null));
 			return;
 		}
 		PlayerCard playerCard = null;
@@ -668,7 +668,7 @@ public class TeamManagementLineUpUI
 		// A league stamina rate of 1 or more is refused before any item is checked.
 		if (playerCard.GetLeagueStaminaRate() >= 1f)
 		{
-			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220463u), bBackBtn: false, null));
+			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(220463u), false, null));
 			return;
 		}
 		uint outUseFree = 0u;
@@ -681,7 +681,7 @@ public class TeamManagementLineUpUI
 		}
 		else
 		{
-			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(string.Empty, BCommonStringTBL.GetStringG(220222u), bBackBtn: false, OnStaminaOk));
+			GamePopupUI.OpenPopup_OkCancel(new CPopupInfo_OkCancel(string.Empty, BCommonStringTBL.GetStringG(220222u), false, OnStaminaOk));
 		}
 	}
 

@@ -172,7 +172,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 
     public override void SceneChangeSetting()
     {
-        GamePopupUI.ClosePopup(true);
+        GamePopupUI.ClosePopup(true, false);
     }
 
     /// <summary>

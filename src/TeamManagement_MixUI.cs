@@ -646,7 +646,7 @@ public class TeamManagement_MixUI : MonoBehaviour
 		GlobalData.GetLevelManager().m_GameDataStorage.m_TradeData.m_nTradeValue = nKindCost;
 
 		(GlobalData.GetGameManager() as TeamManagementSceneManager).REQ_TEAMCARD_TRADE(m_MixPlayerCardList, m_OptionPopUp.cashcost,
-            CurMixmoney + m_OptionPopUp.pointcost, m_OptionPopUp.league, m_OptionPopUp.region);
+            CurMixmoney + m_OptionPopUp.pointcost, m_OptionPopUp.league, m_OptionPopUp.region, 0);
 	}
 
 	/// <summary>
@@ -949,7 +949,7 @@ public class TeamManagement_MixUI : MonoBehaviour
 
 		GlobalData.GetLevelManager().m_GameDataStorage.m_CoachTradeData.m_nTradeValue = (int)CoachOptionPopup.GetType();
 
-		(GlobalData.GetGameManager() as TeamManagementSceneManager).R_TEAMITEM_MIX(m_MixCoachCardList, CurMixmoney, CoachOptionPopup.SelectCostValue, (int)CoachOptionPopup.GetType());
+		(GlobalData.GetGameManager() as TeamManagementSceneManager).R_TEAMITEM_MIX(m_MixCoachCardList, CurMixmoney, CoachOptionPopup.SelectCostValue, (int)CoachOptionPopup.GetType(), false);
 	}
 
 	/// <summary>

@@ -67,7 +67,7 @@ public class TeamManagement_UpgradeUI : MonoBehaviour
 		m_UpgradeSelectGroup = GameObject.Find("UpgradeSelectCard2").GetComponent<TweenPosition>();
 		m_matEvent = GameObject.Find("EventGroup1").gameObject;
 		m_upperEvent = GameObject.Find("EventGroup2").gameObject;
-		m_UpgradeCardL.SetActive(_bActive: false);
+		m_UpgradeCardL.SetActive(false);
 		// Runs before any card is chosen, which is only safe because the false branch never reads
 		// m_UpgradeCard.
 		SelectUpgradeCard(_isSelect: false);
@@ -364,35 +364,35 @@ public class TeamManagement_UpgradeUI : MonoBehaviour
 			// keeps the selection; in MAIN the selection is always cleared.
 			if (m_eState == TEAMMGR_UPGRADEUI.UPGRADE)
 			{
-				m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_PITCHER, TEAMMGR_INVEN_CHECK.UPGRADE_MAT, _bSetSortOrder: true, m_UpgradeCardL.m_PlayerCard_BaseInfo.GetKind(), INVEN_SORT_POSITION.DEFAULT, _bRefreshScroll: true);
+				m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_PITCHER, TEAMMGR_INVEN_CHECK.UPGRADE_MAT, true, m_UpgradeCardL.m_PlayerCard_BaseInfo.GetKind(), INVEN_SORT_POSITION.DEFAULT, true);
 				CheckUpgradeCard();
 				m_UpgradeSubScene.CheckUpgradeMatCard();
 			}
 			else if (m_InvenPanel._isLineUp)
 			{
-				m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_LINEUP_PITCHER, TEAMMGR_INVEN_CHECK.UPGRADE, _bSetSortOrder: false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, _bRefreshScroll: true);
+				m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_LINEUP_PITCHER, TEAMMGR_INVEN_CHECK.UPGRADE, false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, true);
 				CanCelEnchantCard();
 			}
 			else
 			{
-				m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_PITCHER, TEAMMGR_INVEN_CHECK.UPGRADE, _bSetSortOrder: false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, _bRefreshScroll: true);
+				m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_PITCHER, TEAMMGR_INVEN_CHECK.UPGRADE, false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, true);
 				CanCelEnchantCard();
 			}
 		}
 		else if (m_eState == TEAMMGR_UPGRADEUI.UPGRADE)
 		{
-			m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_BATTER, TEAMMGR_INVEN_CHECK.UPGRADE_MAT, _bSetSortOrder: true, m_UpgradeCardL.m_PlayerCard_BaseInfo.GetKind(), INVEN_SORT_POSITION.DEFAULT, _bRefreshScroll: true);
+			m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_BATTER, TEAMMGR_INVEN_CHECK.UPGRADE_MAT, true, m_UpgradeCardL.m_PlayerCard_BaseInfo.GetKind(), INVEN_SORT_POSITION.DEFAULT, true);
 			CheckUpgradeCard();
 			m_UpgradeSubScene.CheckUpgradeMatCard();
 		}
 		else if (m_InvenPanel._isLineUp)
 		{
-			m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_LINEUP_BATTER, TEAMMGR_INVEN_CHECK.UPGRADE, _bSetSortOrder: false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, _bRefreshScroll: true);
+			m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_LINEUP_BATTER, TEAMMGR_INVEN_CHECK.UPGRADE, false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, true);
 			CanCelEnchantCard();
 		}
 		else
 		{
-			m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_BATTER, TEAMMGR_INVEN_CHECK.UPGRADE, _bSetSortOrder: false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, _bRefreshScroll: true);
+			m_InvenPanel.RefreshInven(TEAMMGR_INVENTYPE.INVENTYPE_BATTER, TEAMMGR_INVEN_CHECK.UPGRADE, false, PLAYERCARD_KIND.NONE, INVEN_SORT_POSITION.DEFAULT, true);
 			CanCelEnchantCard();
 		}
 	}

@@ -376,7 +376,7 @@ public class TextBroadCastSceneUI : MonoBehaviour {
 	/// </summary>
 	public void FastModeStart()
 	{
-		GamePopupUI.ClosePopup( true);
+		GamePopupUI.ClosePopup(true, false);
 		m_Manager.SetOn();
 		SetFastMode();
 	}

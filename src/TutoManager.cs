@@ -1044,7 +1044,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                     case 18:
                         {
-                            GamePopupUI.ClosePopup(true);
+                            GamePopupUI.ClosePopup(true, false);
 
 							// Four slots for the trade popup: the first two get team-set rows 69
 							// and 70, the rest stay 0.
@@ -1078,7 +1078,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                     case 24:
                         {
-                            GamePopupUI.ClosePopup(true);
+                            GamePopupUI.ClosePopup(true, false);
 
 							// Only the first slot is filled, from row 71. The other three stay 0.
 							int[] cardList = new int[4];
@@ -1233,7 +1233,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                     case 31:
                         {
-                            GamePopupUI.ClosePopup(true);
+                            GamePopupUI.ClosePopup(true, false);
 
                             int sortOld = 0;
                             PlayerCard pOldCard = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCardtoUID(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, 15, out sortOld);
@@ -1270,7 +1270,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                     case 39:
                         {
-                            GamePopupUI.ClosePopup(true);
+                            GamePopupUI.ClosePopup(true, false);
 
                             // Row 72 supplies the card ID the pitcher is upgraded into.
                             var pTeamSet = BTutorialTBL.GetBTutorialTeamSet(72);//그룹할 승급된 카드 고유아이디 획득
@@ -1306,7 +1306,7 @@ public class TutoManager : Singlton<TutoManager>
                                 pBPlayerCardBaseInfo.GetCommonStrength(),
                                 pBPlayerCardBaseInfo.GetMaxExp(), 
                                 pBPlayerCardBaseInfo.GetDuplicateID(),
-                                pPlayerCard.GetNDHDefensePosition());
+                                pPlayerCard.GetNDHDefensePosition(), pPlayerCard.GetPlayerCardLock());
                             // League stamina comes from the first common stat of the new card's
                             // table row.
                             pPlayerCard.SetLeagueStamina((byte)pOutPlayerCard.m_StatCommon[0]);

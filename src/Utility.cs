@@ -740,13 +740,13 @@ public class Utility
 			
 			cardInfo.initialize(card.GetCardID());
 			
-			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactL(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT)));
-			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactR(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_RCONTACT)));
-			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterPower(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER)));
-			teamRate.AddValue(TEAM_ABLITY.RUNNING,	GameRule.CalcStat(cardInfo.GetCommonSpeed(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPEED)));
+			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactL(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactR(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_RCONTACT), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterPower(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.RUNNING,	GameRule.CalcStat(cardInfo.GetCommonSpeed(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPEED), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
 			teamRate.AddValue(TEAM_ABLITY.FIELDING,	cardInfo.GetCommonDefence());
 			teamRate.AddValue(TEAM_ABLITY.FIELDING,	card.GetBatterPositionStat((BPLAYER_DEF_POSITION)card.GetDefensePosition()));
-			teamRate.AddValue(TEAM_ABLITY.FIELDING,	GameRule.CalcStat(cardInfo.GetCommonThrow(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_THROW)));
+			teamRate.AddValue(TEAM_ABLITY.FIELDING,	GameRule.CalcStat(cardInfo.GetCommonThrow(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_THROW), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
 			
 			nBCount++;
 		}
@@ -764,13 +764,13 @@ public class Utility
 			
 			cardInfo.initialize(card.GetCardID());
 			
-			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactL(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT)));
-			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactR(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_RCONTACT)));
-			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterPower(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER)));
-			teamRate.AddValue(TEAM_ABLITY.RUNNING,	GameRule.CalcStat(cardInfo.GetCommonSpeed(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPEED)));
+			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactL(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_LCONTACT), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterContactR(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_RCONTACT), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.BATTING,	GameRule.CalcStat(cardInfo.GetBatterPower(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.B_POWER), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.RUNNING,	GameRule.CalcStat(cardInfo.GetCommonSpeed(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPEED), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
 			teamRate.AddValue(TEAM_ABLITY.FIELDING,	cardInfo.GetCommonDefence());
 			teamRate.AddValue(TEAM_ABLITY.FIELDING,	card.GetBatterPositionStat((BPLAYER_DEF_POSITION)card.GetDefensePosition()));
-			teamRate.AddValue(TEAM_ABLITY.FIELDING,	GameRule.CalcStat(cardInfo.GetCommonThrow(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_THROW)));
+			teamRate.AddValue(TEAM_ABLITY.FIELDING,	GameRule.CalcStat(cardInfo.GetCommonThrow(),		card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_THROW), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
 			
 			nBCount++;
 		}
@@ -787,9 +787,9 @@ public class Utility
 			
 			cardInfo.initialize(card.GetCardID());
 			
-			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherControl(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_CONTROL)));
-			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherSpeed(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_SPEED)));
-			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat(cardInfo.GetCommonSpirits(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPIRITS)));
+			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherControl(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_CONTROL), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherSpeed(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_SPEED), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat(cardInfo.GetCommonSpirits(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPIRITS), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
 
 			nPCount++;
 		}
@@ -806,9 +806,9 @@ public class Utility
 			
 			cardInfo.initialize(card.GetCardID());
 			
-			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherControl(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_CONTROL)));
-			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherSpeed(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_SPEED)));
-			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat(cardInfo.GetCommonSpirits(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPIRITS)));
+			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherControl(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_CONTROL), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat((int)cardInfo.GetPitcherSpeed(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.P_SPEED), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
+			teamRate.AddValue(TEAM_ABLITY.PITCHING,	GameRule.CalcStat(cardInfo.GetCommonSpirits(),	card.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPIRITS), 0, 0, (int)BPLAYER_CONDITION_STATE.eBPCS_MAX));
 			
 			nPCount++;
 		}
