@@ -127,13 +127,13 @@ public partial class HDLHitScene : ClassObject
 		switch(GlobalData.g_eGameMode)
 		{
 		case eGameMode.MISSION:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
 		case eGameMode.BATTLE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
 		case eGameMode.MANAGER:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 			break;
 		}
 	}
@@ -233,13 +233,13 @@ public partial class HDLHitScene : ClassObject
 		switch(GlobalData.g_eGameMode)
 		{
 		case eGameMode.MISSION:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
 		case eGameMode.BATTLE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
 		case eGameMode.MANAGER:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
 				break;
 		}
 	}
