@@ -123,7 +123,7 @@ public class BMPopupManager : Singlton<BMPopupManager> {
 		{
 			for(int i=0; i < newWin.GetChildCount();i++)
 			{
-				Destroy(newWin.GetChild(i).gameObject);
+				UnityEngine.Object.Destroy(newWin.GetChild(i).gameObject);
 			}
 		}
 		
@@ -174,7 +174,7 @@ public class BMPopupManager : Singlton<BMPopupManager> {
 				Transform poppop = newWin.GetChild(i);
 				if(!poppop.gameObject.activeSelf)
 				{
-					Destroy(poppop.gameObject);
+					UnityEngine.Object.Destroy(poppop.gameObject);
 				}
 			}
 			

@@ -111,7 +111,7 @@ public class CollectionSceneManager : MonoBehaviourExtend, INetwork
 
     public void SetBackButton()
     {
-        Utility.ChangeHomeBtn(m_Scene.m_HomeButton);
+        Utility.ChangeHomeBtn(m_Scene.m_HomeButton, GlobalData.GetLevelManager().m_GameSceneManager.IsPrevScene_MainMenu());
     }
 
     public override bool OnExitButton()

@@ -1134,7 +1134,7 @@ public class LeagueNetMessage : NetMessage
                 GameObject loadingUIObj = GameUI.CreateLeagueSettingLoadUI();
                 // The loading UI has to survive the scene load that follows, so it is excluded
                 // from destruction.
-                DontDestroyOnLoad(loadingUIObj);
+                UnityEngine.Object.DontDestroyOnLoad(loadingUIObj);
                 GlobalData.GetLevelManager().PushScene(GameScene.LeagueMainScene, false);
             }
             else if (bReturn == 1)
