@@ -86,16 +86,14 @@ namespace UnityEngine
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
 
-		// Runs frames for the given time on the game clock.
+		// Runs frames for the given time (unscaled).
 		public static void Run(float seconds)
 		{
-			float end = Time.time + seconds;
-			int guard = 0;
-			do
+			float end = Time.realtimeSinceStartup + seconds;
+			while (Time.realtimeSinceStartup < end && !QuitRequested)
 			{
 				Frame();
 			}
-			while (Time.time < end && !QuitRequested && ++guard < 1000000);
 		}
 
 		public static void ApplicationPause(bool paused)
@@ -526,18 +524,41 @@ namespace UnityEngine
 			Type found;
 			if (!s_Types.TryGetValue(name, out found))
 			{
-				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+				found = Search(name);
+				if (found == null)
 				{
-					Type t = asm.GetType(name, false);
-					if (t != null)
+					// The game's scripts may not be loaded yet: load what the loaded assemblies reference.
+					foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 					{
-						found = t;
-						break;
+						foreach (AssemblyName reference in asm.GetReferencedAssemblies())
+						{
+							try
+							{
+								Assembly.Load(reference);
+							}
+							catch (Exception)
+							{
+							}
+						}
 					}
+					found = Search(name);
 				}
 				s_Types[name] = found;
 			}
 			return found;
+		}
+
+		static Type Search(string name)
+		{
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = asm.GetType(name, false);
+				if (t != null)
+				{
+					return t;
+				}
+			}
+			return null;
 		}
 
 		// ---- placeholders ----
