@@ -24,9 +24,9 @@ public class FixPurchaseDB : SQLInterface
         // row id.
         nSQLSchema.m_TableName = GetTableName();
         //	Version
-        nSQLSchema.AddColumn("Version", (int)ESQLType.SQL_INTEGER);
+        nSQLSchema.AddColumn("Version", (int)SQLiteQuery.TYPE.INTEGER);
         // SaveData
-        nSQLSchema.AddColumn("SaveData", (int)ESQLType.SQL_BLOB);
+        nSQLSchema.AddColumn("SaveData", (int)SQLiteQuery.TYPE.BLOB);
     }
 
     //==================================================================================
