@@ -20,19 +20,19 @@ public class BGlobalConstTBL : ClassObject
 
 	public	BGlobalConstTBL()
 	{
-		m_GlobalConstDataNormalList = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
-		m_GlobalConstDataHardList   = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
-		m_GlobalConstDataEasyList   = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
+		m_GlobalConstDataNormalList = new float[(int)GLOBAL_CONST_TYPE.cMax];
+		m_GlobalConstDataHardList   = new float[(int)GLOBAL_CONST_TYPE.cMax];
+		m_GlobalConstDataEasyList   = new float[(int)GLOBAL_CONST_TYPE.cMax];
 
 
-		m_GlobalConstDataExtreamList = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
-		m_GlobalConstDataMuyExtreamList = new float[(int)GLOBAL_CONST_TYPE.GLOBAL_CONST_MAX];
+		m_GlobalConstDataExtreamList = new float[(int)GLOBAL_CONST_TYPE.cMax];
+		m_GlobalConstDataMuyExtreamList = new float[(int)GLOBAL_CONST_TYPE.cMax];
 	}
 	~BGlobalConstTBL()
 	{
 		
 	}
-	public override int GetClassType() { return (int)CLASSTYPE.E_CLASS_GLOBAL_CONST; }
+	public override int GetClassType() { return (int)TBL_NAME.eTN_GLOBAL_CONST_TBL; }
 	
 	Boolean LoadData(string tblName)
 	{

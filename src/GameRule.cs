@@ -434,7 +434,7 @@ public class GameRule
 	public static int GetRandomBallType( BPlayerCardBaseInfo pData, out int type )
 	{
 		sbyte  ball_count = 0;
-		for( int loop = 0; (int)BPLAYER_PITCH.eBP_PITCH_MAX > loop; ++loop )
+		for( int loop = 0; (int)BPLAYER_PITCH.eBP_MAX > loop; ++loop )
 		{
 			if( 0 < pData.GetPitcherPitchType( (BPLAYER_PITCH)loop ) )
 			{
@@ -446,7 +446,7 @@ public class GameRule
 		// would write out of bounds.
 		int[] vTypeList = new int[ball_count];
 		ball_count = 0;
-		for( int loop = 0; (int)BPLAYER_PITCH.eBP_PITCH_MAX > loop; ++loop )
+		for( int loop = 0; (int)BPLAYER_PITCH.eBP_MAX > loop; ++loop )
 		{
 			int value = pData.GetPitcherPitchType( (BPLAYER_PITCH)loop );
 			
@@ -486,7 +486,7 @@ public class GameRule
 		int inputRand = 0;
 		int total = 0;
 		
-		for (BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_PITCH_MAX > loop; loop++)
+		for (BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_MAX > loop; loop++)
 		{
 			int playerValue = CardInfo.GetPitcherPitchType(loop);
 			// Slots whose card value is -1 are skipped, so a report weight for a pitch the card
@@ -694,14 +694,14 @@ public class GameRule
 	/// </summary>
 	public static BPLAYER_PITCH_RELEASE BatterAI_GetPitchTimeLeagueLevel(BPLAYER_PITCH_RELEASE PitcherRelease)
 	{
-		if(PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD && GlobalData.g_eGameMode == 1 && LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLE_AAA)
+		if(PitcherRelease == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD && GlobalData.g_eGameMode == 1 && LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_HARD)
 		{
 			// This returns straight away, so the tutorial override below does not apply to this
 			// case.
 			return (BPLAYER_PITCH_RELEASE)Random.Range(1,4);
 		}
 		
-		if( Singlton<TutoManager>.I.GetActive() && Singlton<TutoManager>.I.GetTutoType() == enumTutorialType.Warming_Up )
+		if( Singlton<TutoManager>.I.GetActive() && Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE )
 		{
 			PitcherRelease = BPLAYER_PITCH_RELEASE.eBPP_RELEASE_NORMAL;
 		}
@@ -1459,7 +1459,7 @@ public class GameRule
 	/// </summary>
 	public static int GetDefaultPicherPitchPos(BPlayerCardBaseInfo pData)
 	{
-		for( BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_PITCH_MAX > loop; ++loop )
+		for( BPLAYER_PITCH loop = BPLAYER_PITCH.eBP_PITCH1; BPLAYER_PITCH.eBP_MAX > loop; ++loop )
 		{
 			int value = pData.GetPitcherPitchType( loop );
 			if( 0 < value )

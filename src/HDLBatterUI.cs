@@ -125,8 +125,8 @@ public class HDLBatterUI
 
         // At minor T2 level and above in lobby league, the zone and ball markers are hidden again.
         // This runs after SetHitGroup, which has already used the zone's position.
-        if (GlobalData.g_eGameMode == eGAME_MODE.GM_LOBBY_LEAGUE
-            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL_TYPE.eLLT_MINOR_T2)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE
+            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL.eLL_NORMAL)
         {
             m_BatterZone.SetActive(false);
 
@@ -188,8 +188,8 @@ public class HDLBatterUI
         m_HitGroup.SetActive(false);  //조절중 강제로 active된 것을 바꾸어놓는다
         // This repeats the league-level hiding because ShowStealBaseUI just turned the zone,
         // contact box and balls back on.
-        if (GlobalData.g_eGameMode == eGAME_MODE.GM_LOBBY_LEAGUE
-            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL_TYPE.eLLT_MINOR_T2)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE
+            && (int)LeagueManager.LeagueInfo.GetLeagueLevel() >= (int)LEAGUE_LEVEL.eLL_NORMAL)
         {
             m_BatterZone.SetActive(false);
             ContactBox.SetActive(false);
@@ -248,7 +248,7 @@ public class HDLBatterUI
 
         MonoBehaviourExtend cur_scene = GlobalData.GetGameManager();
 
-        if (cur_scene.GetClassType() == (int)eCLASSTYPE.CT_SCENE_HDL)
+        if (cur_scene.GetClassType() == (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             HDLSceneManager pHDLScene = cur_scene as HDLSceneManager;
             // The batter's view and the pitcher's view scale the throw by different ratios, so the

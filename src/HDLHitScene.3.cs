@@ -646,7 +646,7 @@ public partial class HDLHitScene : ClassObject
 		// tutorial leaves m_PitchPos unchanged.
 		if(TutoManager.I.GetActive())
 		{
-			if(TutoManager.I.GetTutoType() == TUTO_TYPE.STORY)
+			if(TutoManager.I.GetTutoType() == eTutoType.ATTACK)
 			{
 				if(TutoManager.I.GetSenarioIdx() == 29)
 				{
@@ -723,7 +723,7 @@ public partial class HDLHitScene : ClassObject
 			if( GlobalData.g_eGameMode == 1 )		// Story Mode
 			{
 				// In story mode the release indicator is not shown in HARD or PRO and above.
-				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_PRO )
+				if( LeagueManager.LeagueInfo.GetLeagueLevel() == LEAGUE_LEVEL.eLL_HARD || LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME )
 				{
 					// Only view for player view
 				}

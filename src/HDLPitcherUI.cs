@@ -139,9 +139,9 @@ public class HDLPitcherUI
         // In career mode at WORLD1 level and above, the strike zone and ball markers are hidden
         // while the gauge and point stay visible. The same level check hides the zone rings at
         // timing and the gauge at release.
-        if (GlobalData.g_eGameMode == E_GAMEMODE.eGM_CAREER)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
-            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
+            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
             {
                 m_PitcherZone.SetActive(false);
                 SceneMgr.m_MainUI.ActiveAllBall(false);
@@ -204,9 +204,9 @@ public class HDLPitcherUI
 
         SetPitcherThrowTiming();
 
-        if (GlobalData.g_eGameMode == E_GAMEMODE.eGM_CAREER)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
-            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
+            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
             {
                 m_PitchGaugeZone_Perfect.SetActive(false);
                 m_PitchGaugeZone_Good.SetActive(false);
@@ -221,9 +221,9 @@ public class HDLPitcherUI
         m_PitcherThrowGroup.SetActive(true);
         SetPitcherThrow();
 
-        if (GlobalData.g_eGameMode == E_GAMEMODE.eGM_CAREER)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
-            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= PlayerTeam.eLL_WORLD1)
+            if (LeagueManager.LeagueInfo.GetLeagueLevel() >= LEAGUE_LEVEL.eLL_EXTREME)
             {
                 m_PitchGauge.SetActive(false);
                 m_PitchPoint.SetActive(false);
@@ -533,7 +533,7 @@ public class HDLPitcherUI
 		float changemovaDis = fTempMoveRate * 3600f / HitScene.m_fSecPrtMeter;
         MonoBehaviourExtend eClassType = GlobalData.GetGameManager();
         
-        if (eClassType.GetClassType() == (uint)MONOBEHAVIOUR_CLASS_TYPE.MCT_HDLSCENE_MANAGER)
+        if (eClassType.GetClassType() == (uint)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER)
         {
             HDLSceneManager gm_SceneManager = (object)eClassType as HDLSceneManager;
             if (gm_SceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER)

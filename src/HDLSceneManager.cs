@@ -25,7 +25,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public int m_homePitcherRot = 0;
 	[HideInInspector]
 	public int m_awayPitcherRot = 0;
-	public byte m_otherTeam = TBLDefine.TEAM_HOME;
+	public byte m_otherTeam = (byte)TEAM_TYPE.eTM_HOME;
 	public TextBroadCastSceneManager m_TBCManager;
 	public DefenceFormation m_DefenceFormation;
 	private int m_Inning = 1;
@@ -82,7 +82,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public bool m_bIsInGameTempBallPopupActive = false;
 	public AISimulationManager m_CurSimulationManager = null;
 
-	public override int GetClassType() { return (int)CLASS_TYPE.ct_HDLSceneManager; }
+	public override int GetClassType() { return (int)GAMEMANAGER_TYPE.eGMT_PLAY_MANAGER; }
 
 	/// <summary>
 	/// Sets the scene's time scale on enable. Auto play runs the scene at five times speed,
@@ -186,7 +186,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				switch (GlobalData.g_eGameMode)
 				{
 				//리그전
-				case (int)eGAME_TYPE.GAME_TYPE_LEAGUE:
+				case (int)GAMEMODE.GAMEMODE_LEAGUE:
 					{
 						// League mode resets the league through the net manager, which may still
 						// be null if the failure came before AttachingLevelManager set it.
@@ -197,7 +197,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					break;
 
 				//경기모드
-				case (int)eGAME_TYPE.GAME_TYPE_MATCH_DAY:
+				case (int)GAMEMODE.GAMEMODE_MATCHDAY:
 					{
 						LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, e);
 					
@@ -209,7 +209,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 					break;
 					
 				//배틀모드
-				case (int)eGAME_TYPE.GAME_TYPE_BATTLE:
+				case (int)GAMEMODE.GAMEMODE_BATTLE:
 					{
 						LogManager.ShowErrorLogPopup(7000333, GameScene.SinglePlayMenuScene, e);
 						
@@ -783,7 +783,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	/// </summary>
 	public void AdjustForceRunner()
 	{
-		if ( m_HDLHitScene.m_SceneState.GetSceneState() == (int)eHITDEFENCE_SCENE_STATE.eHDSS_FORCE_RELEASE_WAIT )
+		if ( m_HDLHitScene.m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_THROW_WAIT )
 		{
 			m_AIPlayerManager.AdjustForceRunner();
 			
@@ -897,12 +897,12 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		
 		// Scores are handed to the simulation, which returns the final scores through the same
 		// fields.
-		m_CurSimulationManager.m_Team[TBLDefine.TEAM_HOME].m_Score = m_HomeTeamPoint;
-		m_CurSimulationManager.m_Team[TBLDefine.TEAM_AWAY].m_Score = m_AwayTeamPoint;
+		m_CurSimulationManager.m_Team[(byte)TEAM_TYPE.eTM_HOME].m_Score = m_HomeTeamPoint;
+		m_CurSimulationManager.m_Team[(byte)TEAM_TYPE.eTM_AWAY].m_Score = m_AwayTeamPoint;
 		m_CurSimulationManager.GameResult(out m_HomeTeamPoint, out m_AwayTeamPoint);
-		if (GlobalData.g_eGameMode == (int) eGAME_TYPE.GAME_TYPE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
-			AISimulationTeam team = m_CurSimulationManager.m_Team[GlobalData.IsMyHomeGround()?TBLDefine.TEAM_HOME:TBLDefine.TEAM_AWAY];
+			AISimulationTeam team = m_CurSimulationManager.m_Team[GlobalData.IsMyHomeGround()?(byte)TEAM_TYPE.eTM_HOME:(byte)TEAM_TYPE.eTM_AWAY];
 			Singlton<LeagueManager>.I.LeagueMission.CheckCompletePitcherRecord(team.m_Pitcher, false);
 		}
 		

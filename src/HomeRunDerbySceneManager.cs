@@ -87,7 +87,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)E_CLASS_TYPE.e_CT_HOME_RUN_DERBY_SCENE;
+        return (int)GAMEMANAGER_TYPE.eGMT_HOMERUNDERBY_INGAME;
     }
 	
 	private void	Awake()
@@ -794,7 +794,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
                 Vector3 overFencePos = ball.GetImpactPosition(BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT);
                 if (ball.IsOverFence(out status))
                 {
-                    if (status == BALL_PHYSICS_STATUS.eBPS_0_IMPACT)
+                    if (status == BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT)
                     {
                         bOverFence = true;
                     }
@@ -1091,7 +1091,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
                 // is an out.
                 if (ball.IsOverFence(out status))
                 {
-                    if (status == BALL_PHYSICS_STATUS.eBPS_0_IMPACT)
+                    if (status == BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT)
                     {
                         bOverFence = true;
                         CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_HOMERUN);
@@ -1338,7 +1338,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
         if (NETMANAGER.Write != null)
         {
             NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-            NETMANAGER.Write.Serialize((byte)SINGLEGAME_MODE.eSGM_HOMERUN);
+            NETMANAGER.Write.Serialize((byte)GameScene.HRDerby_InGame);
             NETMANAGER.Write.SerializeEnd();
         }
     }
@@ -1781,7 +1781,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
         // fence on the fly, HIT2 for contact inside the core box and HIT3 otherwise.
         if (gHitBall.GetComponent<BallPhysics3>().IsOverFence(out status))
         {
-            if (status == BALL_PHYSICS_STATUS.eBPS_0_IMPACT)
+            if (status == BALL_PHYSICS_STATUS.eBPS_ZERO_IMPACT)
             {
                 bOvearFence = true;
             }

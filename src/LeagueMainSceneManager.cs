@@ -95,7 +95,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 
 	private void Initialize()
 	{
-		GlobalData.g_eGameMode = E_GAME_MODE.LEAGUE;
+		GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_LEAGUE;
 
 		// LEVEL_MANAGER is used later without a null check, so a missing "LevelManager" object
 		// makes Initialize throw and Awake falls into its reset path.
@@ -157,7 +157,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 				Debug.LogError("포스트시즌에러");
 
 				LEAGUE_STATE _postState = Singlton<LeagueManager>.I.UpdateNextRound (Convert.ToByte(LeagueManager.LeagueInfo.GetLeagueTotalRound() - 1));
-				if (_postState == LEAGUE_STATE.ePNS_END)
+				if (_postState == LEAGUE_STATE.eLS_NONE)
 				{
 					Singlton<LeagueManager>.I.LeagueEndState = _postState;
 					Singlton<LeagueManager>.I.m_NetMessage._REQ_LEAGUE_POSTSEASON_END ();
@@ -386,7 +386,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 	private void _NOTIFY_GAME_SCENE()
 	{
 		NETMANAGER.Write.SerializeStart( PROTOCAL_TYPE.N_GAME_SCENE );
-		NETMANAGER.Write.Serialize((byte) SELFMESSAGE_LISTENER.LEAGUE_MAINSCENE);
+		NETMANAGER.Write.Serialize((byte) GameScene.LeagueMainScene);
 		NETMANAGER.Write.SerializeEnd();	
 	}
 
@@ -695,7 +695,7 @@ public class LeagueMainSceneManager : MonoBehaviourExtend, INetwork
 		return false;
 	}
 	
-	public override int GetClassType() { return (int)CLASS_TYPE.CT_SCENE_MANAGER; }
+	public override int GetClassType() { return (int)GAMEMANAGER_TYPE.eGMT_LEAGUE_MAIN; }
 	
 	public override void RJoystickOnPress( RJoyStick stick ){}
 	

@@ -175,7 +175,7 @@ public class MyTeamPlayerCardManager
     /// </summary>
     public void GetEquipBatterCardList(out PlayerCard[] cardList, BATTER_TYPE etype)
     {
-        if (etype == BATTER_TYPE.BATTER_NO_DH)
+        if (etype == BATTER_TYPE.NONEDH)
         {
             cardList = new PlayerCard[m_EquipBatterCardList.Length - 1];
             // m_EquipBatterCardList.Length 15;
@@ -1151,7 +1151,7 @@ public class MyTeamPlayerCardManager
     /// </summary>
     public void MyteamCardPlayerDataClearTodayRecord()
     {
-        if (GlobalData.g_eGameMode == GAME_TYPE.eGT_LEAGUE)
+        if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
         {
             for (int i = 0; i < m_EquipBatterCardList.Length; i++)
             {
@@ -2043,7 +2043,7 @@ public class MyTeamPlayerCardManager
                     byte btItemCategory = NETMANAGER.Read.ReadByte();
                     byte btEffectValue = NETMANAGER.Read.ReadByte();
                     // ==========================================
-                    if (btResult == (byte)eRESULT.SUCC)
+                    if (btResult == (byte)ERESULT_COMMON.RC_COMMON_OK)
                     {
                         bool bSuccess = false;
                         GlobalData.GetLevelManager().m_MyItemManager.DecreaseItemData((uint)nItemInstanceUid, 1, out bSuccess);
@@ -2131,7 +2131,7 @@ public class MyTeamPlayerCardManager
                     byte btItemCategory = NETMANAGER.Read.ReadByte();
                     byte btEffectValue = NETMANAGER.Read.ReadByte();
                     // ==========================================
-                    if (btResult == (byte)eRESULT.SUCC)
+                    if (btResult == (byte)ERESULT_COMMON.RC_COMMON_OK)
                     {
                         bool bSuccess = false;
                         GlobalData.GetLevelManager().m_MyItemManager.DecreaseItemData((uint)nItemInstanceUid, 1, out bSuccess);

@@ -35,8 +35,8 @@ public class OnBattleModeGameDataDB : SQLInterface
 		nSQLSchema = new SQLSchema();
 		nSQLSchema.m_TableName = GetTableName();
 		
-		nSQLSchema.AddColumn("Version", 	sqlite3.SQLITE_INTEGER);
-		nSQLSchema.AddColumn("SaveData", 	sqlite3.SQLITE_BLOB);		// SaveData
+		nSQLSchema.AddColumn("Version", 	(int)SQLiteQuery.TYPE.INTEGER);
+		nSQLSchema.AddColumn("SaveData", 	(int)SQLiteQuery.TYPE.BLOB);		// SaveData
 		
 	}
 	
@@ -114,7 +114,7 @@ public class OnBattleModeGameDataDB : SQLInterface
 		// derives it the same way from m_eLeague, which is written earlier, so the two counts
 		// agree.
 		int nSubMemberCount = 0;
-		if(ai.m_eLeague == TEAM_LEAGUE.eTL_AMERICAN)
+		if(ai.m_eLeague == TEAM_LEAGUE.AL)
 			nSubMemberCount = 5;
 		else
 			nSubMemberCount = 6;
@@ -543,7 +543,7 @@ public class OnBattleModeGameDataDB : SQLInterface
 					//Batter
 					//
 					int nSubMemberCount = 0;
-					if(ai.m_eLeague == TEAM_LEAGUE.eTL_AMERICAN)
+					if(ai.m_eLeague == TEAM_LEAGUE.AL)
 						nSubMemberCount = 5;
 					else
 						nSubMemberCount = 6;
