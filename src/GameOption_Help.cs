@@ -569,7 +569,7 @@ public class GameOption_Help : Mono_UI
         Singlton<TutoManager>.I.SetTeam(false);
         Singlton<TutoManager>.I.SetAutoTracking(true);
         Singlton<TutoManager>.I.InitEntry();
-        GlobalData.g_eGameMode = GAMEMODE.GAMEMODE_TUTORIAL;
+        GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_TUTORIAL;
         GlobalData.GetLevelManager().SetLoadSceneName("HitDefenceLocalScene");
         GlobalData.GetLevelManager().PushScene(GameScene.LoadingScene, false);
     }
@@ -609,7 +609,7 @@ public class GameOption_Help : Mono_UI
         Singlton<TutoManager>.I.SetPitch(BPLAYER_PITCH_RELEASE.eBPP_RELEASE_BAD);
         Singlton<TutoManager>.I.SetPitchCount(0);
         Singlton<TutoManager>.I.InitEntry();
-        GlobalData.g_eGameMode = GAMEMODE.GAMEMODE_TUTORIAL;
+        GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_TUTORIAL;
         GlobalData.GetLevelManager().SetLoadSceneName("HitDefenceLocalScene");
         GlobalData.GetLevelManager().PushScene(GameScene.LoadingScene, false);
     }

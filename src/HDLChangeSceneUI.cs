@@ -160,20 +160,20 @@ public class HDLChangeSceneUI
 		{
 			case HDLSCENE_UI_STATE.INNINGCHANGE:
 			{
-				if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_BATTLE)
+				if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 				{
 					m_GameOpenningGroup_BattleMode.SetActive(true);
 				}
 				else
 				{
 					m_GameOpenningGroup.SetActive(true);
-					if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE)
+					if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 					{
 						// In league and match-day modes the lineup data is written when the
 						// opening screen is entered. Battle mode skips this write.
 						GlobalData.GetLevelManager().m_GameDataStorage.m_OnLeagueGameLinupDB.WriteData();
 					}
-					else if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_MATCHDAY)
+					else if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 					{
 						GlobalData.GetLevelManager().m_GameDataStorage.m_OnMatchdayGameLinupDB.WriteData();
 					}
@@ -232,7 +232,7 @@ public class HDLChangeSceneUI
 		
 		// In all-star league games only the logos, an empty badge and the ground name are set,
 		// then the method returns. The team icon and season text are never touched here.
-		if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE && LeagueManager.LeagueInfo.IsAllStarGame())
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE && LeagueManager.LeagueInfo.IsAllStarGame())
 		{
 			m_SeasonImg.spriteName 		= "";	
 			m_SeasonText.SetActive(false);
@@ -262,7 +262,7 @@ public class HDLChangeSceneUI
 		m_GameOpenningAwayLogo.mainTexture = Singlton<AssetBundleManager>.I.LoadData_Object("MLB_UITexture/" + icon, false) as UnityEngine.Texture;
 		
 		m_SeasonText.GetComponent<UILabel>().text		=	Utility.GetLeagueString(0);
-		if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_BATTLE)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_BATTLE)
 		{
 			m_SeasonText.SetActive(false);
 		}
@@ -284,7 +284,7 @@ public class HDLChangeSceneUI
 		}
 		// Match-day mode runs after the postseason and league checks, so it overrides the badge:
 		// DH games get the AL badge, all others the NL badge.
-		if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_MATCHDAY)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_MATCHDAY)
 		{
 			m_SeasonText.SetActive(false);
 			if(Singlton<MatchDayManager>.I.bDH == true)
@@ -328,7 +328,7 @@ public class HDLChangeSceneUI
 			
 		PlayerCard playerCard				=	player.m_AIPlayerData.GetPlayerCardInfo();
 		BPlayerCardBaseInfo playerBaseCard	=	player.GetCardBaseInfo();
-		if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			// m_Record[2] summed over season and today gates the season line. Below 1, fixed
 			// placeholder strings are shown and no division is done.
@@ -576,7 +576,7 @@ public class HDLChangeSceneUI
 		string posStr = Utility.GetCardPositionCompactNameEx((int)playerBaseCard.GetMainPosition());
 		m_BatterPosition.text	=	posStr;
 		
-		if(LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE)
+		if(LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			// In an all-star game the back dugout is the side opposite the home league. With
 			// bALHome true, the back side shows the NL logo in blue; otherwise the AL logo in red.
@@ -690,7 +690,7 @@ public class HDLChangeSceneUI
 		
 		PlayerCard playerCard				=	player.m_AIPlayerData.GetPlayerCardInfo();
 		BPlayerCardBaseInfo playerBaseCard	=	player.GetCardBaseInfo();
-		if(GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE)
+		if(GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			m_PitcherRecordValue[0].text = playerCard.GetTotalRecordValue(PLAYERCARD_RECORD.COMPETE_IN).ToString();
 			int win = playerCard.GetTotalRecordValue(PLAYERCARD_RECORD.WIN);
@@ -736,7 +736,7 @@ public class HDLChangeSceneUI
 		}
 		
 		
-		if(LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE)
+		if(LeagueManager.LeagueInfo.IsAllStarGame() && GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			// Same dugout-to-league mapping as the batter card, and it also sets the league name
 			// label.
@@ -794,7 +794,7 @@ public class HDLChangeSceneUI
 		
 		// League titles depend on the postseason; other modes title the card by its edition, with
 		// month cards showing year and month.
-		if (GlobalData.g_eGameMode == GAMEMODE.GAMEMODE_LEAGUE)
+		if (GlobalData.g_eGameMode == (int)GAMEMODE.GAMEMODE_LEAGUE)
 		{
 			if (LeagueManager.LeagueInfo.IsLeaguePostseason() == false)
 			{

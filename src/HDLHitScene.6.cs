@@ -127,13 +127,13 @@ public partial class HDLHitScene : ClassObject
 		switch(GlobalData.g_eGameMode)
 		{
 		case (int)GAMEMODE.GAMEMODE_LEAGUE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case (int)GAMEMODE.GAMEMODE_BATTLE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 			break;
 		}
 	}
@@ -233,13 +233,13 @@ public partial class HDLHitScene : ClassObject
 		switch(GlobalData.g_eGameMode)
 		{
 		case (int)GAMEMODE.GAMEMODE_LEAGUE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case (int)GAMEMODE.GAMEMODE_BATTLE:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_Battle.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		case (int)GAMEMODE.GAMEMODE_MATCHDAY:
-			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce);
+			LEVEL_MANAGER.m_GameDataStorage.m_InGameHitBallTempDataDB_MatchDay.WriteData(v3HitPos, fLHValue, fLRValue, fHitForce, true);
 				break;
 		}
 	}
