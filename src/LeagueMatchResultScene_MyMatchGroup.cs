@@ -64,7 +64,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 		if (ai.m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID == 0)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(Singlton<LeagueManager>.I.m_NetMessage.NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927u, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927u, GameScene.SinglePlayMenuScene, null);
 		}
 			   
 
@@ -264,7 +264,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 		
 		if (LeagueManager.LeagueInfo.IsAllStarGame())
 		{
-			Singlton<LeagueManager>.I.m_NetMessage._REQ_GAME_END();		
+			Singlton<LeagueManager>.I.m_NetMessage._REQ_GAME_END(0);		
 		}
 		else
 		{
