@@ -402,7 +402,7 @@ public class MailBoxSlotUI : MonoBehaviour {
 				RecordRewardData lRecordRewardData = BBattleModeRecordRewardTBL.GetData( m_MailData.m_ContentData1 );
 				if( lRecordRewardData != null )
 				{
-					lInfoString1	= Utility.StringNewLineRemoval( BCommonStringTBL.GetStringG( lRecordRewardData.m_TitleID ) );
+					lInfoString1	= Utility.StringNewLineRemoval( BCommonStringTBL.GetStringG( (uint)lRecordRewardData.m_TitleID ) );
 					// m_ContentData2 is read as a 1-based step into m_RecordCount. For example, 3
 					// reads m_RecordCount[2]. A value of 0 or past the array end throws, and the
 					// catch below replaces the whole message with the generic one.
