@@ -80,7 +80,7 @@ public class BMPopupManager : Singlton<BMPopupManager> {
 		for(int i =0; i< list.Count; i++)
 		{
 			Transform newWin = GameObject.Find("BMPopupPanel").transform;
-			GameObject popup = Instantiate(Resources.Load("UI/MLB/GlobalUI/BMPopup")) as GameObject;
+			GameObject popup = UnityEngine.Object.Instantiate(Resources.Load("UI/MLB/GlobalUI/BMPopup")) as GameObject;
 			popup.transform.parent = newWin;
 			popup.transform.localScale = Vector3.one;
 			
