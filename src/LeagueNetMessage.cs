@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtocalDef;
 
 public class LeagueNetMessage : NetMessage
 {
@@ -476,7 +475,7 @@ public class LeagueNetMessage : NetMessage
 		{
 			GameUI.ActiveLoadingUI(false);
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -592,7 +591,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -774,7 +773,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -926,25 +925,25 @@ public class LeagueNetMessage : NetMessage
 		else if (bReturn == 1)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 		else if (bReturn == 2)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 		else if (bReturn == 3)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 			Debug.LogError("ReceiveLeagueGamePlayerResult");
 		}
 	}
@@ -1047,7 +1046,7 @@ public class LeagueNetMessage : NetMessage
 		{
 			Debug.LogError("A_LEAGUE_POSTSEASON_ADVANCE failed return =  :" + bReturn);
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
@@ -1135,7 +1134,7 @@ public class LeagueNetMessage : NetMessage
                 GameObject loadingUIObj = GameUI.CreateLeagueSettingLoadUI();
                 // The loading UI has to survive the scene load that follows, so it is excluded
                 // from destruction.
-                DontDestroyOnLoad(loadingUIObj);
+                UnityEngine.Object.DontDestroyOnLoad(loadingUIObj);
                 GlobalData.GetLevelManager().PushScene(GameScene.LeagueMainScene, false);
             }
             else if (bReturn == 1)
@@ -1445,7 +1444,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 
 	}
@@ -1477,7 +1476,7 @@ public class LeagueNetMessage : NetMessage
 		else if (bReturn != 3)
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 
 		}
 	}
@@ -1521,7 +1520,7 @@ public class LeagueNetMessage : NetMessage
 		else
 		{
 			Singlton<LeagueManager>.I.ReagueReset(NETMANAGER);
-			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene);
+			LogManager.ShowErrorLogPopup(220927, GameScene.SinglePlayMenuScene, null);
 		}
 	}
 
