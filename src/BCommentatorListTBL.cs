@@ -56,4 +56,9 @@ public class BCommentatorListTBL : ClassObject
 	{
 		return LoadData(tblName);
 	}
+
+	public bool FindFromTBL(uint groupUID, out List<BCommentatorListData> pData)
+	{
+		return m_CommentatorListTBL.TryGetValue(groupUID, out pData);
+	}
 }

@@ -52,4 +52,9 @@ public class BCommentatorTBL : ClassObject
 	{
 		return LoadData(tblName);
 	}
+
+	public bool FindFromTBL(ushort typeID, out BCommentatorData pData)
+	{
+		return m_CommentatorTBL.TryGetValue(typeID, out pData);
+	}
 }
