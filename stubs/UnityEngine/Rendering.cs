@@ -10,10 +10,7 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 
-		public Rect pixelRect
-		{
-			get { return new Rect(0f, 0f, Screen.width, Screen.height); }
-		}
+		public Rect pixelRect = new Rect(0f, 0f, Screen.width, Screen.height);
 
 		float HalfHeight(float depth)
 		{
