@@ -192,13 +192,20 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 	}
 
 	/// <summary>
-	/// Reply layout: a count (byte), then that many teams (Read_FriendInfo). The group is
-	/// replaced by the new list.
+	/// Reply layout: for the friend list first the friend requests sent and the friends deleted
+	/// today (bytes), then for both lists a count (byte) and that many teams (Read_FriendInfo).
+	/// The group is replaced by the new list.
 	/// </summary>
 	private void Receive_FriendList(FriendGroupType eType)
 	{
 		List<BasicFriendInfomation> list = Control_GetList(eType);
 		list.Clear();
+
+		if (eType == FriendGroupType.Relation)
+		{
+			Singlton<HiveFriendsSingleton>.I.GameTodayFS = NETMANAGER.Read.ReadByte();
+			Singlton<HiveFriendsSingleton>.I.TodayDeleteFS = NETMANAGER.Read.ReadByte();
+		}
 
 		int nCount = NETMANAGER.Read.ReadByte();
 		for (int i = 0; i < nCount; i++)
@@ -248,7 +255,10 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 		int nGameIndex = NETMANAGER.Read.ReadInt32();
 
 		if (btResult == 0)
+		{
+			Singlton<HiveFriendsSingleton>.I.GameTodayFS++;
 			m_UI.ReceiveFriendRequest(nGameIndex);
+		}
 		else
 			Control_NetworkException(btResult);
 
@@ -304,6 +314,7 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 			BasicFriendInfomation info = Singlton<HiveFriendsSingleton>.I.GetData2GameIndex(FriendGroupType.Relation, nGameIndex);
 			if (info != null)
 				Control_GetList(FriendGroupType.Relation).Remove(info);
+			Singlton<HiveFriendsSingleton>.I.TodayDeleteFS++;
 			m_UI.ReceiveFriendDelete(nGameIndex);
 		}
 		else
@@ -314,7 +325,7 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 
 	/// <summary>
 	/// Reply layout: result (byte, 0 = found), then on 0 the team UID (byte), the manager card ID
-	/// (Int32), a card count (byte) and per card, as in the battle lineup reply: slot type, card
+	/// (UInt32), a card count (byte) and per card, as in the battle lineup reply: slot type, card
 	/// ID (Int32), slot index, second slot index, position, second position (bytes), ten add-stat
 	/// bytes and three hidden-stat bytes. The detail view then opens on the team set by the
 	/// caller.
@@ -325,7 +336,7 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 		if (btResult == 0)
 		{
 			byte btTeamID = NETMANAGER.Read.ReadByte();
-			Singlton<HiveFriendsSingleton>.I.m_CommanderID = NETMANAGER.Read.ReadInt32();
+			Singlton<HiveFriendsSingleton>.I.m_CommanderID = NETMANAGER.Read.ReadUInt32();
 
 			MyTeamPlayerCardManager lineUp = Singlton<HiveFriendsSingleton>.I.m_DetailTeamLineUp;
 			lineUp.Clear();
@@ -415,16 +426,19 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 	}
 
 	/// <summary>
-	/// Reply layout: result (byte, 0 = done), then the player's friendship points after it
-	/// (Int32).
+	/// Reply layout: result (byte, 0 = done), the player's friendship points after it (Int32),
+	/// and for a send to all the seconds until those friends can be sent a point again (Int32).
 	/// </summary>
 	private void Receive_PointAll(bool bSend)
 	{
 		byte btResult = NETMANAGER.Read.ReadByte();
 		int nFriendPoint = NETMANAGER.Read.ReadInt32();
+		int nSendTime = bSend ? NETMANAGER.Read.ReadInt32() : 0;
 
 		if (btResult == 0)
 		{
+			if (bSend)
+				Singlton<HiveFriendsSingleton>.I.AllSendEndTime = DateTime.Now.AddSeconds(nSendTime);
 			LEVEL_MANAGER.m_GameDataStorage.m_PersonalData.m_FriendPoint = nFriendPoint;
 			m_UI.RefreshHFList(bSend);
 		}
