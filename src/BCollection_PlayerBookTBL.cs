@@ -67,4 +67,9 @@ public class BCollection_PlayerBookTBL : ClassObject
 		m_TBL.TryGetValue(playerUID, out info);
 		return info;
 	}
+
+	public Dictionary<uint, PlayerBookInfomation> GetTBL()
+	{
+		return m_TBL;
+	}
 }
