@@ -57,8 +57,11 @@ public class BCommentatorListTBL : ClassObject
 		return LoadData(tblName);
 	}
 
-	public bool FindFromTBL(uint groupUID, out List<BCommentatorListData> pData)
+	public bool FindFromTBL(uint GroupUID, out List<BCommentatorListData> pData)
 	{
-		return m_CommentatorListTBL.TryGetValue(groupUID, out pData);
+		if (m_CommentatorListTBL.TryGetValue(GroupUID, out pData))
+			return true;
+
+		return false;
 	}
 }

@@ -53,8 +53,11 @@ public class BCommentatorTBL : ClassObject
 		return LoadData(tblName);
 	}
 
-	public bool FindFromTBL(ushort typeID, out BCommentatorData pData)
+	public bool FindFromTBL(ushort TypeID, out BCommentatorData pData)
 	{
-		return m_CommentatorTBL.TryGetValue(typeID, out pData);
+		if (m_CommentatorTBL.TryGetValue(TypeID, out pData))
+			return true;
+
+		return false;
 	}
 }
