@@ -1308,7 +1308,7 @@ public class Utility
 			return "none";
 		}
 
-		return teamInfo.m_Icon[(int)TEAM_LOGO.eBLACK];
+		return teamInfo.m_Icon[(int)TEAM_ICON.SIZE_32x32];
 	}
 	
 	/// <summary>
