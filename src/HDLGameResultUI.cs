@@ -171,10 +171,10 @@ public class HDLGameResultUI
     {
         int nScore = 0;
         HDLSceneManager _GameManager = (HDLSceneManager)GlobalData.GetGameManager();
-        // In an ALLTOP inning only the away side bats, so only its score is compared; the board is
+        // In the top half only the away side bats, so only its score is compared; the board is
         // shown only when the batting side has gained runs since the cached totals were last
         // stored.
-        if (_GameManager.m_InningType == HDLSceneManager.eINNING_TYPE.ALLTOP)
+        if (_GameManager.m_InningType == INNING_TYPE.eIT_TOP)
             nScore = _GameManager.m_AwayTeamPoint - m_nAwayScore;
         else
             nScore = _GameManager.m_HomeTeamPoint - m_nHomeScore;
@@ -686,14 +686,14 @@ public class HDLGameResultUI
         HDLSceneManager _GameManager = (HDLSceneManager)GlobalData.GetGameManager();
 
         bool _HomeUpdate = false;
-        if (_GameManager.m_InningType == HDLSceneManager.eINNING_TYPE.ALLTOP)
+        if (_GameManager.m_InningType == INNING_TYPE.eIT_TOP)
         {
             // m_currentAnicount is the number of runs scored since the last update, taken before
             // the cached totals are refreshed below; with a cached 3 and a new total of 5 it is 2.
             // The order matters: overwriting m_nHomeScore or m_nAwayScore first would make it
             // always 0.
             m_currentAnicount = _GameManager.m_AwayTeamPoint - m_nAwayScore;
-            // The flag passed on is true when the away side batted in an ALLTOP inning, so setTwo
+            // The flag passed on is true when the away side batted in the top half, so setTwo
             // and setTH treat their _TOP argument as "the away score changed".
             _HomeUpdate = true;
         }

@@ -84,6 +84,17 @@ public partial class HDLSceneManager : MonoBehaviourExtend , INetwork
 	}
 
 	/// <summary>
+	/// The lead button steps the runners' lead level 0, 1, 2, 3 and round again; each level has its
+	/// own pickoff constants. A new batter starts at 0. Returns the new level.
+	/// </summary>
+	public int OnLeadChangeBtn()
+	{
+		int nLevel = (m_AIPlayerManager.m_BaseRunnerManager.GetLeadLevel() + 1) % 4;
+		m_AIPlayerManager.m_BaseRunnerManager.SetLeadLevel(nLevel);
+		return nLevel;
+	}
+
+	/// <summary>
 	/// IsRunningPlayer
 	/// </summary>
 	public bool IsRunningPlayer()
@@ -246,6 +257,64 @@ public partial class HDLSceneManager : MonoBehaviourExtend , INetwork
 	{
 		m_PlayType = type;
 		m_HDLHitScene.SetPlayType(type);
+	}
+
+	/// <summary>
+	/// The attacking side is the AI's unless the user bats: when the user pitches, and in witness
+	/// mode, where the AI plays both sides.
+	/// </summary>
+	public bool IsOffencePlayByAI()
+	{
+		return m_PlayType != PLAY_SCENE_TYPE.ePST_BATTER;
+	}
+
+	/// <summary>
+	/// The fielding side is the AI's unless the user pitches.
+	/// </summary>
+	public bool IsDefencePlayByAI()
+	{
+		return m_PlayType != PLAY_SCENE_TYPE.ePST_PITCHER;
+	}
+
+	/// <summary>
+	/// The away team bats in the top half, the home team in the bottom.
+	/// </summary>
+	public bool IsMyTeamAttack()
+	{
+		if (m_InningType == INNING_TYPE.eIT_TOP)
+			return !GlobalData.IsMyHomeGround();
+
+		return GlobalData.IsMyHomeGround();
+	}
+
+	/// <summary>
+	/// Hand play turns into witness mode while the auto play toggle is on.
+	/// </summary>
+	public bool IsGotoWitnessMode()
+	{
+		return m_MainUI.GetPlayUI().IsAutoPlayToggle();
+	}
+
+	/// <summary>
+	/// Witness mode goes back to hand play when the auto play toggle is turned off, or when the
+	/// career mission pop-up asked for it. The request is used once, and the toggle is left off so
+	/// the next pitch does not go back to witness mode.
+	/// </summary>
+	public bool IsBackToHandPlay()
+	{
+		if (m_bBackToHandPlay || !m_MainUI.GetPlayUI().IsAutoPlayToggle())
+		{
+			m_bBackToHandPlay = false;
+			m_MainUI.GetPlayUI().SetWitnessToggleValue(false);
+			return true;
+		}
+
+		return false;
+	}
+
+	public int GetWitnessModeCamera()
+	{
+		return m_btWitnessModeCamera;
 	}
 
 	public void OnHitActiveCamera()

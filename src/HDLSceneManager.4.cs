@@ -554,6 +554,15 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		this.m_HDLHitScene.StartGameResult();
 	}
 
+	/// <summary>
+	/// The result board's end button: the same hand-off to the mode's result scene as at the end
+	/// of a text broadcast.
+	/// </summary>
+	public void GoGameEnd()
+	{
+		this.m_TBCManager.GoGameEnd();
+	}
+
 	public void RemoveFromMinimap(AIPlayer aiPlayer)
 	{
 		this.m_Minimap.DeletePlayer(aiPlayer);
@@ -807,6 +816,11 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		{
 			this.UpdateMatchDayPoint(MATCHDAYRECORD.SCORE);
 		}
+	}
+
+	public void UpdateMatchDayPoint(MATCHDAYRECORD eType)
+	{
+		this.m_MainUI.UpdateMatchDayPoint(eType);
 	}
 
 	private void IncInningCount()

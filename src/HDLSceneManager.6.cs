@@ -682,6 +682,24 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 			GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG((uint)eG_ID.eG_ALERT_popup_title_attention), BCommonStringTBL.GetStringG((uint)eG_ID.eG_ALERT_cannot), false));
 		}
 	}
+
+	/// <summary>
+	/// AI play from the pause menu: the rest of the game goes on as text broadcast.
+	/// </summary>
+	public void GoAIPlay()
+	{
+		StartTBC();
+	}
+
+	/// <summary>
+	/// Leaves the match for the main menu. The game was saved after the last play, so it resumes
+	/// from there.
+	/// </summary>
+	public void GoMainmenu()
+	{
+		GlobalData.GetPlayerCacheManager().ClearAll();
+		m_LevelManager.PushScene(GameScene.SinglePlayMenuScene, false);
+	}
 	
 	public void OnReceiveServerMessage(PROTOCAL_TYPE pType)
 	{
@@ -877,27 +895,40 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 	}
 
+	/// <summary>
+	/// The OK of an error pop-up leaves the match.
+	/// </summary>
+	public void Key_Error(GameObject go)
+	{
+		GoMainmenu();
+	}
+
+	void Control_NetworkException(int nErrorCode)
+	{
+		GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(1090501u), BCommonStringTBL.GetStringG(220508u) + "\n" + BCommonStringTBL.GetStringG(1090501u) + " = " + nErrorCode, true, Key_Error));
+	}
+
 	void _NOTIFY_GAME_SCENE()
 	{
 		if (NETMANAGER.Write != null)
 		{
-			// Mode 2 reports practice, 1 league and 0 lobby. Any other mode sends nothing.
+			// Mode 2 reports battle, 1 league and 0 match day. Any other mode sends nothing.
 			if(GlobalData.g_eGameMode == 2)
 			{
 				NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-				NETMANAGER.Write.Serialize((byte)eGAME_SCENE_TYPE.ePractice);
+				NETMANAGER.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_BATTLE);
 				NETMANAGER.Write.SerializeEnd();
 			}
 			else if(GlobalData.g_eGameMode == 1)
 			{
 				NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-				NETMANAGER.Write.Serialize((byte)eGAME_SCENE_TYPE.eLeague);
+				NETMANAGER.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_LEAGUE);
 				NETMANAGER.Write.SerializeEnd();
 			}
 			else if(GlobalData.g_eGameMode == 0)
 			{
 				NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-				NETMANAGER.Write.Serialize((byte)eGAME_SCENE_TYPE.eLobby);
+				NETMANAGER.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_MATCHDAY);
 				NETMANAGER.Write.SerializeEnd();
 			}
 		}
@@ -910,6 +941,17 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_MATCHDAY_ENTRANCE);
 		NETMANAGER.Write.Serialize(nEntranceCost);
 		NETMANAGER.Write.SerializeEnd();
+	}
+
+	/// <summary>
+	/// Stepping into a league broadcast costs nothing, so no request goes out: as after a paid
+	/// match day entrance, the chance play is cancelled and the rest is played by hand.
+	/// </summary>
+	public void onLeagueGameEntrance()
+	{
+		m_TBCManager.m_SimulationManager.m_ChancePlayCancel = true;
+		TBCToPlay();
+		m_CurSimulationManager.m_Type = eGAME_PLAY_TYPE.eGPT_ALL;
 	}
 
 	/// <summary>
@@ -961,6 +1003,37 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		OnClick_Rward();
 	}
 
+	public void OnClick_StringFinish()
+	{
+		Singlton<TutoManager>.I.OnClick_StringFinish();
+	}
+
+	public void OnClick_Balloon()
+	{
+		Singlton<TutoManager>.I.OnClick_Balloon();
+	}
+
+	public void OnClick_Touch()
+	{
+		Singlton<TutoManager>.I.OnClick_Touch();
+	}
+
+	public void OnClick_Rward()
+	{
+		Singlton<TutoManager>.I.OnClick_Reward();
+	}
+
+	public void OnClick_BackOk()
+	{
+		Singlton<TutoManager>.I.SetTutoEnd(true);
+		OnTutoErrorBack(null);
+	}
+
+	public void OnClick_BackClose()
+	{
+		m_MainUI.m_TutoBack.SetActive(false);
+	}
+
 	void BallResult_Batter()
 	{
 		m_MainUI.AddPitchingZone(true);
@@ -976,6 +1049,22 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		m_HDLHitScene.PlayCatcherMotionEx();
 	}
 
+	/// <summary>
+	/// After a bad release the pitching guide is shown while the next pitch is chosen.
+	/// </summary>
+	public void ShowPitchingGuide()
+	{
+		PichingGuide.SetActive(true);
+	}
+
+	/// <summary>
+	/// The throw gauge takes the place of the pitching guide.
+	/// </summary>
+	public void S_ZoneInvoke()
+	{
+		PichingGuide.SetActive(false);
+	}
+
 	public void DeactivePowder()
 	{
 		m_Powder.SetActive(false);
@@ -984,6 +1073,20 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public void DeactivePowder2()
 	{
 		m_Powder2.SetActive(false);
+	}
+
+	/// <summary>
+	/// The large hit effect shows at the point of contact of a strong hit; it is switched off
+	/// before each hit.
+	/// </summary>
+	public void SetEffHitLarge(bool bActive, Vector3 pos)
+	{
+		m_Eff_Hit_Large.SetActive(bActive);
+		m_Eff_Hit_Large_UIeffect.SetActive(bActive);
+		if (bActive)
+		{
+			m_Eff_Hit_Large.transform.position = pos;
+		}
 	}
 	
 	private void SetStadiumAD()
@@ -1066,5 +1169,46 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// Puts the ad texture on a board. A board with several materials gets it only on those whose
+	/// name holds the table's material name.
+	/// </summary>
+	private void SetStadiumObj(GameObject go, STADIUM_DEFALUT data, string bundleName, string fileName)
+	{
+		Material[] materials = go.GetComponent<MeshRenderer>().materials;
+		if (materials.Length > 1)
+		{
+			for (int i = 0; i < materials.Length; i++)
+			{
+				if (materials[i].name.Contains(data.m_Mat))
+				{
+					materials[i].SetTexture("_MainTex", Singlton<AssetBundleManager>.I.LoadData_Object(fileName + data.m_Tex, false) as Texture);
+				}
+			}
+		}
+		else
+		{
+			go.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", Singlton<AssetBundleManager>.I.LoadData_Object(fileName + data.m_Tex, false) as Texture);
+		}
+	}
+
+	/// <summary>
+	/// The same for boards with a texture per season part: 0 in the regular season, 1 in the
+	/// postseason, 2 in the World Series.
+	/// </summary>
+	private void SetStadiumObj(GameObject go, STADIUM_EXPEND data, string bundleName, string fileName)
+	{
+		int index = 0;
+		if (LeagueManager.LeagueInfo.IsLeaguePostseason())
+		{
+			if (LeagueManager.LeagueInfo.GetLeagueState() == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES)
+				index = 2;
+			else
+				index = 1;
+		}
+
+		SetStadiumObj(go, new STADIUM_DEFALUT { m_Obj = data.m_Obj, m_Mat = data.m_Mat, m_Tex = data.m_Tex[index] }, bundleName, fileName);
 	}
 }

@@ -425,6 +425,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		}
 	}
 
+	/// <summary>
+	/// A home run leaves nothing for the right stick to do, so it is hidden for the home run scene.
+	/// </summary>
+	void HomeRun_Stick()
+	{
+		m_MainUI.GetPlayUI().HideRightStick();
+	}
+
 	public string GetAttackTeamPlayerPositionString(AIPlayer aiPlayer)
 	{
 		return Utility.GetDefPositionString( m_AIPlayerManager.m_AttackTeam.GetPlayerPosition( aiPlayer ) );
@@ -1019,6 +1027,25 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		}
 
 		return false;
+	}
+
+	/// <summary>
+	/// Runs on the third out. A finished game goes to the result; otherwise the half inning
+	/// changes: the count and the outs are cleared and the inning moves on before StartEndTurn
+	/// saves, so a reload starts from the new half.
+	/// </summary>
+	void GameEndCheck()
+	{
+		if (IsGameEnd())
+		{
+			GameResult();
+			return;
+		}
+
+		ClearBallCount();
+		ClearOutCount();
+		AddInnigCount();
+		StartEndTurn(true);
 	}
 	#endregion
 
