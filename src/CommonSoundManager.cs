@@ -119,6 +119,8 @@ public class CommonSoundManager : MonoBehaviour
         "eff_game_stand_crowd8",
         "eff_game_stand_crowd9",
         "eff_game_player_hit_v14",
+        "eff_game_stand_mvpcheer1",
+        "eff_game_stand_mvpcheer5",
         "eff_game_stand_scorebase",
         "eff_game_stand_idle",
         "bgm_game_start",
