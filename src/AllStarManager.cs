@@ -311,7 +311,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 			I.m_StartingPitcherList[CampIdx].SetCardID(RowCard.m_UID);
 			I.m_StartingPitcherList[CampIdx].SetPlayerID(RowCard.m_PlayerUID);
 
-			I.m_StartingPitcherList[CampIdx].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER);
+			I.m_StartingPitcherList[CampIdx].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_PITCHER);
 			I.m_StartingPitcherList[CampIdx].ClearRecord();
 
 			BPlayerCardBaseInfo playerBaseInfo = new BPlayerCardBaseInfo();
@@ -377,7 +377,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 				I.m_SubPitcherList[CampIdx, i].SetCardID(RowCard.m_UID);
 				I.m_SubPitcherList[CampIdx, i].SetPlayerID(RowCard.m_PlayerUID);
 
-				I.m_SubPitcherList[CampIdx, i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_RPITCHER);
+				I.m_SubPitcherList[CampIdx, i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER);
 				I.m_SubPitcherList[CampIdx, i].ClearRecord();
 
 				playerBaseInfo = new BPlayerCardBaseInfo();
@@ -527,14 +527,14 @@ public class AllStarManager : Singlton<AllStarManager> {
 				{
 					I.m_StartingPitcherList[index].SetCardInfo(MyCardList[nIndex]);
 					I.m_StartingPitcherList[index].SetCopyRecord(MyCardList[nIndex]);
-					I.m_StartingPitcherList[index].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER);
+					I.m_StartingPitcherList[index].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_PITCHER);
 					I.m_StartingPitcherList[index].SetLeagueFullStamina();
 				}
 				else 
 				{
 					I.m_SubPitcherList[index, nRandType - 1].SetCardInfo(MyCardList[nIndex]);
 					I.m_SubPitcherList[index, nRandType - 1].SetCopyRecord(MyCardList[nIndex]);
-                    I.m_SubPitcherList[index, nRandType - 1].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_RPITCHER);
+                    I.m_SubPitcherList[index, nRandType - 1].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER);
 					I.m_SubPitcherList[index, nRandType - 1].SetLeagueFullStamina();
 				}
 			}
@@ -644,7 +644,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 				}
 			}
 			nDefPos = rankList[i].GetDefensePosition();
-			if (bIsSame && nDefPos != (int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER && nDefPos != (int)BPLAYER_DEF_POSITION.eBPDP_RPITCHER)
+			if (bIsSame && nDefPos != (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER && nDefPos != (int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER)
 			{
 				if (CheckDuplicate(newCardList, rankList[i]))
 				{
@@ -707,7 +707,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 
 			nDefPos = rankList[i].GetDefensePosition();
 			// Pitchers never fill sub batter slots.
-			if (nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER || nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_RPITCHER)
+			if (nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER || nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER)
 			{
 				continue;
 			}
@@ -750,7 +750,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 		for (int i = 0; i < rankList.Count; ++i)
 		{
 			nDefPos = rankList[i].GetDefensePosition();
-			if (nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER)
+			if (nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER)
 			{
 			
 				BPlayerCardBaseInfo playerBaseInfo = new BPlayerCardBaseInfo();
@@ -760,7 +760,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 					I.m_StartingPitcherList[idx].SetCardInfo(rankList[i]);
 					I.m_StartingPitcherList[idx].SetCopyRecord(rankList[i]);
 					I.m_StartingPitcherList[idx].SetLeagueFullStamina();
-                    I.m_StartingPitcherList[idx].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER);
+                    I.m_StartingPitcherList[idx].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_PITCHER);
 
 					// The sub search starts after the starter's rank. If no starter is found, n
 					// stays 0 and the whole list is searched.
@@ -782,7 +782,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 		for (int i = n; i < rankList.Count; ++i)
 		{
 			nDefPos = rankList[i].GetDefensePosition();
-			if (nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_SPITCHER || nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_RPITCHER)
+			if (nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER || nDefPos == (int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER)
 			{
 				if(myteam == true && GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.IsPlayerCardoUID(rankList[i].GetUniqueID()) == true)
 				{
@@ -816,7 +816,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 
 				I.m_SubPitcherList[idx, nSubCount].SetCardInfo(rankList[i]);
 				I.m_SubPitcherList[idx, nSubCount].SetCopyRecord(rankList[i]);
-				I.m_SubPitcherList[idx, nSubCount].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_RPITCHER);
+				I.m_SubPitcherList[idx, nSubCount].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER);
 				I.m_SubPitcherList[idx, nSubCount].SetLeagueFullStamina();
 				nSubCount++;
 

@@ -82,7 +82,7 @@ public class HiddenStat
 
         // The visiting team bats in the top of an inning and the home team in the bottom. The user
         // therefore fields in the top at home and in the bottom away; every other case is offense.
-        if (HDLManager.m_InningType == eAIIT_TYPE.eAT_UP)
+        if (HDLManager.m_InningType == INNING_TYPE.eIT_TOP)
         {
             if (GlobalData.g_bMyHomeGround == true)
                 bAttack = false; ;
@@ -107,7 +107,7 @@ public class HiddenStat
         // Index 1 is the fielding team in the top half and index 0 in the bottom, matching the
         // home/away split used in Check. Handedness is read from that team's starting pitcher, not
         // from whoever is pitching now.
-        AISimulationTeam aiPitcherTeam = simulationManager.m_Team[(simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 1 : 0)];
+        AISimulationTeam aiPitcherTeam = simulationManager.m_Team[(simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 1 : 0)];
         BPlayerCardBaseInfo notitlecard = new BPlayerCardBaseInfo();
         notitlecard.initialize(aiPitcherTeam.m_StartPitcher);
 
@@ -124,7 +124,7 @@ public class HiddenStat
     private static void CheckBPitcherLeft(PlayerCard card, BHiddenStat stat)
     {
         AISimulationManager simulationManager = ((HDLSceneManager)GlobalData.GetGameManager()).m_CurSimulationManager;
-        AISimulationTeam aiPitcherTeam = simulationManager.m_Team[( simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 1 : 0 )];
+        AISimulationTeam aiPitcherTeam = simulationManager.m_Team[( simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 1 : 0 )];
 
         BPlayerCardBaseInfo notitlecard = new BPlayerCardBaseInfo();
         notitlecard.initialize(aiPitcherTeam.m_StartPitcher);
@@ -544,7 +544,7 @@ public class HiddenStat
         AISimulationManager simulationManager = ((HDLSceneManager)GlobalData.GetGameManager()).m_CurSimulationManager;
         // Index 0 is the batting team in the top half and 1 in the bottom, the opposite of the
         // pitcher index.
-        AISimulationTeam teamuser = simulationManager.m_Team[simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 0 : 1];
+        AISimulationTeam teamuser = simulationManager.m_Team[simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 0 : 1];
 
         if (simulationManager.m_TextBroadCast == true)
         {
@@ -582,7 +582,7 @@ public class HiddenStat
 
         int lineup;
         AISimulationManager simulationManager = ((HDLSceneManager)GlobalData.GetGameManager()).m_CurSimulationManager;
-        AISimulationTeam teamuser = simulationManager.m_Team[simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 0 : 1];
+        AISimulationTeam teamuser = simulationManager.m_Team[simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 0 : 1];
 
         if (simulationManager.m_TextBroadCast == true)
         {
@@ -615,7 +615,7 @@ public class HiddenStat
     {
         PlayerCard batter = null;
         AISimulationManager simulationManager = ((HDLSceneManager)GlobalData.GetGameManager()).m_CurSimulationManager;
-        AISimulationTeam aiHitter = simulationManager.m_Team[simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 0 : 1];
+        AISimulationTeam aiHitter = simulationManager.m_Team[simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 0 : 1];
 
         if (simulationManager.m_TextBroadCast == true)
         {
@@ -644,7 +644,7 @@ public class HiddenStat
     {
         PlayerCard batter = null;
         AISimulationManager simulationManager = ((HDLSceneManager)GlobalData.GetGameManager()).m_CurSimulationManager;
-        AISimulationTeam aiHitter = simulationManager.m_Team[simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 0 : 1];
+        AISimulationTeam aiHitter = simulationManager.m_Team[simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 0 : 1];
 
         if (simulationManager.m_TextBroadCast == true)
         {
@@ -742,7 +742,7 @@ public class HiddenStat
 
         if (simulationManager.m_TextBroadCast == true)
         {
-            AISimulationTeam aiSimulationTeam = simulationManager.m_Team[(simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 1 : 0)];
+            AISimulationTeam aiSimulationTeam = simulationManager.m_Team[(simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 1 : 0)];
             pitcher = aiSimulationTeam.m_Pitcher.GetPlayerCardInfo();
 
             // Text mode walks position indices 2 through eBPDP_RFMAN inclusive; the pitcher is
@@ -926,7 +926,7 @@ public class HiddenStat
 
         if (simulationManager.m_TextBroadCast == true)
         {
-            AISimulationTeam aiSimulationTeam = simulationManager.m_Team[simulationManager.m_InningType == eAIIT_TYPE.eAT_UP ? 0 : 1];
+            AISimulationTeam aiSimulationTeam = simulationManager.m_Team[simulationManager.m_InningType == INNING_TYPE.eIT_TOP ? 0 : 1];
             lineup = aiSimulationTeam.m_CurrBatterLineUp;
             batter = aiSimulationTeam.GetCurrBatter().GetPlayerCardInfo();
         }
