@@ -56,4 +56,12 @@ public class BCommentatorListTBL : ClassObject
 	{
 		return LoadData(tblName);
 	}
+
+	public bool FindFromTBL(uint GroupUID, out List<BCommentatorListData> pData)
+	{
+		if (m_CommentatorListTBL.TryGetValue(GroupUID, out pData))
+			return true;
+
+		return false;
+	}
 }

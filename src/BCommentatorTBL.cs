@@ -52,4 +52,12 @@ public class BCommentatorTBL : ClassObject
 	{
 		return LoadData(tblName);
 	}
+
+	public bool FindFromTBL(ushort TypeID, out BCommentatorData pData)
+	{
+		if (m_CommentatorTBL.TryGetValue(TypeID, out pData))
+			return true;
+
+		return false;
+	}
 }

@@ -5,4 +5,10 @@ using UnityEngine;
 public class UIDragScrollView : MonoBehaviour
 {
 	public int m_Index;
+
+	// NGUI looks up the scroll view here; with no dragging there is nothing to look up. The game's
+	// list items call it from their own Awake.
+	protected void Start()
+	{
+	}
 }
