@@ -315,10 +315,12 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
     public override void RJoystickOnPress(RJoyStick stick)
     {
+        m_HDLHitScene.RJoystickOnPress(stick);
     }
 
     public override void RJoyStickOnRelease(RJoyStick stick)
     {
+        m_HDLHitScene.RJoyStickOnRelease(stick);
     }
 
     public override void RJoyStickOnChange(RJoyStick stick)
