@@ -230,7 +230,7 @@ public class LeagueInfo
         {
             // The home run derby has two screens; only the intro step goes to the intro screen,
             // every other step resumes in the lobby.
-            if (Singlton<HRDerbyManager>.I.GetStep() == HRDerbySceneProcess.Intro)
+            if (Singlton<HRDerbyManager>.I.GetStep() == HRDerby_Basic_Step.NONE)
             {
                 return GameScene.HRDerby_Intro;
             }
