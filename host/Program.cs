@@ -4,6 +4,7 @@ using UnityEngine;
 
 // The player's input, one command a line on standard input:
 //   click <object path>   an NGUI click on that object (paths as `tree` prints them)
+//   type <object path> <text>  types the text into the input on that object
 //   wait <seconds>        runs the game for that long (game time)
 //   tree                  prints the active objects with their labels' texts (the host's display)
 //   quit
@@ -24,6 +25,11 @@ public static class Program
 			case "click":
 				Console.WriteLine(Player.Click(argument) ? "clicked " + argument : "no active object " + argument);
 				break;
+			case "type":
+				int cut = argument.IndexOf(' ');
+				string path = cut < 0 ? argument : argument.Substring(0, cut);
+				Console.WriteLine(Player.Type(path, cut < 0 ? "" : argument.Substring(cut + 1)) ? "typed into " + path : "no active input " + path);
+				break;
 			case "wait":
 				Player.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
 				break;
@@ -35,7 +41,7 @@ public static class Program
 			case "":
 				break;
 			default:
-				Console.WriteLine("commands: click <object path> | wait <seconds> | tree | quit");
+				Console.WriteLine("commands: click <object path> | type <object path> <text> | wait <seconds> | tree | quit");
 				break;
 			}
 		}

@@ -104,27 +104,27 @@ public class FontChangeManger
             return m_FontName[(int)result];
         for (int i = 0; i < text.Length; ++i)
         {
-            if (text[i].GetHashCode() >= 48 && text[i].GetHashCode() <= 57)
+            if ((int)text[i] >= 48 && (int)text[i] <= 57)
             {
                 continue;
             }
 
-            if (text[i].GetHashCode() >= 0x3040 && text[i].GetHashCode() <= 0x309F)//平假名
+            if ((int)text[i] >= 0x3040 && (int)text[i] <= 0x309F)//平假名
             {
                 result = LANGUAGE.JP;
                 break;
             }
-            else if (text[i].GetHashCode() >= 0x30A0 && text[i].GetHashCode() <= 0x30FF)//片假名
+            else if ((int)text[i] >= 0x30A0 && (int)text[i] <= 0x30FF)//片假名
             {
                 result = LANGUAGE.JP;
                 break;
             }
-            else if (text[i].GetHashCode() >= 0x4E00 && text[i].GetHashCode() <= 0x9FBF)//CJK ideograms
+            else if ((int)text[i] >= 0x4E00 && (int)text[i] <= 0x9FBF)//CJK ideograms
             {
                 result = LANGUAGE.CHI;
                 break;
             }
-            else if (text[i].GetHashCode() >= 0xAC00 && text[i].GetHashCode() <= 0xD7A3)//韩语
+            else if ((int)text[i] >= 0xAC00 && (int)text[i] <= 0xD7A3)//韩语
             {
                 result = LANGUAGE.KOR;
                 break;

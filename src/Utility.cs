@@ -572,41 +572,41 @@ public class Utility
 		for(int i=0; i<text.Length;i++)	
 		{
 			// 숫자 0~9
-			if( text[i].GetHashCode() >= 48 && text[i].GetHashCode() <= 57)
+			if( (int)text[i] >= 48 && (int)text[i] <= 57)
 			{
 				NameCount++;
 				continue;
 			}
 			
-			if( text[i].GetHashCode() >= 65 && text[i].GetHashCode() <= 90)
+			if( (int)text[i] >= 65 && (int)text[i] <= 90)
 			{
 				NameCount++;
 				continue;
 			}
 			
 			// 소문자 
-			if( text[i].GetHashCode() >= 97 && text[i].GetHashCode() <= 122)
+			if( (int)text[i] >= 97 && (int)text[i] <= 122)
 			{
 				NameCount++;
 				continue;
 			}
 			
 			// 특수문자 (8bit Character Set)
-			if( text[i].GetHashCode() >= 191 && text[i].GetHashCode() <= 255)
+			if( (int)text[i] >= 191 && (int)text[i] <= 255)
 			{
 				NameCount += 2;
 				continue;
 			}
 			
 			// 일본어 ( 히라가나, 가타가나 )
-			if( text[i].GetHashCode() >= 12352 && text[i].GetHashCode() <= 12447)
+			if( (int)text[i] >= 12352 && (int)text[i] <= 12447)
 			{
 				NameCount += 2;
 				lan = LANGUAGE.JP;
 				continue;
 			}
 			
-			if( text[i].GetHashCode() >= 12448 && text[i].GetHashCode() <= 12543)
+			if( (int)text[i] >= 12448 && (int)text[i] <= 12543)
 			{
 				NameCount += 2;
 				lan = LANGUAGE.JP;
@@ -614,7 +614,7 @@ public class Utility
 			}
 			
 			// 중국어
-			if( text[i].GetHashCode() >= 19968 && text[i].GetHashCode() <= 40895)
+			if( (int)text[i] >= 19968 && (int)text[i] <= 40895)
 			{
 				NameCount += 2;
 				lan = LANGUAGE.CHI;
@@ -622,7 +622,7 @@ public class Utility
 			}
 			
 			// 한글 (음절)
-			if( text[i].GetHashCode() >= 44032 && text[i].GetHashCode() <= 55203)
+			if( (int)text[i] >= 44032 && (int)text[i] <= 55203)
 			{
 				NameCount += 2;
 				lan = LANGUAGE.KOR;

@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine's AudioSource: no sound is made; it keeps the state the scripts set and read.
+// Clips have no length here: a source plays from Play until it is stopped. A source on a placeholder object stands
+// for one whose clip was set in the scene or prefab.
 namespace UnityEngine
 {
 	public class AudioSource : Behaviour
@@ -12,7 +14,7 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return m_Playing && clip != null; }
+			get { return m_Playing && (clip != null || gameObject.m_Lenient); }
 		}
 
 		public void Play()

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Debug log: messages go to standard error; errors are also kept in Engine.Errors.
-// GAME_LOG=errors keeps only warnings and errors.
+// GAME_LOG=errors keeps only warnings and errors; GAME_LOG=trace adds the stack to each error.
 using System;
 
 namespace UnityEngine
@@ -7,6 +7,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		static readonly bool s_Quiet = Environment.GetEnvironmentVariable("GAME_LOG") == "errors";
+		static readonly bool s_Trace = Environment.GetEnvironmentVariable("GAME_LOG") == "trace";
 
 		public static void Log(object message)
 		{
@@ -23,7 +24,7 @@ namespace UnityEngine
 
 		public static void LogError(object message)
 		{
-			Console.Error.WriteLine("[error] " + message);
+			Console.Error.WriteLine("[error] " + message + (s_Trace ? "\n" + Environment.StackTrace : ""));
 			Engine.Errors.Add(Convert.ToString(message));
 		}
 

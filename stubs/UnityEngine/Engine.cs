@@ -563,8 +563,9 @@ namespace UnityEngine
 
 		// ---- placeholders ----
 
-		// Fills a game script's empty serialized fields of a GameObject or Component type with the nearest ancestor's
-		// component of that type, else with a new placeholder child named after the field (as a scene would have).
+		// Fills a game script's empty serialized fields of a GameObject or Component type (and the empty elements of
+		// such arrays) with a new placeholder child named after the field, as a scene would have; a field of a game
+		// script's type takes the nearest ancestor's script of that type first (a screen part's link to its screen).
 		internal static void FillFields(Component c)
 		{
 			if (c.GetType().Assembly == typeof(Engine).Assembly)
@@ -584,26 +585,58 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!Serialized(f) || f.GetValue(c) != null)
+					if (!Serialized(f))
 					{
 						continue;
 					}
 					Type ft = f.FieldType;
-					if (ft == typeof(GameObject))
+					Array array = f.GetValue(c) as Array;
+					if (array != null && ft.GetElementType() != null)
 					{
-						f.SetValue(c, NewLenient(f.Name, c.transform));
-					}
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
-					{
-						Component found = null;
-						for (Transform t = c.transform; t != null && found == null; t = t.parent)
+						for (int i = 0; i < array.Length; i++)
 						{
-							found = t.gameObject.m_Components.FirstOrDefault(x => ft.IsInstanceOfType(x) && !x.m_Destroyed);
+							if (array.GetValue(i) == null)
+							{
+								array.SetValue(Placeholder(ft.GetElementType(), f.Name + i, c), i);
+							}
 						}
-						f.SetValue(c, found ?? NewLenient(f.Name, c.transform).GetComponent(ft));
+						continue;
+					}
+					if (f.GetValue(c) != null)
+					{
+						continue;
+					}
+					object value = Placeholder(ft, f.Name, c);
+					if (value != null)
+					{
+						f.SetValue(c, value);
 					}
 				}
 			}
+		}
+
+		static object Placeholder(Type type, string name, Component c)
+		{
+			if (type == typeof(GameObject))
+			{
+				return NewLenient(name, c.transform);
+			}
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+			{
+				return null;
+			}
+			if (type.Assembly != typeof(Engine).Assembly)
+			{
+				for (Transform t = c.transform; t != null; t = t.parent)
+				{
+					Component found = t.gameObject.m_Components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_Destroyed);
+					if (found != null)
+					{
+						return found;
+					}
+				}
+			}
+			return NewLenient(name, c.transform).GetComponent(type);
 		}
 
 		internal static bool Serialized(FieldInfo f)

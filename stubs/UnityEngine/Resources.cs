@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's Resources: assets are files under a Resources folder (setting GAME_RESOURCES,
 // else the nearest ./Resources found from the working directory or the program's folder upward).
 // A text file gives a TextAsset, an image a Texture2D. A missing asset gives null when its folder holds text assets
-// (a missing table), else a blank placeholder prefab: an empty GameObject that makes missing children and components.
+// (a missing table), a blank texture when its folder holds images (missing art), else a blank placeholder prefab:
+// an empty GameObject that makes missing children and components.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,6 +100,10 @@ namespace UnityEngine
 				if (Directory.Exists(dir) && Directory.GetFiles(dir).Any(IsText))
 				{
 					return null;
+				}
+				if (Directory.Exists(dir) && Directory.GetFiles(dir).Length > 0)
+				{
+					return new Texture2D(2, 2) { name = Path.GetFileName(path) };
 				}
 			}
 			else if (type == typeof(TextAsset))
