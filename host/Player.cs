@@ -11,6 +11,13 @@ using Object = UnityEngine.Object;
 // (what Unity keeps in its scene files), runs frames, and carries out the player's clicks.
 public static class Player
 {
+	// The objects of the top bar that the hub scenes show (the global UI's parts the scripts look up by name).
+	static readonly string[] s_GlobalUI = {
+		"Anchor/TopBarGroup", "Anchor/TopBarGroup/TopBarGroup(TL)/TeamLogoBtn", "Anchor/TopBarGroup/TopBarGroup(TL)/TeamRate",
+		"Anchor/TopBarGroup/TopBarGroup(TL)/PageTitle", "Anchor/TopBarGroup/TopBarGroup(TR)/CurGold",
+		"Anchor/TopBarGroup/TopBarGroup(TR)/CurStar", "Anchor/TopBarGroup/BottomBarGroup(B)", "Anchor/PaymentGroup",
+		"Anchor/Shortcut_TutorialButton" };
+
 	// Each scene's objects, one entry a line:
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
 	//   "path"                    an object the scene's scripts look up by name
@@ -45,7 +52,53 @@ public static class Player
 			"GameManager/m_SceneUI/m_TeamSelectGroup/DuplicationBtn -> TeamCreate_TeamSelectGroup.OnDuplicationBtn",
 			"Anchor/TeamCreatePopUp = TeamCreate_TeamSelectGroup.m_PopUp", "Anchor/TeamCreatePopUp/OkBtn -> TeamCreatePopUp.OnOk" } },
 
+		{ "SinglePlayMenuScene", With(s_GlobalUI, new[] {
+			"Anchor/MainMenuPanel/PlayBallBtn",
+			"Anchor/MainMenuPanel/PlayBallEvent",
+			"Anchor/MainMenuPanel/PlayBall_EventLabel",
+			"Anchor/MainMenuPanel/SocialBtn",
+			"Anchor/MainMenuPanel/Roster",
+			"Anchor/MainMenuPanel/FaPostingBtn",
+			"Anchor/MainMenuPanel/CollectionBtn",
+			"Anchor/MainMenuPanel/MyTeamBtn",
+			"Anchor/MainMenuPanel/ShopBtn",
+			"Anchor/MainMenuPanel/MissionBtn",
+			"Anchor/MainMenuPanel/MailBtn",
+			"Anchor/MainMenuPanel/InventoryBtn",
+			"Anchor/MainMenuPanel/OptionBtn",
+			"Anchor/MainMenuPanel/AttandanceBtn",
+			"Anchor/MainMenuPanel/FixPurchaseBtn",
+			"Anchor/MainMenuPanel/HiveFriendBtn",
+			"Anchor/ModeMenuPanel/SeaSonBtn",
+			"Anchor/ModeMenuPanel/Head2HeadBtn",
+			"Anchor/ModeMenuPanel/MatchDayBtn",
+			"Anchor/BannerPanel", "Anchor/BMPopupPanel",
+			"Anchor/RewardInfoPopUp",
+			"Anchor/RewardBackPopUp",
+			"Anchor/TutorialPopUp",
+			"GameManager: SinglePlayMenuSceneManager",
+			"Anchor/MainMenuPanel/PlayBallBtn -> SinglePlayMenuSceneManager.OnClick_PlayBallButton",
+			"Anchor/MainMenuPanel/MyTeamBtn -> SinglePlayMenuSceneManager.OnClick_MyTeamButtonPopup",
+			"Anchor/MainMenuPanel/ShopBtn -> SinglePlayMenuSceneManager.OnClick_ShopButton",
+			"Anchor/MainMenuPanel/MailBtn -> SinglePlayMenuSceneManager.OnClick_MailButton",
+			"Anchor/MainMenuPanel/InventoryBtn -> SinglePlayMenuSceneManager.OnClick_InventoryButton",
+			"Anchor/MainMenuPanel/OptionBtn -> SinglePlayMenuSceneManager.OnClick_OptionButton",
+			"Anchor/MainMenuPanel/HiveFriendBtn -> SinglePlayMenuSceneManager.OnClick_HiveFriend",
+			"Anchor/MainMenuPanel/MissionBtn -> SinglePlayMenuSceneManager.OnClick_MissionPopupButton",
+			"Anchor/MainMenuPanel/CollectionBtn -> SinglePlayMenuSceneManager.OnClick_CollectionPopupButton",
+			"Anchor/MainMenuPanel/FaPostingBtn -> SinglePlayMenuSceneManager.OnClick_FAPopupButton",
+			"Anchor/MainMenuPanel/SocialBtn -> SinglePlayMenuSceneManager.OnClick_SocialButton",
+			"Anchor/MainMenuPanel/FixPurchaseBtn -> SinglePlayMenuSceneManager.OnClick_FixPurchase",
+			"Anchor/ModeMenuPanel/SeaSonBtn -> SinglePlayMenuSceneManager.OnClick_LeagueButton",
+			"Anchor/ModeMenuPanel/Head2HeadBtn -> SinglePlayMenuSceneManager.OnClick_Head2HeadButton",
+			"Anchor/ModeMenuPanel/MatchDayBtn -> SinglePlayMenuSceneManager.OnClick_MatchDayButton",
+			"Anchor/ModeMenuPanel/CloseBtn -> SinglePlayMenuSceneManager.OnClick_ModeMenuClose" }) },
 	};
+
+	static string[] With(string[] shared, string[] own)
+	{
+		return shared.Concat(own).ToArray();
+	}
 
 	// What every scene holds: its camera, the UI root and the sound source.
 	static readonly string[] s_Common = { "Camera", "Anchor", "CommonSoundSource: CommonSoundManager" };

@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public static void LogException(Exception exception)
 		{
-			Console.Error.WriteLine("[exception] " + exception);
+			Console.Error.WriteLine("[exception] " + exception + (s_Trace ? "\n" + Environment.StackTrace : ""));
 			Engine.Errors.Add(exception.ToString());
 		}
 	}

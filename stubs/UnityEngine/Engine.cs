@@ -565,7 +565,8 @@ namespace UnityEngine
 
 		// Fills a game script's empty serialized fields of a GameObject or Component type (and the empty elements of
 		// such arrays) with a new placeholder child named after the field, as a scene would have; a field of a game
-		// script's type takes the nearest ancestor's script of that type first (a screen part's link to its screen).
+		// script's type takes the nearest ancestor's script of that type first (a screen part's link to its screen),
+		// then one the scene or the code made elsewhere (a link to a manager).
 		internal static void FillFields(Component c)
 		{
 			if (c.GetType().Assembly == typeof(Engine).Assembly)
@@ -619,7 +620,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject))
 			{
-				return NewLenient(name, c.transform);
+				return Part(name, c);
 			}
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
 			{
@@ -635,8 +636,22 @@ namespace UnityEngine
 						return found;
 					}
 				}
+				// A script the scene or the code made elsewhere (not a part made for another field).
+				Component other = SceneObjects().Where(go => !go.m_Part).SelectMany(go => go.m_Components)
+					.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_Destroyed);
+				if (other != null)
+				{
+					return other;
+				}
 			}
-			return NewLenient(name, c.transform).GetComponent(type);
+			return Part(name, c).GetComponent(type);
+		}
+
+		static GameObject Part(string name, Component c)
+		{
+			GameObject go = NewLenient(name, c.transform);
+			go.m_Part = true;
+			return go;
 		}
 
 		internal static bool Serialized(FieldInfo f)

@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal bool m_Lenient;
 		internal bool m_IsAsset;
 		internal bool m_DontDestroy;
+		internal bool m_Part;
 		readonly Transform m_Transform;
 
 		public string tag = "Untagged";
