@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The game as a player starts it: the server stand-in on the port Resources/ServerData names, a fresh data folder,
+// and the host's start. Shared by the job tests, which run one after another from the main menu it reaches.
+public sealed class Game : IDisposable
+{
+	readonly Process m_Server;
+
+	public Game()
+	{
+		string root = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd('/'));
+		}
+		string port = File.ReadAllText(Path.Combine(root, "Resources", "ServerData.txt")).Trim().Split(',')[2];
+		string server = Path.Combine(root, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+		m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, UseShellExecute = false });
+		m_Server.StandardOutput.ReadLine();
+		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
+		Environment.SetEnvironmentVariable("GAME_LOG", "errors");
+		Player.Start();
+	}
+
+	// Runs the player's commands (as the host reads them) and returns what `tree` showed last.
+	public string Play(params string[] commands)
+	{
+		string tree = "";
+		foreach (string command in commands)
+		{
+			string[] parts = command.Split(new[] { ' ' }, 3);
+			switch (parts[0])
+			{
+			case "wait":
+				Player.Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture));
+				break;
+			case "click":
+				Assert.True(Player.Click(parts[1]), "no active object " + parts[1]);
+				break;
+			case "type":
+				Assert.True(Player.Type(parts[1], parts[2]), "no active input " + parts[1]);
+				break;
+			}
+			tree = Player.Tree();
+		}
+		return tree;
+	}
+
+	public void Dispose()
+	{
+		m_Server.Kill();
+		m_Server.WaitForExit();
+	}
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<Game>
+{
+}
