@@ -1,44 +1,43 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
-using UnityEngine;
 using Xunit;
 
-// The league simulation (job: a league day's games): AISimulationManager plays a game between two league
-// teams from their rosters and the AI simulation constants, and reports its score.
+// The league simulation (a league day's games): AISimulationManager plays a game between two league teams from
+// their rosters and the AI simulation constants, and reports its score.
+[Collection("Game")]
 public class SimulationTests
 {
+	readonly Game m_Game;
+
+	public SimulationTests(Game game)
+	{
+		m_Game = game;
+	}
+
 	[Fact]
 	public void LeagueGameScoreIsTheRunsOfItsPlayByPlay()
 	{
-		Engine.Reset();
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		// The local data the logo scene loads.
+		for (int i = 0; i < 30 && (GlobalData.GetLevelManager() == null || GlobalData.GetLevelManager().m_AISimulationData == null); i++)
 		{
-			if (Directory.Exists(Path.Combine(d.FullName, "Resources", "TBL")))
-			{
-				Environment.SetEnvironmentVariable("GAME_RESOURCES", Path.Combine(d.FullName, "Resources"));
-				break;
-			}
+			m_Game.Play("wait 1");
 		}
-
-		// The first scene's level manager, with the local data the logo scene loads.
-		s_LevelManager levelManager = Engine.Placeholder("LevelManager").AddComponent<s_LevelManager>();
-		Assert.True(levelManager.LoadData());
-		Singlton<LeagueManager>.I.Initialize(levelManager);
+		int gameMode = GlobalData.g_eGameMode;
 		GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_LEAGUE;
 		Assert.True(LeagueManager.LeagueInfo.GetLeaguePlayer().GenerateLeaguePlayerData());
-
 		List<byte> teams = new List<byte>(LeagueManager.LeagueInfo.GetLeaguePlayer().GetPlayerList().Keys);
+		teams.Remove(GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID);
+
 		UnityEngine.Random.seed = 5;
 		AISimulationManager manager = new AISimulationManager();
 		int homeScore, awayScore;
 		manager.LeagueSimulation(teams[0], teams[1], 0, 0, out homeScore, out awayScore);
+		GlobalData.g_eGameMode = gameMode;
 
 		// Every line: inning and half (T away bats, B home bats), batter, play, runs on the play, away-home.
 		Regex line = new Regex(@"^(\d+)([TB]) .* runs=(\d+) (\d+)-(\d+)$");
 		int[] runs = new int[2];
-		int[,] inningRuns = new int[2, 20];
+		int[,] inningRuns = new int[2, 30];
 		foreach (string text in manager.m_PlayText)
 		{
 			Match m = line.Match(text);
