@@ -8,100 +8,39 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 // Does the engine player's part: points the settings at this machine, builds each scene from the scene table
-// (what Unity keeps in its scene files), runs frames, and carries out the player's clicks.
+// (what Unity keeps in its scene files), runs frames, and carries out the player's clicks and typing.
 public static class Player
 {
-	// The objects of the top bar that the hub scenes show (the global UI's parts the scripts look up by name).
-	static readonly string[] s_GlobalUI = {
-		"Anchor/TopBarGroup", "Anchor/TopBarGroup/TopBarGroup(TL)/TeamLogoBtn", "Anchor/TopBarGroup/TopBarGroup(TL)/TeamRate",
-		"Anchor/TopBarGroup/TopBarGroup(TL)/PageTitle", "Anchor/TopBarGroup/TopBarGroup(TR)/CurGold",
-		"Anchor/TopBarGroup/TopBarGroup(TR)/CurStar", "Anchor/TopBarGroup/BottomBarGroup(B)", "Anchor/PaymentGroup",
-		"Anchor/Shortcut_TutorialButton" };
-
-	// Each scene's objects, one entry a line:
+	// The scene table: host/Scenes/<scene>.txt, one entry a line (what Unity keeps in its scene files):
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
 	//   "path"                    an object the scene's scripts look up by name
-	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
 	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type)
-	// Scene objects are placeholders: a child or component the scripts ask for and the table does not name is made
-	// on request. LevelManager and NetManager are made once and kept across scenes.
-	static readonly Dictionary<string, string[]> s_Scenes = new Dictionary<string, string[]>
-	{
-		{ "LogoScene", new[] {
-			"LevelManager: s_LevelManager", "NetManager: s_NetManager", "PatchManager: AssetPatchDownloader",
-			"Anchor/mainPanel: LogoSceneUI", "Anchor/ConnectionStatus", "Anchor/GameVersion", "Anchor/GoogleBG", "Anchor/LoadingBG",
-			"Anchor/LogoBackground", "Anchor/PrivacyBtn", "Anchor/UpdateFileName", "Anchor/UpdateFileNameHeader",
-			"Anchor/UpdatePercent", "Anchor/UpdatePercent_", "Anchor/UpdateProgress", "GameManager: LogoSceneManager",
-			"Anchor/mainPanel/m_GuestLoginBtn -> LogoSceneUI.OnGuestLogin",
-			"Anchor/mainPanel/m_HiveLoginBtn -> LogoSceneUI.OnHiveLogin",
-			"Anchor/mainPanel/GuestLoginPopup/OkBtn -> LogoSceneUI.OnGuestLoginOk" } },
-		{ "PreLoadingScene", new[] {
-			"Anchor/FreeStarButton", "Anchor/PrivacyBtn", "Anchor/Touch", "Anchor/GameVersion",
-			"GameManager: PreLoadingSceneManager",
-			"Anchor/Touch -> PreLoadingSceneManager.OnGameStart", "Anchor/PrivacyBtn -> PreLoadingSceneManager.OnGamePrivacy",
-			"Anchor/FreeStarButton -> PreLoadingSceneManager.OnFreeStar" } },
-		{ "TeamCreateScene", new[] {
-			"GameManager: TeamCreateSceneManager", "Anchor/Title", "Anchor/AL_SelectBtn",
-			"GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid: UIGrid_3D", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item1", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item2", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item3", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item4", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item5", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item6", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item7", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item8", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item9", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item10", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item11", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item12", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item13", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item14", "GameManager/m_SceneUI/m_TeamSelectGroup/TeamList_Grid/HomeList_Item15",
-			
-			
-			"GameManager/m_SceneUI/m_countryGroup/Page2/NA_DragablePanel", "GameManager/m_SceneUI/m_countryGroup/Page2/SA_DragablePanel", "GameManager/m_SceneUI/m_countryGroup/Page2/ASIA_DragablePanel",
-			"GameManager/m_SceneUI/m_countryGroup/Page2/AF_DragablePanel", "GameManager/m_SceneUI/m_countryGroup/Page2/EUROPE_DragablePanel", "GameManager/m_SceneUI/m_countryGroup/Page2/OCE_DragablePanel",
-			"GameManager/m_SceneUI/m_NextBtn -> TeamCreateSceneUI.OnNextBtn", "GameManager/m_SceneUI/m_BackBtn -> TeamCreateSceneUI.OnBackBtn",
-			"GameManager/m_SceneUI/m_TeamCreateCompleteGroup/OkBtn -> TeamCreateSceneUI.OnTeamCreateComplete",
-			"GameManager/m_SceneUI/m_TeamSelectGroup/DuplicationBtn -> TeamCreate_TeamSelectGroup.OnDuplicationBtn",
-			"Anchor/TeamCreatePopUp = TeamCreate_TeamSelectGroup.m_PopUp", "Anchor/TeamCreatePopUp/OkBtn -> TeamCreatePopUp.OnOk" } },
+	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
+	//   "include Name"            the entries of Name.txt (parts several scenes share)
+	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
+	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
+	static string s_SceneFolder;
 
-		{ "SinglePlayMenuScene", With(s_GlobalUI, new[] {
-			"Anchor/MainMenuPanel/PlayBallBtn",
-			"Anchor/MainMenuPanel/PlayBallEvent",
-			"Anchor/MainMenuPanel/PlayBall_EventLabel",
-			"Anchor/MainMenuPanel/SocialBtn",
-			"Anchor/MainMenuPanel/Roster",
-			"Anchor/MainMenuPanel/FaPostingBtn",
-			"Anchor/MainMenuPanel/CollectionBtn",
-			"Anchor/MainMenuPanel/MyTeamBtn",
-			"Anchor/MainMenuPanel/ShopBtn",
-			"Anchor/MainMenuPanel/MissionBtn",
-			"Anchor/MainMenuPanel/MailBtn",
-			"Anchor/MainMenuPanel/InventoryBtn",
-			"Anchor/MainMenuPanel/OptionBtn",
-			"Anchor/MainMenuPanel/AttandanceBtn",
-			"Anchor/MainMenuPanel/FixPurchaseBtn",
-			"Anchor/MainMenuPanel/HiveFriendBtn",
-			"Anchor/ModeMenuPanel/SeaSonBtn",
-			"Anchor/ModeMenuPanel/Head2HeadBtn",
-			"Anchor/ModeMenuPanel/MatchDayBtn",
-			"Anchor/BannerPanel", "Anchor/BMPopupPanel",
-			"Anchor/RewardInfoPopUp",
-			"Anchor/RewardBackPopUp",
-			"Anchor/TutorialPopUp",
-			"GameManager: SinglePlayMenuSceneManager",
-			"Anchor/MainMenuPanel/PlayBallBtn -> SinglePlayMenuSceneManager.OnClick_PlayBallButton",
-			"Anchor/MainMenuPanel/MyTeamBtn -> SinglePlayMenuSceneManager.OnClick_MyTeamButtonPopup",
-			"Anchor/MainMenuPanel/ShopBtn -> SinglePlayMenuSceneManager.OnClick_ShopButton",
-			"Anchor/MainMenuPanel/MailBtn -> SinglePlayMenuSceneManager.OnClick_MailButton",
-			"Anchor/MainMenuPanel/InventoryBtn -> SinglePlayMenuSceneManager.OnClick_InventoryButton",
-			"Anchor/MainMenuPanel/OptionBtn -> SinglePlayMenuSceneManager.OnClick_OptionButton",
-			"Anchor/MainMenuPanel/HiveFriendBtn -> SinglePlayMenuSceneManager.OnClick_HiveFriend",
-			"Anchor/MainMenuPanel/MissionBtn -> SinglePlayMenuSceneManager.OnClick_MissionPopupButton",
-			"Anchor/MainMenuPanel/CollectionBtn -> SinglePlayMenuSceneManager.OnClick_CollectionPopupButton",
-			"Anchor/MainMenuPanel/FaPostingBtn -> SinglePlayMenuSceneManager.OnClick_FAPopupButton",
-			"Anchor/MainMenuPanel/SocialBtn -> SinglePlayMenuSceneManager.OnClick_SocialButton",
-			"Anchor/MainMenuPanel/FixPurchaseBtn -> SinglePlayMenuSceneManager.OnClick_FixPurchase",
-			"Anchor/ModeMenuPanel/SeaSonBtn -> SinglePlayMenuSceneManager.OnClick_LeagueButton",
-			"Anchor/ModeMenuPanel/Head2HeadBtn -> SinglePlayMenuSceneManager.OnClick_Head2HeadButton",
-			"Anchor/ModeMenuPanel/MatchDayBtn -> SinglePlayMenuSceneManager.OnClick_MatchDayButton",
-			"Anchor/ModeMenuPanel/CloseBtn -> SinglePlayMenuSceneManager.OnClick_ModeMenuClose" }) },
-	};
-
-	static string[] With(string[] shared, string[] own)
+	static IEnumerable<string> Entries(string name)
 	{
-		return shared.Concat(own).ToArray();
+		foreach (string raw in File.ReadAllLines(Path.Combine(s_SceneFolder, name + ".txt")))
+		{
+			string line = raw.Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+			{
+				continue;
+			}
+			if (line.StartsWith("include "))
+			{
+				foreach (string entry in Entries(line.Substring(8).Trim()))
+				{
+					yield return entry;
+				}
+				continue;
+			}
+			yield return line;
+		}
 	}
-
-	// What every scene holds: its camera, the UI root and the sound source.
-	static readonly string[] s_Common = { "Camera", "Anchor", "CommonSoundSource: CommonSoundManager" };
 
 	static readonly string[] s_Kept = { "LevelManager", "NetManager" };
 
@@ -114,6 +53,7 @@ public static class Player
 		string root = FindRoot();
 		Default("GAME_RESOURCES", Path.Combine(root, "Resources"));
 		Default("GAME_DATA_PATH", Path.Combine(root, "PersistentData"));
+		s_SceneFolder = Path.Combine(root, "host", "Scenes");
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
 		Application.LoadLevel("LogoScene");
@@ -145,16 +85,16 @@ public static class Player
 
 	static void Build(string scene)
 	{
-		string[] entries;
 		s_Roots.Clear();
-		if (!s_Scenes.TryGetValue(scene, out entries))
+		if (!File.Exists(Path.Combine(s_SceneFolder, scene + ".txt")))
 		{
 			Debug.LogError("The host's scene table has no scene " + scene);
 			return;
 		}
+		string[] entries = Entries(scene).ToArray();
 		// The kept managers wake first, as the game needs; then what every scene holds, then the scene's own objects.
 		IEnumerable<string> objects = entries.Where(e => s_Kept.Contains(e.Split(':')[0]))
-			.Concat(s_Common).Concat(entries.Where(e => !s_Kept.Contains(e.Split(':')[0])));
+			.Concat(Entries("Common")).Concat(entries.Where(e => !s_Kept.Contains(e.Split(':')[0])));
 		foreach (string entry in objects.Where(e => !e.Contains("->") && !e.Contains("=")))
 		{
 			string[] parts = entry.Split(':');

@@ -1,4 +1,4 @@
-// Game server stand-in: one handler per request the boot and the main menu's entry send. Each reads the request as
+// Game server stand-in: one handler per request (here the boot's and the main menu's entry). Each reads the request as
 // the client wrote it and answers with the fields the client's handler reads, in that order (the handler is named
 // above each). Requests it does not know get no answer and a line on the console.
 using System;
@@ -6,37 +6,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 
 namespace GameServer
 {
-	static class Handlers
+	static partial class Handlers
 	{
 		const string Address = "127.0.0.1";
 
 		static readonly object s_Gate = new object();
 
-		static readonly Dictionary<Protocol, Action<Connection, PacketIn>> s_Handlers = new Dictionary<Protocol, Action<Connection, PacketIn>>
-		{
-			{ Protocol.HEART_BEAT, HeartBeat },
-			{ Protocol.R_USER_CONNECT, UserConnect },
-			{ Protocol.R_GAMEACCOUNT_LOGIN, GameAccountLogin },
-			{ Protocol.R_GAMEACCOUNT_RECONNECT, GameAccountReconnect },
-			{ Protocol.R_GAMEACCOUNT_VALIDTEAMNAME, GameAccountValidTeamName },
-			{ Protocol.R_GAMEACCOUNT_CREATE, GameAccountCreate },
-			{ Protocol.R_GAMEACCOUNT_TEAM_UPDATE, GameAccountTeamUpdate },
-			{ Protocol.R_GAMEACCOUNT_BASEINFO, GameAccountBaseInfo },
-			{ Protocol.N_GAME_SCENE, GameScene },
-			{ Protocol.N_TEAMINFO_TEAMRATING, TeamRating },
-			{ Protocol.R_GAMEMODE_INFO, GameModeInfo },
-			{ Protocol.R_COLLECTION_LIST, CollectionList },
-			{ Protocol.R_SHOP_PRODUCT_LIST, ShopProductList },
-			{ Protocol.R_FIXED_MONTHLY_GIFT_LIST, FixedMonthlyGiftList },
-			{ Protocol.R_STARPACKAGE_LIST, StarPackageList },
-			{ Protocol.R_XIGNCODE_COOKIE_CHECK, XigncodeCookieCheck },
-			{ Protocol.R_GAMEACCOUNT_ATTENDANCE, GameAccountAttendance },
-			{ Protocol.R_GAMEACCOUNT_ATTENDANCE_EX, GameAccountAttendanceEx },
-			{ Protocol.R_GAMEACCOUNT_COUNTRY_UPDATE, GameAccountCountryUpdate },
-		};
+		// Each handler names the request it answers; the handlers of a job's requests may stand in a file of their own.
+		static readonly Dictionary<Protocol, Action<Connection, PacketIn>> s_Handlers = typeof(Handlers)
+			.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+			.SelectMany(m => m.GetCustomAttributes<RequestAttribute>().Select(a => new { a.Type, Method = m }))
+			.ToDictionary(x => x.Type, x => (Action<Connection, PacketIn>)Delegate.CreateDelegate(typeof(Action<Connection, PacketIn>), x.Method));
 
 		public static void Handle(Connection c, Protocol type, PacketIn p)
 		{
@@ -64,6 +48,7 @@ namespace GameServer
 		}
 
 		// s_NetManager._HEART_BEAT: seconds since the client started. Nothing answers it.
+		[Request(Protocol.HEART_BEAT)]
 		static void HeartBeat(Connection c, PacketIn p)
 		{
 			p.Int();
@@ -71,6 +56,7 @@ namespace GameServer
 
 		// s_NetManager.OnConnect sends (cheat flag, 0, "", 0); onUserConnect reads result, binary address, address,
 		// port, reserved, and on result 0 reconnects to the game server named: this same program.
+		[Request(Protocol.R_USER_CONNECT)]
 		static void UserConnect(Connection c, PacketIn p)
 		{
 			uint ip = BitConverter.ToUInt32(IPAddress.Parse(Address).GetAddressBytes(), 0);
@@ -80,6 +66,7 @@ namespace GameServer
 		// LogoSceneManager._REQ_GAMEACCOUNT_LOGIN (AES): Hive UID, VID, device id, table version.
 		// LogoSceneManager.onGameAccountLogin: 2 is a new user (team data cleared, then team creation); 0 an account
 		// with a team (then BASEINFO), 1 one without (team creation), both followed by the account fields.
+		[Request(Protocol.R_GAMEACCOUNT_LOGIN)]
 		static void GameAccountLogin(Connection c, PacketIn p)
 		{
 			p.Str();
@@ -101,6 +88,7 @@ namespace GameServer
 
 		// s_NetManager._REQ_GAMEACCOUNT_RECONNECT: connection index, game index, VID. onGameAccountReconnect: 0
 		// resumes the session, anything else sends the client back to a fresh login.
+		[Request(Protocol.R_GAMEACCOUNT_RECONNECT)]
 		static void GameAccountReconnect(Connection c, PacketIn p)
 		{
 			p.UInt();
@@ -115,6 +103,7 @@ namespace GameServer
 
 		// TeamCreateSceneManager.REQ_GAMEACCOUNT_VALIDTEAMNAME: the name. onGameAccountValidTeamName: 0 free,
 		// 1 taken.
+		[Request(Protocol.R_GAMEACCOUNT_VALIDTEAMNAME)]
 		static void GameAccountValidTeamName(Connection c, PacketIn p)
 		{
 			c.Send(Protocol.A_GAMEACCOUNT_VALIDTEAMNAME, new PacketOut().Byte((byte)(Account.NameTaken(p.Str()) ? 1 : 0)));
@@ -124,6 +113,7 @@ namespace GameServer
 		// country, login type, table version. onGameAccountCreate: 0 with the new account's fields; 5 the account
 		// already has a team, 99 the name can't be used, 4 the team's first cards can't be made. The client then
 		// waits for the account's base and play info, which follow as they do after a login.
+		[Request(Protocol.R_GAMEACCOUNT_CREATE)]
 		static void GameAccountCreate(Connection c, PacketIn p)
 		{
 			string name = p.Str();
@@ -161,6 +151,7 @@ namespace GameServer
 
 		// TeamCreateSceneManager.REQ_TEAM_CREATE: the team, for an account that has none. onGameAccountTeamUpdate: 0
 		// and the team, then the client asks for BASEINFO.
+		[Request(Protocol.R_GAMEACCOUNT_TEAM_UPDATE)]
 		static void GameAccountTeamUpdate(Connection c, PacketIn p)
 		{
 			byte team = p.Byte();
@@ -176,6 +167,7 @@ namespace GameServer
 		}
 
 		// LogoSceneManager._REQ_GAMEACCOUNT_BASEINFO and TeamCreateSceneManager's (XOR): the game index.
+		[Request(Protocol.R_GAMEACCOUNT_BASEINFO)]
 		static void GameAccountBaseInfo(Connection c, PacketIn p)
 		{
 			Account a = Account.Find(p.Int());
@@ -213,6 +205,7 @@ namespace GameServer
 		}
 
 		// SinglePlayMenuSceneManager._NOTIFY_GAME_SCENE: the game mode the player is in. No answer.
+		[Request(Protocol.N_GAME_SCENE)]
 		static void GameScene(Connection c, PacketIn p)
 		{
 			byte mode = p.Byte();
@@ -223,6 +216,7 @@ namespace GameServer
 		}
 
 		// SinglePlayMenuSceneManager._NOTIFY_TEAMINFO_RATING: the team's average rating. No answer.
+		[Request(Protocol.N_TEAMINFO_TEAMRATING)]
 		static void TeamRating(Connection c, PacketIn p)
 		{
 			byte rating = p.Byte();
@@ -235,6 +229,7 @@ namespace GameServer
 		// SinglePlayMenuSceneManager.onGameModeInfo: seconds to the weekly record reset, to the daily reset, to the
 		// battle season's end and to the FA market's, battle points, match-day AI team, attendance (0 = attended
 		// today), friend requests, eight FA players, two lucky cards. No battle season or FA market runs here.
+		[Request(Protocol.R_GAMEMODE_INFO)]
 		static void GameModeInfo(Connection c, PacketIn p)
 		{
 			DateTime now = DateTime.Now;
@@ -252,6 +247,7 @@ namespace GameServer
 
 		// CollectionInfomationManager._A_CollectionList: completed collections (byte count), collected cards (short
 		// count). None yet.
+		[Request(Protocol.R_COLLECTION_LIST)]
 		static void CollectionList(Connection c, PacketIn p)
 		{
 			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
@@ -259,6 +255,7 @@ namespace GameServer
 
 		// SinglePlayMenuSceneManager._REQ_SHOPLIST: the shop page, 1 the premium page the main menu asks for.
 		// OnReceiveServer_REQ_SHOPLIST_PREMIUM: the player's purchases, then the products on sale. Nothing is on sale.
+		[Request(Protocol.R_SHOP_PRODUCT_LIST)]
 		static void ShopProductList(Connection c, PacketIn p)
 		{
 			byte page = p.Byte();
@@ -271,6 +268,7 @@ namespace GameServer
 		}
 
 		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the monthly gifts bought, then the gifts offered. None.
+		[Request(Protocol.R_FIXED_MONTHLY_GIFT_LIST)]
 		static void FixedMonthlyGiftList(Connection c, PacketIn p)
 		{
 			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_LIST, new PacketOut().Byte(0).Byte(0));
@@ -278,6 +276,7 @@ namespace GameServer
 
 		// SinglePlayMenuSceneManager.OnReceiveServer_REQ_STARPACKAGELIST: packages bought, packages on sale; the
 		// new-user, attendance and end-day fields follow only when a list is not empty. Both are empty.
+		[Request(Protocol.R_STARPACKAGE_LIST)]
 		static void StarPackageList(Connection c, PacketIn p)
 		{
 			c.Send(Protocol.A_STARPACKAGE_LIST, new PacketOut().Byte(0).Byte(0));
@@ -286,6 +285,7 @@ namespace GameServer
 		// SinglePlayMenuSceneManager._REQ_XIGNCODE_COOKIE_CHECK: the anti-cheat cookie, sent only when the login gave
 		// one, which this server never does. It has no anti-cheat and checked nothing, so it confirms nothing:
 		// OnXigncodeCookieCheck takes any result but success (0) as a failed check.
+		[Request(Protocol.R_XIGNCODE_COOKIE_CHECK)]
 		static void XigncodeCookieCheck(Connection c, PacketIn p)
 		{
 			p.StrA();
@@ -294,6 +294,7 @@ namespace GameServer
 
 		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE. onReceiveAttendance: reward paid (none here),
 		// month, days attended this month.
+		[Request(Protocol.R_GAMEACCOUNT_ATTENDANCE)]
 		static void GameAccountAttendance(Connection c, PacketIn p)
 		{
 			Account a = c.Account;
@@ -313,6 +314,7 @@ namespace GameServer
 
 		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE_EX: the attendance type from BASEINFO (new or
 		// comeback). onGameAccount_AttendanceEX: 0 (success), the type, the day of the welcome attendance.
+		[Request(Protocol.R_GAMEACCOUNT_ATTENDANCE_EX)]
 		static void GameAccountAttendanceEx(Connection c, PacketIn p)
 		{
 			p.Byte();
@@ -326,6 +328,7 @@ namespace GameServer
 		}
 
 		// SinglePlayMenuSceneManager.REQ_CONTRY_UPDATE: the country. OnCountryUpdate: 0 (success), the country.
+		[Request(Protocol.R_GAMEACCOUNT_COUNTRY_UPDATE)]
 		static void GameAccountCountryUpdate(Connection c, PacketIn p)
 		{
 			int country = p.Int();
