@@ -6,7 +6,9 @@ using UnityEngine;
 using Xunit;
 
 // The game as a player starts it: the server stand-in on the port Resources/ServerData names, a fresh data folder,
-// and the host's start. Shared by the job tests, which run one after another from the main menu it reaches.
+// the host's start, and a new account's way from the logo through team creation to the main menu (what each screen
+// showed on the way is kept for the boot test). Shared by the job tests, which run one after another from the main
+// menu (Home).
 public sealed class Game : IDisposable
 {
 	readonly Process m_Server;
@@ -26,6 +28,31 @@ public sealed class Game : IDisposable
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
 		Environment.SetEnvironmentVariable("GAME_LOG", "errors");
 		Player.Start();
+		Title = Play("wait 20", "click Anchor/mainPanel/m_GuestLoginBtn", "wait 1",
+			"click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10");
+		TeamCreation = Play("click Anchor/Touch", "wait 5", "click GameManager/m_SceneUI/m_NextBtn", "wait 1",
+			"type GameManager/m_SceneUI/m_TeamSelectGroup/m_TeamName Aces",
+			"click GameManager/m_SceneUI/m_TeamSelectGroup/DuplicationBtn", "wait 2");
+		MainMenu = Play("click GameManager/m_SceneUI/m_NextBtn", "wait 1",
+			"click GameManager/m_SceneUI/m_countryGroup/Btn_NA", "click GameManager/m_SceneUI/m_NextBtn", "wait 1",
+			"click GameManager/m_SceneUI/m_countryGroup/Page2/NA_DragablePanel/grid/Item1/Btn_1",
+			"click GameManager/m_SceneUI/m_NextBtn", "wait 1", "click Anchor/TeamCreatePopUp/OkBtn", "wait 3",
+			"click GameManager/m_SceneUI/m_TeamCreateCompleteGroup/OkBtn", "wait 5");
+	}
+
+	// What the title screen, the team creation screen after the name check, and the main menu showed.
+	public readonly string Title;
+	public readonly string TeamCreation;
+	public readonly string MainMenu;
+
+	// Back to the main menu, as its home button does, from wherever the last test left the game.
+	public string Home()
+	{
+		if (GlobalData.GetLevelManager().GetCurrentScene() != GameScene.SinglePlayMenuScene)
+		{
+			GlobalData.GetLevelManager().PushScene(GameScene.SinglePlayMenuScene, true);
+		}
+		return Play("wait 3");
 	}
 
 	// Runs the player's commands (as the host reads them) and returns what `tree` showed last.
