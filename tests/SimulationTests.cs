@@ -17,11 +17,7 @@ public class SimulationTests
 	[Fact]
 	public void LeagueGameScoreIsTheRunsOfItsPlayByPlay()
 	{
-		// The local data the logo scene loads.
-		for (int i = 0; i < 30 && (GlobalData.GetLevelManager() == null || GlobalData.GetLevelManager().m_AISimulationData == null); i++)
-		{
-			m_Game.Play("wait 1");
-		}
+		m_Game.Home();
 		int gameMode = GlobalData.g_eGameMode;
 		GlobalData.g_eGameMode = (int)GAMEMODE.GAMEMODE_LEAGUE;
 		Assert.True(LeagueManager.LeagueInfo.GetLeaguePlayer().GenerateLeaguePlayerData());
