@@ -76,7 +76,8 @@ public class AISimulationManager
 	}
 
 	/// <summary>
-	/// Clears the game for a new start; the play type chosen before it and m_EndInning stay.
+	/// Clears the game for a new start; the play type, the alternate uniform chosen before it and
+	/// m_EndInning stay.
 	/// </summary>
 	public void Init()
 	{
@@ -101,7 +102,6 @@ public class AISimulationManager
 		m_awayTeamLineUp	= false;
 		m_IsMyHomeGround	= false;
 		m_FastMode			= false;
-		m_nAltUniform		= 0;
 		m_Ground			= 0;
 		m_turn				= false;
 
