@@ -86,16 +86,6 @@ namespace UnityEngine
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
 
-		// Runs frames for the given time (unscaled).
-		public static void Run(float seconds)
-		{
-			float end = Time.realtimeSinceStartup + seconds;
-			while (Time.realtimeSinceStartup < end && !QuitRequested)
-			{
-				Frame();
-			}
-		}
-
 		public static void ApplicationPause(bool paused)
 		{
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
