@@ -1,6 +1,8 @@
 using Xunit;
 
 // Every scene change goes through the game's back stack (SceneManager): only hub scenes become places to go back to.
+// (In the shared game: the tutorial state it asks for needs the loaded tables.)
+[Collection("Game")]
 public class NavigationTests
 {
 	[Fact]
