@@ -4,6 +4,6 @@
 /// </summary>
 public enum E_HIT_MOTION_TYPE
 {
-	eHT_RIGHT = 1,
-	eHT_LEFT = 2,
+	eHT_RIGHT = 0,
+	eHT_LEFT = 1,
 }
