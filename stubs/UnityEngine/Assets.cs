@@ -133,8 +133,10 @@ namespace UnityEngine
 			}
 		}
 
+		// A renderer's own material, with Unity's default shader.
 		internal Material()
 		{
+			shader = Shader.Find("Diffuse");
 		}
 
 		public void SetTexture(string propertyName, Texture texture)

@@ -582,6 +582,12 @@ namespace UnityEngine
 					}
 					Type ft = f.FieldType;
 					Array array = f.GetValue(c) as Array;
+					if (array == null && ft.IsArray)
+					{
+						// Unity's serializer never leaves an array field null: an empty one, as a scene or prefab holds.
+						f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+						continue;
+					}
 					if (array != null && ft.GetElementType() != null)
 					{
 						for (int i = 0; i < array.Length; i++)
