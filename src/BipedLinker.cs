@@ -353,6 +353,10 @@ public class BipedLinker : MonoBehaviour
         GameObject obj = null;
         if (m_BipedFinder.TryGetValue(bipedName, out obj) == false)
         {
+            // No descendant has the name: a real model has no such part, and a blank placeholder
+            // model makes it here, as its Transform.Find does.
+            Transform part = transform.Find(bipedName);
+            obj = part != null ? part.gameObject : null;
         }
         return obj;
     }
