@@ -123,6 +123,17 @@ public static class Player
 			Component script = Script(target[0]);
 			FieldInfo field = script.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			GameObject go = Make(parts[0].Trim());
+			if (field.FieldType.IsArray)
+			{
+				// An array field takes the objects in the order the table lists them.
+				Type type = field.FieldType.GetElementType();
+				Array items = (Array)field.GetValue(script) ?? Array.CreateInstance(type, 0);
+				Array grown = Array.CreateInstance(type, items.Length + 1);
+				items.CopyTo(grown, 0);
+				grown.SetValue(type == typeof(GameObject) ? (object)go : go.GetComponent(type), items.Length);
+				field.SetValue(script, grown);
+				continue;
+			}
 			Object old = field.GetValue(script) as Object;
 			Object value = field.FieldType == typeof(GameObject) ? (Object)go : go.GetComponent(field.FieldType);
 			if (old != null && old != value)
