@@ -146,9 +146,9 @@ public partial class HDLHitScene : ClassObject
 		m_HDLSceneManager.ShowMinimapGroup(true);
 	}
 	public void OnCallBackGround()			{	m_HDLSceneManager.OnCallBackGround();		}
-	public void OnCallBackLineUp()			{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP);		}
-	public void OnCallBackLineUp2()		{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP_2);	}
-	public void OnCallBackLineUp3()		{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP_3);	}
+	public void OnCallBackLineUp()			{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP_2);	}
+	public void OnCallBackLineUp2()		{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_LINEUP_3);	}
+	public void OnCallBackLineUp3()		{	m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_DEFENCE_POSITION);	}
 	public void OnCallBackDefencePosition()	{	m_HDLSceneManager.OnCallDefencePosition();	}
 	public void OnCallBackVisual()			{	m_HDLSceneManager.OnCallBackVisual();		}
 	public void OnCallBackFoulBall()		{	m_HDLSceneManager.OnCallBackFoulBall();		}
