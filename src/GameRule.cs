@@ -701,7 +701,7 @@ public class GameRule
 			return (BPLAYER_PITCH_RELEASE)Random.Range(1,4);
 		}
 		
-		if( Singlton<TutoManager>.I.GetActive() && Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE )
+		if( Singlton<TutoManager>.I.GetActive() && Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 		{
 			PitcherRelease = BPLAYER_PITCH_RELEASE.eBPP_RELEASE_NORMAL;
 		}

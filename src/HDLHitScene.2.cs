@@ -361,8 +361,8 @@ public partial class HDLHitScene : ClassObject
 	
 	public void OnEnterCalcOut()
 	{
-		// Advances tutorial 3 past scenario step 13 when an out is calculated.
-		if (Singlton<TutoManager>.I.GetActive()) if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE &&
+		// Advances the attack tutorial past scenario step 13 when an out is calculated.
+		if (Singlton<TutoManager>.I.GetActive()) if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK &&
 			Singlton<TutoManager>.I.GetSenarioIdx() == 13) Singlton<TutoManager>.I.NextScenario();
 		
 		m_HDLSceneManager.OnEnterCalcOut();
@@ -553,7 +553,7 @@ public partial class HDLHitScene : ClassObject
 
 			// 튜토리얼 모드일 경우 견제 사용금지
 			if (Singlton<TutoManager>.I.GetActive())
-				if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE)
+				if (Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK)
 				nRole = AIBASE_PLAYER_ROLE.eABPR_NONE;
 			
 			if (nRole != AIBASE_PLAYER_ROLE.eABPR_NONE)
@@ -567,7 +567,7 @@ public partial class HDLHitScene : ClassObject
 		
 		m_HDLSceneManager.ActiveSteal(m_bAIProcessBunt);
 		
-		m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_STEAL_BASE);
+		m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_THROWMOTION);
 		
 		int		nLineUP		= m_PlayerBatter.m_AIManager.m_AttackTeam.GetBatterCurrLineUP(m_PlayerBatter);
 		// The first lineup slot gets the course-select hint. Other slots hide it and show the bunt

@@ -1419,7 +1419,7 @@ public class TutoManager : Singlton<TutoManager>
                 {
                     case 11:
                         {
-                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING || nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
+                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE || nSceneState == (int)PITCHER_SCENESTATE.ePS_PREDICTION)
                             {
                                 pGameMgr.m_HDLHitScene.SetThrowMotion();
                             }
@@ -1453,7 +1453,7 @@ public class TutoManager : Singlton<TutoManager>
                     case 20: pGameMgr.m_MainUI.m_PlayUI.m_BaseButtonUI.OnClick2BaseButton(null); break;
                     case 21:
                         {
-                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING || nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
+                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE || nSceneState == (int)PITCHER_SCENESTATE.ePS_PREDICTION)
                             {
                                 pGameMgr.m_HDLHitScene.SetThrowMotion();
                             }
@@ -1466,7 +1466,7 @@ public class TutoManager : Singlton<TutoManager>
                     case 25: pGameMgr.m_MainUI.m_PlayUI.OnPlayAutoContactButton(); break;
                     case 28:
                         {
-                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING || nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
+                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE || nSceneState == (int)PITCHER_SCENESTATE.ePS_PREDICTION)
                             {
                                 pGameMgr.m_HDLHitScene.SetThrowMotion();
                             }
@@ -1495,7 +1495,7 @@ public class TutoManager : Singlton<TutoManager>
                     case 36: pGameMgr.m_MainUI.m_PlayUI.m_BaseButtonUI.OnClickAllRunnerButton(null); Time.timeScale = Singlton<TutoManager>.I.GetTime(); break;
                     case 39:
                         {
-                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING || nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
+                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE || nSceneState == (int)PITCHER_SCENESTATE.ePS_PREDICTION)
                             {
                                 pGameMgr.m_HDLHitScene.SetThrowMotion();
                             }
@@ -1528,7 +1528,7 @@ public class TutoManager : Singlton<TutoManager>
                 {
                     case 13:
                         {
-                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWMOTION)
+                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
                             {
                                 // Restores the state timer saved when the three matching pitches
                                 // in step 12 were counted.
@@ -1543,7 +1543,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                     case 20: pGameMgr.m_HDLHitScene.OnBaseButton(AIBASE_PLAYER_ROLE.eABPR_1STBASE); break;
                     case 25:
-                        if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWMOTION)
+                        if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
                         {
                             pGameMgr.m_HDLHitScene.SetActiveThrowMotion();
                         }
@@ -1562,7 +1562,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                     case 39:
                         {
-                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWMOTION)
+                            if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
                             {
                                 pGameMgr.m_HDLHitScene.SetActiveThrowMotion();
                             }
@@ -1573,7 +1573,7 @@ public class TutoManager : Singlton<TutoManager>
                             break;
                         }
                     case 43:
-                        if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWMOTION)
+                        if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
                         {
                             pGameMgr.m_HDLHitScene.SetActiveThrowMotion();
                         }
@@ -1583,7 +1583,7 @@ public class TutoManager : Singlton<TutoManager>
                         }
                         break;
                     case 46:
-                        if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWMOTION)
+                        if (nSceneState == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
                         {
                             pGameMgr.m_HDLHitScene.SetActiveThrowMotion();
                         }
