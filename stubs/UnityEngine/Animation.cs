@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's legacy Animation, AnimationState and Animator: no poses are computed;
-// a clip plays for its length on the game clock (scaled by its speed), queued clips follow.
+// a clip plays for its length on the game clock (scaled by its speed) and at least through the frame after it
+// starts, queued clips follow; a placeholder model's clips have no length.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +14,7 @@ namespace UnityEngine
 	public class AnimationState : TrackedReference
 	{
 		internal float m_StartTime;
+		internal int m_StartFrame;
 		internal bool m_Playing;
 
 		public string name;
@@ -29,7 +31,8 @@ namespace UnityEngine
 
 		internal bool Running
 		{
-			get { return m_Playing && speed > 0f && (Time.time - m_StartTime) * speed < length; }
+			// A clip plays at least through the frame after it starts, as Unity samples it there.
+			get { return m_Playing && speed > 0f && ((Time.time - m_StartTime) * speed < length || Time.frameCount <= m_StartFrame + 1); }
 		}
 	}
 
@@ -41,9 +44,21 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public WrapMode wrapMode;
 
+		// A placeholder model (its art is not written) holds no clips: one the code asks for has no length.
+		const float PlaceholderClipLength = 0f;
+
 		public AnimationState this[string name]
 		{
-			get { return m_States.FirstOrDefault(s => s.name == name); }
+			get
+			{
+				AnimationState state = m_States.FirstOrDefault(s => s.name == name);
+				if (state == null && name != null && gameObject.m_Lenient)
+				{
+					state = new AnimationState { name = name, clip = new AnimationClip { name = name, length = PlaceholderClipLength } };
+					m_States.Add(state);
+				}
+				return state;
+			}
 		}
 
 		public IEnumerator GetEnumerator()
@@ -103,6 +118,7 @@ namespace UnityEngine
 				state.m_Playing = true;
 				state.enabled = true;
 				state.m_StartTime = Time.time;
+				state.m_StartFrame = Time.frameCount;
 				state.time = 0f;
 				state.weight = 1f;
 			}
