@@ -14,7 +14,9 @@ public static class Player
 	// The scene table: host/Scenes/<scene>.txt, one entry a line (what Unity keeps in its scene files):
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
 	//   "path"                    an object the scene's scripts look up by name
-	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type)
+	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type);
+	//                             an array field gets the object appended
+	//   "path @ x, y, z"          the object's position
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
 	//   "include Name"            the entries of Name.txt (parts several scenes share)
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
@@ -95,7 +97,7 @@ public static class Player
 		// The kept managers wake first, as the game needs; then what every scene holds, then the scene's own objects.
 		IEnumerable<string> objects = entries.Where(e => s_Kept.Contains(e.Split(':')[0]))
 			.Concat(Entries("Common")).Concat(entries.Where(e => !s_Kept.Contains(e.Split(':')[0])));
-		foreach (string entry in objects.Where(e => !e.Contains("->") && !e.Contains("=")))
+		foreach (string entry in objects.Where(e => !e.Contains("->") && !e.Contains("=") && !e.Contains("@")))
 		{
 			string[] parts = entry.Split(':');
 			string path = parts[0].Trim();
@@ -115,6 +117,12 @@ public static class Player
 					go.AddComponent(script.Trim());
 				}
 			}
+		}
+		foreach (string entry in entries.Where(e => e.Contains("@")))
+		{
+			string[] parts = entry.Split('@');
+			float[] xyz = parts[1].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			Make(parts[0].Trim()).transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
 		}
 		foreach (string entry in entries.Where(e => e.Contains("=") && !e.Contains("->")))
 		{
