@@ -77,5 +77,28 @@ namespace GameServer
 		public int WelcomeDay { get { return (DateTime.Today - Created).Days + 1; } }
 
 		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
+
+		// Item stacks (unique ids counted from 1), and the stack of an item table UID, made on first use.
+		public readonly List<Item> Items = new List<Item>();
+
+		public Item ItemStack(int itemId)
+		{
+			Item item = Items.FirstOrDefault(i => i.ItemId == itemId);
+			if (item == null)
+			{
+				item = new Item { Uid = Items.Count == 0 ? 1 : Items.Max(i => i.Uid) + 1, ItemId = itemId };
+				Items.Add(item);
+			}
+			return item;
+		}
+
+		// Ticket stocks: when each game mode's tickets (BTicketTBL) were last charged.
+		public readonly Dictionary<int, DateTime> TicketCharged = new Dictionary<int, DateTime>();
+
+		// The golden ball roulette: the board (Bgoldenball UIndex, 0 before the first visit), the spins made, and a
+		// won "one more" spin not yet taken (its slot).
+		public int GoldenBallBoard;
+		public int GoldenBallTries;
+		public int GoldenBallOneMoreSlot = -1;
 	}
 }

@@ -199,7 +199,12 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0).Byte(0).Byte(0));
+			playInfo.Byte(0).Byte((byte)a.Items.Count(i => i.Count > 0));
+			foreach (Item item in a.Items.Where(i => i.Count > 0))
+			{
+				item.Write(playInfo);
+			}
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}
