@@ -100,5 +100,14 @@ namespace GameServer
 		public int GoldenBallBoard;
 		public int GoldenBallTries;
 		public int GoldenBallOneMoreSlot = -1;
+
+		// The league under way (none between seasons), the seasons started, and the week's hand-play records
+		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly
+		// achievement tiers whose reward was taken.
+		public LeagueState League;
+		public int LeagueCount;
+		public int HandPlayWeek;
+		public readonly Dictionary<byte, long[]> HandPlay = new Dictionary<byte, long[]>();
+		public readonly List<byte> AchievementsTaken = new List<byte>();
 	}
 }

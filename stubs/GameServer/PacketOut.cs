@@ -19,6 +19,7 @@ namespace GameServer
 		public PacketOut Short(short v) { m_Writer.Write(v); return this; }
 		public PacketOut UShort(ushort v) { m_Writer.Write(v); return this; }
 		public PacketOut Int(int v) { m_Writer.Write(v); return this; }
+		public PacketOut Long(long v) { m_Writer.Write(v); return this; }
 		public PacketOut UInt(uint v) { m_Writer.Write(v); return this; }
 		public PacketOut Float(float v) { m_Writer.Write(v); return this; }
 		public PacketOut Double(double v) { m_Writer.Write(v); return this; }

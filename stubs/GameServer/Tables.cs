@@ -99,5 +99,12 @@ namespace GameServer
 			return new Card { SlotType = slotType, Uid = uid, CardId = int.Parse(id), BattingOrder = (byte)slot,
 				NDHBattingOrder = ndhOrder, Position = position, NDHPosition = ndhPosition, Stamina = stamina };
 		}
+
+		// A card's full stamina: its strength stat (BPlayerCardTBL column 10), as a new card starts with.
+		public static int FullStamina(int cardId)
+		{
+			string[] row = Rows("TBL/BPlayerCardTBL").FirstOrDefault(r => r[0] == cardId.ToString());
+			return row == null ? 0 : int.Parse(row[10]);
+		}
 	}
 }
