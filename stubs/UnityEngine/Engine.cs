@@ -86,16 +86,6 @@ namespace UnityEngine
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
 
-		// Runs frames for the given time (unscaled).
-		public static void Run(float seconds)
-		{
-			float end = Time.realtimeSinceStartup + seconds;
-			while (Time.realtimeSinceStartup < end && !QuitRequested)
-			{
-				Frame();
-			}
-		}
-
 		public static void ApplicationPause(bool paused)
 		{
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
@@ -592,6 +582,12 @@ namespace UnityEngine
 					}
 					Type ft = f.FieldType;
 					Array array = f.GetValue(c) as Array;
+					if (array == null && ft.IsArray)
+					{
+						// Unity's serializer never leaves an array field null: an empty one, as a scene or prefab holds.
+						f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+						continue;
+					}
 					if (array != null && ft.GetElementType() != null)
 					{
 						for (int i = 0; i < array.Length; i++)
