@@ -85,9 +85,9 @@ public enum LEAGUE_MATCH_STATE
 	eLMS_RESULT,
 	eLMS_END,
 	/// <summary>
-	/// No league match is under way.
+	/// No league match is under way: the next one is ready to start.
 	/// </summary>
-	eLMS_NONE = -1,
+	eLMS_NONE = eLMS_READY,
 }
 
 public enum LEAGUE_MATCH_TYPE

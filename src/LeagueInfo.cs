@@ -270,8 +270,8 @@ public class LeagueInfo
     }
 
     /// <summary>
-    /// A match counts as in progress for every match state except eLMS_NONE, including ready,
-    /// result and end.
+    /// A match counts as in progress from its start until its end is reported (play, result and
+    /// end); a match that is ready to start is none.
     /// </summary>
     public bool IsLeagueMatchPlaying()
     {
@@ -427,10 +427,6 @@ public class LeagueMatchInfo
     public bool m_LeaugeMatchDoubleSpeed;
     private bool m_bMatchReset;
 
-    /// <summary>
-    /// After a reset the match is ready rather than none, so IsLeagueMatchPlaying reports true for
-    /// any open league that has been reset.
-    /// </summary>
     public void Reset()
     {
         m_LeagueMatchUID = 0;

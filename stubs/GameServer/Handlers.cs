@@ -185,9 +185,11 @@ namespace GameServer
 			// LogoSceneManager.onGameAccountBaseInfo (TeamCreateSceneManager.onGameBaseInfo reads the same): team,
 			// name, deck, team points; league total count, level, state, play round, total round, match state;
 			// four trade offers, re-trade, trade value, PAA and SE conditions; four coach trade offers, re-trade and
-			// value; tutorial rewards taken; attendance type; team rank. No deck, league, trade, reward or rank yet.
+			// value; tutorial rewards taken; attendance type; team rank. No deck, trade, reward or rank yet.
+			LeagueState l = a.League;
 			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(0).Int(0)
-				.Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0)
+				.Int(a.LeagueCount).Byte(l == null ? (byte)0 : l.Level).Byte(l == null ? LeagueState.StateNone : l.State)
+				.Byte(l == null ? (byte)0 : l.PlayRound).Byte(l == null ? (byte)0 : l.TotalRound).Byte(l == null ? LeagueState.MatchReady : l.MatchState)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
 				.Short(0).Byte(a.AttendanceType).Byte(0);

@@ -266,6 +266,7 @@ namespace GameServer
 				{
 					l.PitcherStamina[p.Int()] = p.Byte();
 				}
+				RecordClears(c.Account);
 			}
 			c.Send(Protocol.A_LEAGUE_GAME_PLAYER_RESULT, new PacketOut().Byte(0));
 		}
@@ -565,6 +566,328 @@ namespace GameServer
 			}
 			l.MatchState = LeagueState.MatchReady;
 			c.Send(Protocol.A_LEAGUE_GAME_RESET, new PacketOut().Byte(0));
+		}
+
+		// LeagueMatchResultSceneManager._REQ_GAME_REMATCH: league UID, state, play round, total round, the gold and
+		// stars it costs (eLCD_MATCH_REMATCH_COST_POINT). A_LEAGUE_GAME_REMATCH: 0 and the costs; the game reported
+		// (not yet ended) is played again. 3 when it has ended, 4 without the gold.
+		[Request(Protocol.R_LEAGUE_GAME_REMATCH)]
+		static void LeagueGameRematch(Connection c, PacketIn p)
+		{
+			LeagueState l = LeagueOf(c, p.Int());
+			p.Byte();
+			p.Byte();
+			byte totalRound = p.Byte();
+			int costPoint = p.Int();
+			int costCash = p.Int();
+			Account a = c.Account;
+			byte result = (byte)(l == null ? 1 : totalRound != l.TotalRound ? 2 : l.MatchState != LeagueState.MatchResult ? 3
+				: costPoint != (int)LeagueCommon(7) || a.Point < costPoint || a.Cash < costCash ? 4 : 0);
+			if (result == 0)
+			{
+				a.Point -= costPoint;
+				a.Cash -= costCash;
+				l.MatchState = LeagueState.MatchReady;
+			}
+			c.Send(Protocol.A_LEAGUE_GAME_REMATCH, new PacketOut().Byte(result).Int(costPoint).Int(costCash));
+		}
+
+		// LeagueMainSceneManager.REQ_USEITEM: the item's inventory id, the players (byte count; card slot type, card).
+		// A_LEAGUE_GAME_PLAYER_MANAGEMENT: 0, the item, how many were used (one a player), its effect (BItemTBL: the
+		// condition up or the stamina filled by its value), the players (slot type, card, new condition or stamina).
+		[Request(Protocol.R_LEAGUE_GAME_PLAYER_MANAGEMENT)]
+		static void LeagueGamePlayerManagement(Connection c, PacketIn p)
+		{
+			int itemUid = p.Int();
+			List<Tuple<byte, int>> players = new List<Tuple<byte, int>>();
+			for (int i = p.Byte(); i > 0; i--)
+			{
+				players.Add(Tuple.Create(p.Byte(), p.Int()));
+			}
+			Account a = c.Account;
+			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == itemUid);
+			string[] row = item == null ? null : Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r[0] == item.ItemId.ToString());
+			byte effect = row == null ? (byte)0 : byte.Parse(row[7]);
+			List<Card> cards = players.Select(pl => a.Cards.FirstOrDefault(card => card.Uid == pl.Item2)).ToList();
+			byte result = (byte)(item == null || (effect != ConditionUp && effect != FillHealth) ? 2
+				: item.Count < players.Count ? 1 : cards.Contains(null) ? 4 : 0);
+			if (result != 0)
+			{
+				c.Send(Protocol.A_LEAGUE_GAME_PLAYER_MANAGEMENT, new PacketOut().Byte(result));
+				return;
+			}
+			int value = int.Parse(row[8]);
+			item.Count -= (ushort)players.Count;
+			PacketOut answer = new PacketOut().Byte(0).Int(itemUid).Byte((byte)players.Count).Byte(effect).Byte((byte)players.Count);
+			for (int i = 0; i < players.Count; i++)
+			{
+				Card card = cards[i];
+				if (effect == ConditionUp)
+				{
+					card.Condition = (byte)Math.Min(card.Condition + value, ConditionBest);
+				}
+				else
+				{
+					card.Stamina = (byte)Math.Min(card.Stamina + value, Tables.FullStamina(card.CardId));
+				}
+				answer.Byte(players[i].Item1).Int(card.Uid).Byte(effect == ConditionUp ? card.Condition : card.Stamina);
+			}
+			c.Send(Protocol.A_LEAGUE_GAME_PLAYER_MANAGEMENT, answer);
+		}
+
+		const byte ConditionUp = 8, FillHealth = 9;		// ItemInfo.E_EFFECT_CATEGORY
+		const byte ConditionBest = 4;					// BPLAYER_CONDITION_STATE.eBPCS_BEST
+
+		// The season awards the client reported at the end of the pennant race (type, position, team, card).
+		static void ReadAwards(LeagueState l, PacketIn p)
+		{
+			for (int i = p.Byte(); i > 0; i--)
+			{
+				l.Awards.Add(new[] { p.Byte(), p.Byte(), p.Byte(), p.Int() });
+			}
+		}
+
+		// The awards and their players' season records (award count; type, position, team, card; record count;
+		// team, card, record type, value), as ReceiveLeagueAdvancePostSeason and ReceiveLeagueEndPostSeason read them.
+		static void WriteAwards(PacketOut answer, LeagueState l)
+		{
+			answer.Byte((byte)l.Awards.Count);
+			foreach (int[] award in l.Awards)
+			{
+				answer.Byte((byte)award[0]).Byte((byte)award[1]).Byte((byte)award[2]).Int(award[3]);
+			}
+			List<KeyValuePair<Tuple<byte, int, byte>, int>> records = l.Records
+				.Where(r => l.Awards.Any(award => award[2] == r.Key.Item1 && award[3] == r.Key.Item2)).ToList();
+			answer.Short((short)records.Count);
+			foreach (KeyValuePair<Tuple<byte, int, byte>, int> r in records)
+			{
+				answer.Byte(r.Key.Item1).Int(r.Key.Item2).Byte(r.Key.Item3).Int(r.Value);
+			}
+		}
+
+		// Hand-play points a postseason step adds (flag 1: record type, count, hand-played count, points).
+		static void ReadAdvancePoint(Account a, PacketIn p)
+		{
+			byte type = p.Byte();
+			long[] r;
+			Dictionary<byte, long[]> handPlay = HandPlayOf(a);
+			if (!handPlay.TryGetValue(type, out r))
+			{
+				handPlay[type] = r = new long[3];
+			}
+			r[0] += p.Short();
+			r[1] += p.Short();
+			r[2] += p.Short();
+			RecordClears(a);
+		}
+
+		// LeagueNetMessage._REQ_LEAGUE_PENNANTRACE_END (XOR): league UID, state, the next state (the postseason round
+		// the account's team enters, or none), whether its players won the four awards and the manager award, a
+		// division series point (flag 1 and the hand-play record), the postseason's first games (byte count; state,
+		// round, home, away, scores), the season awards (byte count; type, position, team, card).
+		// ReceiveLeagueEndPennantrace: 0 and the next state; the league ends when it is none.
+		[Request(Protocol.R_LEAGUE_END_PENNANTRACE)]
+		static void LeagueEndPennantrace(Connection c, PacketIn p)
+		{
+			LeagueState l = LeagueOf(c, p.Int());
+			byte state = p.Byte();
+			byte next = p.Byte();
+			for (int i = 0; i < 5; i++)
+			{
+				p.Byte();
+			}
+			if (l == null || state != l.State || state != LeagueState.StatePennantRace)
+			{
+				c.Send(Protocol.A_LEAGUE_END_PENNANTRACE, new PacketOut().Byte(1));
+				return;
+			}
+			if (p.Byte() == 1)
+			{
+				ReadAdvancePoint(c.Account, p);
+			}
+			for (int i = p.Byte(); i > 0; i--)
+			{
+				l.Results.Add(new short[] { p.Byte(), p.Byte(), p.Byte(), p.Byte(), p.Short(), p.Short() });
+			}
+			ReadAwards(l, p);
+			NextState(c.Account, l, next);
+			c.Send(Protocol.A_LEAGUE_END_PENNANTRACE, new PacketOut().Byte(0).Byte(next));
+		}
+
+		// The league moves to a state: its first round; none ends the league.
+		static void NextState(Account a, LeagueState l, byte state)
+		{
+			l.State = state;
+			l.PlayRound = 1;
+			l.TotalRound = 1;
+			if (state == LeagueState.StateNone)
+			{
+				a.League = null;
+			}
+		}
+
+		// LeagueNetMessage.REQ_LEAGUE_POSTSEASON_PLAYER_RESULT: league UID, state, the records of the postseason games
+		// the account's team did not play (short count; team, card, record type, value). Answer: 0 (the next batch).
+		[Request(Protocol.R_LEAGUE_POSTSEASON_PLAYER_RESULT)]
+		static void LeaguePostseasonPlayerResult(Connection c, PacketIn p)
+		{
+			LeagueState l = LeagueOf(c, p.Int());
+			p.Byte();
+			if (l == null)
+			{
+				c.Send(Protocol.A_LEAGUE_POSTSEASON_PLAYER_RESULT, new PacketOut().Byte(1));
+				return;
+			}
+			for (int i = p.Short(); i > 0; i--)
+			{
+				Tuple<byte, int, byte> key = Tuple.Create(p.Byte(), p.Int(), p.Byte());
+				int total;
+				l.Records.TryGetValue(key, out total);
+				l.Records[key] = total + p.Short();
+			}
+			c.Send(Protocol.A_LEAGUE_POSTSEASON_PLAYER_RESULT, new PacketOut().Byte(0));
+		}
+
+		// LeagueNetMessage._REQ_LEAGUE_POSTSEASON_ADVANCE (AES): league UID, 0, the step's hand-play point (flag 1 and
+		// the record; every step the account's team advances to has one), the next games (byte count; state, round,
+		// home, away, scores). ReceiveLeagueAdvancePostSeason: 0, the next state (division series after the wild card,
+		// then championship, World Series, World Series won), the season awards and their records.
+		[Request(Protocol.R_LEAGUE_ADVANCE_POSTSEASON)]
+		static void LeagueAdvancePostseason(Connection c, PacketIn p)
+		{
+			LeagueState l = LeagueOf(c, p.Int());
+			p.Byte();
+			byte next = l == null ? (byte)0 : NextPostseasonState(l.State);
+			if (next == 0)
+			{
+				c.Send(Protocol.A_LEAGUE_ADVANCE_POSTSEASON, new PacketOut().Byte(1));
+				return;
+			}
+			if (p.Byte() == 1)
+			{
+				ReadAdvancePoint(c.Account, p);
+			}
+			for (int i = p.Byte(); i > 0; i--)
+			{
+				l.Results.Add(new short[] { p.Byte(), p.Byte(), p.Byte(), p.Byte(), p.Short(), p.Short() });
+			}
+			NextState(c.Account, l, next);
+			PacketOut answer = new PacketOut().Byte(0).Byte(next);
+			WriteAwards(answer, l);
+			c.Send(Protocol.A_LEAGUE_ADVANCE_POSTSEASON, answer);
+		}
+
+		// LEAGUE_STATE: wild card 4, division series 5 and 6, championship 7, World Series 8, World Series won 9.
+		static byte NextPostseasonState(byte state)
+		{
+			switch (state)
+			{
+			case 4: return 5;
+			case 5: case 6: return 7;
+			case 7: return 8;
+			case 8: return 9;
+			default: return 0;
+			}
+		}
+
+		// LeagueNetMessage._REQ_LEAGUE_POSTSEASON_END (AES): league UID, state. ReceiveLeagueEndPostSeason: 0, the season
+		// awards and their records; the league ends.
+		[Request(Protocol.R_LEAGUE_END_POSTSEASON)]
+		static void LeagueEndPostseason(Connection c, PacketIn p)
+		{
+			LeagueState l = LeagueOf(c, p.Int());
+			byte state = p.Byte();
+			if (l == null || state != l.State || state < 4)
+			{
+				c.Send(Protocol.A_LEAGUE_END_POSTSEASON, new PacketOut().Byte(1));
+				return;
+			}
+			PacketOut answer = new PacketOut().Byte(0);
+			WriteAwards(answer, l);
+			NextState(c.Account, l, LeagueState.StateNone);
+			c.Send(Protocol.A_LEAGUE_END_POSTSEASON, answer);
+		}
+
+		// The weekly achievement tiers cleared, by any account, in the order they were cleared (BAchievement_RewardTBL:
+		// tier, ?, the week's points it needs, reward item, count).
+		sealed class Clear
+		{
+			public int Week;
+			public int Tier;
+			public Account Account;
+			public DateTime Time;
+		}
+
+		static readonly List<Clear> s_Clears = new List<Clear>();
+
+		static List<string[]> AchievementTiers()
+		{
+			return Tables.Rows("TBL/BAchievement_RewardTBL").ToList();
+		}
+
+		// The account's points this week and the tiers they reach.
+		static List<int> ReachedTiers(Account a)
+		{
+			long points = HandPlayOf(a).Values.Sum(r => r[2]);
+			return AchievementTiers().Where(t => points >= int.Parse(t[2])).Select(t => int.Parse(t[0])).ToList();
+		}
+
+		// Tiers the account reached for the first time this week join the clears.
+		static void RecordClears(Account a)
+		{
+			foreach (int tier in ReachedTiers(a))
+			{
+				if (!s_Clears.Any(cl => cl.Week == Week() && cl.Tier == tier && cl.Account == a))
+				{
+					s_Clears.Add(new Clear { Week = Week(), Tier = tier, Account = a, Time = DateTime.Now });
+				}
+			}
+		}
+
+		// LeagueWeekRecordRankSceneManager._REQ_SLOTRANK. OnReceiveServer_REQ_SLOTRANK: the week, the account's tiers
+		// (byte count; tier, 1 reached or 2 reward taken), then the first five accounts to clear each tier this week
+		// (byte count; tier, their order, team, team rating, seconds into the week, team name).
+		[Request(Protocol.R_LEAGUE_ACHIEVEMENT_LIST)]
+		static void LeagueAchievementList(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a == null)
+			{
+				return;
+			}
+			List<int> tiers = ReachedTiers(a);
+			PacketOut answer = new PacketOut().Int(Week()).Byte((byte)tiers.Count);
+			foreach (int tier in tiers)
+			{
+				answer.Byte((byte)tier).Byte((byte)(a.AchievementsTaken.Contains((byte)tier) ? 2 : 1));
+			}
+			List<Clear> firsts = s_Clears.Where(cl => cl.Week == Week()).GroupBy(cl => cl.Tier).SelectMany(g => g.Take(5)).ToList();
+			DateTime weekStart = new DateTime(2001, 1, 1).AddDays(Week() * 7);
+			answer.Byte((byte)firsts.Count);
+			foreach (Clear cl in firsts)
+			{
+				answer.Byte((byte)cl.Tier).Byte((byte)s_Clears.Where(x => x.Week == cl.Week && x.Tier == cl.Tier).ToList().IndexOf(cl))
+					.Byte(cl.Account.TeamUid).Short(cl.Account.TeamRating).Double((cl.Time - weekStart).TotalSeconds).Str(cl.Account.TeamName);
+			}
+			c.Send(Protocol.A_LEAGUE_ACHIEVEMENT_LIST, answer);
+		}
+
+		// LeagueWeekRecordRankSceneManager._REQ_REWARD: the tier. OnReceiveServer_REQ_REWARD: 0 and the tier; its
+		// reward is given, once a week. 1 when it is not reached or taken.
+		[Request(Protocol.R_LEAGUE_ACHIEVEMENT_REWARD)]
+		static void LeagueAchievementReward(Connection c, PacketIn p)
+		{
+			byte tier = p.Byte();
+			Account a = c.Account;
+			string[] row = AchievementTiers().FirstOrDefault(t => t[0] == tier.ToString());
+			if (a == null || row == null || !ReachedTiers(a).Contains(tier) || a.AchievementsTaken.Contains(tier))
+			{
+				c.Send(Protocol.A_LEAGUE_ACHIEVEMENT_REWARD, new PacketOut().Byte(1).Byte(tier));
+				return;
+			}
+			a.AchievementsTaken.Add(tier);
+			Give(a, int.Parse(row[3]), int.Parse(row[4]));
+			c.Send(Protocol.A_LEAGUE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(tier));
 		}
 	}
 }

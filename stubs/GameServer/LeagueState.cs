@@ -44,6 +44,9 @@ namespace GameServer
 		public readonly Dictionary<Tuple<int, byte>, int> Today = new Dictionary<Tuple<int, byte>, int>();
 		public readonly Dictionary<int, byte> PitcherStamina = new Dictionary<int, byte>();
 
+		// The season awards (type, position, team, card), as reported at the end of the pennant race.
+		public readonly List<int[]> Awards = new List<int[]>();
+
 		// The second reward of the last game (item UID, count), given when the player pays for one more pick.
 		public int RewardItem;
 		public int RewardCount;
