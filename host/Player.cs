@@ -19,6 +19,8 @@ public static class Player
 	//   "include Name"            the entries of Name.txt (parts several scenes share)
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
+	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
+	// root); a prefab button calls the method of the script above it in the copy the code made of the prefab.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -56,6 +58,7 @@ public static class Player
 		s_SceneFolder = Path.Combine(root, "host", "Scenes");
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
+		Engine.PrefabBuilder = BuildPrefab;
 		Application.LoadLevel("LogoScene");
 		Engine.Frame();
 	}
@@ -135,10 +138,35 @@ public static class Player
 		{
 			string[] parts = entry.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] target = parts[1].Trim().Split('.');
+			if (!Object.FindObjectsOfType(typeof(MonoBehaviour)).Any(mb => mb.GetType().Name == target[0]))
+			{
+				// A script the code makes later (a prefab's): found when the button is clicked.
+				ButtonLink.Add(Make(parts[0].Trim()), target[0], target[1]);
+				continue;
+			}
 			Component script = Script(target[0]);
 			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			UIButton button = Make(parts[0].Trim()).GetComponent<UIButton>();
 			button.onClick.Add(new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method)));
+		}
+	}
+
+	static void BuildPrefab(string path, GameObject prefab)
+	{
+		string file = Path.Combine(Path.GetDirectoryName(s_SceneFolder), "Prefabs", path + ".txt");
+		if (!File.Exists(file))
+		{
+			return;
+		}
+		foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+		{
+			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
+			GameObject go = prefab.transform.Find(parts[0].Trim()).gameObject;
+			if (parts.Length > 1)
+			{
+				string[] target = parts[1].Trim().Split('.');
+				ButtonLink.Add(go, target[0], target[1]);
+			}
 		}
 	}
 

@@ -12,7 +12,7 @@ namespace GameServer
 		const int StartPoint = 10000;
 		const int StartCash = 100;
 		const byte StartInvenCount = 50;
-		const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
+		public const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
 
 		static readonly List<Account> s_Accounts = new List<Account>();
 
@@ -40,6 +40,8 @@ namespace GameServer
 		public byte GameScene;
 		public List<Card> Cards = new List<Card>();
 		public readonly List<DateTime> AttendedDays = new List<DateTime>();
+		public readonly List<MonthlyGift> MonthlyGifts = new List<MonthlyGift>();
+		public readonly List<int> OneTimeSalesBought = new List<int>();
 
 		Account(string vid)
 		{

@@ -267,19 +267,46 @@ namespace GameServer
 			c.Send(Protocol.A_SHOP_PRIMIUM_PRODUCT_LIST, new PacketOut().Byte(0).Byte(0));
 		}
 
-		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the monthly gifts bought, then the gifts offered. None.
+		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the gifts bought (uid, claimable today, claims, days left,
+		// extra claims), then the gifts on offer (the table's).
 		[Request(Protocol.R_FIXED_MONTHLY_GIFT_LIST)]
 		static void FixedMonthlyGiftList(Connection c, PacketIn p)
 		{
-			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_LIST, new PacketOut().Byte(0).Byte(0));
+			List<MonthlyGift> gifts = c.Account == null ? new List<MonthlyGift>() : c.Account.MonthlyGifts;
+			PacketOut answer = new PacketOut().Byte((byte)gifts.Count);
+			foreach (MonthlyGift gift in gifts)
+			{
+				answer.Int(gift.Uid).Byte((byte)(gift.LastCheck < DateTime.Today ? 1 : 0)).Byte((byte)gift.CheckCount)
+					.Byte((byte)RemainDays(gift)).Byte((byte)gift.AddCheckCount);
+			}
+			string[][] offers = Tables.Rows("TBL/BMonthGiftTBL").ToArray();
+			answer.Byte((byte)offers.Length);
+			foreach (string[] row in offers)
+			{
+				answer.Int(int.Parse(row[0]));
+			}
+			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_LIST, answer);
 		}
 
-		// SinglePlayMenuSceneManager.OnReceiveServer_REQ_STARPACKAGELIST: packages bought, packages on sale; the
-		// new-user, attendance and end-day fields follow only when a list is not empty. Both are empty.
+		// SinglePlayMenuSceneManager.OnReceiveServer_REQ_STARPACKAGELIST: packages bought (none: they are sold only
+		// through the store), packages on sale (the table's), then, when either list has any, the purchase count, the
+		// account's attendance type and the seconds left of the offer (the rest of the welcome days).
 		[Request(Protocol.R_STARPACKAGE_LIST)]
 		static void StarPackageList(Connection c, PacketIn p)
 		{
-			c.Send(Protocol.A_STARPACKAGE_LIST, new PacketOut().Byte(0).Byte(0));
+			string[][] packages = Tables.Rows("TBL/BStarpackageChargeTBL").ToArray();
+			PacketOut answer = new PacketOut().Byte(0).Byte((byte)packages.Length);
+			foreach (string[] row in packages)
+			{
+				answer.Int(int.Parse(row[0]));
+			}
+			if (packages.Length > 0)
+			{
+				Account a = c.Account;
+				int seconds = a == null ? 0 : Math.Max(0, (int)(a.Created.AddDays(Account.WelcomeDays) - DateTime.Now).TotalSeconds);
+				answer.Byte(0).Byte(a == null ? (byte)0 : a.AttendanceType).Int(seconds);
+			}
+			c.Send(Protocol.A_STARPACKAGE_LIST, answer);
 		}
 
 		// SinglePlayMenuSceneManager._REQ_XIGNCODE_COOKIE_CHECK: the anti-cheat cookie, sent only when the login gave

@@ -14,6 +14,8 @@ namespace UnityEngine
 	{
 		// Builds the named scene's objects (the host's scene table). Called by Application.LoadLevel(Async).
 		public static Action<string> SceneBuilder;
+		// Adds to a placeholder prefab, given its resource path, what the prefab holds (the host's table for it).
+		public static Action<string, GameObject> PrefabBuilder;
 		// Set by Application.Quit.
 		public static bool QuitRequested;
 		// Every error and exception the scripts logged, in order.
@@ -637,8 +639,14 @@ namespace UnityEngine
 			return Part(name, c).GetComponent(type);
 		}
 
+		// The child of that name, as the scene or prefab holds it, else a new one.
 		static GameObject Part(string name, Component c)
 		{
+			Transform existing = c.transform.m_Children.FirstOrDefault(t => t.name == name && !t.gameObject.m_Destroyed);
+			if (existing != null)
+			{
+				return existing.gameObject;
+			}
 			GameObject go = NewLenient(name, c.transform);
 			go.m_Part = true;
 			return go;

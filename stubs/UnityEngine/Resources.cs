@@ -2,7 +2,7 @@
 // else the nearest ./Resources found from the working directory or the program's folder upward).
 // A text file gives a TextAsset, an image a Texture2D. A missing asset gives null when its folder holds text assets
 // (a missing table), a blank texture when its folder holds images (missing art), else a blank placeholder prefab:
-// an empty GameObject that makes missing children and components.
+// an empty GameObject that makes missing children and components, with what the host's table for it holds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -115,6 +115,10 @@ namespace UnityEngine
 				return new Texture2D(2, 2) { name = Path.GetFileName(path) };
 			}
 			GameObject prefab = Engine.NewAsset(Path.GetFileName(path));
+			if (Engine.PrefabBuilder != null)
+			{
+				Engine.PrefabBuilder(path, prefab);
+			}
 			if (type != null && typeof(Component).IsAssignableFrom(type))
 			{
 				return prefab.GetComponent(type);

@@ -1,0 +1,44 @@
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+
+// A button wired in a scene or prefab to a method of a script the code makes later: the click calls the method of the
+// nearest script of that name above the button (the prefab copy's own), else of the one in the scene.
+public class ButtonLink : MonoBehaviour
+{
+	public string m_Script;
+	public string m_Method;
+
+	public static void Add(GameObject go, string script, string method)
+	{
+		go.GetComponent<UIButton>();
+		ButtonLink link = go.AddComponent<ButtonLink>();
+		link.m_Script = script;
+		link.m_Method = method;
+	}
+
+	void OnClick()
+	{
+		MonoBehaviour target = null;
+		for (Transform t = transform; t != null && target == null; t = t.parent)
+		{
+			target = t.gameObject.GetComponents<MonoBehaviour>().FirstOrDefault(mb => mb.GetType().Name == m_Script);
+		}
+		target = target ?? Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().FirstOrDefault(mb => mb.GetType().Name == m_Script);
+		if (target == null)
+		{
+			Debug.LogError("No script " + m_Script + " for the button " + name);
+			return;
+		}
+		MethodInfo method = target.GetType().GetMethod(m_Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new System.Type[0], null);
+		try
+		{
+			method.Invoke(target, null);
+		}
+		catch (TargetInvocationException e)
+		{
+			ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+		}
+	}
+}

@@ -1,0 +1,231 @@
+// Game server stand-in: the main menu's offers and gifts (monthly gifts, star packages, one-time sales), the daily
+// missions it asks for, and the payment steps (the store's receipts can't be checked here, so every store payment is
+// refused; charges paid in stars or gold go through). Each answer carries the fields the client's handler reads, in
+// that order (the handler is named above each).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	// A monthly gift the account bought: claims so far (the day of purchase counts as the first), extra claims bought.
+	sealed class MonthlyGift
+	{
+		public int Uid;
+		public int CheckCount = 1;
+		public int AddCheckCount;
+		public DateTime LastCheck = DateTime.Today;
+	}
+
+	static partial class Handlers
+	{
+		const byte Ok = 0;
+		const byte Failed = 1;
+
+		// BMonthGiftTBL columns (BFixPurchaseTBL.LoadData): uid, ..., days (9), extra claims (14), extra claim cost (15)
+		// and its rise per claim (16).
+		static string[] MonthlyGiftRow(int uid)
+		{
+			return Tables.Rows("TBL/BMonthGiftTBL").FirstOrDefault(r => r[0] == uid.ToString());
+		}
+
+		static int RemainDays(MonthlyGift gift)
+		{
+			return int.Parse(MonthlyGiftRow(gift.Uid)[9]) - gift.CheckCount;
+		}
+
+
+		// SinglePlayMenuSceneManager._REQ_FIXLIST_CHECK: gift uid, claims the client counts. OnReceiveServer_REQ_FIXLIST_CHECK:
+		// 0, the uid and the days left; anything else fails (not bought, or claimed today).
+		[Request(Protocol.R_FIXED_MONTHLY_GIFT_CHECK)]
+		static void FixedMonthlyGiftCheck(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			p.Byte();
+			MonthlyGift gift = c.Account == null ? null : c.Account.MonthlyGifts.FirstOrDefault(g => g.Uid == uid);
+			if (gift == null || gift.LastCheck >= DateTime.Today)
+			{
+				c.Send(Protocol.A_FIXED_MONTHLY_GIFT_CHECK, new PacketOut().Byte(Failed));
+				return;
+			}
+			gift.CheckCount++;
+			gift.LastCheck = DateTime.Today;
+			int remain = RemainDays(gift);
+			if (remain <= 0)
+			{
+				c.Account.MonthlyGifts.Remove(gift);
+			}
+			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_CHECK, new PacketOut().Byte(Ok).Int(uid).Byte((byte)remain));
+		}
+
+		// SinglePlayMenuSceneManager._REQ_FIXLIST_ADD_CHECK: gift uid, claims, extra claims, the stars it costs.
+		// OnReceiveServer_REQ_FIXLIST_ADDCHECK: 0, the uid, the cost, the days left. An extra claim is bought after
+		// today's claim, up to the table's count, at the table's rising price, with the account's stars.
+		[Request(Protocol.R_FIXED_MONTHLY_GIFT_ADD_CHECK)]
+		static void FixedMonthlyGiftAddCheck(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			p.Byte();
+			p.Byte();
+			int cost = p.Int();
+			Account a = c.Account;
+			MonthlyGift gift = a == null ? null : a.MonthlyGifts.FirstOrDefault(g => g.Uid == uid);
+			string[] row = gift == null ? null : MonthlyGiftRow(uid);
+			if (row == null || gift.LastCheck < DateTime.Today || gift.AddCheckCount >= int.Parse(row[14])
+				|| cost != int.Parse(row[15]) + gift.AddCheckCount * int.Parse(row[16]) || a.Cash < cost || RemainDays(gift) <= 0)
+			{
+				c.Send(Protocol.A_FIXED_MONTHLY_GIFT_ADD_CHECK, new PacketOut().Byte(Failed));
+				return;
+			}
+			a.Cash -= cost;
+			gift.CheckCount++;
+			gift.AddCheckCount++;
+			int remain = RemainDays(gift);
+			if (remain <= 0)
+			{
+				a.MonthlyGifts.Remove(gift);
+			}
+			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_ADD_CHECK, new PacketOut().Byte(Ok).Int(uid).Int(cost).Byte((byte)remain));
+		}
+
+
+		// BoneTimePopupTBL columns (OneTimePopUpTBL.LoadData): id, start day, end day (yyyymmdd), start and end time
+		// (hhmmss), type, three shop pairs, buy type, price (stars), -, code, mileage.
+		static bool OnSale(string[] row, DateTime now)
+		{
+			int day = now.Year * 10000 + now.Month * 100 + now.Day;
+			int time = now.Hour * 10000 + now.Minute * 100 + now.Second;
+			return int.Parse(row[1]) <= day && day <= int.Parse(row[2]) && int.Parse(row[3]) <= time && time <= int.Parse(row[4]);
+		}
+
+		// OneTimePopUpManager.REQ_ITEMINDEX: the screen (ONETIMETYPE). OnReceiveItemIndex: 0 and the offer for that
+		// screen on sale now and not bought yet, else 1.
+		[Request(Protocol.R_ONETIME_SALES_LIST)]
+		static void OneTimeSalesList(Connection c, PacketIn p)
+		{
+			string type = p.Byte().ToString();
+			string[] offer = Tables.Rows("TBL/BoneTimePopupTBL").FirstOrDefault(r => r[5] == type && OnSale(r, DateTime.Now)
+				&& c.Account != null && !c.Account.OneTimeSalesBought.Contains(int.Parse(r[0])));
+			c.Send(Protocol.A_ONETIME_SALES_LIST, new PacketOut().Byte(offer == null ? Failed : Ok).Int(offer == null ? 0 : int.Parse(offer[0])));
+		}
+
+		// OneTimePopUpManager.REQ_BUY: the offer. OneReceiveBuy: 0 with the stars paid and the mileage given; 3 sold
+		// out (bought already), 4 the offer has ended, 1 not enough stars.
+		[Request(Protocol.R_ONETIME_SALES_BUY)]
+		static void OneTimeSalesBuy(Connection c, PacketIn p)
+		{
+			int id = p.Int();
+			Account a = c.Account;
+			string[] offer = Tables.Rows("TBL/BoneTimePopupTBL").FirstOrDefault(r => r[0] == id.ToString());
+			byte result = a == null || offer == null ? Failed : a.OneTimeSalesBought.Contains(id) ? (byte)3
+				: !OnSale(offer, DateTime.Now) ? (byte)4 : a.Cash < int.Parse(offer[13]) ? Failed : Ok;
+			if (result != Ok)
+			{
+				c.Send(Protocol.A_ONETIME_SALES_BUY, new PacketOut().Byte(result));
+				return;
+			}
+			int price = int.Parse(offer[13]);
+			int mileage = int.Parse(offer[16]);
+			a.Cash -= price;
+			a.Mileage += mileage;
+			a.OneTimeSalesBought.Add(id);
+			c.Send(Protocol.A_ONETIME_SALES_BUY, new PacketOut().Byte(Ok).Int(price).Int(mileage));
+		}
+
+		// MissionNetwork.Request_DailyMissionUpdate. Receive_DailyMissionUpdate: 0, today's daily missions (the table's).
+		[Request(Protocol.R_MISSION_DAILY_UPDATE)]
+		static void MissionDailyUpdate(Connection c, PacketIn p)
+		{
+			string[][] missions = Tables.Rows("TBL/BDailyMissionTBL").ToArray();
+			PacketOut answer = new PacketOut().Byte(Ok).Byte((byte)missions.Length);
+			foreach (string[] row in missions)
+			{
+				answer.Int(int.Parse(row[0]));
+			}
+			c.Send(Protocol.A_MISSION_DAILY_UPDATE, answer);
+		}
+
+		// BCommonChargeTBL columns (BCommonChargeTBL.LoadData): uid, name, type, star cost, stars, star bonus, mileage
+		// bonus, item bonus, item count, use type (1: through the store), stars paid, gold paid, gold, gold bonus,
+		// monthly gift.
+		static string[] ChargeRow(int uid)
+		{
+			return Tables.Rows("TBL/BCommonChargeTBL").FirstOrDefault(r => r[0] == uid.ToString());
+		}
+
+		// GlobalUIManager._REQ_PAY_START (AES): game index, team name, VID, charge, shop item. A_PAYMENT_START: 0, the
+		// charge and a message for a charge in the table, else 1.
+		[Request(Protocol.R_PAYMENT_START)]
+		static void PaymentStart(Connection c, PacketIn p)
+		{
+			p.Int();
+			p.Str();
+			p.Str();
+			int charge = p.Int();
+			p.Int();
+			if (c.Account == null || ChargeRow(charge) == null)
+			{
+				c.Send(Protocol.A_PAYMENT_START, new PacketOut().Byte(Failed));
+				return;
+			}
+			c.Send(Protocol.A_PAYMENT_START, new PacketOut().Byte(Ok).Int(charge).Str(string.Empty));
+		}
+
+		// GlobalUIManager._REQ_PAY_END and the non-store path of A_PAYMENT_START (AES): game index, team name, VID, "",
+		// charge, 1 when paid in stars or gold (0 through the store), signature, receipt, version, device, OS.
+		// A_PAYMENT_END: result, charge, price, stars, gold and mileage added, two bonuses, shop refresh count.
+		// This server has no store to check a receipt with, so a store payment is refused (1); a charge paid in stars
+		// or gold is paid from the account, and a monthly gift charge adds the gift.
+		[Request(Protocol.R_PAYMENT_END)]
+		static void PaymentEnd(Connection c, PacketIn p)
+		{
+			p.Int();
+			p.Str();
+			p.Str();
+			p.Str();
+			int charge = (int)p.UInt();
+			bool inGame = p.Byte() == 1;
+			Account a = c.Account;
+			string[] row = ChargeRow(charge);
+			int useStar = row == null ? 0 : int.Parse(row[10]);
+			int useGold = row == null ? 0 : int.Parse(row[11]);
+			if (a == null || row == null || !inGame || row[9] == "1" || a.Cash < useStar || a.Point < useGold)
+			{
+				c.Send(Protocol.A_PAYMENT_END, new PacketOut().Byte(Failed).Int(charge).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0));
+				return;
+			}
+			int stars = int.Parse(row[4]) + int.Parse(row[5]) - useStar;
+			int gold = int.Parse(row[12]) + int.Parse(row[13]) - useGold;
+			int mileage = int.Parse(row[6]);
+			a.Cash += stars;
+			a.Point += gold;
+			a.Mileage += mileage;
+			int gift = int.Parse(row[14]);
+			if (gift != 0 && MonthlyGiftRow(gift) != null)
+			{
+				a.MonthlyGifts.Add(new MonthlyGift { Uid = gift });
+			}
+			c.Send(Protocol.A_PAYMENT_END, new PacketOut().Byte(Ok).Int(charge).Int(useStar + useGold).Int(stars).Int(gold).Int(mileage)
+				.Int(0).Int(0).Int(0));
+		}
+
+		// GlobalUIManager._REQ_GOLD_PAYMENT (AES): a charge of gold bought with stars. A_PAYMENT_GOLD: 0, the gold
+		// added and the stars spent; 1 when the account lacks the stars or the charge is not one.
+		[Request(Protocol.R_PAYMENT_GOLD)]
+		static void PaymentGold(Connection c, PacketIn p)
+		{
+			string[] row = ChargeRow(p.Int());
+			Account a = c.Account;
+			int stars = row == null ? 0 : int.Parse(row[10]);
+			if (a == null || row == null || row[2] != "1" || a.Cash < stars)
+			{
+				c.Send(Protocol.A_PAYMENT_GOLD, new PacketOut().Byte(Failed).Int(0).Int(0));
+				return;
+			}
+			int gold = int.Parse(row[12]) + int.Parse(row[13]);
+			a.Cash -= stars;
+			a.Point += gold;
+			c.Send(Protocol.A_PAYMENT_GOLD, new PacketOut().Byte(Ok).Int(gold).Int(stars));
+		}
+	}
+}
