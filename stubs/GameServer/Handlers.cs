@@ -232,8 +232,8 @@ namespace GameServer
 		}
 
 		// SinglePlayMenuSceneManager.onGameModeInfo: seconds to the weekly record reset, to the daily reset, to the
-		// battle season's end and to the FA market's, battle points, match-day AI team, attendance (0 = attended
-		// today), friend requests, eight FA players, two lucky cards. No battle season or FA market runs here.
+		// battle season's end and to the FA market's close, battle points, match-day AI team, attendance (0 = attended
+		// today), friend requests, the FA market's eight players, two lucky cards.
 		[Request(Protocol.R_GAMEMODE_INFO)]
 		static void GameModeInfo(Connection c, PacketIn p)
 		{
@@ -242,10 +242,11 @@ namespace GameServer
 			int toWeek = (int)(now.Date.AddDays(daysToMonday == 0 ? 7 : daysToMonday) - now).TotalSeconds;
 			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
 			bool attended = c.Account != null && c.Account.AttendedToday;
-			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(0).Int(0).Int(0).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+			FaMarket fa = FaToday();
+			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(0).Int(FaRemainSeconds).Int(0).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
 			for (int i = 0; i < 8; i++)
 			{
-				answer.Int(0);
+				answer.Int(fa.Cards[i]);
 			}
 			c.Send(Protocol.A_GAMEMODE_INFO, answer.Int(0).Int(0));
 		}

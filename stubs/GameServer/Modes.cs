@@ -64,6 +64,315 @@ namespace GameServer
 				.Byte((byte)(before == 0 ? 1 : 0)).Int(stack.Uid).Int(itemId).Int(add));
 		}
 
+		// ---- FA market ----
+
+		// One market a day: the BFA_ScheduleTBL rows in turn (UID, four skipped columns, eight pairs of card and start
+		// price in stars), open until midnight. Each card goes to its top bid; a bid pays its stars at once, an
+		// outbid account's stars wait until it takes them back or the market closes. The winners then negotiate the
+		// contract: BFA_NegotiationTBL rows by card grade and step (price range in gold, talk string group, the
+		// chances of reaching steps 2 to 4), four renegotiations at most.
+		const int FaCards = 8;
+		const int FaRenegotiations = 4;
+
+		sealed class FaMarket
+		{
+			public int Day, Uid;
+			public readonly int[] Cards = new int[FaCards], Prices = new int[FaCards], TopPrice = new int[FaCards];
+			public readonly Account[] Top = new Account[FaCards];
+			public readonly Dictionary<Account, int[]> Held = new Dictionary<Account, int[]>();
+			public readonly Dictionary<Account, FaContract[]> Contracts = new Dictionary<Account, FaContract[]>();
+			public bool Closed;
+
+			public int NowPrice(int slot) { return Top[slot] == null ? Prices[slot] : TopPrice[slot]; }
+		}
+
+		// A won card's negotiation: state 2 while it runs, then 4 when signed or 3 when given up (FAManager's states).
+		sealed class FaContract
+		{
+			public byte State = 2;
+			public int Step = 1, Price, Tries;
+		}
+
+		static readonly Dictionary<int, FaMarket> s_FaMarkets = new Dictionary<int, FaMarket>();
+
+		static int Today { get { return (int)(DateTime.Today - new DateTime(2000, 1, 1)).TotalDays; } }
+
+		static int FaRemainSeconds { get { return (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds; } }
+
+		// Today's market (made on first use), after closing the markets of earlier days.
+		static FaMarket FaToday()
+		{
+			foreach (FaMarket old in s_FaMarkets.Values.Where(m => !m.Closed && m.Day < Today).ToList())
+			{
+				CloseFaMarket(old);
+			}
+			FaMarket market;
+			if (!s_FaMarkets.TryGetValue(Today, out market))
+			{
+				string[][] rows = Tables.Rows("TBL/BFA_ScheduleTBL").ToArray();
+				string[] row = rows[Today % rows.Length];
+				market = new FaMarket { Day = Today, Uid = int.Parse(row[0]) };
+				for (int i = 0; i < FaCards; i++)
+				{
+					market.Cards[i] = int.Parse(row[5 + i * 2]);
+					market.Prices[i] = int.Parse(row[6 + i * 2]);
+				}
+				s_FaMarkets[Today] = market;
+			}
+			return market;
+		}
+
+		// The winners' stars are spent and their negotiations open; the outbid get their stars back.
+		static void CloseFaMarket(FaMarket m)
+		{
+			m.Closed = true;
+			foreach (KeyValuePair<Account, int[]> held in m.Held)
+			{
+				held.Key.Cash += held.Value.Sum();
+			}
+			for (int i = 0; i < FaCards; i++)
+			{
+				if (m.Top[i] == null)
+				{
+					continue;
+				}
+				FaContract[] contracts;
+				if (!m.Contracts.TryGetValue(m.Top[i], out contracts))
+				{
+					m.Contracts[m.Top[i]] = contracts = new FaContract[FaCards];
+				}
+				contracts[i] = new FaContract();
+				contracts[i].Price = FaDemand(m.Cards[i], 1);
+			}
+		}
+
+		// A BFA_NegotiationTBL row (grade, step, price range, string group, step 2-4 chances) of the card's grade.
+		static string[] FaStep(int cardId, int step)
+		{
+			string[] card = Tables.Rows("TBL/BPlayerCardTBL").FirstOrDefault(r => r[0] == cardId.ToString());
+			string grade = card == null ? "1" : card[1];
+			return Tables.Rows("TBL/BFA_NegotiationTBL").FirstOrDefault(r => r[0] == grade && r[1] == step.ToString());
+		}
+
+		static int FaDemand(int cardId, int step)
+		{
+			string[] row = FaStep(cardId, step);
+			return row == null ? 0 : s_Random.Next(int.Parse(row[2]), int.Parse(row[3]) + 1);
+		}
+
+		// The account's closed market with a negotiation still running, if any.
+		static FaMarket FaNegotiating(Account a)
+		{
+			return s_FaMarkets.Values.Where(m => m.Closed && m.Contracts.ContainsKey(a) && m.Contracts[a].Any(x => x != null && x.State == 2))
+				.OrderBy(m => m.Day).FirstOrDefault();
+		}
+
+		// FASceneManager._REQ_FA_INFO. OnFAInfo reads the market's UID, the seconds it stays open, its eight cards and
+		// their current prices.
+		[Request(Protocol.R_FA_INFO)]
+		static void FaInfo(Connection c, PacketIn p)
+		{
+			FaMarket m = FaToday();
+			PacketOut answer = new PacketOut().Int(m.Uid).Double(FaRemainSeconds);
+			for (int i = 0; i < FaCards; i++)
+			{
+				answer.Int(m.Cards[i]);
+			}
+			for (int i = 0; i < FaCards; i++)
+			{
+				answer.Int(m.NowPrice(i));
+			}
+			c.Send(Protocol.A_FA_INFO, answer);
+		}
+
+		// FASceneManager._REQ_FA_MYINFO. OnFAMyInfo reads the market the account's states are of (a closed one while
+		// a won card is being negotiated, else today's), then a state and a price per card: 1 top bid, 0 with a price
+		// outbid (stars held), 2 negotiating, 3 given up, 4 signed.
+		[Request(Protocol.R_FA_MYINFO)]
+		static void FaMyInfo(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			FaMarket today = FaToday();
+			FaMarket m = a == null ? today : FaNegotiating(a) ?? today;
+			byte[] states = new byte[FaCards];
+			int[] prices = new int[FaCards];
+			int[] held;
+			FaContract[] contracts;
+			for (int i = 0; i < FaCards; i++)
+			{
+				if (m.Closed && m.Contracts.TryGetValue(a, out contracts) && contracts[i] != null)
+				{
+					states[i] = contracts[i].State;
+					prices[i] = m.TopPrice[i];
+				}
+				else if (!m.Closed && m.Top[i] == a && a != null)
+				{
+					states[i] = 1;
+					prices[i] = m.TopPrice[i];
+				}
+				else if (!m.Closed && a != null && m.Held.TryGetValue(a, out held))
+				{
+					prices[i] = held[i];
+				}
+			}
+			PacketOut answer = new PacketOut().Int(m.Uid);
+			foreach (byte state in states)
+			{
+				answer.Byte(state);
+			}
+			foreach (int price in prices)
+			{
+				answer.Int(price);
+			}
+			c.Send(Protocol.A_FA_MYINFO, answer);
+		}
+
+		// FASceneManager._REQ_FA_BID_PREP: the market, the card. OnFABidPerp reads result, card, a type, the current
+		// price and the account's own bid.
+		[Request(Protocol.R_FA_BID_PREP)]
+		static void FaBidPrep(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			byte slot = p.Byte();
+			FaMarket m = FaToday();
+			Account a = c.Account;
+			if (a == null || uid != m.Uid || slot >= FaCards)
+			{
+				c.Send(Protocol.A_FA_BID_PREP, new PacketOut().Byte(1).Byte(slot).Byte(0).Int(0).Int(0));
+				return;
+			}
+			int[] held;
+			int own = m.Top[slot] == a ? m.TopPrice[slot] : m.Held.TryGetValue(a, out held) ? held[slot] : 0;
+			c.Send(Protocol.A_FA_BID_PREP, new PacketOut().Byte(0).Byte(slot).Byte(0).Int(m.NowPrice(slot)).Int(own));
+		}
+
+		// FASceneManager._REQ_FA_BID: the market, the card, the type (0 bid, 1 take back the stars of an outbid bid),
+		// the price. OnFABid reads result (0, or 1 when the stars are short), card, type and the stars paid (type 0)
+		// or given back (type 1). A bid must beat the current price; stars already held on the card count towards it.
+		[Request(Protocol.R_FA_BID)]
+		static void FaBid(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			byte slot = p.Byte();
+			byte type = p.Byte();
+			int price = p.Int();
+			FaMarket m = FaToday();
+			Account a = c.Account;
+			if (a == null || uid != m.Uid || slot >= FaCards || (type == 0 && (price <= m.NowPrice(slot) || m.Top[slot] == a)))
+			{
+				c.Send(Protocol.A_FA_BID, new PacketOut().Byte(2).Byte(slot).Byte(type).Int(0));
+				return;
+			}
+			int[] held;
+			if (!m.Held.TryGetValue(a, out held))
+			{
+				m.Held[a] = held = new int[FaCards];
+			}
+			if (type != 0)
+			{
+				int back = held[slot];
+				held[slot] = 0;
+				a.Cash += back;
+				c.Send(Protocol.A_FA_BID, new PacketOut().Byte(0).Byte(slot).Byte(type).Int(back));
+				return;
+			}
+			int cost = price - held[slot];
+			if (cost > a.Cash)
+			{
+				c.Send(Protocol.A_FA_BID, new PacketOut().Byte(1).Byte(slot).Byte(type).Int(0));
+				return;
+			}
+			a.Cash -= cost;
+			held[slot] = 0;
+			if (m.Top[slot] != null)
+			{
+				if (!m.Held.ContainsKey(m.Top[slot]))
+				{
+					m.Held[m.Top[slot]] = new int[FaCards];
+				}
+				m.Held[m.Top[slot]][slot] = m.TopPrice[slot];
+			}
+			m.Top[slot] = a;
+			m.TopPrice[slot] = price;
+			c.Send(Protocol.A_FA_BID, new PacketOut().Byte(0).Byte(slot).Byte(type).Int(cost));
+		}
+
+		// FASceneManager._REQ_FA_NEGOTIATION: the market of the account's states, the card, the type: 0 opens the
+		// negotiation, 1 asks again (one of four tries; with the next step's chance the demand drops a step), 2 gives
+		// the card up, 3 signs it for the demand in gold. OnFANegotiation reads result, card, the answer's type (1 the
+		// demand, 2 given up, 3 signed), the card, the step, the demand, the tries used, then the signed card: its
+		// slot type, unique id, card UID, condition, stamina and stat points.
+		[Request(Protocol.R_FA_NEGOTIATION)]
+		static void FaNegotiation(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			byte slot = p.Byte();
+			byte type = p.Byte();
+			Account a = c.Account;
+			FaToday();
+			FaMarket m = a == null ? null : FaNegotiating(a);
+			FaContract x = m == null || m.Uid != uid || slot >= FaCards ? null : m.Contracts[a][slot];
+			if (x == null || x.State != 2 || (type == 1 && x.Tries >= FaRenegotiations) || (type == 3 && x.Price > a.Point))
+			{
+				c.Send(Protocol.A_FA_NEGOTIATION, new PacketOut().Byte(1).Byte(slot).Byte(type).Int(0).Int(0).Int(0).Byte(0).Byte(0).Int(0).Int(0).Byte(0).Byte(0).Byte(0));
+				return;
+			}
+			int cardId = m.Cards[slot];
+			Card card = null;
+			if (type == 1)
+			{
+				x.Tries++;
+				string[] row = FaStep(cardId, x.Step);
+				if (x.Step < 4 && row != null && s_Random.Next(100) < int.Parse(row[5 + x.Step - 1]))
+				{
+					x.Step++;
+				}
+				x.Price = FaDemand(cardId, x.Step);
+			}
+			else if (type == 2)
+			{
+				x.State = 3;
+			}
+			else if (type == 3)
+			{
+				x.State = 4;
+				a.Point -= x.Price;
+				card = Tables.NewCard(cardId, a.Cards.Count == 0 ? 1 : a.Cards.Max(k => k.Uid) + 1);
+				a.Cards.Add(card);
+			}
+			c.Send(Protocol.A_FA_NEGOTIATION, new PacketOut().Byte(0).Byte(slot).Byte(type == 0 ? (byte)1 : type).Int(cardId)
+				.Int(x.Step).Int(x.Price).Byte((byte)x.Tries).Byte(card == null ? (byte)0 : card.SlotType).Int(card == null ? 0 : card.Uid)
+				.Int(cardId).Byte(card == null ? (byte)0 : card.Condition).Byte(card == null ? (byte)0 : card.Stamina).Byte(0));
+		}
+
+		// FASceneManager._REQ_FA_RESULT: the UID of yesterday's market. OnResult reads it back, then its eight cards,
+		// their winning prices, the winners' team names (empty: no winner) and team logos.
+		[Request(Protocol.R_FA_RESULT)]
+		static void FaResult(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			FaToday();
+			FaMarket m = s_FaMarkets.Values.Where(k => k.Closed && k.Uid == uid).OrderByDescending(k => k.Day).FirstOrDefault();
+			PacketOut answer = new PacketOut().Int(uid);
+			for (int i = 0; i < FaCards; i++)
+			{
+				answer.Int(m == null ? 0 : m.Cards[i]);
+			}
+			for (int i = 0; i < FaCards; i++)
+			{
+				answer.Int(m == null || m.Top[i] == null ? 0 : m.TopPrice[i]);
+			}
+			for (int i = 0; i < FaCards; i++)
+			{
+				answer.Str(m == null || m.Top[i] == null ? string.Empty : m.Top[i].TeamName);
+			}
+			for (int i = 0; i < FaCards; i++)
+			{
+				answer.Byte(m == null || m.Top[i] == null ? (byte)0 : m.Top[i].TeamUid);
+			}
+			c.Send(Protocol.A_FA_RESULT, answer);
+		}
+
 		// ---- golden ball ----
 
 		// A Bgoldenball row: UIndex, use day, two skipped columns, balls a spin costs, balls a board change costs,

@@ -90,6 +90,17 @@ namespace GameServer
 			return cards;
 		}
 
+		// A new card for the inventory (a signed free agent): the batter or pitcher inventory by the player's main
+		// position (BPlayerTBL column 9, 1 = pitcher), full stamina.
+		public static Card NewCard(int cardId, int uid)
+		{
+			string[] card = Rows("TBL/BPlayerCardTBL").FirstOrDefault(r => r[0] == cardId.ToString());
+			string[] player = card == null ? null : Rows("TBL/BPlayerTBL").FirstOrDefault(r => r[0] == card[3]);
+			bool pitcher = player != null && player[9] == "1";
+			return new Card { SlotType = (byte)(pitcher ? 3 : 2), Uid = uid, CardId = cardId,
+				Stamina = card == null ? (byte)0 : (byte)Math.Clamp(int.Parse(card[10]), 0, 255) };
+		}
+
 		static Card NewCard(byte slotType, int uid, string id, int slot, byte ndhOrder, byte position, byte ndhPosition, Dictionary<string, byte> strength)
 		{
 			byte stamina;
