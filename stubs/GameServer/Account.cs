@@ -57,6 +57,8 @@ namespace GameServer
 			return s_Accounts.FirstOrDefault(a => a.GameIndex == gameIndex);
 		}
 
+		public static IEnumerable<Account> All { get { return s_Accounts; } }
+
 		public static bool NameTaken(string teamName)
 		{
 			return s_Accounts.Any(a => a.TeamName == teamName);

@@ -243,7 +243,8 @@ namespace GameServer
 			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
 			bool attended = c.Account != null && c.Account.AttendedToday;
 			FaMarket fa = FaToday();
-			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(0).Int(FaRemainSeconds).Int(0).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(BattleSeasonRemain).Int(FaRemainSeconds)
+				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
 			for (int i = 0; i < 8; i++)
 			{
 				answer.Int(fa.Cards[i]);

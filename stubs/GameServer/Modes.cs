@@ -64,6 +64,355 @@ namespace GameServer
 				.Byte((byte)(before == 0 ? 1 : 0)).Int(stack.Uid).Int(itemId).Int(add));
 		}
 
+		// ---- battle mode ----
+
+		// A season a week (from Monday), a day's count of free opponent searches (BBattleModeCommonTBL), the opponents:
+		// the server's other accounts and the AI teams of the client's team table (game ids AiGameId + team UID).
+		const int AiGameId = 1000000;
+		const int BattleTicketMode = 2;		// BTicketTBL row of battle mode
+		const int BattleListMax = 4;		// eBattleModeLobby.BattleTeamListMax
+		const int RankListMax = 7;			// eBattleModeLobby.RankListMax
+		const int Top50ListMax = 50;
+		const byte RankAround = 1;			// eBattleModeLobby.TopRanker1: the ranks around the account's own
+
+		sealed class BattleState
+		{
+			public int Win, Lose, Streak, Score, MatchId, MatchEnemy, InGameCount, SearchDay = -1, SearchCount;
+			public readonly List<int> Opponents = new List<int>();
+			public readonly int[] WeekRewardState = new int[6];
+		}
+
+		static readonly Dictionary<Account, BattleState> s_Battle = new Dictionary<Account, BattleState>();
+		static int s_LastMatchId;
+
+		static BattleState Battle(Account a)
+		{
+			BattleState b;
+			if (!s_Battle.TryGetValue(a, out b))
+			{
+				s_Battle[a] = b = new BattleState();
+			}
+			if (b.SearchDay != Today)
+			{
+				b.SearchDay = Today;
+				b.SearchCount = 0;
+			}
+			return b;
+		}
+
+		static float BattleCommon(int index)
+		{
+			string[] row = Tables.Rows("TBL/BBattleModeCommonTBL").FirstOrDefault();
+			return row == null || index >= row.Length ? 0 : float.Parse(row[index], System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		static DateTime SeasonStart { get { return DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7)); } }
+
+		static short BattleSeason { get { return (short)((SeasonStart - new DateTime(2000, 1, 3)).TotalDays / 7 + 1); } }
+
+		static int BattleSeasonRemain { get { return (int)(SeasonStart.AddDays(7) - DateTime.Now).TotalSeconds; } }
+
+		static byte BattleDay { get { return (byte)(Today % 250 + 1); } }
+
+		// The accounts in battle mode, by score (the earlier account first on a tie): rank = place + 1.
+		static List<Account> BattleRanking()
+		{
+			return s_Battle.Keys.Where(k => k.HasTeam).OrderByDescending(k => s_Battle[k].Score).ThenBy(k => k.GameIndex).ToList();
+		}
+
+		static int BattleRank(Account a)
+		{
+			return BattleRanking().IndexOf(a) + 1;
+		}
+
+		// An AI team's rating: the mean of its batting, pitching, defence and running (BTeamTBL columns 9-12).
+		static short AiTeamRate(byte team)
+		{
+			string[] row = Tables.TeamRow(team);
+			return row == null ? (short)0 : (short)Enumerable.Range(9, 4).Average(i => int.Parse(row[i]));
+		}
+
+		static string AiTeamName(byte team)
+		{
+			string[] row = Tables.Rows("TBL/MLB/TeamID").FirstOrDefault(r => r[0] == team.ToString());
+			return row == null ? string.Empty : row[4];
+		}
+
+		// The opponents one may meet: other accounts with a team, and the AI teams other than one's own.
+		static List<int> BattleCandidates(Account a)
+		{
+			List<int> ids = Account.All.Where(k => k != a && k.HasTeam).Select(k => k.GameIndex).ToList();
+			foreach (string[] r in Tables.Rows("TBL/MLB/TeamID"))
+			{
+				byte team = byte.Parse(r[0]);
+				if (team != a.TeamUid && Tables.TeamRow(team) != null)
+				{
+					ids.Add(AiGameId + team);
+				}
+			}
+			return ids;
+		}
+
+		// One opponent as the search answer carries it: game id, score, team, country, rating, rank, wins, losses,
+		// streak, the points a win gives and a loss takes (BBattleModeCommonTBL: end base + win, end lose), team
+		// name, platform id.
+		static void WriteOpponent(PacketOut p, int gameId)
+		{
+			int win = (int)(BattleCommon(4) + BattleCommon(5));
+			int lose = (int)BattleCommon(6);
+			Account other = gameId < AiGameId ? Account.Find(gameId) : null;
+			if (other != null)
+			{
+				BattleState b = Battle(other);
+				p.Int(gameId).Int(b.Score).Byte(other.TeamUid).Int(other.Country).Short(other.TeamRating).Int(BattleRank(other))
+					.Int(b.Win).Int(b.Lose).Int(b.Streak).Int(win).Int(lose).Str(other.TeamName).Str(other.Vid);
+				return;
+			}
+			byte team = (byte)(gameId - AiGameId);
+			p.Int(gameId).Int(0).Byte(team).Int(1).Short(AiTeamRate(team)).Int(0).Int(0).Int(0).Int(0).Int(win).Int(lose)
+				.Str(AiTeamName(team)).Str(string.Empty);
+		}
+
+		// BattleModeLobbyNetwork.Request_MyInfo. Receive_MyInfo reads the season, the seconds left in it and in the
+		// day, wins, losses, streak, score, rank, grade (1 once ranked), the match being played (id, points, enemy,
+		// enemy score; 0 none) and the interventions bought in it.
+		[Request(Protocol.R_BATTLE_MYINFO)]
+		static void BattleMyInfo(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a == null)
+			{
+				Console.WriteLine("[{0}] not logged in, no answer", c.ConIndex);
+				return;
+			}
+			BattleState b = Battle(a);
+			int rank = BattleRank(a);
+			c.Send(Protocol.A_BATTLE_MYINFO, new PacketOut().Short(BattleSeason).Int(BattleSeasonRemain).Int(FaRemainSeconds)
+				.Int(b.Win).Int(b.Lose).Int(b.Streak).Int(b.Score).Int(rank).Byte((byte)(rank > 0 ? 1 : 0))
+				.Int(b.MatchId).Int(0).Int(b.MatchId == 0 ? 0 : b.MatchEnemy).Int(0).Byte((byte)b.InGameCount));
+		}
+
+		// BattleModeLobbyNetwork.Request_EnemySearch: the kind (TopRanker1: the list as it is, made on the first call;
+		// else a new list) and the gold it costs (0 while free searches are left). Receive_EnemySearch reads result
+		// (0; 3 no free search left or gold short), the day, the gold paid, the searches made today and the
+		// opponents. The match being played keeps its opponent in the list.
+		[Request(Protocol.R_BATTLE_ENEMY_SEARCH)]
+		static void BattleEnemySearch(Connection c, PacketIn p)
+		{
+			byte kind = p.Byte();
+			int price = p.Int();
+			Account a = c.Account;
+			if (a == null)
+			{
+				c.Send(Protocol.A_BATTLE_ENEMY_SEARCH, new PacketOut().Byte(3));
+				return;
+			}
+			BattleState b = Battle(a);
+			int paid = 0;
+			if (kind != RankAround || b.Opponents.Count == 0)
+			{
+				if (kind != RankAround)
+				{
+					bool free = b.SearchCount < (int)BattleCommon(18);
+					if (!free && (price != (int)BattleCommon(19) || a.Point < price))
+					{
+						c.Send(Protocol.A_BATTLE_ENEMY_SEARCH, new PacketOut().Byte(3));
+						return;
+					}
+					paid = free ? 0 : price;
+					a.Point -= paid;
+					b.SearchCount++;
+				}
+				List<int> pool = BattleCandidates(a).Where(id => id != b.MatchEnemy).OrderBy(id => s_Random.Next()).ToList();
+				b.Opponents.Clear();
+				if (b.MatchId != 0)
+				{
+					b.Opponents.Add(b.MatchEnemy);
+				}
+				b.Opponents.AddRange(pool.Take(BattleListMax - b.Opponents.Count));
+			}
+			PacketOut answer = new PacketOut().Byte(0).Byte(BattleDay).Int(paid).Short((short)b.SearchCount).Byte((byte)b.Opponents.Count);
+			foreach (int id in b.Opponents)
+			{
+				WriteOpponent(answer, id);
+			}
+			c.Send(Protocol.A_BATTLE_ENEMY_SEARCH, answer);
+		}
+
+		// BattleModeLobbyNetwork.Request_LineUp: an opponent's game id. Receive_LineUp reads the team deck, uniform
+		// item, manager card and its ten added stats (none here), then the equipped cards: slot type, card UID,
+		// batting orders (DH, no DH), positions (DH, no DH), ten added and three hidden stats. An account's own
+		// lineup, or an AI team's from the team table.
+		[Request(Protocol.R_BATTLE_ENEMY_LINEUP)]
+		static void BattleEnemyLineUp(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_BATTLE_ENEMY_LINEUP, LineUp(new PacketOut().Int(0).Int(0).Int(0), p.Int(), true));
+		}
+
+		// The equipped cards of an account or an AI team (the stats only where the answer carries them).
+		static PacketOut LineUp(PacketOut answer, int gameId, bool addedStats)
+		{
+			if (addedStats)
+			{
+				for (int i = 0; i < 10; i++)
+				{
+					answer.Byte(0);
+				}
+			}
+			Account other = gameId < AiGameId ? Account.Find(gameId) : null;
+			List<Card> cards = other != null ? other.Cards : Tables.NewTeamCards((byte)(gameId - AiGameId)) ?? new List<Card>();
+			cards = cards.Where(k => k.SlotType == Card.EquipBatter || k.SlotType == Card.EquipPitcher).ToList();
+			answer.Byte((byte)cards.Count);
+			foreach (Card k in cards)
+			{
+				answer.Byte(k.SlotType).Int(k.CardId).Byte(k.BattingOrder).Byte(k.NDHBattingOrder).Byte(k.Position).Byte(k.NDHPosition);
+				for (int i = 0; i < 10 + 3; i++)
+				{
+					answer.Byte(0);
+				}
+			}
+			return answer;
+		}
+
+		// BattleModeLobbyNetwork.Request_PlayBall: the season, the day, the opponent. Receive_PlayBall reads result (0;
+		// 1 the season or day is stale; 3 no ticket), then the season, day, the new match's id and the ticket spent
+		// (item UID, count: BTicketTBL's battle row).
+		[Request(Protocol.R_BATTLE_GAME_START)]
+		static void BattleGameStart(Connection c, PacketIn p)
+		{
+			short season = p.Short();
+			byte day = p.Byte();
+			int enemy = p.Int();
+			Account a = c.Account;
+			if (a == null || season != BattleSeason || day != BattleDay)
+			{
+				c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(1));
+				return;
+			}
+			string[] ticket = Tables.Rows("TBL/BTicketTBL").FirstOrDefault(r => r[0] == BattleTicketMode.ToString());
+			int use = ticket == null ? 0 : int.Parse(ticket[3]);
+			Item stack = ticket == null ? null : new[] { ticket[1], ticket[2] }.Select(id => a.Items.FirstOrDefault(i => i.ItemId.ToString() == id))
+				.FirstOrDefault(i => i != null && i.Count >= use);
+			BattleState b = Battle(a);
+			if (stack == null || !b.Opponents.Contains(enemy))
+			{
+				c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(3));
+				return;
+			}
+			if (stack.ItemId.ToString() == ticket[1] && stack.Count >= int.Parse(ticket[6]))
+			{
+				a.TicketCharged[BattleTicketMode] = DateTime.Now;	// a full stock starts charging again
+			}
+			stack.Count -= (ushort)use;
+			b.MatchId = ++s_LastMatchId;
+			b.MatchEnemy = enemy;
+			b.InGameCount = 0;
+			c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(0).Short(season).Byte(day).Int(b.MatchId).Int(stack.ItemId).Int(use));
+		}
+
+		// BattleModeLobbyNetwork.Request_GameReset and HDLSceneManager.Request_BattleModeGameReset: the match being
+		// played is dropped. Receive_GameReset reads result 0.
+		[Request(Protocol.R_BATTLE_GAME_RESET)]
+		static void BattleGameReset(Connection c, PacketIn p)
+		{
+			if (c.Account != null)
+			{
+				Battle(c.Account).MatchId = 0;
+			}
+			c.Send(Protocol.A_BATTLE_GAME_RESET, new PacketOut().Byte((byte)(c.Account == null ? 1 : 0)));
+		}
+
+		// HDLSceneManager._REQ_BATTLE_ENTER_GAME: the match, the gold an intervention costs. A_BATTLE_GAME_ENTRANCE: 0
+		// and the gold paid; 1 when the gold is short; 3 not the match being played.
+		[Request(Protocol.R_BATTLE_GAME_ENTRANCE)]
+		static void BattleGameEntrance(Connection c, PacketIn p)
+		{
+			int match = p.Int();
+			int cost = p.Int();
+			Account a = c.Account;
+			BattleState b = a == null ? null : Battle(a);
+			byte result = (byte)(b == null || b.MatchId == 0 || b.MatchId != match ? 3 : a.Point < cost ? 1 : 0);
+			if (result != 0)
+			{
+				c.Send(Protocol.A_BATTLE_GAME_ENTRANCE, new PacketOut().Byte(result));
+				return;
+			}
+			a.Point -= cost;
+			b.InGameCount++;
+			c.Send(Protocol.A_BATTLE_GAME_ENTRANCE, new PacketOut().Byte(0).Int(cost));
+		}
+
+		// BattleModeLobbyNetwork.Request_Rank: the kind (TopRanker1: the ranks around the account's; else the top 50).
+		// Receive_Rank reads a count, then rank, game id, score, rating, team, country, wins, losses, streak, team
+		// name, platform id.
+		[Request(Protocol.R_BATTLE_RANKING)]
+		static void BattleRanking(Connection c, PacketIn p)
+		{
+			byte kind = p.Byte();
+			Account a = c.Account;
+			List<Account> ranking = BattleRanking();
+			int mine = a == null ? -1 : ranking.IndexOf(a);
+			int first = kind == RankAround ? Math.Max(0, Math.Min(mine - RankListMax / 2, ranking.Count - RankListMax)) : 0;
+			List<Account> shown = ranking.Skip(first).Take(kind == RankAround ? RankListMax : Top50ListMax).ToList();
+			PacketOut answer = new PacketOut().Byte((byte)shown.Count);
+			for (int i = 0; i < shown.Count; i++)
+			{
+				BattleState b = Battle(shown[i]);
+				answer.Int(first + i + 1).Int(shown[i].GameIndex).Int(b.Score).Short(shown[i].TeamRating).Byte(shown[i].TeamUid)
+					.Int(shown[i].Country).Int(b.Win).Int(b.Lose).Int(b.Streak).Str(shown[i].TeamName).Str(shown[i].Vid);
+			}
+			c.Send(Protocol.A_BATTLE_RANKING, answer);
+		}
+
+		// BattleModeLobbyNetwork.Request_History. Receive_History reads a count of finished matches; a match's end is
+		// never reported (the client sends no R_BATTLE_GAME_END), so there are none.
+		[Request(Protocol.R_BATTLE_HISTORY)]
+		static void BattleHistory(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_BATTLE_HISTORY, new PacketOut().Byte(0));
+		}
+
+		// BattleModeLobbyNetwork.Request_Week. Receive_Week reads the season, the week's reward row
+		// (BBattleModeRecordRewardTBL), the wins counted towards it this week, then each step's index (from 1) and
+		// state (0 not reached, 1 to claim, 2 claimed).
+		[Request(Protocol.R_BATTLE_ACHIEVEMENT_LIST)]
+		static void BattleAchievementList(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			BattleState b = a == null ? new BattleState() : Battle(a);
+			string[] row = Tables.Rows("TBL/BBattleModeRecordRewardTBL").FirstOrDefault();
+			PacketOut answer = new PacketOut().Short(BattleSeason).Byte((byte)(row == null ? 0 : int.Parse(row[0]))).Int(b.Win);
+			answer.Byte((byte)b.WeekRewardState.Length);
+			for (int i = 0; i < b.WeekRewardState.Length; i++)
+			{
+				int need = row == null ? int.MaxValue : int.Parse(row[3 + i * 3]);
+				answer.Int(i + 1).Byte((byte)(b.WeekRewardState[i] == 2 ? 2 : b.Win >= need ? 1 : 0));
+			}
+			c.Send(Protocol.A_BATTLE_ACHIEVEMENT_LIST, answer);
+		}
+
+		// BattleModeLobbyNetwork.Request_WeekReward: the season, the reward row, the step (from 1). Receive_WeekReward
+		// reads result (0; 1 not reached or claimed), a byte, the step. The step's item is given.
+		[Request(Protocol.R_BATTLE_ACHIEVEMENT_REWARD)]
+		static void BattleAchievementReward(Connection c, PacketIn p)
+		{
+			p.Short();
+			p.Byte();
+			int step = p.Int();
+			Account a = c.Account;
+			string[] row = Tables.Rows("TBL/BBattleModeRecordRewardTBL").FirstOrDefault();
+			BattleState b = a == null ? null : Battle(a);
+			if (b == null || row == null || step < 1 || step > b.WeekRewardState.Length || b.WeekRewardState[step - 1] == 2
+				|| b.Win < int.Parse(row[3 + (step - 1) * 3]))
+			{
+				c.Send(Protocol.A_BATTLE_ACHIEVEMENT_REWARD, new PacketOut().Byte(1));
+				return;
+			}
+			b.WeekRewardState[step - 1] = 2;
+			Give(a, int.Parse(row[4 + (step - 1) * 3]), int.Parse(row[5 + (step - 1) * 3]));
+			c.Send(Protocol.A_BATTLE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(0).Int(step));
+		}
+
 		// ---- FA market ----
 
 		// One market a day: the BFA_ScheduleTBL rows in turn (UID, four skipped columns, eight pairs of card and start

@@ -15,6 +15,7 @@ namespace GameServer
 		}
 
 		public byte Byte() { return m_Reader.ReadByte(); }
+		public short Short() { return m_Reader.ReadInt16(); }
 		public int Int() { return m_Reader.ReadInt32(); }
 		public uint UInt() { return m_Reader.ReadUInt32(); }
 

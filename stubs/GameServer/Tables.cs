@@ -42,7 +42,7 @@ namespace GameServer
 
 		// The team row of the current team table: TeamTBLVersionManager reads "min,cur" and then "file,version" lines
 		// from TBL/BTeamTBL_List and uses the file of version cur; columns as BTeamTBL.LoadData reads them.
-		static string[] TeamRow(byte teamUid)
+		public static string[] TeamRow(byte teamUid)
 		{
 			string[][] list = Rows("TBL/BTeamTBL_List").ToArray();
 			string file = list.Skip(1).Where(l => list[0].Length > 1 && l.Length > 1 && l[1] == list[0][1]).Select(l => l[0]).FirstOrDefault();
