@@ -146,7 +146,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			return (Object[])AllOfType(type, o => o is Component && ((Component)o).gameObject.activeInHierarchy || o is GameObject && ((GameObject)o).activeInHierarchy);
+			return (Object[])AllOfType(type, o => o is Component && ((Component)o).gameObject != null && ((Component)o).gameObject.activeInHierarchy || o is GameObject && ((GameObject)o).activeInHierarchy);
 		}
 	}
 }
