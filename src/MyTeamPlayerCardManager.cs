@@ -169,13 +169,14 @@ public class MyTeamPlayerCardManager
     }
 
     /// <summary>
-    /// With BATTER_NO_DH, the result has 14 entries indexed by batting order, and slot 14 is
-    /// ignored. Otherwise the result has 15 entries indexed by non-DH batting order. An order above
-    /// the list length is logged and skipped, and an index with no card stays null.
+    /// With DH, the result has 14 entries indexed by batting order, and slot 14 (the pitcher who
+    /// bats without the DH) is ignored. Without DH the result has 15 entries indexed by non-DH
+    /// batting order. An order above the list length is logged and skipped, and an index with no
+    /// card stays null.
     /// </summary>
     public void GetEquipBatterCardList(out PlayerCard[] cardList, BATTER_TYPE etype)
     {
-        if (etype == BATTER_TYPE.NONEDH)
+        if (etype == BATTER_TYPE.DH)
         {
             cardList = new PlayerCard[m_EquipBatterCardList.Length - 1];
             // m_EquipBatterCardList.Length 15;

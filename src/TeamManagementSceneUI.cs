@@ -871,7 +871,7 @@ public class TeamManagementSceneUI
         {
             m_EntryUI.EntryChangeResult();
         }
-        else if (m_eScene == TEAMMGR_SCENE.TEAMMGR_MAIN)
+        else if (m_eScene == TEAMMGR_SCENE.TEAMMGR_POSITION)
         {
             m_LineUpUI.PositionChangeResult();
         }

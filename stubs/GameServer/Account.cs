@@ -77,5 +77,13 @@ namespace GameServer
 		public int WelcomeDay { get { return (DateTime.Today - Created).Days + 1; } }
 
 		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
+
+		// Team management: the team deck applied (BTeamDeckTBL UID, 0 none), and the UID a new card takes.
+		public int TeamDeck;
+
+		public int NewCardUid()
+		{
+			return Cards.Count == 0 ? 1 : Cards.Max(k => k.Uid) + 1;
+		}
 	}
 }

@@ -1,5 +1,7 @@
 // Game server stand-in: one player card of a team, as E_GAMEACCOUNT_PLAYINFO carries it to the client's
 // MyTeamPlayerCardManager.CreateCard.
+using System.Linq;
+
 namespace GameServer
 {
 	sealed class Card
@@ -21,15 +23,17 @@ namespace GameServer
 		public byte StatPoint;
 		public int RankupAttempts;
 		public byte Lock;
+		public readonly int[] AddStats = new int[10];	// PLAYERCARD_ADD_STAT: enchanted stat points
+		public readonly int[] HiddenStats = new int[3];	// hidden stat slots (BHidden_StatTBL UIndex, 0 closed)
 
 		// Field order of LogoSceneManager.onGameAccountPlayInfo and TeamCreateSceneManager.onGamePlayInfo.
 		public void Write(PacketOut p)
 		{
 			p.Byte(SlotType).Int(Uid).Int(CardId).Byte(BattingOrder).Byte(NDHBattingOrder).Byte(Position)
 				.Byte(NDHPosition).Byte(Condition).Float(Exp).Byte(Stamina).Byte(StatPoint).Int(RankupAttempts).Byte(Lock);
-			for (int i = 0; i < 10 + 3; i++)
+			foreach (int stat in AddStats.Concat(HiddenStats))
 			{
-				p.Byte(0);	// 10 added stats, 3 hidden stats: none on a new card
+				p.Byte((byte)stat);
 			}
 		}
 	}

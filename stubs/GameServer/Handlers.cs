@@ -185,8 +185,8 @@ namespace GameServer
 			// LogoSceneManager.onGameAccountBaseInfo (TeamCreateSceneManager.onGameBaseInfo reads the same): team,
 			// name, deck, team points; league total count, level, state, play round, total round, match state;
 			// four trade offers, re-trade, trade value, PAA and SE conditions; four coach trade offers, re-trade and
-			// value; tutorial rewards taken; attendance type; team rank. No deck, league, trade, reward or rank yet.
-			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(0).Int(0)
+			// value; tutorial rewards taken; attendance type; team rank. No league, trade, reward or rank yet.
+			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(a.TeamDeck).Int(0)
 				.Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
