@@ -104,5 +104,12 @@ namespace GameServer
 		public int GoldenBallBoard;
 		public int GoldenBallTries;
 		public int GoldenBallOneMoreSlot = -1;
+		// Team management: the team deck applied (BTeamDeckTBL UID, 0 none), and the UID a new card takes.
+		public int TeamDeck;
+
+		public int NewCardUid()
+		{
+			return Cards.Count == 0 ? 1 : Cards.Max(k => k.Uid) + 1;
+		}
 	}
 }
