@@ -77,5 +77,14 @@ namespace GameServer
 		public int WelcomeDay { get { return (DateTime.Today - Created).Days + 1; } }
 
 		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
+
+		// Shop, inventory, mail box, missions, collection, friends and tutorials: the items the account holds (its
+		// last inventory id), its purchases of limited products, the mails waiting, and the tutorial rewards taken.
+		public readonly List<Item> Items = new List<Item>();
+		public int LastItemUid;
+		public readonly Dictionary<int, int> ShopBought = new Dictionary<int, int>();
+		public readonly List<Mail> Mails = new List<Mail>();
+		public long LastMailId;
+		public short TutorialRewards;
 	}
 }

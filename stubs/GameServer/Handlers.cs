@@ -253,20 +253,6 @@ namespace GameServer
 			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
 		}
 
-		// SinglePlayMenuSceneManager._REQ_SHOPLIST: the shop page, 1 the premium page the main menu asks for.
-		// OnReceiveServer_REQ_SHOPLIST_PREMIUM: the player's purchases, then the products on sale. Nothing is on sale.
-		[Request(Protocol.R_SHOP_PRODUCT_LIST)]
-		static void ShopProductList(Connection c, PacketIn p)
-		{
-			byte page = p.Byte();
-			if (page != 1)
-			{
-				Console.WriteLine("[{0}] shop page {1}: no answer", c.ConIndex, page);
-				return;
-			}
-			c.Send(Protocol.A_SHOP_PRIMIUM_PRODUCT_LIST, new PacketOut().Byte(0).Byte(0));
-		}
-
 		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the monthly gifts bought, then the gifts offered. None.
 		[Request(Protocol.R_FIXED_MONTHLY_GIFT_LIST)]
 		static void FixedMonthlyGiftList(Connection c, PacketIn p)

@@ -17,6 +17,9 @@ namespace GameServer
 		public byte Byte() { return m_Reader.ReadByte(); }
 		public int Int() { return m_Reader.ReadInt32(); }
 		public uint UInt() { return m_Reader.ReadUInt32(); }
+		public short Short() { return m_Reader.ReadInt16(); }
+		public ushort UShort() { return m_Reader.ReadUInt16(); }
+		public long Long() { return m_Reader.ReadInt64(); }
 
 		public string Str()
 		{

@@ -20,6 +20,7 @@ namespace GameServer
 		public PacketOut UShort(ushort v) { m_Writer.Write(v); return this; }
 		public PacketOut Int(int v) { m_Writer.Write(v); return this; }
 		public PacketOut UInt(uint v) { m_Writer.Write(v); return this; }
+		public PacketOut Long(long v) { m_Writer.Write(v); return this; }
 		public PacketOut Float(float v) { m_Writer.Write(v); return this; }
 		public PacketOut Double(double v) { m_Writer.Write(v); return this; }
 
@@ -35,6 +36,12 @@ namespace GameServer
 		{
 			m_Writer.Write((ushort)v.Length);
 			m_Writer.Write(Encoding.ASCII.GetBytes(v));
+			return this;
+		}
+
+		public PacketOut Bytes(PacketOut v)
+		{
+			m_Writer.Write(v.ToArray());
 			return this;
 		}
 

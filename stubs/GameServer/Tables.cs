@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace GameServer
 {
-	static class Tables
+	static partial class Tables
 	{
 		public static string Root = FindRoot();
 
@@ -33,7 +33,7 @@ namespace GameServer
 		}
 
 		// The rows of a resource such as "TBL/BTeamTBL", split at commas; none if the file is missing.
-		static IEnumerable<string[]> Rows(string path)
+		internal static IEnumerable<string[]> Rows(string path)
 		{
 			string dir = Path.GetDirectoryName(Path.Combine(Root, path));
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;

@@ -1,0 +1,371 @@
+// Game server stand-in: the shop, inventory, mail box, missions, collection, friends, tutorial rewards and the
+// account's Hive link. Each handler answers with the fields the client's handler (named above it) reads, in order,
+// from the account and the client's tables.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	static partial class Handlers
+	{
+		static readonly Random s_Random = new Random();
+
+		// Limited products sold so far, all accounts together (a product's stock is shared).
+		static readonly Dictionary<int, int> s_ShopSold = new Dictionary<int, int>();
+
+		const byte ShopPremium = 1, ShopPlayer = 2, ShopVip = 5;	// eShopTBL_Category
+		const byte BuyGold = 1, BuyStar = 2, BuyMileage = 3, BuyFriendPoint = 5;	// eShopTBL_BuyMethod (4 is real money)
+		const byte InvenBatter = 2, InvenPitcher = 3;	// PLAYERCARD_SLOT_TYPE
+
+		// ShopSceneManager._REQ_SHOPLIST and SinglePlayMenuSceneManager._REQ_SHOPLIST: the page (eShopTBL_Category).
+		// The premium and VIP pages (OnReceiveServer_REQ_SHOPLIST_PREMIUM): the account's purchases of limited
+		// products (product, count), then each product on sale with the count sold and the seconds its sale has
+		// left. The other pages (OnReceiveServer_REQ_SHOPLIST): the page, then the products on sale.
+		[Request(Protocol.R_SHOP_PRODUCT_LIST)]
+		static void ShopProductList(Connection c, PacketIn p)
+		{
+			byte page = p.Byte();
+			DateTime now = DateTime.Now;
+			string[][] products = Tables.ShopProducts().Where(r => r.Int(Tables.ShopCategory) == page && Tables.OnSale(r, now)).ToArray();
+			if (page != ShopPremium && page != ShopVip)
+			{
+				PacketOut list = new PacketOut().Byte(page).Byte((byte)products.Length);
+				foreach (string[] r in products)
+				{
+					list.UInt(uint.Parse(r[0]));
+				}
+				c.Send(Protocol.A_SHOP_NORMAL_PRODUCT_LIST, list);
+				return;
+			}
+			Dictionary<int, int> bought = c.Account == null ? new Dictionary<int, int>() : c.Account.ShopBought;
+			PacketOut answer = new PacketOut().Byte((byte)bought.Count);
+			foreach (KeyValuePair<int, int> b in bought)
+			{
+				answer.Int(b.Key).Int(b.Value);
+			}
+			answer.Byte((byte)products.Length);
+			foreach (string[] r in products)
+			{
+				int sold;
+				s_ShopSold.TryGetValue(int.Parse(r[0]), out sold);
+				answer.Int(int.Parse(r[0])).Int(sold).Double((Tables.ShopSaleEnd(r) - now).TotalSeconds);
+			}
+			c.Send(Protocol.A_SHOP_PRIMIUM_PRODUCT_LIST, answer);
+		}
+
+		// ShopSceneManager._REQ_SHOPBUY (XOR): product, buy method, quantity button, repeat buy, coupon (inventory id,
+		// -1 none), the price the client shows. OnReceiveServer_REQ_SHOPBUY: result (0 bought; 3 sold out; 4 the
+		// price can't be paid), product, count sold; on 0 the changes of gold, stars, mileage and friend points,
+		// a piece flag, the coupon used. Then what was bought: E_SHOP_BUY_CARD_PLAYER for a card pack
+		// (OnReceiveServer_REQ_SHOPBUY_PLAYERCARD), else E_SHOP_BUY_ITEM (OnReceiveServer_REQ_SHOPBUY_ITEM).
+		[Request(Protocol.R_SHOP_BUY)]
+		static void ShopBuy(Connection c, PacketIn p)
+		{
+			int shopId = p.Int();
+			byte method = p.Byte();
+			int button = p.Byte();
+			bool oneMore = p.Byte() == 1;
+			int couponUid = p.Int();
+			p.Int();
+			Account a = c.Account;
+			string[] product = Tables.ShopProduct(shopId);
+			string[] item = product == null ? null : Tables.Item(product.Int(Tables.ShopItem));
+			if (a == null || item == null || button > 2 || method != product.Int(Tables.ShopMethod) || product.Int(Tables.ShopCount(button)) <= 0
+				|| !Tables.OnSale(product, DateTime.Now))
+			{
+				c.Send(Protocol.A_SHOP_BUY, new PacketOut().Byte(99).Int(shopId).Int(0));
+				return;
+			}
+			int sold, bought;
+			s_ShopSold.TryGetValue(shopId, out sold);
+			a.ShopBought.TryGetValue(shopId, out bought);
+			int stock = product.Int(Tables.ShopStock), limit = product.Int(Tables.ShopLimit);
+			if ((stock > 0 && sold >= stock) || (limit > 0 && bought >= limit))
+			{
+				c.Send(Protocol.A_SHOP_BUY, new PacketOut().Byte(3).Int(shopId).Int(sold));
+				return;
+			}
+			// ShopSceneUI.OnclickCoupon: a coupon takes its effect value in percent off a price above the minimum.
+			int price = product.Int(oneMore ? Tables.ShopOneMorePrice(button) : Tables.ShopPrice(button));
+			Item coupon = a.Items.FirstOrDefault(i => i.Uid == couponUid && couponUid > 0);
+			string[] couponItem = coupon == null ? null : Tables.Item(coupon.TableUid);
+			if (couponItem != null && price > GameCommon(CouponMinPrice))
+			{
+				price = Math.Max(1, (int)((100 - couponItem.Int(Tables.ItemEffectValue)) * 0.01 * price));
+			}
+			int[] paid = new int[4];
+			int slot = method == BuyGold ? 0 : method == BuyStar ? 1 : method == BuyMileage ? 2 : method == BuyFriendPoint ? 3 : -1;
+			if (slot < 0 || Balance(a, slot) < price)
+			{
+				c.Send(Protocol.A_SHOP_BUY, new PacketOut().Byte(4).Int(shopId).Int(sold));
+				return;
+			}
+			paid[slot] = -price;
+			Pay(a, paid);
+			if (coupon != null)
+			{
+				Take(a, coupon, 1);
+			}
+			if (stock > 0 || limit > 0)
+			{
+				s_ShopSold[shopId] = ++sold;
+				a.ShopBought[shopId] = bought + 1;
+			}
+			c.Send(Protocol.A_SHOP_BUY, new PacketOut().Byte(0).Int(shopId).Int(sold).Int(paid[0]).Int(paid[1]).Int(paid[2]).Int(paid[3])
+				.Byte(0).Int(coupon == null ? 0 : coupon.Uid));
+			int count = product.Int(Tables.ShopCount(button));
+			if (product.Int(Tables.ShopCategory) == ShopPlayer && item.Int(Tables.ItemEffect) == Tables.EffectCardBox)
+			{
+				PacketOut cards = new PacketOut().Byte((byte)count);
+				for (int i = 0; i < count; i++)
+				{
+					Card card = NewCard(a, item);
+					cards.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
+				}
+				c.Send(Protocol.E_SHOP_BUY_CARD_PLAYER, cards);
+				return;
+			}
+			// E_SHOP_BUY_ITEM: the stacks that grew (inventory id, count added), then the new items (inventory id,
+			// item, days left or 0, count).
+			bool added;
+			Item got = Give(a, item, count, out added);
+			PacketOut items = new PacketOut();
+			if (got == null || added)
+			{
+				items.Byte(0);
+			}
+			else
+			{
+				items.Byte(1).Int(got.Uid).UShort((ushort)count);
+			}
+			if (got != null && added)
+			{
+				items.Byte(1).Int(got.Uid).Int(got.TableUid).Double(got.Expire > 0 ? got.Expire - DateTime.Now.ToOADate() : 0).UShort(got.Count);
+			}
+			else
+			{
+				items.Byte(0);
+			}
+			c.Send(Protocol.E_SHOP_BUY_ITEM, items);
+		}
+
+		// ShopSceneManager._REQ_RANDOMBOXOPEN and InventorySceneManager.REQ_RANDOMBOX_OPEN: category, the box's
+		// inventory id, how many to open. A card box is answered with A_RANDOMBOX_PLAYERCARD
+		// (ReceiveRandomBox_PlayerCard: category, box, count, result, then the cards: slot, id, card, kind, offence,
+		// defence); an item or package box with A_RANDOMBOX_ITEM (ReceiveRandomBox_Item: category, box, count,
+		// result, then item and amount of gold, stars, mileage and friend points, then the items got: 1 and a new
+		// inventory item, or 0 and a stack that grew; inventory id, item, count (days for a timed item), 1 if not
+		// timed).
+		[Request(Protocol.R_RANDOMBOX_OPEN)]
+		static void RandomBoxOpen(Connection c, PacketIn p)
+		{
+			byte category = p.Byte();
+			int boxUid = p.Int();
+			ushort open = p.UShort();
+			Account a = c.Account;
+			Item box = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == boxUid);
+			string[] boxItem = box == null ? null : Tables.Item(box.TableUid);
+			int effect = boxItem == null ? 0 : boxItem.Int(Tables.ItemEffect);
+			PacketOut head = new PacketOut().Byte(category).Int(boxUid).UShort(open);
+			if (boxItem == null || open == 0 || box.Count < open
+				|| (effect != Tables.EffectCardBox && effect != Tables.EffectItemBox && effect != Tables.EffectPackageBox))
+			{
+				c.Send(Protocol.A_RANDOMBOX_ITEM, head.Byte(1));
+				return;
+			}
+			if (effect == Tables.EffectCardBox)
+			{
+				head.Byte(0).Byte((byte)open);
+				for (int i = 0; i < open; i++)
+				{
+					Card card = NewCard(a, boxItem);
+					head.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
+				}
+				Take(a, box, open);
+				c.Send(Protocol.A_RANDOMBOX_PLAYERCARD, head);
+				return;
+			}
+			List<int[]> contents = new List<int[]>();
+			for (int i = 0; i < open; i++)
+			{
+				int rule = boxItem.Int(Tables.ItemEffectValue);
+				contents.AddRange(effect == Tables.EffectPackageBox ? Tables.PackageItems(rule)
+					: new[] { Tables.RandomItem(rule, s_Random) }.Where(x => x != null));
+			}
+			Take(a, box, open);
+			int[] currencies = new int[4];
+			PacketOut got = new PacketOut();
+			int gotCount = 0;
+			foreach (int[] content in contents)
+			{
+				string[] item = Tables.Item(content[0]);
+				int currency = item == null ? -1 : CurrencySlot(item);
+				if (currency >= 0)
+				{
+					currencies[currency] += content[1];
+					continue;
+				}
+				bool added = false;
+				Item to = item == null ? null : Give(a, item, content[1], out added);
+				if (to != null)
+				{
+					bool timed = item.Int(Tables.ItemProperty) == Tables.PropertyTimeLimit;
+					got.Byte((byte)(added ? 1 : 0)).Int(to.Uid).Int(to.TableUid).Int(content[1]).Byte((byte)(timed ? 0 : 1));
+					gotCount++;
+				}
+			}
+			Pay(a, currencies);
+			head.Byte(0);
+			for (int i = 0; i < 4; i++)
+			{
+				string[] currencyItem = Tables.ItemByEffect(i + Tables.EffectMoney);
+				head.Int(currencyItem == null ? 0 : int.Parse(currencyItem[0])).Int(currencies[i]);
+			}
+			c.Send(Protocol.A_RANDOMBOX_ITEM, head.Byte((byte)gotCount).Bytes(got));
+		}
+
+		// ShopSceneManager._REQ_TEAMITEMUSE and InventorySceneManager.R_TEAMITEM_USEITEM: the item's inventory id.
+		// OnReceiveServer_REQ_TEAMITEMUSE / A_TEAMITEM_USEITEM: result (0 used, 1 nothing left), inventory id,
+		// count used, the item's effect, the slots it added. Items used from the inventory are the inventory
+		// extensions; others have their use where the game spends them.
+		[Request(Protocol.R_TEAMITEM_USEITEM)]
+		static void TeamItemUse(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			Account a = c.Account;
+			Item used = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid);
+			string[] item = used == null ? null : Tables.Item(used.TableUid);
+			if (item == null)
+			{
+				c.Send(Protocol.A_TEAMITEM_USEITEM, new PacketOut().Byte(1).Int(uid).Int(0).Byte(0).Byte(0));
+				return;
+			}
+			int effect = item.Int(Tables.ItemEffect);
+			byte slots = (byte)item.Int(Tables.ItemEffectValue);
+			if (effect == Tables.EffectBatterInven)
+			{
+				a.BatterInvenCount += slots;
+			}
+			else if (effect == Tables.EffectPitcherInven)
+			{
+				a.PitcherInvenCount += slots;
+			}
+			else if (effect == Tables.EffectNormalInven)
+			{
+				a.NormalInvenCount += slots;
+			}
+			Take(a, used, 1);
+			c.Send(Protocol.A_TEAMITEM_USEITEM, new PacketOut().Byte(0).Int(uid).Int(1).Byte((byte)effect).Byte(slots));
+		}
+
+		// ShopSceneManager._REQ_LUCKYPULL_LIST, sent when the premium page opens. OnReceiveServer_REQ_LUCKYPULL_LIST:
+		// the draw on now (BLuckSelectkScheduleTBL UID, 0 none), its fixed count, then its five cards and the seconds
+		// it has left.
+		[Request(Protocol.R_SHOP_LUCKYDIP_INFO)]
+		static void ShopLuckyDipInfo(Connection c, PacketIn p)
+		{
+			DateTime now = DateTime.Now;
+			string[] draw = Tables.Rows("TBL/BLuckSelectkScheduleTBL").FirstOrDefault(r => r.Length > 23
+				&& new DateTime(r.Int(1) / 10000, r.Int(1) / 100 % 100, r.Int(1) % 100) <= now
+				&& now < new DateTime(r.Int(2) / 10000, r.Int(2) / 100 % 100, r.Int(2) % 100).AddDays(1));
+			if (draw == null)
+			{
+				c.Send(Protocol.A_SHOP_LUCKYDIP_INFO, new PacketOut().Int(0).Byte(0));
+				return;
+			}
+			// Columns: UID, days, times, ticket, stars, refresh gold, five odds, fixed count, five (card, rule).
+			PacketOut answer = new PacketOut().Int(draw.Int(0)).Byte((byte)draw.Int(13));
+			for (int i = 0; i < 5; i++)
+			{
+				answer.Int(draw.Int(14 + 2 * i));
+			}
+			DateTime end = new DateTime(draw.Int(2) / 10000, draw.Int(2) / 100 % 100, draw.Int(2) % 100).AddDays(1);
+			c.Send(Protocol.A_SHOP_LUCKYDIP_INFO, answer.Int((int)Math.Min(int.MaxValue, (end - now).TotalSeconds)));
+		}
+
+		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
+
+		// A value of the client's GameCommonTBL (one line; GAMECOMMON_DATA order).
+		static int GameCommon(int index)
+		{
+			string[] row = Tables.Rows("TBL/GameCommonTBL").FirstOrDefault();
+			return row == null || row.Length <= index ? 0 : row.Int(index);
+		}
+
+		// Gold, stars, mileage, friend points (the order of the answers' currency fields).
+		static int Balance(Account a, int slot)
+		{
+			return slot == 0 ? a.Point : slot == 1 ? a.Cash : slot == 2 ? a.Mileage : a.FriendPoint;
+		}
+
+		static void Pay(Account a, int[] change)
+		{
+			a.Point += change[0];
+			a.Cash += change[1];
+			a.Mileage += change[2];
+			a.FriendPoint += change[3];
+		}
+
+		// The currency an item is (0-3 as Balance), or -1.
+		static int CurrencySlot(string[] item)
+		{
+			int effect = item.Int(Tables.ItemEffect);
+			return effect >= Tables.EffectMoney && effect <= Tables.EffectFriendPoint ? effect - Tables.EffectMoney : -1;
+		}
+
+		// Puts count of the item in the account's inventory: onto the stack it holds of a stackable item, else as a
+		// new item (a timed item lasts count days). Returns the item changed; added tells a new one. A currency
+		// item goes to its balance (no item).
+		static Item Give(Account a, string[] item, int count, out bool added)
+		{
+			added = false;
+			int currency = CurrencySlot(item);
+			if (currency >= 0)
+			{
+				int[] change = new int[4];
+				change[currency] = count;
+				Pay(a, change);
+				return null;
+			}
+			int uid = int.Parse(item[0]);
+			bool timed = item.Int(Tables.ItemProperty) == Tables.PropertyTimeLimit;
+			Item stack = timed || item.Int(Tables.ItemStacked) == 0 ? null : a.Items.FirstOrDefault(i => i.TableUid == uid);
+			if (stack != null)
+			{
+				stack.Count = (ushort)Math.Min(stack.Count + count, item.Int(Tables.ItemMaxStack));
+				return stack;
+			}
+			added = true;
+			Item made = new Item { Uid = ++a.LastItemUid, TableUid = uid, Count = (ushort)(timed ? 1 : count),
+				Expire = timed ? DateTime.Now.AddDays(count).ToOADate() : 0 };
+			a.Items.Add(made);
+			return made;
+		}
+
+		static void Take(Account a, Item item, int count)
+		{
+			item.Count = (ushort)Math.Max(0, item.Count - count);
+			if (item.Count == 0)
+			{
+				a.Items.Remove(item);
+			}
+		}
+
+		// A card drawn for a card pack or box: a card of the table whose kind is within the item's grades
+		// (BPlayerCardTBL: UID, kind, grade, player), into the batter or pitcher inventory by the player's main
+		// position (BPlayerTBL column 9; 1 is the pitcher).
+		static Card NewCard(Account a, string[] item)
+		{
+			string[][] cards = Tables.Rows("TBL/BPlayerCardTBL").Where(r => r.Length > 3 && r.Int(1) >= item.Int(Tables.ItemMinGrade)
+				&& r.Int(1) <= Math.Max(item.Int(Tables.ItemMinGrade), item.Int(Tables.ItemMaxGrade))).ToArray();
+			string[] card = cards[s_Random.Next(cards.Length)];
+			string[] player = Tables.Rows("TBL/BPlayerTBL").FirstOrDefault(r => r.Length > 9 && r[0] == card[3]);
+			bool pitcher = player != null && player.Int(9) == 1;
+			Card made = new Card { SlotType = pitcher ? InvenPitcher : InvenBatter, Uid = a.Cards.Select(x => x.Uid).DefaultIfEmpty(0).Max() + 1,
+				CardId = int.Parse(card[0]), Position = (byte)(pitcher ? 1 : 100), NDHPosition = (byte)(pitcher ? 1 : 100) };
+			a.Cards.Add(made);
+			return made;
+		}
+	}
+}
