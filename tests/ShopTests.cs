@@ -30,4 +30,31 @@ public class ShopTests
 		Assert.Equal(1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000005));
 		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 2");
 	}
+
+	// Jobs 50 and 49: main menu -> Mission lists the day's missions with the progress counted so far; the visit
+	// mission is done, and claiming it sends its reward to the mail box; main menu -> Mail lists that mail, and
+	// keeping it adds the gold.
+	[Fact]
+	public void MissionRewardComesByMail()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2");
+		Assert.Contains("Slot_0/Title \"Daily visit\"", tree);
+		Assert.Contains("Slot_0/Count \"1 / 1\"", tree);
+		Assert.Contains("Slot_1/Count \"0 / 1\"", tree);
+		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/RewardBtn/ActiveBtn", "wait 2");
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"Gold X 300\"", tree);
+		Assert.Equal(1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
+
+		m_Game.Home();
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		tree = m_Game.Play("click Anchor/MainMenuPanel/MailBtn", "wait 2");
+		Assert.Contains("Slot_0/Message \"Daily mission reward: Daily visit\"", tree);
+		GameObject.Find("Anchor/MainUI/List/Grid/Slot_0").GetComponent<MailBoxSlotUI>().Key_KeepButton();
+		tree = m_Game.Play("wait 2");
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received Gold X 300", tree);
+		Assert.Equal(gold + 300, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
+		m_Game.Home();
+	}
 }

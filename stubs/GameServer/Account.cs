@@ -86,5 +86,8 @@ namespace GameServer
 		public readonly List<Mail> Mails = new List<Mail>();
 		public long LastMailId;
 		public short TutorialRewards;
+		public DateTime DailyMissionDay;
+		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
+		public readonly List<int> BasicMissionsRewarded = new List<int>();
 	}
 }

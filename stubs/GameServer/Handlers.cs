@@ -199,7 +199,7 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0).Byte(0).Byte(0));
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo.Byte(0), a));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}

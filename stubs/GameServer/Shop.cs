@@ -284,6 +284,198 @@ namespace GameServer
 			c.Send(Protocol.A_SHOP_LUCKYDIP_INFO, answer.Int((int)Math.Min(int.MaxValue, (end - now).TotalSeconds)));
 		}
 
+		// LogoSceneManager.onGameAccountPlayInfo, after the staff cards: the items, the basic missions rewarded, the
+		// day's missions (id, 1 if rewarded).
+		static PacketOut WriteItemsAndMissions(PacketOut p, Account a)
+		{
+			p.Byte((byte)a.Items.Count);
+			foreach (Item item in a.Items)
+			{
+				item.Write(p);
+			}
+			p.Byte((byte)a.BasicMissionsRewarded.Count);
+			foreach (int id in a.BasicMissionsRewarded)
+			{
+				p.Int(id);
+			}
+			Dictionary<int, bool> daily = a.DailyMissionDay == DateTime.Today ? a.DailyMissions : new Dictionary<int, bool>();
+			p.Byte((byte)daily.Count);
+			foreach (KeyValuePair<int, bool> m in daily)
+			{
+				p.Int(m.Key).Byte((byte)(m.Value ? 1 : 0));
+			}
+			return p;
+		}
+
+		// MissionNetwork.Request_DailyMissionUpdate (sent when the account has no missions for the day).
+		// Receive_DailyMissionUpdate: error (0, 1 none), count, the day's missions: the daily missions of the table
+		// (BDailyMissionTBL), a new set each day.
+		[Request(Protocol.R_MISSION_DAILY_UPDATE)]
+		static void MissionDailyUpdate(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a == null)
+			{
+				c.Send(Protocol.A_MISSION_DAILY_UPDATE, new PacketOut().Byte(1).Byte(0));
+				return;
+			}
+			if (a.DailyMissionDay != DateTime.Today)
+			{
+				a.DailyMissionDay = DateTime.Today;
+				a.DailyMissions.Clear();
+				foreach (string[] m in Tables.Rows("TBL/BDailyMissionTBL").Where(r => r.Length > 5))
+				{
+					a.DailyMissions[int.Parse(m[0])] = false;
+				}
+			}
+			PacketOut answer = new PacketOut().Byte((byte)(a.DailyMissions.Count > 0 ? 0 : 1)).Byte((byte)a.DailyMissions.Count);
+			foreach (int id in a.DailyMissions.Keys)
+			{
+				answer.Int(id);
+			}
+			c.Send(Protocol.A_MISSION_DAILY_UPDATE, answer);
+		}
+
+		// MissionNetwork.Request_MissionComplete: kind (eMission: 0 daily, 1 basic), mission. The client counts the
+		// missions' progress; the reward (BMissionTBL / BDailyMissionTBL item and count) goes to the mail box.
+		// Receive_MissionComplete: error (0; 2 the day's set changed), mission.
+		[Request(Protocol.R_MISSION_COMPLETE)]
+		static void MissionComplete(Connection c, PacketIn p)
+		{
+			byte kind = p.Byte();
+			int id = p.Int();
+			Account a = c.Account;
+			bool daily = kind == 0;
+			string[] mission = Tables.Rows(daily ? "TBL/BDailyMissionTBL" : "TBL/BMissionTBL").FirstOrDefault(r => r.Length > 5 && r[0] == id.ToString());
+			bool rewarded;
+			if (a == null || mission == null)
+			{
+				c.Send(Protocol.A_MISSION_COMPLETE, new PacketOut().Byte(1).Int(id));
+				return;
+			}
+			if (daily && (a.DailyMissionDay != DateTime.Today || !a.DailyMissions.TryGetValue(id, out rewarded) || rewarded))
+			{
+				c.Send(Protocol.A_MISSION_COMPLETE, new PacketOut().Byte(2).Int(id));
+				return;
+			}
+			if (!daily && a.BasicMissionsRewarded.Contains(id))
+			{
+				c.Send(Protocol.A_MISSION_COMPLETE, new PacketOut().Byte(1).Int(id));
+				return;
+			}
+			if (daily)
+			{
+				a.DailyMissions[id] = true;
+			}
+			else
+			{
+				a.BasicMissionsRewarded.Add(id);
+			}
+			c.Send(Protocol.A_MISSION_COMPLETE, new PacketOut().Byte(0).Int(id));
+			SendMail(c, new Mail { Type = Mail.Mission, Content1 = kind, Content2 = id, ItemId = mission.Int(4), ItemCount = mission.Int(5) });
+		}
+
+		// A mail into the account's box, and s_NetManager's E_NEW_MAIL: how many mails came.
+		static void SendMail(Connection c, Mail mail)
+		{
+			mail.Id = ++c.Account.LastMailId;
+			c.Account.Mails.Add(mail);
+			c.Send(Protocol.E_NEW_MAIL, new PacketOut().Byte(1));
+		}
+
+		const int MailPageSize = 20;
+
+		// MailBoxNetwork.Request_MailList: the page (from 1). Receive_MailList: the page, the mails in the box, then
+		// the page's mails. Mails past their time are gone.
+		[Request(Protocol.R_MAIL_LIST)]
+		static void MailList(Connection c, PacketIn p)
+		{
+			byte page = p.Byte();
+			List<Mail> mails = c.Account == null ? new List<Mail>() : c.Account.Mails;
+			mails.RemoveAll(m => m.Expire < DateTime.Now);
+			Mail[] shown = mails.Skip((page - 1) * MailPageSize).Take(MailPageSize).ToArray();
+			PacketOut answer = new PacketOut().Byte(page).Int(mails.Count).Byte((byte)shown.Length);
+			foreach (Mail m in shown)
+			{
+				m.Write(answer);
+			}
+			c.Send(Protocol.A_MAIL_LIST, answer);
+		}
+
+		// MailBoxNetwork.Request_MailDelete: the mail. Receive_MailDelete: result, mail.
+		[Request(Protocol.R_MAIL_DELETE)]
+		static void MailDelete(Connection c, PacketIn p)
+		{
+			long id = p.Long();
+			Mail mail = c.Account == null ? null : c.Account.Mails.FirstOrDefault(m => m.Id == id);
+			if (mail != null)
+			{
+				c.Account.Mails.Remove(mail);
+			}
+			c.Send(Protocol.A_MAIL_DELETE, new PacketOut().Byte((byte)(mail == null ? 1 : 0)).Long(id));
+		}
+
+		// MailBoxNetwork.Request_MailReceive: mail, what it holds, item, count. The mails here hold items:
+		// Receive_MailReceive_Item reads result, mail, then the item got (ReceivedItem).
+		[Request(Protocol.R_MAIL_RECV)]
+		static void MailReceive(Connection c, PacketIn p)
+		{
+			long id = p.Long();
+			Mail mail = c.Account == null ? null : c.Account.Mails.FirstOrDefault(m => m.Id == id);
+			string[] item = mail == null ? null : Tables.Item(mail.ItemId);
+			if (item == null)
+			{
+				c.Send(Protocol.A_MAIL_RECV_ITEM, new PacketOut().Byte(2));
+				return;
+			}
+			c.Account.Mails.Remove(mail);
+			c.Send(Protocol.A_MAIL_RECV_ITEM, ReceivedItem(c.Account, new PacketOut().Byte(0).Long(id), item, mail.ItemCount));
+		}
+
+		// MailBoxNetwork.Request_MailAllReceive: count, then each mail as Request_MailReceive. Receive_MailAllReceive:
+		// result, the mails taken, the items got (ReceivedItem), the player cards, the coach cards.
+		[Request(Protocol.R_MAIL_RECV_ALL)]
+		static void MailReceiveAll(Connection c, PacketIn p)
+		{
+			int count = p.Byte();
+			List<Mail> taken = new List<Mail>();
+			for (int i = 0; i < count; i++)
+			{
+				long id = p.Long();
+				p.Byte();
+				p.Int();
+				p.Int();
+				Mail mail = c.Account == null ? null : c.Account.Mails.FirstOrDefault(m => m.Id == id);
+				if (mail != null && Tables.Item(mail.ItemId) != null)
+				{
+					taken.Add(mail);
+				}
+			}
+			PacketOut answer = new PacketOut().Byte(0).Byte((byte)taken.Count);
+			foreach (Mail mail in taken)
+			{
+				answer.Long(mail.Id);
+			}
+			answer.Byte((byte)taken.Count);
+			foreach (Mail mail in taken)
+			{
+				c.Account.Mails.Remove(mail);
+				ReceivedItem(c.Account, answer, Tables.Item(mail.ItemId), mail.ItemCount);
+			}
+			c.Send(Protocol.A_MAIL_RECV_ALL, answer.Byte(0).Byte(0));
+		}
+
+		// An item taken from a mail, as Receive_MailReceive_Item reads it: the item's category (5-8 currencies),
+		// inventory id, item, 1 if a new inventory item, 1 if the count is a count (0: days), count.
+		static PacketOut ReceivedItem(Account a, PacketOut p, string[] item, int count)
+		{
+			bool added;
+			Item got = Give(a, item, count, out added);
+			bool timed = item.Int(Tables.ItemProperty) == Tables.PropertyTimeLimit;
+			return p.Byte((byte)item.Int(Tables.ItemCategory)).Int(got == null ? 0 : got.Uid).Int(int.Parse(item[0]))
+				.Byte((byte)(added ? 1 : 0)).Byte((byte)(timed ? 0 : 1)).Int(count);
+		}
+
 		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
 
 		// A value of the client's GameCommonTBL (one line; GAMECOMMON_DATA order).
