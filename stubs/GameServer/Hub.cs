@@ -132,19 +132,6 @@ namespace GameServer
 			c.Send(Protocol.A_ONETIME_SALES_BUY, new PacketOut().Byte(Ok).Int(price).Int(mileage));
 		}
 
-		// MissionNetwork.Request_DailyMissionUpdate. Receive_DailyMissionUpdate: 0, today's daily missions (the table's).
-		[Request(Protocol.R_MISSION_DAILY_UPDATE)]
-		static void MissionDailyUpdate(Connection c, PacketIn p)
-		{
-			string[][] missions = Tables.Rows("TBL/BDailyMissionTBL").ToArray();
-			PacketOut answer = new PacketOut().Byte(Ok).Byte((byte)missions.Length);
-			foreach (string[] row in missions)
-			{
-				answer.Int(int.Parse(row[0]));
-			}
-			c.Send(Protocol.A_MISSION_DAILY_UPDATE, answer);
-		}
-
 		// BCommonChargeTBL columns (BCommonChargeTBL.LoadData): uid, name, type, star cost, stars, star bonus, mileage
 		// bonus, item bonus, item count, use type (1: through the store), stars paid, gold paid, gold, gold bonus,
 		// monthly gift.

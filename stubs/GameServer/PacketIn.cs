@@ -19,6 +19,7 @@ namespace GameServer
 		public int Int() { return m_Reader.ReadInt32(); }
 		public uint UInt() { return m_Reader.ReadUInt32(); }
 		public ushort UShort() { return m_Reader.ReadUInt16(); }
+		public long Long() { return m_Reader.ReadInt64(); }
 
 		public string Str()
 		{

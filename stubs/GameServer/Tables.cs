@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace GameServer
 {
-	static class Tables
+	static partial class Tables
 	{
 		public static string Root = FindRoot();
 
