@@ -5,7 +5,8 @@
 //   login or account change answers with empty ids.
 // - Billing answers unpaid: a purchase calls back with no receipt and no signature, there is nothing to restore, and
 //   the store lists no prices. Only a test's own call to SetPurchaseAnswer sets the next purchase's answer.
-// - Push, promotion, offerwall and customer-service calls do nothing visible; no build here is a cheat build.
+// - Local pushes are kept as the device's scheduler would hold them (GetLocalPush); other push, promotion, offerwall
+//   and customer-service calls do nothing visible; no build here is a cheat build.
 // Callbacks come on a later frame, as the SDK's do.
 using UnityEngine;
 using System;
@@ -22,6 +23,7 @@ public class HiveManager
 	private static string s_Receipt = string.Empty;
 	private static string s_Signature = string.Empty;
 	private static readonly List<Action> s_Pending = new List<Action>();
+	private static readonly Dictionary<int, DateTime> s_LocalPushes = new Dictionary<int, DateTime>();
 	private static Runner s_Runner;
 
 	private class Runner : MonoBehaviour
@@ -220,10 +222,21 @@ public class HiveManager
 
 	public static void RegisterLocalPush(int id, string title, string ticker, string message, long afterSeconds)
 	{
+		s_LocalPushes[id] = DateTime.Now.AddSeconds(afterSeconds);
 	}
 
 	public static void UnregisterLocalPush(int id)
 	{
+		s_LocalPushes.Remove(id);
+	}
+
+	/// <summary>
+	/// When the local push of that id is due, as the device's scheduler holds it; null when none is set.
+	/// </summary>
+	public static DateTime? GetLocalPush(int id)
+	{
+		DateTime due;
+		return s_LocalPushes.TryGetValue(id, out due) ? due : (DateTime?)null;
 	}
 
 	public static void DescriptionPush(bool push, bool facebook, bool vibe, bool sound, bool led, bool notice, bool night)

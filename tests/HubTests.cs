@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// Jobs 8-12: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles, and
+// pause/resume with its reconnect and local pushes.
+[Collection("Game")]
+public class HubTests
+{
+	readonly Game m_Game;
+
+	public HubTests(Game game)
+	{
+		m_Game = game;
+	}
+
+	// Back to the main menu with the popups that wait there (the welcome gift, earlier results) answered.
+	string Home()
+	{
+		m_Game.Home();
+		for (int i = 0; i < 5; i++)
+		{
+			Player.Click("Anchor/CommonDlg_Icon(Clone)/Icon_Frame/Icon_ConfirmBtn");
+			Player.Click("Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK");
+			Player.Click("Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		}
+		return m_Game.Play("wait 1");
+	}
+
+	static PersonalData Personal
+	{
+		get { return GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData; }
+	}
+
+	// Job 8: a new account's first main menu shows the welcome attendance with day 1 checked and its gift; the
+	// Attendance button checks today in and shows the month's calendar.
+	[Fact]
+	public void AttendanceChecksTodayIn()
+	{
+		Assert.Contains("GameManager/m_WelcomeAttendacePopup/Title \"Welcome Attendance\"", m_Game.MainMenu);
+		Assert.Contains("Icon_Desc \"You received today's gift.\"", m_Game.MainMenu);
+		Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/AttandanceBtn", "wait 3");
+		Assert.Contains("GameManager/m_AttendancePopUp/grid/AttendanceListItem(Clone)/Day \"24\"", tree);
+		Assert.True(Personal.bAttendance);
+		Assert.Equal(1, Personal.AttendanceDay);
+		Assert.Equal(DateTime.Today.Month, Personal.AttendanceMonth);
+		m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn");
+	}
+
+	// Job 9: the monthly gift is bought with stars, then today's extra claim is bought too.
+	[Fact]
+	public void MonthlyGiftIsBoughtAndClaimedOnceMore()
+	{
+		Home();
+		int stars = Personal.m_nCash;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/FixPurchaseBtn", "wait 1", "click Anchor/FixPurchase(Clone)/BuyGroup/BuyBtn",
+			"wait 3", "click Anchor/FixPurchase(Clone)/myToggle", "wait 1");
+		Assert.Contains("ActiveFixPurchaseSlot(Clone)/m_CurrentDay \"1\"", tree);
+		Assert.Contains("ActiveFixPurchaseSlot(Clone)/m_RemainDay \"29\"", tree);
+		m_Game.Play("click Anchor/FixPurchase(Clone)/MyGroup/m_Grid/ActiveFixPurchaseSlot(Clone)/m_AddAttendanceBtn", "wait 1",
+			"click Anchor/FixPurchase(Clone)/MyGroup/AddAttendancePopup/OkBtn", "wait 2");
+		FixPurchaseData gift = Singlton<FixPurchaseSingleton>.I.m_FixPurchaseDataList[0];
+		Assert.Equal(2, gift.m_CheckCount);
+		Assert.Equal(1, gift.m_AddCheckCount);
+		Assert.Equal(28, gift.m_RemainDay);
+		Assert.Equal(stars - 30 - 5, Personal.m_nCash);
+		m_Game.Play("click Anchor/FixPurchase(Clone)/CloseBtn");
+	}
+
+	// Job 10: the star package goes to the store, which answers unpaid, so it is not bought; the one-time sale offered
+	// on the main menu is bought with stars.
+	[Fact]
+	public void StarPackageStaysUnpaidAndTheOneTimeSaleIsBought()
+	{
+		Home();
+		int stars = Personal.m_nCash;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/StarPackageBtn", "wait 1",
+			"click Anchor/StarPackage(Clone)/m_Grid/StarPackageSlot_0/m_PriceInfo", "wait 3");
+		Assert.Contains("\"The purchase could not be completed.\"", tree);
+		Assert.Equal(stars, Personal.m_nCash);
+		tree = m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK", "wait 1", "click Anchor/OneTimePopUp(Clone)/OkCancel_Frame/BuyBtn",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 1");
+		Assert.Contains("\"The purchase is complete.\"", tree);
+		Assert.Equal(stars - 10, Personal.m_nCash);
+		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+	}
+
+	static void Receive(PROTOCAL_TYPE type, Action<BinaryWriter> body)
+	{
+		MemoryStream ms = new MemoryStream();
+		body(new BinaryWriter(ms, Encoding.Unicode));
+		GameObject.Find("NetManager").GetComponent<s_NetManager>().OnReceivePacket(type, ms.ToArray());
+	}
+
+	static void WriteString(BinaryWriter w, string s)
+	{
+		byte[] bytes = Encoding.Unicode.GetBytes(s);
+		w.Write((ushort)bytes.Length);
+		w.Write(bytes);
+	}
+
+	// Job 11: what the server pushes arrives through the client's receive path: new mail lights the mail badge, a
+	// notice in the player's language runs in the ticker, a VIP update raises the grade the top bar and popup show.
+	[Fact]
+	public void PushedMailNoticeAndVipUpdateReachTheScreen()
+	{
+		Home();
+		Receive(PROTOCAL_TYPE.E_NEW_MAIL, w => w.Write((byte)2));
+		Receive(PROTOCAL_TYPE.E_NOTICE, w => { w.Write((byte)0); w.Write((byte)GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang); WriteString(w, "Maintenance at noon"); });
+		Receive(PROTOCAL_TYPE.A_VIP_UPDATE, w => { w.Write((byte)2); w.Write(300); w.Write(0); w.Write(86400 * 30); });
+		string tree = m_Game.Play("wait 1", "click Anchor/TopBarGroup/vip1", "wait 1");
+		Assert.Contains("Anchor/MainMenuPanel/MailBtn/New/Label \"N\"", tree);
+		Assert.Contains("Maintenance at noon", tree);
+		Assert.Equal(2, Personal.btVipGrade);
+		Assert.Contains("m_VipPopUp/CurrentVipPoint \"300 VIP points\"", tree);
+		Assert.Contains("m_VipPopUp/SubTitle \"VIP 2 benefits\"", tree);
+		Player.Click("Anchor/GlobalUI(Clone)/StaticUI Root/m_VipPopUp/CloseBtn");
+	}
+
+	// Job 12: going to the background drops the connection on purpose and schedules the comeback pushes; back in the
+	// game the client reconnects to its session and the server answers its requests again.
+	[Fact]
+	public void PauseReconnectsAndSchedulesComebackPushes()
+	{
+		Home();
+		s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
+		Engine.ApplicationPause(true);
+		Engine.ApplicationPause(false);
+		DateTime? comeback = HiveManager.GetLocalPush((int)eAosLocalPush.ID_Come_Back);
+		Assert.NotNull(comeback);
+		Assert.InRange((comeback.Value - DateTime.Now).TotalDays, 6.9, 7.5);
+		Assert.False(net.IsConnectComplete());
+		Personal.AttendanceDay = 0;
+		string tree = m_Game.Play("wait 3", "click Anchor/MainMenuPanel/AttandanceBtn", "wait 2");
+		Assert.True(net.IsConnectComplete());
+		Assert.Contains("GameManager/m_AttendancePopUp/grid/AttendanceListItem(Clone)/Day \"1\"", tree);
+		Assert.Equal(1, Personal.AttendanceDay);
+		m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn");
+	}
+}
