@@ -59,6 +59,7 @@ public static class Player
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
 		Engine.PrefabBuilder = BuildPrefab;
+		FtpRedirect.Register();
 		Application.LoadLevel("LogoScene");
 		Engine.Frame();
 	}

@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-12: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles, and
+// Jobs 8-12 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles, and
 // pause/resume with its reconnect and local pushes.
 [Collection("Game")]
 public class HubTests
@@ -139,5 +144,112 @@ public class HubTests
 		Assert.Contains("GameManager/m_AttendancePopUp/grid/AttendanceListItem(Clone)/Day \"1\"", tree);
 		Assert.Equal(1, Personal.AttendanceDay);
 		m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn");
+	}
+
+	// Job 55: a caught error offers to send the report log; OK uploads it by FTP to the report server (the setting
+	// GAME_FTP_HOST points it at this machine) into the day's folder and deletes it. A hack callback from the native
+	// side shows its warning, whose OK leads to the exit (a popup only, as in the editor this runs as).
+	[Fact]
+	public void ErrorReportIsUploadedAndTheHackCallbackWarns()
+	{
+		Home();
+		using (FtpReceiver ftp = new FtpReceiver())
+		{
+			Environment.SetEnvironmentVariable("GAME_FTP_HOST", "127.0.0.1:" + ftp.Port);
+			GlobalData.GetLevelManager().ReportLogFile("table load failed");
+			string log = Application.persistentDataPath + "/ReportLog.txt";
+			LogManager.ShowErrorLogPopup(1170137, GameScene.None, null);
+			m_Game.Play("wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 1");
+			string name = ftp.Files.Keys.Single();
+			Assert.StartsWith("/Report/" + DateTime.Now.ToString("yyyy-MM-dd") + "/AD_", name);
+			Assert.EndsWith("_" + Personal.m_nGameIndex + "_ReportLog.txt", name);
+			Assert.Contains("table load failed", ftp.Files[name]);
+			Assert.False(File.Exists(log));
+		}
+		Home();
+		GameObject.Find("LevelManager").SendMessage("OnHackDetected", "");
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("The device is either rooted or is using an illegal program. Exiting game now.", tree);
+		Home();
+	}
+
+	// Just enough of an FTP server on this machine to take the report: any login, folders, passive uploads.
+	sealed class FtpReceiver : IDisposable
+	{
+		readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+		public readonly Dictionary<string, string> Files = new Dictionary<string, string>();
+
+		public FtpReceiver()
+		{
+			m_Listener.Start();
+			new Thread(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						TcpClient client = m_Listener.AcceptTcpClient();
+						new Thread(() => Serve(client)) { IsBackground = true }.Start();
+					}
+				}
+				catch (SocketException)
+				{
+				}
+			}) { IsBackground = true }.Start();
+		}
+
+		public int Port { get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; } }
+
+		void Serve(TcpClient client)
+		{
+			using (client)
+			{
+				StreamReader reader = new StreamReader(client.GetStream());
+				StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+				TcpListener data = null;
+				string dir = "/";
+				writer.WriteLine("220 ready");
+				for (string line; (line = reader.ReadLine()) != null;)
+				{
+					string command = line.Split(' ')[0].ToUpperInvariant();
+					string arg = line.Length > command.Length ? line.Substring(command.Length + 1) : "";
+					switch (command)
+					{
+					case "USER": writer.WriteLine("331 password"); break;
+					case "PASS": writer.WriteLine("230 in"); break;
+					case "PWD": writer.WriteLine("257 \"" + dir + "\""); break;
+					case "CWD": dir = arg.EndsWith("/") ? arg : arg + "/"; writer.WriteLine("250 ok"); break;
+					case "MKD": writer.WriteLine("257 made"); break;
+					case "PASV":
+					case "EPSV":
+						data = new TcpListener(IPAddress.Loopback, 0);
+						data.Start();
+						int port = ((IPEndPoint)data.LocalEndpoint).Port;
+						writer.WriteLine(command == "PASV" ? "227 passive (127,0,0,1," + port / 256 + "," + port % 256 + ")" : "229 passive (|||" + port + "|)");
+						break;
+					case "STOR":
+						writer.WriteLine("150 sending");
+						using (TcpClient upload = data.AcceptTcpClient())
+						{
+							string content = new StreamReader(upload.GetStream()).ReadToEnd();
+							lock (Files)
+							{
+								Files[arg.StartsWith("/") ? arg : dir + arg] = content;
+							}
+						}
+						data.Stop();
+						writer.WriteLine("226 stored");
+						break;
+					case "QUIT": writer.WriteLine("221 bye"); return;
+					default: writer.WriteLine("200 ok"); break;
+					}
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			m_Listener.Stop();
+		}
 	}
 }
