@@ -31,10 +31,13 @@ public class ButtonLink : MonoBehaviour
 			Debug.LogError("No script " + m_Script + " for the button " + name);
 			return;
 		}
-		MethodInfo method = target.GetType().GetMethod(m_Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new System.Type[0], null);
+		// A method taking a GameObject is given the button, as NGUI's click events give it.
+		BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		MethodInfo method = target.GetType().GetMethod(m_Method, flags, null, new System.Type[0], null);
+		MethodInfo withButton = method == null ? target.GetType().GetMethod(m_Method, flags, null, new[] { typeof(GameObject) }, null) : null;
 		try
 		{
-			method.Invoke(target, null);
+			(method ?? withButton).Invoke(target, method != null ? null : new object[] { gameObject });
 		}
 		catch (TargetInvocationException e)
 		{

@@ -243,8 +243,14 @@ namespace GameServer
 			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
 			bool attended = c.Account != null && c.Account.AttendedToday;
 			FaMarket fa = FaToday();
+			byte matchDayAi = 0;
+			bool away;
+			if (c.Account != null)
+			{
+				MatchDayOpponent(c.Account, out matchDayAi, out away);
+			}
 			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(BattleSeasonRemain).Int(FaRemainSeconds)
-				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(matchDayAi).Byte((byte)(attended ? 0 : 1)).Byte(0);
 			for (int i = 0; i < 8; i++)
 			{
 				answer.Int(fa.Cards[i]);

@@ -413,6 +413,178 @@ namespace GameServer
 			c.Send(Protocol.A_BATTLE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(0).Int(step));
 		}
 
+		// ---- match day ----
+
+		// A day's AI opponent from BMatchDay_ScheduleTBL (yyyymmdd, a skipped column, the AI team, 1 when the player is
+		// away): the row of this month and day, else the month's last row before it. The first game of the day is
+		// free, rematches cost the gold BMatchDay_CommonTBL gives. The day's best game counts for the ranking.
+		const int MatchDayRecords = 10;	// MATCHDAYRECORD
+
+		sealed class MatchDayState
+		{
+			public int Day = -1, PlayCount, Point = -1, AiTeamRate;
+			public short[] MyRecord = new short[MatchDayRecords], AiRecord = new short[MatchDayRecords];
+		}
+
+		static readonly Dictionary<Account, MatchDayState> s_MatchDay = new Dictionary<Account, MatchDayState>();
+
+		static MatchDayState MatchDay(Account a)
+		{
+			MatchDayState m;
+			if (!s_MatchDay.TryGetValue(a, out m) || m.Day != Today)
+			{
+				s_MatchDay[a] = m = new MatchDayState { Day = Today };
+			}
+			return m;
+		}
+
+		// Today's schedule row: the AI team (another team of the match-day team table when it is the player's own) and
+		// whether the player is away.
+		static void MatchDayOpponent(Account a, out byte aiTeam, out bool away)
+		{
+			DateTime today = DateTime.Today;
+			string[] row = Tables.Rows("TBL/BMatchDay_ScheduleTBL").Where(r => int.Parse(r[0]) / 100 % 100 == today.Month && int.Parse(r[0]) % 100 <= today.Day)
+				.OrderBy(r => int.Parse(r[0]) % 100).LastOrDefault() ?? Tables.Rows("TBL/BMatchDay_ScheduleTBL").FirstOrDefault();
+			aiTeam = row == null ? (byte)0 : byte.Parse(row[2]);
+			away = row != null && row[3] == "1";
+			if (aiTeam == a.TeamUid)
+			{
+				byte own = aiTeam;
+				aiTeam = Tables.Rows("TBL/BMatchDay_TeamTBL").Select(r => byte.Parse(r[0])).FirstOrDefault(t => t != own);
+			}
+		}
+
+		// The accounts that played today, best points first.
+		static List<Account> MatchDayRanking()
+		{
+			return s_MatchDay.Keys.Where(k => MatchDay(k).Point >= 0).OrderByDescending(k => MatchDay(k).Point).ThenBy(k => k.GameIndex).ToList();
+		}
+
+		// MatchDaySceneManager.REQ_MATCHDAY_MYINFO. ReceiveMyInfo reads today's year, month, day, the AI team, the away
+		// flag, the account's rank and points today (-1: no game yet), the AI team rate of its best game (0: none),
+		// the ten records of both teams in that game, the games played today and the seconds left in the day.
+		[Request(Protocol.R_MATCHDAY_MYINFO)]
+		static void MatchDayMyInfo(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a == null)
+			{
+				Console.WriteLine("[{0}] not logged in, no answer", c.ConIndex);
+				return;
+			}
+			MatchDayState m = MatchDay(a);
+			byte aiTeam;
+			bool away;
+			MatchDayOpponent(a, out aiTeam, out away);
+			DateTime today = DateTime.Today;
+			PacketOut answer = new PacketOut().Int(today.Year).Int(today.Month).Int(today.Day).Byte(aiTeam).Byte((byte)(away ? 1 : 0))
+				.Int(MatchDayRanking().IndexOf(a) + 1).Int(m.Point).Byte((byte)m.AiTeamRate);
+			foreach (short r in m.MyRecord.Concat(m.AiRecord))
+			{
+				answer.Short(r);
+			}
+			c.Send(Protocol.A_MATCHDAY_MYINFO, answer.Short((short)m.PlayCount).Int(FaRemainSeconds));
+		}
+
+		// MatchDaySceneManager.REQ_MATCHDAY_RANKINGLIST. ReceiveRankingList reads a count, then for each team that
+		// played today: game index, team, the AI team it met, name, rating, points, rank, games played, country.
+		[Request(Protocol.R_MATCHDAY_RANKINGLIST)]
+		static void MatchDayRankingList(Connection c, PacketIn p)
+		{
+			List<Account> ranking = MatchDayRanking().Take(Top50ListMax).ToList();
+			PacketOut answer = new PacketOut().Byte((byte)ranking.Count);
+			for (int i = 0; i < ranking.Count; i++)
+			{
+				Account k = ranking[i];
+				byte aiTeam;
+				bool away;
+				MatchDayOpponent(k, out aiTeam, out away);
+				answer.Int(k.GameIndex).Byte(k.TeamUid).Byte(aiTeam).Str(k.TeamName).Int(k.TeamRating).Int(MatchDay(k).Point)
+					.Int(i + 1).Int(MatchDay(k).PlayCount).Int(k.Country);
+			}
+			c.Send(Protocol.A_MATCHDAY_RANKINGLIST, answer);
+		}
+
+		// MatchDaySceneManager.NOTIFY_LINEUP: a ranked team's game index. ReceiveEnemyLineUp reads its name, team, rank,
+		// points, manager card (none), then its equipped cards as the battle lineup has them.
+		[Request(Protocol.R_MATCHDAY_ENEMY_LINEUP)]
+		static void MatchDayEnemyLineUp(Connection c, PacketIn p)
+		{
+			Account other = Account.Find(p.Int());
+			if (other == null)
+			{
+				Console.WriteLine("[{0}] no such account, no answer", c.ConIndex);
+				return;
+			}
+			c.Send(Protocol.A_MATCHDAY_ENEMY_LINEUP, LineUp(new PacketOut().Str(other.TeamName).Byte(other.TeamUid)
+				.Int(MatchDayRanking().IndexOf(other) + 1).Int(MatchDay(other).Point).Int(0), other.GameIndex, false));
+		}
+
+		// MatchDaySceneManager.NOTIFY_GAMESTART: the gold and stars the game costs. ReceiveGameStart reads result (0;
+		// 1 the cost is not today's: free for the first game, then BMatchDay_CommonTBL's rematch cost; 2 gold short),
+		// then the gold and stars charged.
+		[Request(Protocol.R_MATCHDAY_GAME_START)]
+		static void MatchDayGameStart(Connection c, PacketIn p)
+		{
+			int costPoint = p.Int();
+			int costCash = p.Int();
+			Account a = c.Account;
+			MatchDayState m = a == null ? null : MatchDay(a);
+			string[] common = Tables.Rows("TBL/BMatchDay_CommonTBL").FirstOrDefault();
+			int cost = m == null || m.PlayCount == 0 || common == null ? 0
+				: (int)float.Parse(common[1], System.Globalization.CultureInfo.InvariantCulture)
+				+ Math.Max(0, m.PlayCount - 1) * (int)float.Parse(common[2], System.Globalization.CultureInfo.InvariantCulture);
+			byte result = (byte)(m == null || costPoint != cost || costCash != 0 ? 1 : a.Point < cost ? 2 : 0);
+			if (result == 0)
+			{
+				a.Point -= cost;
+				m.PlayCount++;
+			}
+			c.Send(Protocol.A_MATCHDAY_GAME_START, new PacketOut().Byte(result).Int(result == 0 ? costPoint : 0).Int(0));
+		}
+
+		// HDLSceneManager._REQ_MATCHDAY_ENTRANCE: the gold to step into the game. A_MATCHDAY_ENTRANCE: 0 and the gold
+		// paid; 1 when the gold is short.
+		[Request(Protocol.R_MATCHDAY_ENTRANCE)]
+		static void MatchDayEntrance(Connection c, PacketIn p)
+		{
+			int cost = p.Int();
+			Account a = c.Account;
+			if (a == null || cost < 0 || a.Point < cost)
+			{
+				c.Send(Protocol.A_MATCHDAY_ENTRANCE, new PacketOut().Byte(1));
+				return;
+			}
+			a.Point -= cost;
+			c.Send(Protocol.A_MATCHDAY_ENTRANCE, new PacketOut().Byte(0).Int(cost));
+		}
+
+		// MatchDayResultSceneManager._NOTIFY_GAME_END: the game's points, the AI team's rate, the ten records of both
+		// teams. The day's best game is kept. ReceiveGameEnd reads result 0 (2: no game started today).
+		[Request(Protocol.R_MATCHDAY_GAME_END)]
+		static void MatchDayGameEnd(Connection c, PacketIn p)
+		{
+			int point = p.Int();
+			byte aiRate = p.Byte();
+			short[] mine = Enumerable.Range(0, MatchDayRecords).Select(i => p.Short()).ToArray();
+			short[] ai = Enumerable.Range(0, MatchDayRecords).Select(i => p.Short()).ToArray();
+			Account a = c.Account;
+			MatchDayState m = a == null ? null : MatchDay(a);
+			if (m == null || m.PlayCount == 0)
+			{
+				c.Send(Protocol.A_MATCHDAY_GAME_END, new PacketOut().Byte(2));
+				return;
+			}
+			if (point > m.Point)
+			{
+				m.Point = point;
+				m.AiTeamRate = aiRate;
+				m.MyRecord = mine;
+				m.AiRecord = ai;
+			}
+			c.Send(Protocol.A_MATCHDAY_GAME_END, new PacketOut().Byte(0));
+		}
+
 		// ---- FA market ----
 
 		// One market a day: the BFA_ScheduleTBL rows in turn (UID, four skipped columns, eight pairs of card and start
