@@ -1,0 +1,93 @@
+using Xunit;
+
+// Jobs 34-38, the other game modes, each from the main menu as a player reaches it: the battle lobby, the match day
+// lobby, the FA market and the golden ball roulette.
+[Collection("Game")]
+public class ModesTests
+{
+	readonly Game m_Game;
+
+	public ModesTests(Game game)
+	{
+		m_Game = game;
+	}
+
+	// Past an intro a scene shows on the first visit only, if it shows.
+	string PastIntro(string tree, string nextButton)
+	{
+		return tree.Contains(nextButton + " [button]") ? m_Game.Play("click " + nextButton, "wait 3") : tree;
+	}
+
+	// Job 34: PlayBall, Head2Head: the lobby shows the account's record, its battle tickets and four opponents (AI
+	// teams of the client's tables); a new search uses one of the day's free searches.
+	[Fact]
+	public void BattleLobbyListsOpponentsAndSearchesAgain()
+	{
+		m_Game.Home();
+		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
+			"MainUI/Intro/NextBtn");
+		Assert.Contains("MainUI/BattleModeLobbyUI/MyInfo/Record \"0 - 0\"", lobby);
+		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]5(00:00)\"", lobby);
+		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_3/Name \"City ", lobby);
+		Assert.Contains("MyInfo/SerchCount/Free \"Free searches 3/3\"", lobby);
+
+		string searched = m_Game.Play("click MainUI/BattleModeLobbyUI/MyInfo/SerchBtn/Active", "wait 2");
+		Assert.Contains("MyInfo/SerchCount/Free \"Free searches 2/3\"", searched);
+		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_3/Name \"City ", searched);
+		m_Game.Play("click BottomMenuPanel/BottomMenu/HomeBtn", "wait 3");
+	}
+
+	// Job 36: PlayBall, Match Day: the lobby shows the day's AI opponent (the schedule's), the time left today and the
+	// account's row, with no game yet.
+	[Fact]
+	public void MatchDayLobbyShowsTodaysOpponent()
+	{
+		m_Game.Home();
+		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/MatchDayBtn", "wait 5"),
+			"Anchor/MatchIntro(Clone)/NextBtn");
+		Assert.Contains("MatchDayPanel/MainGroup/RankingGroup/MyTeam/Name \"Aces\"", lobby);
+		Assert.Contains("MatchDayPanel/MainGroup/RankingGroup/MyTeam/Point \"-\"", lobby);
+		Assert.Contains("TodayMatchGroup/AwayTeamLogo/TeamRate \"70\"", lobby);
+		Assert.Matches("MatchDayPanel/MainGroup/GameEndTime \"\\d+h \\d+m left\"", lobby);
+		Assert.Equal(2, Singlton<MatchDayManager>.I.AITeam);
+		m_Game.Play("click MatchDayPanel/BackBtn", "wait 3");
+	}
+
+	// Job 37: FA: the market's eight players with their prices; a bid above the current price makes the account
+	// the top bidder and pays its stars.
+	[Fact]
+	public void FaBidMakesTheTopBidAndPaysStars()
+	{
+		m_Game.Home();
+		int stars = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash;
+		string market = m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3");
+		Assert.Contains("MainPanel/CardList/CardList_Grid/Card_7/NowPrice/Price \"45\"", market);
+		Assert.Contains("MainPanel/RemainTime \"Closes in ", market);
+
+		string bid = m_Game.Play("click MainPanel/CardList/CardList_Grid/Card_1/BidButton", "wait 2", "click MainPanel/BidPopUp/Frame/OkButton",
+			"wait 1", "click MainPanel/BidCalcPopUp/Frame/Calc2", "click MainPanel/BidCalcPopUp/Frame/Calc0", "click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2");
+		Assert.Contains("MainPanel/OkPopUpTitle/Frame/Title \"Bid placed\"", bid);
+		Assert.Equal(stars - 20, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash);
+
+		string card = m_Game.Play("click MainPanel/OkPopUpTitle/Frame/OkButton", "wait 2");
+		Assert.Contains("Card_1/BidSuccess/Label \"Top bidder\"", card);
+		Assert.Contains("Card_1/NowPrice/Price \"20\"", card);
+		m_Game.Play("click MainPanel/HomeButton", "wait 3");
+	}
+
+	// Job 38: Golden Ball: the board of the day with its costs; a spin without golden balls is refused.
+	[Fact]
+	public void GoldenBallShowsTheBoardAndNeedsBallsToSpin()
+	{
+		m_Game.Home();
+		string board = m_Game.Play("click Anchor/MainMenuPanel/GoldenBallBtn", "wait 3");
+		Assert.Contains("GoldenBall/RoulettePoint \"0\"", board);
+		Assert.Contains("GoldenBall/TryBall \" x1\"", board);
+		Assert.Contains("GoldenBall/ListUpBall \" x2\"", board);
+		Assert.Matches("GoldenBall/m_ModeLabel \"(2-Ball Chance|4-Ball Chance|10-Ball Roulette)\"", board);
+
+		string spin = m_Game.Play("click GoldenBall/m_SpinButton", "wait 1");
+		Assert.Contains("Ok_Desc \"You don't have enough Golden Balls.\"", spin);
+		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click GoldenBall/m_HomeButton", "wait 3");
+	}
+}
