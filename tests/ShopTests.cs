@@ -57,4 +57,28 @@ public class ShopTests
 		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
 		m_Game.Home();
 	}
+
+	// Job 48: a card box bought in the shop waits in the inventory (main menu -> Inventory); using it opens it
+	// into a new player card in the batter or pitcher inventory.
+	[Fact]
+	public void CardBoxOpensIntoAPlayerCard()
+	{
+		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2");
+		GameObject.Find("ShopSlot_2").GetComponent<ShopListItem>().OnClick_SelectBtn();
+		m_Game.Play("wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		int cards = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
+			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex();
+
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2");
+		Assert.Contains("ItemInvenSlotA(Clone)/m_ItemName \"Player Card Box\"", tree);
+		System.Array.Find(GameObject.Find("InventoryItemList_Grid").GetComponentsInChildren<ItemInvenListItem>(), i => i.m_Item.ItemUID == 3000007).OnUseBtn();
+		tree = m_Game.Play("wait 1", "click Anchor/InventoryPanel/lessTenPopup/m_OneButton", "wait 2");
+		Assert.DoesNotContain("Player Card Box", tree);
+		Assert.Equal(0, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000007));
+		Assert.Equal(cards + 1, GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
+			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex());
+		m_Game.Home();
+	}
 }
