@@ -185,8 +185,8 @@ namespace GameServer
 			// LogoSceneManager.onGameAccountBaseInfo (TeamCreateSceneManager.onGameBaseInfo reads the same): team,
 			// name, deck, team points; league total count, level, state, play round, total round, match state;
 			// four trade offers, re-trade, trade value, PAA and SE conditions; four coach trade offers, re-trade and
-			// value; tutorial rewards taken; attendance type; team rank. No deck, league, trade, reward or rank yet.
-			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(0).Int(0)
+			// value; tutorial rewards taken; attendance type; team rank. No league, trade, reward or rank yet.
+			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(a.TeamDeck).Int(0)
 				.Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
@@ -227,8 +227,8 @@ namespace GameServer
 		}
 
 		// SinglePlayMenuSceneManager.onGameModeInfo: seconds to the weekly record reset, to the daily reset, to the
-		// battle season's end and to the FA market's, battle points, match-day AI team, attendance (0 = attended
-		// today), friend requests, eight FA players, two lucky cards. No battle season or FA market runs here.
+		// battle season's end and to the FA market's close, battle points, match-day AI team, attendance (0 = attended
+		// today), friend requests, the FA market's eight players, two lucky cards.
 		[Request(Protocol.R_GAMEMODE_INFO)]
 		static void GameModeInfo(Connection c, PacketIn p)
 		{
@@ -237,10 +237,12 @@ namespace GameServer
 			int toWeek = (int)(now.Date.AddDays(daysToMonday == 0 ? 7 : daysToMonday) - now).TotalSeconds;
 			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
 			bool attended = c.Account != null && c.Account.AttendedToday;
-			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(0).Int(0).Int(0).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+			FaMarket fa = FaToday();
+			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(BattleSeasonRemain).Int(FaRemainSeconds)
+				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
 			for (int i = 0; i < 8; i++)
 			{
-				answer.Int(0);
+				answer.Int(fa.Cards[i]);
 			}
 			c.Send(Protocol.A_GAMEMODE_INFO, answer.Int(0).Int(0));
 		}
@@ -253,19 +255,46 @@ namespace GameServer
 			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
 		}
 
-		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the monthly gifts bought, then the gifts offered. None.
+		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the gifts bought (uid, claimable today, claims, days left,
+		// extra claims), then the gifts on offer (the table's).
 		[Request(Protocol.R_FIXED_MONTHLY_GIFT_LIST)]
 		static void FixedMonthlyGiftList(Connection c, PacketIn p)
 		{
-			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_LIST, new PacketOut().Byte(0).Byte(0));
+			List<MonthlyGift> gifts = c.Account == null ? new List<MonthlyGift>() : c.Account.MonthlyGifts;
+			PacketOut answer = new PacketOut().Byte((byte)gifts.Count);
+			foreach (MonthlyGift gift in gifts)
+			{
+				answer.Int(gift.Uid).Byte((byte)(gift.LastCheck < DateTime.Today ? 1 : 0)).Byte((byte)gift.CheckCount)
+					.Byte((byte)RemainDays(gift)).Byte((byte)gift.AddCheckCount);
+			}
+			string[][] offers = Tables.Rows("TBL/BMonthGiftTBL").ToArray();
+			answer.Byte((byte)offers.Length);
+			foreach (string[] row in offers)
+			{
+				answer.Int(int.Parse(row[0]));
+			}
+			c.Send(Protocol.A_FIXED_MONTHLY_GIFT_LIST, answer);
 		}
 
-		// SinglePlayMenuSceneManager.OnReceiveServer_REQ_STARPACKAGELIST: packages bought, packages on sale; the
-		// new-user, attendance and end-day fields follow only when a list is not empty. Both are empty.
+		// SinglePlayMenuSceneManager.OnReceiveServer_REQ_STARPACKAGELIST: packages bought (none: they are sold only
+		// through the store), packages on sale (the table's), then, when either list has any, the purchase count, the
+		// account's attendance type and the seconds left of the offer (the rest of the welcome days).
 		[Request(Protocol.R_STARPACKAGE_LIST)]
 		static void StarPackageList(Connection c, PacketIn p)
 		{
-			c.Send(Protocol.A_STARPACKAGE_LIST, new PacketOut().Byte(0).Byte(0));
+			string[][] packages = Tables.Rows("TBL/BStarpackageChargeTBL").ToArray();
+			PacketOut answer = new PacketOut().Byte(0).Byte((byte)packages.Length);
+			foreach (string[] row in packages)
+			{
+				answer.Int(int.Parse(row[0]));
+			}
+			if (packages.Length > 0)
+			{
+				Account a = c.Account;
+				int seconds = a == null ? 0 : Math.Max(0, (int)(a.Created.AddDays(Account.WelcomeDays) - DateTime.Now).TotalSeconds);
+				answer.Byte(0).Byte(a == null ? (byte)0 : a.AttendanceType).Int(seconds);
+			}
+			c.Send(Protocol.A_STARPACKAGE_LIST, answer);
 		}
 
 		// SinglePlayMenuSceneManager._REQ_XIGNCODE_COOKIE_CHECK: the anti-cheat cookie, sent only when the login gave

@@ -9,14 +9,11 @@ namespace GameServer
 {
 	static partial class Handlers
 	{
-		static readonly Random s_Random = new Random();
-
 		// Limited products sold so far, all accounts together (a product's stock is shared).
 		static readonly Dictionary<int, int> s_ShopSold = new Dictionary<int, int>();
 
 		const byte ShopPremium = 1, ShopPlayer = 2, ShopVip = 5;	// eShopTBL_Category
 		const byte BuyGold = 1, BuyStar = 2, BuyMileage = 3, BuyFriendPoint = 5;	// eShopTBL_BuyMethod (4 is real money)
-		const byte InvenBatter = 2, InvenPitcher = 3;	// PLAYERCARD_SLOT_TYPE
 
 		// ShopSceneManager._REQ_SHOPLIST and SinglePlayMenuSceneManager._REQ_SHOPLIST: the page (eShopTBL_Category).
 		// The premium and VIP pages (OnReceiveServer_REQ_SHOPLIST_PREMIUM): the account's purchases of limited

@@ -33,7 +33,7 @@ namespace GameServer
 		}
 
 		// The rows of a resource such as "TBL/BTeamTBL", split at commas; none if the file is missing.
-		internal static IEnumerable<string[]> Rows(string path)
+		public static IEnumerable<string[]> Rows(string path)
 		{
 			string dir = Path.GetDirectoryName(Path.Combine(Root, path));
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
@@ -42,7 +42,7 @@ namespace GameServer
 
 		// The team row of the current team table: TeamTBLVersionManager reads "min,cur" and then "file,version" lines
 		// from TBL/BTeamTBL_List and uses the file of version cur; columns as BTeamTBL.LoadData reads them.
-		static string[] TeamRow(byte teamUid)
+		public static string[] TeamRow(byte teamUid)
 		{
 			string[][] list = Rows("TBL/BTeamTBL_List").ToArray();
 			string file = list.Skip(1).Where(l => list[0].Length > 1 && l.Length > 1 && l[1] == list[0][1]).Select(l => l[0]).FirstOrDefault();
@@ -88,6 +88,17 @@ namespace GameServer
 				}
 			}
 			return cards;
+		}
+
+		// A new card for the inventory (a signed free agent): the batter or pitcher inventory by the player's main
+		// position (BPlayerTBL column 9, 1 = pitcher), full stamina.
+		public static Card NewCard(int cardId, int uid)
+		{
+			string[] card = Rows("TBL/BPlayerCardTBL").FirstOrDefault(r => r[0] == cardId.ToString());
+			string[] player = card == null ? null : Rows("TBL/BPlayerTBL").FirstOrDefault(r => r[0] == card[3]);
+			bool pitcher = player != null && player[9] == "1";
+			return new Card { SlotType = (byte)(pitcher ? 3 : 2), Uid = uid, CardId = cardId,
+				Stamina = card == null ? (byte)0 : (byte)Math.Clamp(int.Parse(card[10]), 0, 255) };
 		}
 
 		static Card NewCard(byte slotType, int uid, string id, int slot, byte ndhOrder, byte position, byte ndhPosition, Dictionary<string, byte> strength)
