@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 46-54: the shop, purchases, inventory, mail box, missions, collection, friends, options and the menu
-// tutorials, each from the main menu as a player reaches it. Buttons that the list items' prefabs wire to their
-// scripts are pressed by calling the method the prefab names.
+// tutorials, each from the main menu as a player reaches it.
 [Collection("Game")]
 public class ShopTests
 {
@@ -23,8 +22,8 @@ public class ShopTests
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2");
 		Assert.Contains("ShopSlot_1/Pay/Normal/Price \"500\"", tree);
-		GameObject.Find("ShopSlot_1").GetComponent<ShopListItem>().OnClick_SelectBtn();
-		tree = m_Game.Play("wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2");
+		tree = m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_1/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2");
 		Assert.Contains("The purchase is complete.", tree);
 		Assert.Equal(gold - 500, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		Assert.Equal(1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000005));
@@ -50,8 +49,7 @@ public class ShopTests
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		tree = m_Game.Play("click Anchor/MainMenuPanel/MailBtn", "wait 2");
 		Assert.Contains("Slot_0/Message \"Daily mission reward: Daily visit\"", tree);
-		GameObject.Find("Anchor/MainUI/List/Grid/Slot_0").GetComponent<MailBoxSlotUI>().Key_KeepButton();
-		tree = m_Game.Play("wait 2");
+		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/KeepBtn/ActiveBtn", "wait 2");
 		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received Gold X 300", tree);
 		Assert.Equal(gold + 300, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
@@ -65,15 +63,17 @@ public class ShopTests
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2");
-		GameObject.Find("ShopSlot_2").GetComponent<ShopListItem>().OnClick_SelectBtn();
-		m_Game.Play("wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_2/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
 		int cards = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
 			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex();
 
 		m_Game.Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2");
 		Assert.Contains("ItemInvenSlotA(Clone)/m_ItemName \"Player Card Box\"", tree);
-		System.Array.Find(GameObject.Find("InventoryItemList_Grid").GetComponentsInChildren<ItemInvenListItem>(), i => i.m_Item.ItemUID == 3000007).OnUseBtn();
+		// The box's use button (the slots share one name).
+		UICamera.Notify(System.Array.Find(GameObject.Find("InventoryItemList_Grid").GetComponentsInChildren<ItemInvenListItem>(),
+			i => i.m_Item.ItemUID == 3000007).m_UseBtn.gameObject, "OnClick", null);
 		tree = m_Game.Play("wait 1", "click Anchor/InventoryPanel/lessTenPopup/m_OneButton", "wait 2");
 		Assert.DoesNotContain("Player Card Box", tree);
 		Assert.Equal(0, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000007));
