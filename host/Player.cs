@@ -13,6 +13,7 @@ public static class Player
 {
 	// The scene table: host/Scenes/<scene>.txt, one entry a line (what Unity keeps in its scene files):
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
+	//   "path (inactive): ..."    an object the scene keeps inactive: its scripts wake when the code first shows it
 	//   "path"                    an object the scene's scripts look up by name
 	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type)
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
@@ -45,6 +46,8 @@ public static class Player
 	}
 
 	static readonly string[] s_Kept = { "LevelManager", "NetManager" };
+
+	const string Inactive = " (inactive)";
 
 	// The roots of the scene being built.
 	static readonly Dictionary<string, GameObject> s_Roots = new Dictionary<string, GameObject>();
@@ -106,7 +109,12 @@ public static class Player
 			{
 				continue;
 			}
-			GameObject go = Make(path);
+			bool inactive = path.EndsWith(Inactive);
+			GameObject go = Make(inactive ? path.Substring(0, path.Length - Inactive.Length) : path);
+			if (inactive)
+			{
+				go.SetActive(false);
+			}
 			if (s_Kept.Contains(path))
 			{
 				Object.DontDestroyOnLoad(go);
@@ -170,10 +178,11 @@ public static class Player
 		}
 	}
 
-	// The scene's script of that name.
+	// The scene's script of that name (on an inactive object of the scene too).
 	static Component Script(string name)
 	{
-		return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().First(mb => mb.GetType().Name == name);
+		return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
+			.Concat(s_Roots.Values.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))).First(mb => mb.GetType().Name == name);
 	}
 
 	// The object at a path from one of this scene's roots, made (as a placeholder) with any missing parent.
@@ -215,6 +224,14 @@ public static class Player
 		UICamera.Notify(go, "OnClick", null);
 		Engine.Frame();
 		return true;
+	}
+
+	// A tap on the screen outside the UI (a finger touches and lifts): two frames run.
+	public static void Tap()
+	{
+		Input.Tap();
+		Engine.Frame();
+		Engine.Frame();
 	}
 
 	// Typing into the text input on the object at the path, as the on-screen keyboard does: each character goes

@@ -5,6 +5,7 @@ using UnityEngine;
 // The player's input, one command a line on standard input:
 //   click <object path>   an NGUI click on that object (paths as `tree` prints them)
 //   type <object path> <text>  types the text into the input on that object
+//   tap                   a tap on the screen outside the UI
 //   wait <seconds>        runs the game for that long (game time)
 //   tree                  prints the active objects with their labels' texts (the host's display)
 //   quit
@@ -30,6 +31,9 @@ public static class Program
 				string path = cut < 0 ? argument : argument.Substring(0, cut);
 				Console.WriteLine(Player.Type(path, cut < 0 ? "" : argument.Substring(cut + 1)) ? "typed into " + path : "no active input " + path);
 				break;
+			case "tap":
+				Player.Tap();
+				break;
 			case "wait":
 				Player.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
 				break;
@@ -41,7 +45,7 @@ public static class Program
 			case "":
 				break;
 			default:
-				Console.WriteLine("commands: click <object path> | type <object path> <text> | wait <seconds> | tree | quit");
+				Console.WriteLine("commands: click <object path> | type <object path> <text> | tap | wait <seconds> | tree | quit");
 				break;
 			}
 		}

@@ -73,6 +73,9 @@ public sealed class Game : IDisposable
 			case "type":
 				Assert.True(Player.Type(parts[1], parts[2]), "no active input " + parts[1]);
 				break;
+			case "tap":
+				Player.Tap();
+				break;
 			}
 			tree = Player.Tree();
 		}

@@ -99,9 +99,25 @@ namespace UnityEngine
 		public static int vSyncCount;
 	}
 
-	// No device input: keys, buttons and touches are never down.
+	// No device input: keys and buttons are never down. The only touches are the host's taps (Tap): a finger on the
+	// screen's centre that lifts the next frame.
 	public static class Input
 	{
+		static int s_TapFrames;
+
+		public static void Tap()
+		{
+			s_TapFrames = 2;
+		}
+
+		internal static void EndFrame()
+		{
+			if (s_TapFrames > 0)
+			{
+				s_TapFrames--;
+			}
+		}
+
 		public static Vector3 mousePosition
 		{
 			get { return Vector3.zero; }
@@ -109,7 +125,7 @@ namespace UnityEngine
 
 		public static int touchCount
 		{
-			get { return 0; }
+			get { return s_TapFrames > 0 ? 1 : 0; }
 		}
 
 		public static bool GetKey(KeyCode key)
@@ -134,7 +150,12 @@ namespace UnityEngine
 
 		public static Touch GetTouch(int index)
 		{
-			throw new ArgumentOutOfRangeException("index");
+			if (index >= touchCount)
+			{
+				throw new ArgumentOutOfRangeException("index");
+			}
+			return new Touch { fingerId = 0, position = new Vector2(Screen.width / 2, Screen.height / 2),
+				phase = s_TapFrames == 2 ? TouchPhase.Began : TouchPhase.Ended };
 		}
 	}
 

@@ -84,6 +84,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines();
 			CallAll(all, "LateUpdate");
+			Input.EndFrame();
 			FlushDestroy();
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
