@@ -185,8 +185,8 @@ namespace GameServer
 			// LogoSceneManager.onGameAccountBaseInfo (TeamCreateSceneManager.onGameBaseInfo reads the same): team,
 			// name, deck, team points; league total count, level, state, play round, total round, match state;
 			// four trade offers, re-trade, trade value, PAA and SE conditions; four coach trade offers, re-trade and
-			// value; tutorial rewards taken; attendance type; team rank. No deck, league, trade, reward or rank yet.
-			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(0).Int(0)
+			// value; tutorial rewards taken; attendance type; team rank. No league, trade, reward or rank yet.
+			PacketOut baseInfo = new PacketOut().Byte(a.TeamUid).Str(a.TeamName).Int(a.TeamDeck).Int(0)
 				.Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
@@ -199,7 +199,12 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0).Byte(0).Byte(0));
+			playInfo.Byte(0).Byte((byte)a.Items.Count(i => i.Count > 0));
+			foreach (Item item in a.Items.Where(i => i.Count > 0))
+			{
+				item.Write(playInfo);
+			}
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}
@@ -227,8 +232,8 @@ namespace GameServer
 		}
 
 		// SinglePlayMenuSceneManager.onGameModeInfo: seconds to the weekly record reset, to the daily reset, to the
-		// battle season's end and to the FA market's, battle points, match-day AI team, attendance (0 = attended
-		// today), friend requests, eight FA players, two lucky cards. No battle season or FA market runs here.
+		// battle season's end and to the FA market's close, battle points, match-day AI team, attendance (0 = attended
+		// today), friend requests, the FA market's eight players, two lucky cards.
 		[Request(Protocol.R_GAMEMODE_INFO)]
 		static void GameModeInfo(Connection c, PacketIn p)
 		{
@@ -237,10 +242,12 @@ namespace GameServer
 			int toWeek = (int)(now.Date.AddDays(daysToMonday == 0 ? 7 : daysToMonday) - now).TotalSeconds;
 			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
 			bool attended = c.Account != null && c.Account.AttendedToday;
-			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(0).Int(0).Int(0).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+			FaMarket fa = FaToday();
+			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(BattleSeasonRemain).Int(FaRemainSeconds)
+				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
 			for (int i = 0; i < 8; i++)
 			{
-				answer.Int(0);
+				answer.Int(fa.Cards[i]);
 			}
 			c.Send(Protocol.A_GAMEMODE_INFO, answer.Int(0).Int(0));
 		}
