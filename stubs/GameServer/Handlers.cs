@@ -199,12 +199,7 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			playInfo.Byte(0).Byte((byte)a.Items.Count(i => i.Count > 0));
-			foreach (Item item in a.Items.Where(i => i.Count > 0))
-			{
-				item.Write(playInfo);
-			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0));
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo.Byte(0), a));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}
@@ -258,20 +253,6 @@ namespace GameServer
 		static void CollectionList(Connection c, PacketIn p)
 		{
 			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
-		}
-
-		// SinglePlayMenuSceneManager._REQ_SHOPLIST: the shop page, 1 the premium page the main menu asks for.
-		// OnReceiveServer_REQ_SHOPLIST_PREMIUM: the player's purchases, then the products on sale. Nothing is on sale.
-		[Request(Protocol.R_SHOP_PRODUCT_LIST)]
-		static void ShopProductList(Connection c, PacketIn p)
-		{
-			byte page = p.Byte();
-			if (page != 1)
-			{
-				Console.WriteLine("[{0}] shop page {1}: no answer", c.ConIndex, page);
-				return;
-			}
-			c.Send(Protocol.A_SHOP_PRIMIUM_PRODUCT_LIST, new PacketOut().Byte(0).Byte(0));
 		}
 
 		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the gifts bought (uid, claimable today, claims, days left,

@@ -291,7 +291,7 @@ namespace GameServer
 			}
 			string[] ticket = Tables.Rows("TBL/BTicketTBL").FirstOrDefault(r => r[0] == BattleTicketMode.ToString());
 			int use = ticket == null ? 0 : int.Parse(ticket[3]);
-			Item stack = ticket == null ? null : new[] { ticket[1], ticket[2] }.Select(id => a.Items.FirstOrDefault(i => i.ItemId.ToString() == id))
+			Item stack = ticket == null ? null : new[] { ticket[1], ticket[2] }.Select(id => a.Items.FirstOrDefault(i => i.TableUid.ToString() == id))
 				.FirstOrDefault(i => i != null && i.Count >= use);
 			BattleState b = Battle(a);
 			if (stack == null || !b.Opponents.Contains(enemy))
@@ -299,7 +299,7 @@ namespace GameServer
 				c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(3));
 				return;
 			}
-			if (stack.ItemId.ToString() == ticket[1] && stack.Count >= int.Parse(ticket[6]))
+			if (stack.TableUid.ToString() == ticket[1] && stack.Count >= int.Parse(ticket[6]))
 			{
 				a.TicketCharged[BattleTicketMode] = DateTime.Now;	// a full stock starts charging again
 			}
@@ -307,7 +307,7 @@ namespace GameServer
 			b.MatchId = ++s_LastMatchId;
 			b.MatchEnemy = enemy;
 			b.InGameCount = 0;
-			c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(0).Short(season).Byte(day).Int(b.MatchId).Int(stack.ItemId).Int(use));
+			c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(0).Short(season).Byte(day).Int(b.MatchId).Int(stack.TableUid).Int(use));
 		}
 
 		// BattleModeLobbyNetwork.Request_GameReset and HDLSceneManager.Request_BattleModeGameReset: the match being
@@ -790,7 +790,7 @@ namespace GameServer
 			Account a = c.Account;
 			List<GoldenBallBoard> boards = GoldenBallBoards();
 			GoldenBallBoard board = a == null ? null : boards.FirstOrDefault(b => b.Index == a.GoldenBallBoard);
-			Item balls = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == ballUid && i.ItemId == GoldenBallItem);
+			Item balls = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == ballUid && i.TableUid == GoldenBallItem);
 			if (board == null || balls == null || balls.Count < board.ChangeCost)
 			{
 				c.Send(Protocol.A_GOLDENBALL_CHANGE, new PacketOut().Byte(1));
@@ -814,7 +814,7 @@ namespace GameServer
 			Account a = c.Account;
 			List<GoldenBallBoard> boards = GoldenBallBoards();
 			GoldenBallBoard board = a == null ? null : boards.FirstOrDefault(b => b.Index == a.GoldenBallBoard);
-			Item balls = a == null ? null : a.Items.FirstOrDefault(i => i.ItemId == GoldenBallItem && (ballUid == 0 || i.Uid == ballUid));
+			Item balls = a == null ? null : a.Items.FirstOrDefault(i => i.TableUid == GoldenBallItem && (ballUid == 0 || i.Uid == ballUid));
 			bool free = ballUid == 0;
 			int cost = free ? 0 : board == null ? 0 : board.SpinCost;
 			if (board == null || board.Slots.Count == 0 || (free ? a.GoldenBallOneMoreSlot < 0 : balls == null || balls.Count < cost))
