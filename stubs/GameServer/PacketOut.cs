@@ -21,7 +21,6 @@ namespace GameServer
 		public PacketOut Int(int v) { m_Writer.Write(v); return this; }
 		public PacketOut Long(long v) { m_Writer.Write(v); return this; }
 		public PacketOut UInt(uint v) { m_Writer.Write(v); return this; }
-		public PacketOut Long(long v) { m_Writer.Write(v); return this; }
 		public PacketOut Float(float v) { m_Writer.Write(v); return this; }
 		public PacketOut Double(double v) { m_Writer.Write(v); return this; }
 
