@@ -180,7 +180,7 @@ namespace GameServer
 			{
 				string[] row = Tables.Rows("TBL/BTicketTBL").First(r => r[0] == LeagueTicketMode.ToString());
 				ticketCount = int.Parse(row[3]);
-				ticket = a.Items.FirstOrDefault(i => (i.ItemId == int.Parse(row[1]) || i.ItemId == int.Parse(row[2])) && i.Count >= ticketCount);
+				ticket = a.Items.FirstOrDefault(i => (i.TableUid == int.Parse(row[1]) || i.TableUid == int.Parse(row[2])) && i.Count >= ticketCount);
 				if (ticket == null)
 				{
 					c.Send(Protocol.A_LEAGUE_GAME_START, new PacketOut().Byte(2));
