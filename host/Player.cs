@@ -13,12 +13,15 @@ public static class Player
 {
 	// The scene table: host/Scenes/<scene>.txt, one entry a line (what Unity keeps in its scene files):
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
+	//   "path (inactive): ..."    an object the scene keeps inactive: its scripts wake when the code first shows it
 	//   "path"                    an object the scene's scripts look up by name
 	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type)
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
 	//   "include Name"            the entries of Name.txt (parts several scenes share)
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
+	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
+	// root); a prefab button calls the method of the script above it in the copy the code made of the prefab.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -44,6 +47,8 @@ public static class Player
 
 	static readonly string[] s_Kept = { "LevelManager", "NetManager" };
 
+	const string Inactive = " (inactive)";
+
 	// The roots of the scene being built.
 	static readonly Dictionary<string, GameObject> s_Roots = new Dictionary<string, GameObject>();
 
@@ -56,6 +61,8 @@ public static class Player
 		s_SceneFolder = Path.Combine(root, "host", "Scenes");
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
+		Engine.PrefabBuilder = BuildPrefab;
+		FtpRedirect.Register();
 		Application.LoadLevel("LogoScene");
 		Engine.Frame();
 	}
@@ -103,7 +110,12 @@ public static class Player
 			{
 				continue;
 			}
-			GameObject go = Make(path);
+			bool inactive = path.EndsWith(Inactive);
+			GameObject go = Make(inactive ? path.Substring(0, path.Length - Inactive.Length) : path);
+			if (inactive)
+			{
+				go.SetActive(false);
+			}
 			if (s_Kept.Contains(path))
 			{
 				Object.DontDestroyOnLoad(go);
@@ -146,6 +158,12 @@ public static class Player
 		{
 			string[] parts = entry.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] target = parts[1].Trim().Split('.');
+			if (!Object.FindObjectsOfType(typeof(MonoBehaviour)).Any(mb => mb.GetType().Name == target[0]))
+			{
+				// A script the code makes later (a prefab's): found when the button is clicked.
+				ButtonLink.Add(Make(parts[0].Trim()), target[0], target[1]);
+				continue;
+			}
 			Component script = Script(target[0]);
 			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			UIButton button = Make(parts[0].Trim()).GetComponent<UIButton>();
@@ -153,10 +171,30 @@ public static class Player
 		}
 	}
 
-	// The scene's script of that name.
+	static void BuildPrefab(string path, GameObject prefab)
+	{
+		string file = Path.Combine(Path.GetDirectoryName(s_SceneFolder), "Prefabs", path + ".txt");
+		if (!File.Exists(file))
+		{
+			return;
+		}
+		foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+		{
+			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
+			GameObject go = prefab.transform.Find(parts[0].Trim()).gameObject;
+			if (parts.Length > 1)
+			{
+				string[] target = parts[1].Trim().Split('.');
+				ButtonLink.Add(go, target[0], target[1]);
+			}
+		}
+	}
+
+	// The scene's script of that name (on an inactive object of the scene too).
 	static Component Script(string name)
 	{
-		return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().First(mb => mb.GetType().Name == name);
+		return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
+			.Concat(s_Roots.Values.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))).First(mb => mb.GetType().Name == name);
 	}
 
 	// The object at a path from one of this scene's roots, made (as a placeholder) with any missing parent.
@@ -198,6 +236,14 @@ public static class Player
 		UICamera.Notify(go, "OnClick", null);
 		Engine.Frame();
 		return true;
+	}
+
+	// A tap on the screen outside the UI (a finger touches and lifts): two frames run.
+	public static void Tap()
+	{
+		Input.Tap();
+		Engine.Frame();
+		Engine.Frame();
 	}
 
 	// Typing into the text input on the object at the path, as the on-screen keyboard does: each character goes

@@ -12,7 +12,7 @@ namespace GameServer
 		const int StartPoint = 10000;
 		const int StartCash = 100;
 		const byte StartInvenCount = 50;
-		const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
+		public const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
 
 		static readonly List<Account> s_Accounts = new List<Account>();
 
@@ -40,6 +40,8 @@ namespace GameServer
 		public byte GameScene;
 		public List<Card> Cards = new List<Card>();
 		public readonly List<DateTime> AttendedDays = new List<DateTime>();
+		public readonly List<MonthlyGift> MonthlyGifts = new List<MonthlyGift>();
+		public readonly List<int> OneTimeSalesBought = new List<int>();
 
 		Account(string vid)
 		{
@@ -56,6 +58,8 @@ namespace GameServer
 		{
 			return s_Accounts.FirstOrDefault(a => a.GameIndex == gameIndex);
 		}
+
+		public static IEnumerable<Account> All { get { return s_Accounts; } }
 
 		public static bool NameTaken(string teamName)
 		{
@@ -83,10 +87,10 @@ namespace GameServer
 
 		public Item ItemStack(int itemId)
 		{
-			Item item = Items.FirstOrDefault(i => i.ItemId == itemId);
+			Item item = Items.FirstOrDefault(i => i.TableUid == itemId);
 			if (item == null)
 			{
-				item = new Item { Uid = Items.Count == 0 ? 1 : Items.Max(i => i.Uid) + 1, ItemId = itemId };
+				item = new Item { Uid = Items.Count == 0 ? 1 : Items.Max(i => i.Uid) + 1, TableUid = itemId };
 				Items.Add(item);
 			}
 			return item;
@@ -100,6 +104,23 @@ namespace GameServer
 		public int GoldenBallBoard;
 		public int GoldenBallTries;
 		public int GoldenBallOneMoreSlot = -1;
+		// Team management: the team deck applied (BTeamDeckTBL UID, 0 none), and the UID a new card takes.
+		public int TeamDeck;
+
+		public int NewCardUid()
+		{
+			return Cards.Count == 0 ? 1 : Cards.Max(k => k.Uid) + 1;
+		}
+		// Shop, inventory, mail box, missions, collection, friends and tutorials: the last inventory id given (the items
+		// are Items above), its purchases of limited products, the mails waiting, and the tutorial rewards taken.
+		public int LastItemUid;
+		public readonly Dictionary<int, int> ShopBought = new Dictionary<int, int>();
+		public readonly List<Mail> Mails = new List<Mail>();
+		public long LastMailId;
+		public short TutorialRewards;
+		public DateTime DailyMissionDay;
+		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
+		public readonly List<int> BasicMissionsRewarded = new List<int>();
 
 		// The league under way (none between seasons), the seasons started, and the week's hand-play records
 		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly

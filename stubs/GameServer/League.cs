@@ -180,7 +180,7 @@ namespace GameServer
 			{
 				string[] row = Tables.Rows("TBL/BTicketTBL").First(r => r[0] == LeagueTicketMode.ToString());
 				ticketCount = int.Parse(row[3]);
-				ticket = a.Items.FirstOrDefault(i => (i.ItemId == int.Parse(row[1]) || i.ItemId == int.Parse(row[2])) && i.Count >= ticketCount);
+				ticket = a.Items.FirstOrDefault(i => (i.TableUid == int.Parse(row[1]) || i.TableUid == int.Parse(row[2])) && i.Count >= ticketCount);
 				if (ticket == null)
 				{
 					c.Send(Protocol.A_LEAGUE_GAME_START, new PacketOut().Byte(2));
@@ -606,7 +606,7 @@ namespace GameServer
 			}
 			Account a = c.Account;
 			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == itemUid);
-			string[] row = item == null ? null : Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r[0] == item.ItemId.ToString());
+			string[] row = item == null ? null : Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r[0] == item.TableUid.ToString());
 			byte effect = row == null ? (byte)0 : byte.Parse(row[7]);
 			List<Card> cards = players.Select(pl => a.Cards.FirstOrDefault(card => card.Uid == pl.Item2)).ToList();
 			byte result = (byte)(item == null || (effect != ConditionUp && effect != FillHealth) ? 2

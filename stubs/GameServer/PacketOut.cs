@@ -39,6 +39,12 @@ namespace GameServer
 			return this;
 		}
 
+		public PacketOut Bytes(PacketOut v)
+		{
+			m_Writer.Write(v.ToArray());
+			return this;
+		}
+
 		public byte[] ToArray()
 		{
 			m_Writer.Flush();
