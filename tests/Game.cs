@@ -24,6 +24,8 @@ public sealed class Game : IDisposable
 		string server = Path.Combine(root, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
 		m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, UseShellExecute = false });
 		m_Server.StandardOutput.ReadLine();
+		// The server's console is read on, or a full pipe would stop the server at its next line.
+		System.Threading.Tasks.Task.Run(() => m_Server.StandardOutput.ReadToEnd());
 		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
 		Environment.SetEnvironmentVariable("GAME_LOG", "errors");

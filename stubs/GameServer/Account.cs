@@ -90,7 +90,7 @@ namespace GameServer
 			Item item = Items.FirstOrDefault(i => i.TableUid == itemId);
 			if (item == null)
 			{
-				item = new Item { Uid = Items.Count == 0 ? 1 : Items.Max(i => i.Uid) + 1, TableUid = itemId };
+				item = new Item { Uid = ++LastItemUid, TableUid = itemId };
 				Items.Add(item);
 			}
 			return item;

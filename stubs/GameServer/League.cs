@@ -186,12 +186,12 @@ namespace GameServer
 					c.Send(Protocol.A_LEAGUE_GAME_START, new PacketOut().Byte(2));
 					return;
 				}
-				ticket.Count -= (ushort)ticketCount;
+				Take(a, ticket, ticketCount);
 			}
 			Item used = a.Items.FirstOrDefault(i => invenUid > 0 && i.Uid == invenUid && i.Count > 0);
 			if (used != null)
 			{
-				used.Count--;
+				Take(a, used, 1);
 			}
 			l.MatchUid++;
 			l.MatchState = LeagueState.MatchPlay;
@@ -617,7 +617,7 @@ namespace GameServer
 				return;
 			}
 			int value = int.Parse(row[8]);
-			item.Count -= (ushort)players.Count;
+			Take(a, item, players.Count);
 			PacketOut answer = new PacketOut().Byte(0).Int(itemUid).Byte((byte)players.Count).Byte(effect).Byte((byte)players.Count);
 			for (int i = 0; i < players.Count; i++)
 			{

@@ -1,0 +1,327 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+// Jobs 13-20 and 23-24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
+// league is the account's one season: each test takes it from where the last one left it, starting a new one where
+// it needs one.
+[Collection("Game")]
+public class LeagueTests
+{
+	readonly Game m_Game;
+
+	public LeagueTests(Game game)
+	{
+		m_Game = game;
+	}
+
+	static LeagueInfo Info { get { return LeagueManager.LeagueInfo; } }
+
+	static GameScene Scene { get { return GlobalData.GetLevelManager().GetCurrentScene(); } }
+
+	// Main menu -> PlayBall -> League: the intro without a league, else the league's day.
+	string League()
+	{
+		m_Game.Home();
+		return m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3");
+	}
+
+	// Runs the game until it shows the scene (as far as the seconds given).
+	string WaitFor(GameScene scene, int seconds)
+	{
+		for (int i = 0; i < seconds && Scene != scene; i++)
+		{
+			m_Game.Play("wait 1");
+		}
+		Assert.Equal(scene, Scene);
+		return m_Game.Play("wait 1");
+	}
+
+	// A league that runs no longer: main menu -> Inventory -> the reset items' league slot, confirmed.
+	string CancelLeague()
+	{
+		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
+			"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+		return WaitFor(GameScene.SinglePlayMenuScene, 5);
+	}
+
+	// A new league at the level's button: intro -> Next -> the level -> Start -> confirmed.
+	string NewLeague(string level = "EasyBtn")
+	{
+		if (Info.IsLeagueOpen())
+		{
+			CancelLeague();
+		}
+		League();
+		m_Game.Play("click Anchor/IntroPanel/NextBtn", "wait 2", "click Anchor/MainPanel/" + level, "click Anchor/MainPanel/ProgressBtn",
+			"wait 1", "click Anchor/MainPanel/CompletePopup/OnOkBtn");
+		return WaitFor(GameScene.LeagueMainScene, 10);
+	}
+
+	// The league's day screen on a day the account's team plays (a rest day is skipped; a new league where none runs
+	// or the pennant race is over).
+	string PlayDay()
+	{
+		string tree = Info.GetLeagueState() == LEAGUE_STATE.eLS_PENNANTRACE ? League() : NewLeague();
+		if (Scene == GameScene.LeagueMatchResultScene)
+		{
+			tree = RewardAndLeave();
+		}
+		if (!Info.IsMyTeamMatchRound())
+		{
+			tree = m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8");
+		}
+		Assert.True(Info.IsMyTeamMatchRound());
+		return tree;
+	}
+
+	// A league simulation item (League Simulation, 300 gold) bought in the shop: main menu -> Shop -> Items.
+	void BuySimulation()
+	{
+		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_3/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+	}
+
+	// The league's day played by the day simulation (a League Simulation item bought for it, and used): the day's
+	// games are simulated and the account's game ends on the match result screen.
+	string SimulatedDay()
+	{
+		BuySimulation();
+		PlayDay();
+		int items = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000008);
+		m_Game.Play("click Anchor/MainPanel/SimulButton");
+		string tree = WaitFor(GameScene.LeagueMatchResultScene, 60);
+		Assert.Equal(items - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000008));
+		return tree;
+	}
+
+	// On the match result screen: Next reports the day (the rewards come), a reward card is picked, and Next twice
+	// leaves.
+	string RewardAndLeave(string card = "Card1")
+	{
+		m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8",
+			"click Anchor/MainPanel/RewardGroup/RewardSelectGroup/" + card, "wait 1",
+			"click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn");
+		return m_Game.Play("wait 4");
+	}
+
+	// Job 13: with no league, League opens the intro; Next shows each level's top season reward; a level and Start
+	// (confirmed) start the league: its schedule (13 days from April to June), the 29 other teams' rosters, and its
+	// first day, a rest day for the account's team.
+	[Fact]
+	public void LeagueStartsAtTheChosenLevel()
+	{
+		if (Info.IsLeagueOpen())
+		{
+			CancelLeague();
+		}
+		string tree = League();
+		Assert.Equal(GameScene.LeagueIntroScene, Scene);
+		Assert.Contains("Anchor/IntroPanel/NextBtn [button]", tree);
+		tree = m_Game.Play("click Anchor/IntroPanel/NextBtn", "wait 2");
+		Assert.Contains("Anchor/MainPanel/LevelMaxReward0 \"800\"", tree);
+		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardInfo1 \"Gold x25000\"", tree);
+		m_Game.Play("click Anchor/MainPanel/HardBtn", "click Anchor/MainPanel/ProgressBtn", "wait 1", "click Anchor/MainPanel/CompletePopup/OnOkBtn");
+		tree = WaitFor(GameScene.LeagueMainScene, 10);
+
+		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
+		Assert.Equal(LEAGUE_LEVEL.eLL_HARD, Info.GetLeagueLevel());
+		Assert.Equal(1, Info.GetLeagueTotalRound());
+		Assert.Equal(13, Info.GetPennantraceSchedule().GetScheduleList().Values.Sum(m => m.m_DailyScheduleInfo.Count));
+		Assert.Equal(29, Info.GetLeaguePlayer().GetPlayerList().Count);
+		Assert.Contains("Anchor/MainPanel/BreakDayGroup/m_DateLabel \"4/3\"", tree);
+	}
+
+	// Job 14: the first day is a rest day: Next day settles the other teams' games and the day, and the next day is a
+	// match day: the opponent and the league tickets (refilled by the server, five).
+	[Fact]
+	public void RestDayPassesToTheMatchDay()
+	{
+		string tree = NewLeague();
+		Assert.Contains("BreakDayGroup/NextDayBtn [button]", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8");
+		Assert.Equal(2, Info.GetLeagueTotalRound());
+		Assert.True(Info.GetDailyMatchList(1).All(m => m.m_result));
+		Assert.Contains("Anchor/MainPanel/PlayDayGroup/VSBtn [button]", tree);
+		Assert.Contains("Anchor/MainPanel/PlayDayGroup/m_TicketCount \"5\"", tree);
+		Assert.NotEqual(0, GlobalData.g_OtherTeamUID);
+	}
+
+	// Job 15 (and 24's reset): VS -> the AI broadcast -> Play ball: the server starts the game and takes a league
+	// ticket, and the game loads the match scene with the text broadcast. A game that can't go on is reset: the
+	// server drops it and the client rolls its day back, so the day is to play again.
+	[Fact]
+	public void VsStartsAnAiBroadcastGameForATicket()
+	{
+		PlayDay();
+		byte round = Info.GetLeagueTotalRound();
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1");
+		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001);
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIPlayBtnGroup/DefaultToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
+		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_AI_NORMAL, Info.GetMatchInfo().GetLeagueMatchType());
+		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
+		Assert.Equal("HitDefenceLocalScene", GlobalData.GetLevelManager().GetLoadSceneName());
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_TextBroadCast);
+
+		Singlton<LeagueManager>.I.ReagueReset(GlobalData.GetLevelManager().GetNetManager());
+		m_Game.Home();
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_READY, Info.GetMatchInfo().GetLeagueMatchState());
+		Assert.False(Info.GetMatchInfo().IsLeagueMatchReset());
+		Assert.Equal(round, Info.GetLeagueTotalRound());
+		Assert.Equal(GameScene.LeagueMainScene, Info.GetLeagueGameScene());
+	}
+
+	// Job 16: on a new league's first day, Month simulates the days to the month's last: the rest day, the games
+	// (each started and reported to the server), and ends on the match result of the day before the last.
+	[Fact]
+	public void MonthSimulationPlaysToTheMonthsLastDay()
+	{
+		NewLeague();
+		m_Game.Play("click Anchor/MainPanel/MonthSimulButton");
+		string tree = WaitFor(GameScene.LeagueMatchResultScene, 120);
+		Assert.Equal(3, Info.GetLeagueTotalRound());
+		Assert.Equal(eGAME_PLAY_TYPE.eGPT_AUTO, GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Type);
+		Assert.True(Info.GetDailyMatchList(2).All(m => m.m_result));
+		Assert.Contains("GameResultMainGroup/Round \"  (2/162)\"", tree);
+		tree = RewardAndLeave();
+		Assert.Equal(GameScene.LeagueMainScene, Scene);
+		Assert.Equal(4, Info.GetLeagueTotalRound());
+		Assert.True(Info.GetPennantraceSchedule().GetDailySchedule(4).IsMonthlyLastRound());
+	}
+
+	// Job 17 (and 16's day simulation): a day simulated with a League Simulation item ends on the match result;
+	// Next reports the day: the server pays the game's gold and league points and draws two
+	// rewards, shown among four cards; a picked card shows the first; one more pick costs stars and shows the second.
+	[Fact]
+	public void MatchResultPaysTheGameAndThePickedRewards()
+	{
+		string tree = SimulatedDay();
+		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/NextBtn [button]", tree);
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		int stars = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash;
+		int points = Info.GetLeaguePoint();
+		tree = m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
+		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card4 [button]", tree);
+		Assert.Contains("RewardGroup/RewardSelectGroup/Cost \"5\"", tree);
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint > gold);
+		Assert.True(Info.GetLeaguePoint() >= points + 10);
+		tree = m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card2", "wait 1");
+		Assert.Contains("RewardGroup/RewardSelectGroup/OneMoreBtn [button]", tree);
+		m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/OneMoreBtn", "wait 2",
+			"click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card3", "wait 1");
+		Assert.Equal(stars - 5, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash);
+		m_Game.Play("click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
+		Assert.Equal(GameScene.LeagueMainScene, Scene);
+	}
+
+	// Job 18: Schedule shows the month of the league's day: each day's game of the account's team (its opponent)
+	// and its record.
+	[Fact]
+	public void ScheduleShowsTheMonthsGames()
+	{
+		PlayDay();
+		DailyScheduleInfo today = Info.GetPennantraceSchedule().GetDailySchedule(Info.GetLeagueTotalRound());
+		int win, lose, rank;
+		Info.GetMyTeamResultInfo(out win, out lose, out rank);
+		string tree = m_Game.Play("click Anchor/MainPanel/ScheduleBtn", "wait 2");
+		Assert.Equal(GameScene.LeagueScheduleScene, Scene);
+		Assert.Contains("Anchor/MainPanel/Calender/MonthText \"" + today.m_Month + " / 2016\"", tree);
+		Assert.Contains("Anchor/MainPanel/Record \"RECORD : " + win + "-" + lose + "\"", tree);
+		Assert.Contains("m_HeightGrid/CalenderListItem(Clone)/m_Date \"" + today.m_Day + "\"", tree);
+		Assert.Contains("CalenderListItem(Clone)/m_otherTeamName", tree);
+	}
+
+	// Job 19: Record shows the standings and, on the batters' tab, the batters ranked by average from the games
+	// played (the first day's games of the other teams are enough).
+	[Fact]
+	public void RecordRanksTheBatters()
+	{
+		PlayDay();
+		string tree = m_Game.Play("click Anchor/MainPanel/RecordBtn", "wait 2");
+		Assert.Equal(GameScene.LeagueRankScene, Scene);
+		tree = m_Game.Play("click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1");
+		Assert.Contains("PlayerRankListPanel/Grid/PlayerRankListItem2(Clone)/m_Rank \"1\"", tree);
+		Assert.Contains("PlayerRankListItem2(Clone)/m_PlayerName \"Player ", tree);
+	}
+
+	// Job 20: Weekly record asks the server for the week's achievement tiers and their first clearers, and shows the
+	// week's records with the tiers' rewards.
+	[Fact]
+	public void WeeklyRecordShowsTheWeeksTiers()
+	{
+		PlayDay();
+		string tree = m_Game.Play("click Anchor/MainPanel/WeekRecordBtn", "wait 3");
+		Assert.Equal(GameScene.LeagueWeekRecordRank, Scene);
+		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardCount/Label \"X100\"", tree);
+		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_0/Score", tree);
+		Assert.Contains("Anchor/MainPanel/RankGroup/Slot_0/Num \"-\"", tree);
+	}
+
+	// Job 23: Season simulates to the last day's eve; the last day's game (a simulated day) ends the pennant race: the season's awards
+	// and the postseason go to the server, and the season result shows the reward tiers; past it, a team out of the
+	// postseason leaves for a new season (intro), one in it goes on to the postseason.
+	[Fact]
+	public void LastGameEndsThePennantRace()
+	{
+		PlayDay();
+		if (Info.GetLeagueTotalRound() < 12)
+		{
+			if (Info.GetPennantraceSchedule().GetDailySchedule(Info.GetLeagueTotalRound()).IsMonthlyLastRound())
+			{
+				SimulatedDay();
+				RewardAndLeave();
+				PlayDay();
+			}
+			m_Game.Play("click Anchor/MainPanel/SeasonSimulButton");
+			WaitFor(GameScene.LeagueMatchResultScene, 300);
+			RewardAndLeave();
+		}
+		while (Info.GetLeagueTotalRound() < 13)
+		{
+			SimulatedDay();
+			RewardAndLeave();
+		}
+		SimulatedDay();
+		m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
+		Assert.NotEqual(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
+		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Singlton<LeagueManager>.I.LeagueOldEndState);
+		m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1", "wait 1",
+			"click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn");
+		string tree = WaitFor(GameScene.LeagueResultScene, 5);
+		Assert.Contains("Anchor/DefaultPanel/LeagueResultPopup/RewardItem4/rewardInfo1 \"Gold x25000\"", tree);
+		if (Info.GetLeagueState() == LEAGUE_STATE.eLS_NONE)
+		{
+			m_Game.Play("click Anchor/DefaultPanel/ProgressBtn", "wait 1", "click Anchor/DefaultPanel/ProgressBtn", "wait 1",
+				"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
+			WaitFor(GameScene.LeagueIntroScene, 5);
+		}
+		else
+		{
+			Assert.True(Info.IsLeaguePostseason());
+			m_Game.Play("click Anchor/DefaultPanel/ProgressBtn");
+			WaitFor(GameScene.LeagueMainScene, 5);
+		}
+	}
+
+	// Job 24: main menu -> Inventory -> the reset items' league slot, confirmed: the server ends the league and the
+	// client clears it; League opens the intro again.
+	[Fact]
+	public void InventoryCancelsTheLeague()
+	{
+		if (!Info.IsLeagueOpen())
+		{
+			NewLeague();
+		}
+		CancelLeague();
+		Assert.False(Info.IsLeagueOpen());
+		League();
+		Assert.Equal(GameScene.LeagueIntroScene, Scene);
+		m_Game.Home();
+	}
+}
