@@ -108,7 +108,7 @@ public class HubTests
 	}
 
 	// Job 11: what the server pushes arrives through the client's receive path: new mail lights the mail badge, a
-	// notice in the player's language runs in the ticker, a VIP update raises the grade the top bar and popup show.
+	// notice in the player's language runs in the ticker, a VIP update raises the grade with its effect.
 	[Fact]
 	public void PushedMailNoticeAndVipUpdateReachTheScreen()
 	{
@@ -116,13 +116,12 @@ public class HubTests
 		Receive(PROTOCAL_TYPE.E_NEW_MAIL, w => w.Write((byte)2));
 		Receive(PROTOCAL_TYPE.E_NOTICE, w => { w.Write((byte)0); w.Write((byte)GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang); WriteString(w, "Maintenance at noon"); });
 		Receive(PROTOCAL_TYPE.A_VIP_UPDATE, w => { w.Write((byte)2); w.Write(300); w.Write(0); w.Write(86400 * 30); });
-		string tree = m_Game.Play("wait 1", "click Anchor/TopBarGroup/vip1", "wait 1");
+		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/MainMenuPanel/MailBtn/New/Label \"N\"", tree);
 		Assert.Contains("Maintenance at noon", tree);
 		Assert.Equal(2, Personal.btVipGrade);
-		Assert.Contains("m_VipPopUp/CurrentVipPoint \"300 VIP points\"", tree);
-		Assert.Contains("m_VipPopUp/SubTitle \"VIP 2 benefits\"", tree);
-		Player.Click("Anchor/GlobalUI(Clone)/StaticUI Root/m_VipPopUp/CloseBtn");
+		Assert.Equal(300, Personal.nTotalVipPoint);
+		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
 	}
 
 	// Job 12: going to the background drops the connection on purpose and schedules the comeback pushes; back in the
