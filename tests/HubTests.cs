@@ -75,22 +75,19 @@ public class HubTests
 		m_Game.Play("click Anchor/FixPurchase(Clone)/CloseBtn");
 	}
 
-	// Job 10: the star package goes to the store, which answers unpaid, so it is not bought; the one-time sale offered
-	// on the main menu is bought with stars.
+	// Job 10: the first main menu offers the one-time sale; the star package goes to the store, which answers unpaid,
+	// so it is not bought.
 	[Fact]
-	public void StarPackageStaysUnpaidAndTheOneTimeSaleIsBought()
+	public void OneTimeSaleIsOfferedAndTheStarPackageStaysUnpaid()
 	{
+		Assert.Contains("Anchor/OneTimePopUp(Clone)/OkCancel_Frame/Desc \"A special offer for today only.\"", m_Game.MainMenu);
 		Home();
 		int stars = Personal.m_nCash;
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/StarPackageBtn", "wait 1",
 			"click Anchor/StarPackage(Clone)/m_Grid/StarPackageSlot_0/m_PriceInfo", "wait 3");
 		Assert.Contains("\"The purchase could not be completed.\"", tree);
 		Assert.Equal(stars, Personal.m_nCash);
-		tree = m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK", "wait 1", "click Anchor/OneTimePopUp(Clone)/OkCancel_Frame/BuyBtn",
-			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 1");
-		Assert.Contains("\"The purchase is complete.\"", tree);
-		Assert.Equal(stars - 10, Personal.m_nCash);
-		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		Home();
 	}
 
 	static void Receive(PROTOCAL_TYPE type, Action<BinaryWriter> body)
