@@ -14,8 +14,10 @@ public static class Player
 	// The scene table: host/Scenes/<scene>.txt, one entry a line (what Unity keeps in its scene files):
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
 	//   "path"                    an object the scene's scripts look up by name
-	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type)
-	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
+	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type); a
+	//                             list field gets the component added
+	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script (through
+	//                             the click delegate field of the object's own script, if it has one)
 	//   "include Name"            the entries of Name.txt (parts several scenes share)
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
@@ -126,6 +128,13 @@ public static class Player
 			Component script = Script(target[0]);
 			FieldInfo field = script.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			GameObject go = Make(parts[0].Trim());
+			System.Collections.IList list = field.GetValue(script) as System.Collections.IList;
+			if (list != null)
+			{
+				// A list field (a menu's buttons): the object's component joins it, in the table's order.
+				list.Add(go.GetComponent(field.FieldType.GetGenericArguments()[0]));
+				continue;
+			}
 			Object old = field.GetValue(script) as Object;
 			Object value = field.FieldType == typeof(GameObject) ? (Object)go : go.GetComponent(field.FieldType);
 			if (old != null && old != value)
@@ -146,8 +155,15 @@ public static class Player
 			}
 			Component script = Script(target[0]);
 			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			UIButton button = Make(parts[0].Trim()).GetComponent<UIButton>();
-			button.onClick.Add(new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method)));
+			GameObject buttonObject = Make(parts[0].Trim());
+			EventDelegate call = new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method));
+			// A script of the button's own with a click delegate field of its own (set in the scene) calls it itself.
+			FieldInfo clickField = buttonObject.GetComponents<MonoBehaviour>().SelectMany(mb => mb.GetType().GetFields()
+				.Where(f => f.FieldType == typeof(EventDelegate)).Select(f => new { mb, f })).Select(x => { x.f.SetValue(x.mb, call); return x.f; }).FirstOrDefault();
+			if (clickField == null)
+			{
+				buttonObject.GetComponent<UIButton>().onClick.Add(call);
+			}
 		}
 	}
 

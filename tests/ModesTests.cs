@@ -19,7 +19,7 @@ public class ModesTests
 	}
 
 	// Job 34: PlayBall, Head2Head: the lobby shows the account's record, its battle tickets and four opponents (AI
-	// teams of the client's tables); a new search uses one of the day's free searches.
+	// teams of the client's tables); a new search uses one of the day's free searches; the rank tab ranks it.
 	[Fact]
 	public void BattleLobbyListsOpponentsAndSearchesAgain()
 	{
@@ -34,6 +34,9 @@ public class ModesTests
 		string searched = m_Game.Play("click MainUI/BattleModeLobbyUI/MyInfo/SerchBtn/Active", "wait 2");
 		Assert.Contains("MyInfo/SerchCount/Free \"Free searches 2/3\"", searched);
 		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_3/Name \"City ", searched);
+
+		string rank = m_Game.Play("click MainUI/BattleModeLobbyUI/TopMenu/Rank", "wait 2");
+		Assert.Contains("MainUI/BattleModeLobbyUI/RankList/Grid/RankSlot_0/Name \"Aces\"", rank);
 		m_Game.Play("click BottomMenuPanel/BottomMenu/HomeBtn", "wait 3");
 	}
 
