@@ -18,6 +18,8 @@ namespace GameServer
 		public short Short() { return m_Reader.ReadInt16(); }
 		public int Int() { return m_Reader.ReadInt32(); }
 		public uint UInt() { return m_Reader.ReadUInt32(); }
+		public ushort UShort() { return m_Reader.ReadUInt16(); }
+		public long Long() { return m_Reader.ReadInt64(); }
 
 		public string Str()
 		{

@@ -1,0 +1,84 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs 46-54: the shop, purchases, inventory, mail box, missions, collection, friends, options and the menu
+// tutorials, each from the main menu as a player reaches it.
+[Collection("Game")]
+public class ShopTests
+{
+	readonly Game m_Game;
+
+	public ShopTests(Game game)
+	{
+		m_Game = game;
+	}
+
+	// Job 46: main menu -> Shop -> the item page lists the products on sale; buying one with gold takes its price
+	// and puts the item in the inventory.
+	[Fact]
+	public void BuyingAnItemWithGoldPutsItInTheInventory()
+	{
+		m_Game.Home();
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2");
+		Assert.Contains("ShopSlot_1/Pay/Normal/Price \"500\"", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_1/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2");
+		Assert.Contains("The purchase is complete.", tree);
+		Assert.Equal(gold - 500, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.Equal(1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000005));
+		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 2");
+	}
+
+	// Jobs 50 and 49: main menu -> Mission lists the day's missions with the progress counted so far; the visit
+	// mission is done, and claiming it sends its reward to the mail box; main menu -> Mail lists that mail, and
+	// keeping it adds the gold.
+	[Fact]
+	public void MissionRewardComesByMail()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2");
+		Assert.Contains("Slot_0/Title \"Daily visit\"", tree);
+		Assert.Contains("Slot_0/Count \"1 / 1\"", tree);
+		Assert.Contains("Slot_1/Count \"0 / 1\"", tree);
+		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/RewardBtn/ActiveBtn", "wait 2");
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"Gold X 300\"", tree);
+		Assert.Equal(1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
+
+		m_Game.Home();
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		tree = m_Game.Play("click Anchor/MainMenuPanel/MailBtn", "wait 2");
+		Assert.Contains("Slot_0/Message \"Daily mission reward: Daily visit\"", tree);
+		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/KeepBtn/ActiveBtn", "wait 2");
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received Gold X 300", tree);
+		Assert.Equal(gold + 300, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
+		m_Game.Home();
+	}
+
+	// Job 48: a card box bought in the shop waits in the inventory (main menu -> Inventory); using it opens it
+	// into a new player card in the batter or pitcher inventory.
+	[Fact]
+	public void CardBoxOpensIntoAPlayerCard()
+	{
+		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2");
+		m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_2/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		int cards = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
+			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex();
+
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2");
+		Assert.Contains("ItemInvenSlotA(Clone)/m_ItemName \"Player Card Box\"", tree);
+		// The box's use button (the slots share one name).
+		UICamera.Notify(System.Array.Find(GameObject.Find("InventoryItemList_Grid").GetComponentsInChildren<ItemInvenListItem>(),
+			i => i.m_Item.ItemUID == 3000007).m_UseBtn.gameObject, "OnClick", null);
+		tree = m_Game.Play("wait 1", "click Anchor/InventoryPanel/lessTenPopup/m_OneButton", "wait 2");
+		Assert.DoesNotContain("Player Card Box", tree);
+		Assert.Equal(0, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000007));
+		Assert.Equal(cards + 1, GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
+			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex());
+		m_Game.Home();
+	}
+}
