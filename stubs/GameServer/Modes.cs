@@ -307,7 +307,7 @@ namespace GameServer
 			b.MatchId = ++s_LastMatchId;
 			b.MatchEnemy = enemy;
 			b.InGameCount = 0;
-			c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(0).Short(season).Byte(day).Int(b.MatchId).Int(stack.TableUid).Int(use));
+			c.Send(Protocol.A_BATTLE_GAME_START, new PacketOut().Byte(0).Short(season).Byte(day).Int(b.MatchId).Int(stack.Uid).Int(use));
 		}
 
 		// BattleModeLobbyNetwork.Request_GameReset and HDLSceneManager.Request_BattleModeGameReset: the match being
