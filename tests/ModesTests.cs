@@ -78,19 +78,26 @@ public class ModesTests
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 
-	// Job 38: Golden Ball: the board of the day with its costs; a spin without golden balls is refused.
+	// Job 38: a golden ball bought in the shop's item page, then Golden Ball: the day's board with its costs; a spin
+	// spends the ball, and the win goes into the roulette's history.
 	[Fact]
-	public void GoldenBallShowsTheBoardAndNeedsBallsToSpin()
+	public void GoldenBallSpinSpendsABallAndRecordsTheWin()
 	{
 		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_3/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 3");
 		string board = m_Game.Play("click Anchor/MainMenuPanel/GoldenBallBtn", "wait 3");
-		Assert.Contains("GoldenBall/RoulettePoint \"0\"", board);
+		Assert.Contains("GoldenBall/RoulettePoint \"1\"", board);
 		Assert.Contains("GoldenBall/TryBall \" x1\"", board);
-		Assert.Contains("GoldenBall/ListUpBall \" x2\"", board);
 		Assert.Matches("GoldenBall/m_ModeLabel \"(2-Ball Chance|4-Ball Chance|10-Ball Roulette)\"", board);
 
-		string spin = m_Game.Play("click GoldenBall/m_SpinButton", "wait 1");
-		Assert.Contains("Ok_Desc \"You don't have enough Golden Balls.\"", spin);
-		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click GoldenBall/m_HomeButton", "wait 3");
+		string spun = m_Game.Play("click GoldenBall/m_SpinButton", "wait 2");
+		Assert.Contains("GoldenBall/RoulettePoint \"0\"", spun);
+		Assert.Equal(0, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000012));
+		string[] history = ((GoldenBallSceneManager)GlobalData.GetGameManager()).m_UI.GetHistory();
+		Assert.Single(history);
+		Assert.Matches(" x\\d+$", history[0]);
+		m_Game.Play("click GoldenBall/m_HomeButton", "wait 3");
 	}
 }
