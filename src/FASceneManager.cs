@@ -458,8 +458,8 @@ public class FASceneManager : MonoBehaviourExtend, INetwork
                         int[] nSubSkillIdx = new int[(int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX)];
                         System.Array.Clear(nSubSkillIdx, 0, (int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX));
 
-                        int[] nTrainingPosition = new int[(int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX)];
-                        System.Array.Clear(nTrainingPosition, 0, (int)(BPLAYER_DEF_POSITION.eBPDP_BEST_MAX));
+                        // CreateCard takes this as the card's three hidden stats.
+                        int[] nTrainingPosition = new int[3];
 
                         uint nTeamUID = GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID;
                         BPlayerCard pPlayerCard = null;
