@@ -267,6 +267,7 @@ namespace UnityEngine
 		{
 			mb.m_Awoken = true;
 			Call(mb, "Awake", null);
+			DropReplacedParts(mb);
 			if (mb.m_Enabled && !mb.m_Destroyed && mb.gameObject.activeInHierarchy)
 			{
 				Call(mb, "OnEnable", null);
@@ -583,6 +584,17 @@ namespace UnityEngine
 						continue;
 					}
 					Type ft = f.FieldType;
+					if (ft.IsArray && f.GetValue(c) == null)
+					{
+						// Unity deserializes an array as the scene holds it, never null: here one element for each child named
+						// after the field and an index (field0, field1, ...), none if there is no such child.
+						int count = 0;
+						while (c.transform.m_Children.Any(t => t.name == f.Name + count && !t.gameObject.m_Destroyed))
+						{
+							count++;
+						}
+						f.SetValue(c, Array.CreateInstance(ft.GetElementType(), count));
+					}
 					Array array = f.GetValue(c) as Array;
 					if (array != null && ft.GetElementType() != null)
 					{
@@ -637,6 +649,30 @@ namespace UnityEngine
 				}
 			}
 			return Part(name, c).GetComponent(type);
+		}
+
+		// A part made for a field that Awake then pointed elsewhere (e.g. at a component of the script's own object) is
+		// dropped: the prefab it stands for holds no such child.
+		static void DropReplacedParts(MonoBehaviour mb)
+		{
+			if (mb.m_Destroyed || !mb.gameObject.m_Lenient)
+			{
+				return;
+			}
+			foreach (Transform child in mb.transform)
+			{
+				if (!child.gameObject.m_Part)
+				{
+					continue;
+				}
+				FieldInfo f = mb.GetType().GetField(child.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				object value = f == null || !Serialized(f) ? null : f.GetValue(mb);
+				GameObject held = value is Component ? ((Component)value).gameObject : value as GameObject;
+				if (value != null && held != child.gameObject)
+				{
+					Object.DestroyImmediate(child.gameObject);
+				}
+			}
 		}
 
 		// The child of that name, as the scene or prefab holds it, else a new one.
