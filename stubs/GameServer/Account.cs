@@ -106,6 +106,8 @@ namespace GameServer
 		public int GoldenBallOneMoreSlot = -1;
 		// Team management: the team deck applied (BTeamDeckTBL UID, 0 none), and the UID a new card takes.
 		public int TeamDeck;
+		public int LastTradeValue;	// the trade value of the cards last traded, which a re-trade draws on again
+		public readonly List<StaffCard> Staff = new List<StaffCard>();
 
 		public int NewCardUid()
 		{

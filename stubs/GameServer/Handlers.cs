@@ -199,7 +199,12 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			playInfo.Byte(0).Byte((byte)a.Items.Count(i => i.Count > 0));
+			playInfo.Byte((byte)a.Staff.Count);
+			foreach (StaffCard staff in a.Staff)
+			{
+				staff.Write(playInfo);
+			}
+			playInfo.Byte((byte)a.Items.Count(i => i.Count > 0));
 			foreach (Item item in a.Items.Where(i => i.Count > 0))
 			{
 				item.Write(playInfo);
