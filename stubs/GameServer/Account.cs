@@ -87,10 +87,10 @@ namespace GameServer
 
 		public Item ItemStack(int itemId)
 		{
-			Item item = Items.FirstOrDefault(i => i.ItemId == itemId);
+			Item item = Items.FirstOrDefault(i => i.TableUid == itemId);
 			if (item == null)
 			{
-				item = new Item { Uid = Items.Count == 0 ? 1 : Items.Max(i => i.Uid) + 1, ItemId = itemId };
+				item = new Item { Uid = Items.Count == 0 ? 1 : Items.Max(i => i.Uid) + 1, TableUid = itemId };
 				Items.Add(item);
 			}
 			return item;
@@ -113,5 +113,24 @@ namespace GameServer
 		{
 			return Cards.Count == 0 ? 1 : Cards.Max(k => k.Uid) + 1;
 		}
+		// Shop, inventory, mail box, missions, collection, friends and tutorials: the last inventory id given (the items
+		// are Items above), its purchases of limited products, the mails waiting, and the tutorial rewards taken.
+		public int LastItemUid;
+		public readonly Dictionary<int, int> ShopBought = new Dictionary<int, int>();
+		public readonly List<Mail> Mails = new List<Mail>();
+		public long LastMailId;
+		public short TutorialRewards;
+		public DateTime DailyMissionDay;
+		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
+		public readonly List<int> BasicMissionsRewarded = new List<int>();
+
+		// The league under way (none between seasons), the seasons started, and the week's hand-play records
+		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly
+		// achievement tiers whose reward was taken.
+		public LeagueState League;
+		public int LeagueCount;
+		public int HandPlayWeek;
+		public readonly Dictionary<byte, long[]> HandPlay = new Dictionary<byte, long[]>();
+		public readonly List<byte> AchievementsTaken = new List<byte>();
 	}
 }

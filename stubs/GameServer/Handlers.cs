@@ -204,12 +204,7 @@ namespace GameServer
 			{
 				staff.Write(playInfo);
 			}
-			playInfo.Byte((byte)a.Items.Count(i => i.Count > 0));
-			foreach (Item item in a.Items.Where(i => i.Count > 0))
-			{
-				item.Write(playInfo);
-			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, playInfo.Byte(0).Byte(0));
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo, a));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}
@@ -248,8 +243,14 @@ namespace GameServer
 			int toDay = (int)(now.Date.AddDays(1) - now).TotalSeconds;
 			bool attended = c.Account != null && c.Account.AttendedToday;
 			FaMarket fa = FaToday();
+			byte matchDayAi = 0;
+			bool away;
+			if (c.Account != null)
+			{
+				MatchDayOpponent(c.Account, out matchDayAi, out away);
+			}
 			PacketOut answer = new PacketOut().Int(toWeek).Int(toDay).Int(BattleSeasonRemain).Int(FaRemainSeconds)
-				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(0).Byte((byte)(attended ? 0 : 1)).Byte(0);
+				.Int(c.Account == null ? 0 : Battle(c.Account).Score).Byte(matchDayAi).Byte((byte)(attended ? 0 : 1)).Byte(0);
 			for (int i = 0; i < 8; i++)
 			{
 				answer.Int(fa.Cards[i]);
@@ -263,20 +264,6 @@ namespace GameServer
 		static void CollectionList(Connection c, PacketIn p)
 		{
 			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
-		}
-
-		// SinglePlayMenuSceneManager._REQ_SHOPLIST: the shop page, 1 the premium page the main menu asks for.
-		// OnReceiveServer_REQ_SHOPLIST_PREMIUM: the player's purchases, then the products on sale. Nothing is on sale.
-		[Request(Protocol.R_SHOP_PRODUCT_LIST)]
-		static void ShopProductList(Connection c, PacketIn p)
-		{
-			byte page = p.Byte();
-			if (page != 1)
-			{
-				Console.WriteLine("[{0}] shop page {1}: no answer", c.ConIndex, page);
-				return;
-			}
-			c.Send(Protocol.A_SHOP_PRIMIUM_PRODUCT_LIST, new PacketOut().Byte(0).Byte(0));
 		}
 
 		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the gifts bought (uid, claimable today, claims, days left,

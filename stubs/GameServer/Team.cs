@@ -283,7 +283,7 @@ namespace GameServer
 			int itemUid = p.Int();
 			Card card = FindCard(c.Account, type, uid);
 			Item item = c.Account == null ? null : c.Account.Items.FirstOrDefault(i => i.Uid == itemUid && i.Count > 0);
-			string[] row = item == null ? null : Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r[0] == item.ItemId.ToString());
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
 			byte category = row == null ? (byte)0 : byte.Parse(row[7]);
 			byte value = row == null ? (byte)0 : (byte)Math.Min(255, int.Parse(row[8]));
 			byte result = (byte)(card == null ? 1 : row == null ? 2 : category != EffectConditionUp && category != EffectFillHealth ? 3 : 0);
@@ -365,7 +365,7 @@ namespace GameServer
 			float exp = card.Exp + materials.Sum(ChangeExp);
 			foreach (KeyValuePair<Item, int> booster in boosters)
 			{
-				string[] row = Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r[0] == booster.Key.ItemId.ToString());
+				string[] row = Tables.Item(booster.Key.TableUid);
 				exp += booster.Value * (row == null ? 0 : int.Parse(row[8]));
 				booster.Key.Count = (ushort)(booster.Key.Count - booster.Value);
 			}
@@ -384,7 +384,7 @@ namespace GameServer
 			answer.Byte((byte)boosters.Count);
 			foreach (KeyValuePair<Item, int> booster in boosters)
 			{
-				answer.Int(booster.Key.Uid).Int(booster.Key.ItemId).UShort((ushort)booster.Value);
+				answer.Int(booster.Key.Uid).Int(booster.Key.TableUid).UShort((ushort)booster.Value);
 			}
 			c.Send(Protocol.A_TEAM_PLAYERCARD_TRAINING, answer);
 		}
@@ -434,7 +434,7 @@ namespace GameServer
 			p.Byte();
 			Card card = FindCard(c.Account, type, uid);
 			Item item = itemUid == 0 || c.Account == null ? null : c.Account.Items.FirstOrDefault(i => i.Uid == itemUid && i.Count > 0);
-			string[] row = item == null ? null : Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r[0] == item.ItemId.ToString());
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
 			byte result = (byte)(card == null ? 1 : itemUid != 0 && item == null ? 2 : row != null && row[3] != CategoryCoachItem ? 3
 				: slot >= card.HiddenStats.Length || (item == null ? card.HiddenStats[slot] != 0 || card.StatPoint < 1 : card.HiddenStats[slot] == 0) ? 4 : 0);
 			if (result != 0)
@@ -758,7 +758,7 @@ namespace GameServer
 		// BItemTBL columns: 0 UID, 3 category (4 coach item), 7 effect category, 8 effect value.
 		static string[] ItemRow(Item item)
 		{
-			return item == null ? null : Tables.Rows("TBL/BItemTBL").FirstOrDefault(r => r.Length > 8 && r[0] == item.ItemId.ToString());
+			return item == null ? null : Tables.Item(item.TableUid);
 		}
 
 		// TeamManagementSceneManager.R_TEAMITEM_MIX: re-trade flag, the gold and stars shown, the position picked, 4,
@@ -826,7 +826,7 @@ namespace GameServer
 			}
 			s_CoachOffers.Remove(a);
 			// Each coach item stands alone in the inventory (MyItemManager.AddCoachItem), not in a stack.
-			Item item = new Item { Uid = a.Items.Count == 0 ? 1 : a.Items.Max(i => i.Uid) + 1, ItemId = itemId, Count = 1 };
+			Item item = new Item { Uid = ++a.LastItemUid, TableUid = itemId, Count = 1 };
 			a.Items.Add(item);
 			c.Send(Protocol.A_TEAMITEM_MIX_AGREEMENT, new PacketOut().Byte(0).Byte(1).Int(item.Uid).Int(itemId).Int(1).Byte(1));
 		}
