@@ -201,7 +201,12 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo.Byte(0), a));
+			playInfo.Byte((byte)a.Staff.Count);
+			foreach (StaffCard staff in a.Staff)
+			{
+				staff.Write(playInfo);
+			}
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo, a));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}
