@@ -63,6 +63,17 @@ public class BCollectionTBL : ClassObject
 	}
 
 	/// <summary>
+	/// The first collection id; the sets are numbered on from it without gaps.
+	/// </summary>
+	public uint GetFirstCollectionID()
+	{
+		uint first = uint.MaxValue;
+		foreach (uint id in m_CollectionTBL.Keys)
+			first = Math.Min(first, id);
+		return m_CollectionTBL.Count == 0 ? 0 : first;
+	}
+
+	/// <summary>
 	/// Null when the collection id is not in the table.
 	/// </summary>
 	public CollectionUIInfomation GetCollectionInfomation(uint collectionID)

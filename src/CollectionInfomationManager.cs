@@ -1239,6 +1239,7 @@ public class CollectionInfomationManager : Singlton<CollectionInfomationManager>
 
         //! 콜렉션 Count
         CollectionCount = (uint)m_collecionTBL.GetCollectionCount();
+        KeyMin = m_collecionTBL.GetFirstCollectionID();
 
         for (uint collectionIndex = 0; collectionIndex < CollectionCount; collectionIndex++)
         {

@@ -153,7 +153,7 @@ public class CollectionRewardPopupUI : MonoBehaviour
 		okLabel.text = BCommonStringTBL.GetStringG(BCommonStringTBL.RECEIVE);
 
 		m_GoldValue.text = CollectionRewardInfo.RewardGold.ToString();
-		m_StarValue.text = CollectionRewardInfo.RewardGold.ToString();
+		m_StarValue.text = CollectionRewardInfo.RewardStar.ToString();
 		gameObject.SetActive(true);
 	}
 

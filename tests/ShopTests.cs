@@ -41,15 +41,17 @@ public class ShopTests
 		Assert.Contains("Slot_0/Title \"Daily visit\"", tree);
 		Assert.Contains("Slot_0/Count \"1 / 1\"", tree);
 		Assert.Contains("Slot_1/Count \"0 / 1\"", tree);
+		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
 		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/RewardBtn/ActiveBtn", "wait 2");
 		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"Gold X 300\"", tree);
-		Assert.Equal(1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
+		Assert.Equal(mails + 1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
 
 		m_Game.Home();
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		tree = m_Game.Play("click Anchor/MainMenuPanel/MailBtn", "wait 2");
-		Assert.Contains("Slot_0/Message \"Daily mission reward: Daily visit\"", tree);
-		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/KeepBtn/ActiveBtn", "wait 2");
+		string message = System.Array.Find(tree.Split('\n'), l => l.EndsWith("/Message \"Daily mission reward: Daily visit\""));
+		Assert.NotNull(message);
+		tree = m_Game.Play("click " + message.Substring(0, message.LastIndexOf("/Message")) + "/KeepBtn/ActiveBtn", "wait 2");
 		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received Gold X 300", tree);
 		Assert.Equal(gold + 300, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
@@ -79,6 +81,25 @@ public class ShopTests
 		Assert.Equal(0, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000007));
 		Assert.Equal(cards + 1, GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
 			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex());
+		m_Game.Home();
+	}
+
+	// Job 51: the main menu's collection list records the team's cards that fill a collection; main menu ->
+	// Collection shows that set full, and tapping it takes its reward (gold and stars; its item comes by mail).
+	[Fact]
+	public void FullCollectionGivesItsReward()
+	{
+		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
+		int gold = account.m_nPoint, stars = account.m_nCash;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/CollectionBtn", "wait 2");
+		Assert.Contains("CollectionButton(Clone)/m_CollectionInfomationLabel \"City 16 stars\"", tree);
+		Assert.Contains("CollectionButton(Clone)/m_PercentLabel \"100%\"", tree);
+		tree = m_Game.Play("click Anchor/CollectionScene/m_collectionUI/m_List/m_Grid/CollectionButton(Clone)", "wait 2");
+		Assert.Contains("m_RewardPopup/m_GoldValue \"1000\"", tree);
+		Assert.Contains("m_RewardPopup/m_StarValue \"10\"", tree);
+		Assert.Equal(gold + 1000, account.m_nPoint);
+		Assert.Equal(stars + 10, account.m_nCash);
 		m_Game.Home();
 	}
 }

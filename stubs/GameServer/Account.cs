@@ -121,5 +121,7 @@ namespace GameServer
 		public DateTime DailyMissionDay;
 		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
 		public readonly List<int> BasicMissionsRewarded = new List<int>();
+		public readonly List<int[]> Collected = new List<int[]>();	// (collection, card) pairs the collections hold
+		public readonly List<int> CollectionsCompleted = new List<int>();
 	}
 }

@@ -247,14 +247,6 @@ namespace GameServer
 			c.Send(Protocol.A_GAMEMODE_INFO, answer.Int(0).Int(0));
 		}
 
-		// CollectionInfomationManager._A_CollectionList: completed collections (byte count), collected cards (short
-		// count). None yet.
-		[Request(Protocol.R_COLLECTION_LIST)]
-		static void CollectionList(Connection c, PacketIn p)
-		{
-			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
-		}
-
 		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the gifts bought (uid, claimable today, claims, days left,
 		// extra claims), then the gifts on offer (the table's).
 		[Request(Protocol.R_FIXED_MONTHLY_GIFT_LIST)]

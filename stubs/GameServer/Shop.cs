@@ -473,6 +473,86 @@ namespace GameServer
 				.Byte((byte)(added ? 1 : 0)).Byte((byte)(timed ? 0 : 1)).Int(count);
 		}
 
+		// CollectionInfomationManager._REQ_COLLECTION_LIST (main menu). _A_CollectionList: the collections whose reward
+		// was taken, then the (collection, card) pairs collected.
+		[Request(Protocol.R_COLLECTION_LIST)]
+		static void CollectionList(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			PacketOut answer = new PacketOut().Byte((byte)(a == null ? 0 : a.CollectionsCompleted.Count));
+			foreach (int id in a == null ? new List<int>() : a.CollectionsCompleted)
+			{
+				answer.Int(id);
+			}
+			answer.Short((short)(a == null ? 0 : a.Collected.Count));
+			foreach (int[] pair in a == null ? new List<int[]>() : a.Collected)
+			{
+				answer.Int(pair[0]).Int(pair[1]);
+			}
+			c.Send(Protocol.A_COLLECTION_LIST, answer);
+		}
+
+		// CollectionInfomationManager._REQ_ACQUIRECARDLIST: count, the (collection, card) pairs the team's new cards
+		// fill. _A_ReceiveCardAcquire: result (0), the pairs taken: those of the collection table (BCollectionListTBL:
+		// collection, card, player, kind) for which the account holds a card of that player of at least that kind.
+		[Request(Protocol.R_COLLECTION_ACQUIRE)]
+		static void CollectionAcquire(Connection c, PacketIn p)
+		{
+			int count = p.Byte();
+			Account a = c.Account;
+			string[][] cardTable = Tables.Rows("TBL/BPlayerCardTBL").Where(r => r.Length > 3).ToArray();
+			List<int[]> taken = new List<int[]>();
+			for (int i = 0; i < count; i++)
+			{
+				int[] pair = { p.Int(), p.Int() };
+				string[] slot = Tables.Rows("TBL/BCollectionListTBL").FirstOrDefault(r => r.Length > 3 && r.Int(0) == pair[0] && r.Int(1) == pair[1]);
+				bool held = slot != null && a != null && a.Cards.Any(card => cardTable.Any(r => r.Int(0) == card.CardId && r[3] == slot[2] && r.Int(1) >= slot.Int(3)));
+				if (held && !a.Collected.Any(x => x[0] == pair[0] && x[1] == pair[1]))
+				{
+					a.Collected.Add(pair);
+					taken.Add(pair);
+				}
+			}
+			PacketOut answer = new PacketOut().Byte(0).Byte((byte)taken.Count);
+			foreach (int[] pair in taken)
+			{
+				answer.Int(pair[0]).Int(pair[1]);
+			}
+			c.Send(Protocol.A_COLLECTION_ACQUIRE, answer);
+		}
+
+		// CollectionSceneManager._REQ_COLLECTION_COMPLETE: the collection. _A_CollectionComplete: result
+		// (eReceiveMessageResults: 0, 1 not all its cards collected, 2 reward already taken), then the collection, the
+		// collections completed, all collections, the gold and stars of its reward (BCollectionTBL); its item goes to
+		// the mail box.
+		[Request(Protocol.R_COLLECTION_COMPLETE)]
+		static void CollectionComplete(Connection c, PacketIn p)
+		{
+			int id = p.Int();
+			Account a = c.Account;
+			string[] collection = Tables.Rows("TBL/BCollectionTBL").FirstOrDefault(r => r.Length > 8 && r.Int(0) == id);
+			int[] cards = Tables.Rows("TBL/BCollectionListTBL").Where(r => r.Length > 3 && r.Int(0) == id).Select(r => r.Int(1)).ToArray();
+			if (a == null || collection == null || cards.Any(card => !a.Collected.Any(x => x[0] == id && x[1] == card)))
+			{
+				c.Send(Protocol.A_COLLECTION_COMPLETE, new PacketOut().Byte(1));
+				return;
+			}
+			if (a.CollectionsCompleted.Contains(id))
+			{
+				c.Send(Protocol.A_COLLECTION_COMPLETE, new PacketOut().Byte(2));
+				return;
+			}
+			a.CollectionsCompleted.Add(id);
+			int gold = collection.Int(8), stars = collection.Int(7);
+			Pay(a, new[] { gold, stars, 0, 0 });
+			c.Send(Protocol.A_COLLECTION_COMPLETE, new PacketOut().Byte(0).Int(id).Int(a.CollectionsCompleted.Count)
+				.Int(Tables.Rows("TBL/BCollectionTBL").Count()).Int(gold).Int(stars));
+			if (collection.Int(5) > 0)
+			{
+				SendMail(c, new Mail { Type = Mail.Collection, Content1 = id, ItemId = collection.Int(5), ItemCount = collection.Int(6) });
+			}
+		}
+
 		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
 
 		// A value of the client's GameCommonTBL (one line; GAMECOMMON_DATA order).
