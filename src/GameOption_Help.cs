@@ -12,9 +12,9 @@ public class GameOption_Help : Mono_UI
 
     public OPTIONHELP_STATE eState;
 
-    public GameObject[] IntroduceList = new GameObject[7];
+    public GameObject[] IntroduceList = new GameObject[6];
     public GameObject[] SystemList = new GameObject[8];
-    public GameObject[] ControllList = new GameObject[7];
+    public GameObject[] ControllList = new GameObject[6];
 
     /// <summary>
     /// Filled in Awake from SystemList, so the two arrays must be at least as long as SystemList.
@@ -23,9 +23,8 @@ public class GameOption_Help : Mono_UI
     private UILabel[] SystemDescList = new UILabel[8];
 
     /// <summary>
-    /// Awake overwrites these from ControllList, which has 7 entries while these arrays have 6.
-    /// Awake indexes the arrays by ControllList's length, so the inspector sizes must agree. The
-    /// same applies to the introduce arrays below.
+    /// Awake fills these from ControllList, indexing them by its length, so the two must have the
+    /// same size (six pages, as SetString fills). The same applies to the introduce arrays below.
     /// </summary>
     public UILabel[] ControllTitleList = new UILabel[6];
     public UILabel[] ControllDescList = new UILabel[6];
@@ -41,8 +40,8 @@ public class GameOption_Help : Mono_UI
     public GameObject m_closeBtn;
 
     public GameObject m_TutoPanel;
-    public GameObject[] m_TutoBtn;
-    public GameObject[] m_TutoRward;
+    public GameObject[] m_TutoBtn = new GameObject[6];
+    public GameObject[] m_TutoRward = new GameObject[6];
     public GameObject m_TutoCheckBox;
 
     /// <summary>

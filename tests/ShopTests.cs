@@ -102,4 +102,22 @@ public class ShopTests
 		Assert.Equal(stars + 10, account.m_nCash);
 		m_Game.Home();
 	}
+
+	// Job 53: main menu -> Option -> Settings: turning the music off shows it off; leaving the options saves the
+	// settings (GameConfigData.bin) and returns to the main menu.
+	[Fact]
+	public void MusicSettingIsSavedOnLeavingTheOptions()
+	{
+		m_Game.Home();
+		GameConfigDataDB config = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigDataDB;
+		bool muted = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/OptionBtn", "wait 2", "click Anchor/Anchor(BL)/EnvironmentBtn",
+			"click Anchor/MainPanel/m_EnvironmentGroup/Toggle0", "wait 1");
+		Assert.Contains("m_EnvironmentGroup/ToggleState0 \"" + (muted ? "On" : "Off") + "\"", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 2");
+		Assert.Contains("Anchor/MainMenuPanel/OptionBtn [button]", tree);
+		GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute = muted;
+		config.ReadData();
+		Assert.Equal(!muted, GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute);
+	}
 }
