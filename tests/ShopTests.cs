@@ -120,4 +120,27 @@ public class ShopTests
 		config.ReadData();
 		Assert.Equal(!muted, GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute);
 	}
+
+	// Job 47: Shop -> Gold page: gold bought with stars (R_PAYMENT_GOLD) is added at once; Shop -> Star page: stars
+	// bought with money go to the store, which answers unpaid, so nothing is added.
+	[Fact]
+	public void GoldIsBoughtWithStarsAndTheStoreAnswersUnpaid()
+	{
+		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
+		int gold = account.m_nPoint, stars = account.m_nCash;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/GoldBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1");
+		Assert.Contains("PopUp/MoneyPresent/Label \"10 stars for 1,000 gold\"", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/PopUp/MoneyPresent/OkBtn", "wait 2");
+		Assert.Contains("\"You received 1000 points.\"", tree);
+		Assert.Equal(gold + 1000, account.m_nPoint);
+		Assert.Equal(stars - 10, account.m_nCash);
+		tree = m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/MenuGroup/StarBtn", "wait 2");
+		tree = m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/MoneyPresent/OkBtn", "wait 4");
+		Assert.Contains("\"The purchase could not be completed.\"", tree);
+		Assert.Equal(stars - 10, account.m_nCash);
+		m_Game.Home();
+	}
 }
