@@ -15,7 +15,8 @@ public static class Player
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
 	//   "path (inactive): ..."    an object the scene keeps inactive: its scripts wake when the code first shows it
 	//   "path"                    an object the scene's scripts look up by name
-	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type)
+	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type);
+	//                             an array field gets it at its end (the table's order is the array's)
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
 	//   "include Name"            the entries of Name.txt (parts several scenes share)
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
@@ -135,8 +136,18 @@ public static class Player
 			Component script = Script(target[0]);
 			FieldInfo field = script.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			GameObject go = Make(parts[0].Trim());
+			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			Object value = type == typeof(GameObject) ? (Object)go : go.GetComponent(type);
+			if (field.FieldType.IsArray)
+			{
+				Array items = (Array)field.GetValue(script) ?? Array.CreateInstance(type, 0);
+				Array grown = Array.CreateInstance(type, items.Length + 1);
+				items.CopyTo(grown, 0);
+				grown.SetValue(value, items.Length);
+				field.SetValue(script, grown);
+				continue;
+			}
 			Object old = field.GetValue(script) as Object;
-			Object value = field.FieldType == typeof(GameObject) ? (Object)go : go.GetComponent(field.FieldType);
 			if (old != null && old != value)
 			{
 				Object.DestroyImmediate(old is Component ? ((Component)old).gameObject : old);

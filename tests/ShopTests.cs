@@ -143,4 +143,20 @@ public class ShopTests
 		Assert.Equal(stars - 10, account.m_nCash);
 		m_Game.Home();
 	}
+
+	// Job 54: the main menu shows the tutorial hall (each tutorial with its reward) once a day; closing it with
+	// "not today" ticked keeps it closed on the next visits (TutorialDB keeps the day).
+	[Fact]
+	public void TutorialHallTickedOffStaysClosedToday()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
+		Assert.Contains("Anchor/TutorialPopUp/RewardGroup/0_Reward/Item/Label \"Gold X 1,000\"", tree);
+		tree = m_Game.Play("click Anchor/TutorialPopUp/CheckBox", "click Anchor/TutorialPopUp/CloseBtn",
+			"click Anchor/MainMenuPanel/OptionBtn", "wait 2");
+		tree = m_Game.Home();
+		Assert.Contains("Anchor/MainMenuPanel/ShopBtn [button]", tree);
+		Assert.DoesNotContain("Anchor/TutorialPopUp/", tree);
+	}
 }

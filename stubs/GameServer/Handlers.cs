@@ -190,7 +190,7 @@ namespace GameServer
 				.Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
-				.Short(0).Byte(a.AttendanceType).Byte(0);
+				.Short(a.TutorialRewards).Byte(a.AttendanceType).Byte(0);
 			c.Send(Protocol.A_GAMEACCOUNT_BASEINFO, baseInfo);
 			// LogoSceneManager.onGameAccountPlayInfo (TeamCreateSceneManager.onGamePlayInfo reads the same): player
 			// cards, staff cards, items, completed basic missions, daily missions.

@@ -553,6 +553,28 @@ namespace GameServer
 			}
 		}
 
+		// ShopSceneManager._REQ_TUTORIAL (and the team management and match scenes' own): the tutorial's bit
+		// (eTutoType: attack 1, defence 2, entry 4, trade 8, train 16, recruit 32). OnReceiveServer_REQ_TUTORIAL:
+		// result (0, 1 already rewarded), the bit newly rewarded, which the client adds to the rewards it holds. The
+		// reward is the tutorial reward table's row for the count of rewards taken before (BTutorialRewardTBL:
+		// index, item, count), sent to the mail box.
+		[Request(Protocol.R_TUTORIAL_COMPLETE)]
+		static void TutorialComplete(Connection c, PacketIn p)
+		{
+			short bit = p.Short();
+			Account a = c.Account;
+			string[][] rewards = Tables.Rows("TBL/BTutorialRewardTBL").Where(r => r.Length > 2).ToArray();
+			int taken = Enumerable.Range(0, 16).Count(i => a != null && (a.TutorialRewards & (1 << i)) != 0);
+			if (a == null || bit <= 0 || (a.TutorialRewards & bit) != 0 || taken >= rewards.Length)
+			{
+				c.Send(Protocol.A_TUTORIAL_COMPLETE, new PacketOut().Byte(1).Short(0));
+				return;
+			}
+			a.TutorialRewards |= bit;
+			c.Send(Protocol.A_TUTORIAL_COMPLETE, new PacketOut().Byte(0).Short(bit));
+			SendMail(c, new Mail { Type = Mail.Tutorial, Content1 = bit, ItemId = rewards[taken].Int(1), ItemCount = rewards[taken].Int(2) });
+		}
+
 		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
 
 		// A value of the client's GameCommonTBL (one line; GAMECOMMON_DATA order).
