@@ -16,7 +16,8 @@ public static class Player
 	//   "path (inactive): ..."    an object the scene keeps inactive: its scripts wake when the code first shows it
 	//   "path"                    an object the scene's scripts look up by name
 	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type); a
-	//                             list field gets the component added
+	//                             list field gets the component added, an array field gets it at its end (the table's
+	//                             order is the array's)
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script (through
 	//                             the click delegate field of the object's own script, if it has one)
 	//   "include Name"            the entries of Name.txt (parts several scenes share)

@@ -41,15 +41,17 @@ public class ShopTests
 		Assert.Contains("Slot_0/Title \"Daily visit\"", tree);
 		Assert.Contains("Slot_0/Count \"1 / 1\"", tree);
 		Assert.Contains("Slot_1/Count \"0 / 1\"", tree);
+		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
 		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/RewardBtn/ActiveBtn", "wait 2");
 		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"Gold X 300\"", tree);
-		Assert.Equal(1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
+		Assert.Equal(mails + 1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
 
 		m_Game.Home();
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		tree = m_Game.Play("click Anchor/MainMenuPanel/MailBtn", "wait 2");
-		Assert.Contains("Slot_0/Message \"Daily mission reward: Daily visit\"", tree);
-		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/KeepBtn/ActiveBtn", "wait 2");
+		string message = System.Array.Find(tree.Split('\n'), l => l.EndsWith("/Message \"Daily mission reward: Daily visit\""));
+		Assert.NotNull(message);
+		tree = m_Game.Play("click " + message.Substring(0, message.LastIndexOf("/Message")) + "/KeepBtn/ActiveBtn", "wait 2");
 		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received Gold X 300", tree);
 		Assert.Equal(gold + 300, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
@@ -80,5 +82,81 @@ public class ShopTests
 		Assert.Equal(cards + 1, GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex()
 			+ GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex());
 		m_Game.Home();
+	}
+
+	// Job 51: the main menu's collection list records the team's cards that fill a collection; main menu ->
+	// Collection shows that set full, and tapping it takes its reward (gold and stars; its item comes by mail).
+	[Fact]
+	public void FullCollectionGivesItsReward()
+	{
+		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
+		int gold = account.m_nPoint, stars = account.m_nCash;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/CollectionBtn", "wait 2");
+		Assert.Contains("CollectionButton(Clone)/m_CollectionInfomationLabel \"City 16 stars\"", tree);
+		Assert.Contains("CollectionButton(Clone)/m_PercentLabel \"100%\"", tree);
+		tree = m_Game.Play("click Anchor/CollectionScene/m_collectionUI/m_List/m_Grid/CollectionButton(Clone)", "wait 2");
+		Assert.Contains("m_RewardPopup/m_GoldValue \"1000\"", tree);
+		Assert.Contains("m_RewardPopup/m_StarValue \"10\"", tree);
+		Assert.Equal(gold + 1000, account.m_nPoint);
+		Assert.Equal(stars + 10, account.m_nCash);
+		m_Game.Home();
+	}
+
+	// Job 53: main menu -> Option -> Settings: turning the music off shows it off; leaving the options saves the
+	// settings (GameConfigData.bin) and returns to the main menu.
+	[Fact]
+	public void MusicSettingIsSavedOnLeavingTheOptions()
+	{
+		m_Game.Home();
+		GameConfigDataDB config = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigDataDB;
+		bool muted = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/OptionBtn", "wait 2", "click Anchor/Anchor(BL)/EnvironmentBtn",
+			"click Anchor/MainPanel/m_EnvironmentGroup/Toggle0", "wait 1");
+		Assert.Contains("m_EnvironmentGroup/ToggleState0 \"" + (muted ? "On" : "Off") + "\"", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 2");
+		Assert.Contains("Anchor/MainMenuPanel/OptionBtn [button]", tree);
+		GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute = muted;
+		config.ReadData();
+		Assert.Equal(!muted, GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute);
+	}
+
+	// Job 47: Shop -> Gold page: gold bought with stars (R_PAYMENT_GOLD) is added at once; Shop -> Star page: stars
+	// bought with money go to the store, which answers unpaid, so nothing is added.
+	[Fact]
+	public void GoldIsBoughtWithStarsAndTheStoreAnswersUnpaid()
+	{
+		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
+		int gold = account.m_nPoint, stars = account.m_nCash;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/GoldBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1");
+		Assert.Contains("PopUp/MoneyPresent/Label \"10 stars for 1,000 gold\"", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/PopUp/MoneyPresent/OkBtn", "wait 2");
+		Assert.Contains("\"You received 1000 points.\"", tree);
+		Assert.Equal(gold + 1000, account.m_nPoint);
+		Assert.Equal(stars - 10, account.m_nCash);
+		tree = m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/MenuGroup/StarBtn", "wait 2");
+		tree = m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/MoneyPresent/OkBtn", "wait 4");
+		Assert.Contains("\"The purchase could not be completed.\"", tree);
+		Assert.Equal(stars - 10, account.m_nCash);
+		m_Game.Home();
+	}
+
+	// Job 54: the main menu shows the tutorial hall (each tutorial with its reward) once a day; closing it with
+	// "not today" ticked keeps it closed on the next visits (TutorialDB keeps the day).
+	[Fact]
+	public void TutorialHallTickedOffStaysClosedToday()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
+		Assert.Contains("Anchor/TutorialPopUp/RewardGroup/0_Reward/Item/Label \"Gold X 1,000\"", tree);
+		tree = m_Game.Play("click Anchor/TutorialPopUp/CheckBox", "click Anchor/TutorialPopUp/CloseBtn",
+			"click Anchor/MainMenuPanel/OptionBtn", "wait 2");
+		tree = m_Game.Home();
+		Assert.Contains("Anchor/MainMenuPanel/ShopBtn [button]", tree);
+		Assert.DoesNotContain("Anchor/TutorialPopUp/", tree);
 	}
 }

@@ -123,6 +123,8 @@ namespace GameServer
 		public DateTime DailyMissionDay;
 		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
 		public readonly List<int> BasicMissionsRewarded = new List<int>();
+		public readonly List<int[]> Collected = new List<int[]>();	// (collection, card) pairs the collections hold
+		public readonly List<int> CollectionsCompleted = new List<int>();
 
 		// The league under way (none between seasons), the seasons started, and the week's hand-play records
 		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly

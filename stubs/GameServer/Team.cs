@@ -304,7 +304,6 @@ namespace GameServer
 
 		const byte EffectConditionUp = 8;	// ItemInfo.E_EFFECT_CATEGORY.E_CONDITION_UP
 		const byte EffectFillHealth = 9;	// E_FILL_HEALTH
-		const byte ConditionBest = 4;		// BPLAYER_CONDITION_STATE: the best condition
 
 		// GameCommonTBL: one row of values in GAMECOMMON_DATA order.
 		static float GameCommonValue(int index)
