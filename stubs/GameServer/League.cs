@@ -335,7 +335,7 @@ namespace GameServer
 			l.RewardCount = items[1][2];
 			List<Card> changed = AfterGame(a, l, l.Won);
 			l.PlayRound++;
-			l.TotalRound++;
+			NextDay(l);
 			l.MatchState = LeagueState.MatchReady;
 			PacketOut answer = new PacketOut().Byte(0).Byte(l.State).Byte(l.PlayRound).Byte(l.TotalRound).Int(0).Int(l.Point)
 				.Int(goldPaid).Int(0).Byte((byte)(l.Won ? 1 : 0))
@@ -512,7 +512,7 @@ namespace GameServer
 			l.Today.Clear();
 			l.PitcherStamina.Clear();
 			List<Card> changed = AfterGame(a, l, false);
-			l.TotalRound++;
+			NextDay(l);
 			l.MatchState = LeagueState.MatchReady;
 			PacketOut answer = new PacketOut().Byte(0).Byte(l.State).Byte(l.TotalRound).Int(gold);
 			WriteCards(answer, a, changed);
