@@ -761,17 +761,18 @@ namespace GameServer
 			return item == null ? null : Tables.Item(item.TableUid);
 		}
 
-		// TeamManagementSceneManager.R_TEAMITEM_MIX: re-trade flag, the gold and stars shown, the position picked, 4,
-		// the coach items given (none on a re-trade). The items go for four coach items offered from the item table,
-		// at the BHidden_RuleMixTBL price (rows: UIndex, items given, gold, stars). A_TEAMITEM_MIX: result (2 an item
-		// can't be given, 3 the price can't be paid), gold and stars paid, the four offers, the items removed.
+		// TeamManagementSceneManager.R_TEAMITEM_MIX: re-trade flag, gold and stars shown, the coaching position picked
+		// (BDefinePowerMixType), 4, the coach items given (none on a re-trade). The items go for four coach items
+		// offered from the item table. BHidden_RuleMixTBL (position, roulette, re-trade gold, star price of picking the
+		// position) sets the price: a position's stars, or a re-trade's gold. A_TEAMITEM_MIX: result (2 an item can't
+		// be given, 3 the price can't be paid), gold and stars paid, the four offers, the items removed.
 		[Request(Protocol.R_TEAMITEM_MIX)]
 		static void TeamItemMix(Connection c, PacketIn p)
 		{
 			bool retrade = p.Byte() > 0;
 			p.Int();
 			p.Int();
-			p.Byte();
+			string position = p.Byte().ToString();
 			p.Byte();
 			Account a = c.Account;
 			List<Item> given = new List<Item>();
@@ -782,12 +783,11 @@ namespace GameServer
 			}
 			int[] last;
 			bool again = retrade && a != null && s_CoachOffers.TryGetValue(a, out last);
-			string[] rule = Tables.Rows("TBL/BHidden_RuleMixTBL").Where(r => r.Length > 3 && int.Parse(r[1]) <= Math.Max(1, given.Count))
-				.OrderBy(r => int.Parse(r[1])).LastOrDefault();
+			string[] rule = Tables.Rows("TBL/BHidden_RuleMixTBL").FirstOrDefault(r => r.Length > 3 && r[0] == position);
 			List<int> pool = Tables.Rows("TBL/BItemTBL").Where(r => r.Length > 8 && r[3] == CategoryCoachItem).Select(r => int.Parse(r[0])).ToList();
-			int gold = rule == null || again ? 0 : int.Parse(rule[2]);
-			int stars = rule == null || !again ? 0 : int.Parse(rule[3]);
-			byte result = (byte)(a == null || rule == null || pool.Count == 0 || !again && (given.Count == 0 || given.Any(i => ItemRow(i) == null
+			int gold = rule == null || !again ? 0 : int.Parse(rule[2]);
+			int stars = rule == null || again ? 0 : int.Parse(rule[3]);
+			byte result = (byte)(a == null || pool.Count == 0 || !again && (given.Count < 3 || given.Any(i => ItemRow(i) == null
 				|| ItemRow(i)[3] != CategoryCoachItem)) ? 2 : a.Point < gold || a.Cash < stars ? 3 : 0);
 			if (result != 0)
 			{
