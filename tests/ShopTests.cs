@@ -159,4 +159,19 @@ public class ShopTests
 		Assert.Contains("Anchor/MainMenuPanel/ShopBtn [button]", tree);
 		Assert.DoesNotContain("Anchor/TutorialPopUp/", tree);
 	}
+
+	// Job 52: main menu -> Friends lists the friends (none yet, of the most the table allows) and the friendship
+	// points; the add tab searches teams by name: a name no other team has is not found.
+	[Fact]
+	public void FriendSearchFindsNoOtherTeamOfThatName()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/HiveFriendBtn", "wait 2");
+		Assert.Contains("Anchor/HiveFriendPanel/m_FCount \"[8c8c8c]Friends   [ffab00]0 / 50\"", tree);
+		tree = m_Game.Play("click Anchor/HiveFriendPanel/m_DefGroup/AddTab", "wait 1",
+			"type Anchor/HiveFriendPanel/m_SearchFriendGroup/m_Input Nobody", "click Anchor/HiveFriendPanel/m_SearchFriendGroup/SearchBtn",
+			"wait 2");
+		Assert.Contains("Ok_Desc \"No team of that name was found.\"", tree);
+		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/HiveFriendPanel/m_HomeButton", "wait 2");
+	}
 }

@@ -123,6 +123,10 @@ namespace GameServer
 		public readonly List<int> BasicMissionsRewarded = new List<int>();
 		public readonly List<int[]> Collected = new List<int[]>();	// (collection, card) pairs the collections hold
 		public readonly List<int> CollectionsCompleted = new List<int>();
+		public readonly Dictionary<int, Friend> Friends = new Dictionary<int, Friend>();	// by the other's game index
+		public DateTime FriendDay;
+		public int FriendRequestsToday;
+		public int FriendDeletesToday;
 
 		// The league under way (none between seasons), the seasons started, and the week's hand-play records
 		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly

@@ -575,6 +575,263 @@ namespace GameServer
 			SendMail(c, new Mail { Type = Mail.Tutorial, Content1 = bit, ItemId = rewards[taken].Int(1), ItemCount = rewards[taken].Int(2) });
 		}
 
+		// GAMECOMMON_DATA: friendship points for sending and for taking one, most friends, requests and deletes a day.
+		const int FriendSendPoint = 61, FriendReceivePoint = 62, FriendMax = 63, FriendRequestsADay = 64, FriendDeletesADay = 65;
+		const int FriendRecommendCount = 6;		// RecommedFriendUI shows six teams
+
+		// The other account of a friend request, or null; the day's request and delete counts start again each day.
+		static Account FriendOf(Connection c, int gameIndex)
+		{
+			Account a = c.Account;
+			if (a != null && a.FriendDay != DateTime.Today)
+			{
+				a.FriendDay = DateTime.Today;
+				a.FriendRequestsToday = 0;
+				a.FriendDeletesToday = 0;
+			}
+			Account other = Account.Find(gameIndex);
+			return a == null || other == null || other == a || !other.HasTeam ? null : other;
+		}
+
+		// A team in a friend answer (HiveFriendsManager.Read_FriendInfo): game index, team name, team, rating,
+		// profile URL (none), relation (2 friends), seconds until a point can be sent, a point waiting, seconds left
+		// to take it.
+		static void WriteFriend(PacketOut p, Account other, Friend tie)
+		{
+			DateTime now = DateTime.Now;
+			p.Int(other.GameIndex).Str(other.TeamName).Byte(other.TeamUid).Int(other.TeamRating).Str(string.Empty)
+				.Byte(tie == null ? Friend.Sent : tie.State).Int(tie == null ? 0 : Math.Max(0, (int)(tie.NextSend - now).TotalSeconds))
+				.Byte((byte)(tie != null && tie.PointUntil > now ? 1 : 0))
+				.Int(tie == null ? 0 : Math.Max(0, (int)(tie.PointUntil - now).TotalSeconds));
+		}
+
+		// HiveFriendsManager._R_FRIEND_LIST. Receive_FriendList: requests sent and friends deleted today, then the
+		// friends and the requests received.
+		[Request(Protocol.R_FRIEND_LIST)]
+		static void FriendList(Connection c, PacketIn p)
+		{
+			FriendOf(c, 0);
+			Account a = c.Account;
+			KeyValuePair<int, Friend>[] ties = a == null ? new KeyValuePair<int, Friend>[0]
+				: a.Friends.Where(f => f.Value.State != Friend.Sent && Account.Find(f.Key) != null).ToArray();
+			PacketOut answer = new PacketOut().Byte((byte)(a == null ? 0 : a.FriendRequestsToday))
+				.Byte((byte)(a == null ? 0 : a.FriendDeletesToday)).Byte((byte)ties.Length);
+			foreach (KeyValuePair<int, Friend> tie in ties)
+			{
+				WriteFriend(answer, Account.Find(tie.Key), tie.Value);
+			}
+			c.Send(Protocol.A_FRIEND_LIST, answer);
+		}
+
+		// HiveFriendsManager._R_FRIEND_RECOMMEND_LIST. Receive_FriendList: other teams not yet tied to the account.
+		[Request(Protocol.R_FRIEND_RECOMMEND_LIST)]
+		static void FriendRecommendList(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			Account[] others = Account.All.Where(o => a != null && o != a && o.HasTeam && !a.Friends.ContainsKey(o.GameIndex))
+				.Take(FriendRecommendCount).ToArray();
+			PacketOut answer = new PacketOut().Byte((byte)others.Length);
+			foreach (Account o in others)
+			{
+				WriteFriend(answer, o, null);
+			}
+			c.Send(Protocol.A_FRIEND_RECOMMEND_LIST, answer);
+		}
+
+		// HiveFriendsManager._R_FRIEND_SEARCH: a team name. Receive_Search: 0 and the team, or 1 (no other team has
+		// that name).
+		[Request(Protocol.R_FRIEND_SEARCH)]
+		static void FriendSearch(Connection c, PacketIn p)
+		{
+			string name = p.Str();
+			Account other = Account.All.FirstOrDefault(o => o.TeamName == name);
+			other = other == null ? null : FriendOf(c, other.GameIndex);
+			if (other == null)
+			{
+				c.Send(Protocol.A_FRIEND_SEARCH, new PacketOut().Byte(1));
+				return;
+			}
+			Friend tie;
+			c.Account.Friends.TryGetValue(other.GameIndex, out tie);
+			PacketOut answer = new PacketOut().Byte(0);
+			WriteFriend(answer, other, tie);
+			c.Send(Protocol.A_FRIEND_SEARCH, answer);
+		}
+
+		// HiveFriendsManager._R_FRIEND_REQUEST: the team asked. Receive_Request: result (0 sent; 1 no such team or
+		// already tied; 2 the day's requests or the friends are at their most), the team.
+		[Request(Protocol.R_FRIEND_REQUEST)]
+		static void FriendRequest(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account other = FriendOf(c, gameIndex);
+			Account a = c.Account;
+			byte result = (byte)(other == null || a.Friends.ContainsKey(gameIndex) ? 1
+				: a.FriendRequestsToday >= GameCommon(FriendRequestsADay) || a.Friends.Count >= GameCommon(FriendMax) ? 2 : 0);
+			if (result == 0)
+			{
+				a.FriendRequestsToday++;
+				a.Friends[gameIndex] = new Friend { State = Friend.Sent };
+				other.Friends[a.GameIndex] = new Friend { State = Friend.Received };
+			}
+			c.Send(Protocol.A_FRIEND_REQUEST, new PacketOut().Byte(result).Int(gameIndex));
+		}
+
+		// HiveFriendsManager._R_FRIEND_ACCEPT: the team whose request is answered, 1 to accept. Receive_Accept:
+		// result (1 no such request), the team, accepted. A refused request is gone from both.
+		[Request(Protocol.R_FRIEND_ACCEPT)]
+		static void FriendAccept(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			bool accept = p.Byte() == 1;
+			Account other = FriendOf(c, gameIndex);
+			Friend tie = null;
+			if (other == null || !c.Account.Friends.TryGetValue(gameIndex, out tie) || tie.State != Friend.Received)
+			{
+				c.Send(Protocol.A_FRIEND_ACCEPT, new PacketOut().Byte(1).Int(gameIndex).Byte(0));
+				return;
+			}
+			if (accept)
+			{
+				tie.State = Friend.Friends;
+				other.Friends[c.Account.GameIndex] = new Friend { State = Friend.Friends };
+			}
+			else
+			{
+				c.Account.Friends.Remove(gameIndex);
+				other.Friends.Remove(c.Account.GameIndex);
+			}
+			c.Send(Protocol.A_FRIEND_ACCEPT, new PacketOut().Byte(0).Int(gameIndex).Byte((byte)(accept ? 1 : 0)));
+		}
+
+		// HiveFriendsManager._R_FRIEND_DELETE: the friend. Receive_Delete: result (1 no such friend, 2 the day's
+		// deletes are used), the team.
+		[Request(Protocol.R_FRIEND_DELETE)]
+		static void FriendDelete(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account other = FriendOf(c, gameIndex);
+			byte result = (byte)(other == null || !c.Account.Friends.ContainsKey(gameIndex) ? 1
+				: c.Account.FriendDeletesToday >= GameCommon(FriendDeletesADay) ? 2 : 0);
+			if (result == 0)
+			{
+				c.Account.FriendDeletesToday++;
+				c.Account.Friends.Remove(gameIndex);
+				other.Friends.Remove(c.Account.GameIndex);
+			}
+			c.Send(Protocol.A_FRIEND_DELETE, new PacketOut().Byte(result).Int(gameIndex));
+		}
+
+		// HiveFriendsManager._R_FRIEND_LINEUP: a team. Receive_LineUp: 0, its team, manager card (none), then its
+		// equipped cards: slot type, card, batting order, non-DH order, position, non-DH position, 10 added and 3
+		// hidden stats.
+		[Request(Protocol.R_FRIEND_LINEUP)]
+		static void FriendLineup(Connection c, PacketIn p)
+		{
+			Account other = FriendOf(c, p.Int());
+			if (other == null)
+			{
+				c.Send(Protocol.A_FRIEND_LINEUP, new PacketOut().Byte(1));
+				return;
+			}
+			Card[] lineup = other.Cards.Where(k => k.SlotType == Card.EquipBatter || k.SlotType == Card.EquipPitcher).ToArray();
+			PacketOut answer = new PacketOut().Byte(0).Byte(other.TeamUid).UInt(0).Byte((byte)lineup.Length);
+			foreach (Card k in lineup)
+			{
+				answer.Byte(k.SlotType).Int(k.CardId).Byte(k.BattingOrder).Byte(k.NDHBattingOrder).Byte(k.Position).Byte(k.NDHPosition);
+				for (int i = 0; i < 13; i++)
+				{
+					answer.Byte(0);
+				}
+			}
+			c.Send(Protocol.A_FRIEND_LINEUP, answer);
+		}
+
+		// Sends a friendship point to a friend who can get one now: it waits a day for them; the sender earns the send
+		// points. Returns whether it was sent.
+		static bool SendFriendPoint(Account a, int gameIndex)
+		{
+			Friend tie, back;
+			Account other = Account.Find(gameIndex);
+			if (other == null || !a.Friends.TryGetValue(gameIndex, out tie) || tie.State != Friend.Friends || tie.NextSend > DateTime.Now
+				|| !other.Friends.TryGetValue(a.GameIndex, out back))
+			{
+				return false;
+			}
+			tie.NextSend = DateTime.Now.AddDays(1);
+			back.PointUntil = DateTime.Now.AddDays(1);
+			a.FriendPoint += GameCommon(FriendSendPoint);
+			return true;
+		}
+
+		// Takes a waiting point from a friend: the receive points. Returns whether one was waiting.
+		static bool TakeFriendPoint(Account a, Friend tie)
+		{
+			if (tie.PointUntil <= DateTime.Now)
+			{
+				return false;
+			}
+			tie.PointUntil = DateTime.MinValue;
+			a.FriendPoint += GameCommon(FriendReceivePoint);
+			return true;
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_SEND: the friend. Receive_PointSend: result (1 not now), the friend, the
+		// account's friendship points, seconds until it can send that friend one again.
+		[Request(Protocol.R_FRIEND_POINT_SEND)]
+		static void FriendPointSend(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account a = c.Account;
+			bool sent = FriendOf(c, gameIndex) != null && SendFriendPoint(a, gameIndex);
+			c.Send(Protocol.A_FRIEND_POINT_SEND, new PacketOut().Byte((byte)(sent ? 0 : 1)).Int(gameIndex)
+				.Int(a == null ? 0 : a.FriendPoint).Int(sent ? (int)TimeSpan.FromDays(1).TotalSeconds : 0));
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_RECV: the friend. Receive_PointRecv: result (1 none waiting), the friend,
+		// the account's friendship points.
+		[Request(Protocol.R_FRIEND_POINT_RECV)]
+		static void FriendPointReceive(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account a = c.Account;
+			Friend tie = null;
+			bool taken = FriendOf(c, gameIndex) != null && a.Friends.TryGetValue(gameIndex, out tie) && TakeFriendPoint(a, tie);
+			c.Send(Protocol.A_FRIEND_POINT_RECV, new PacketOut().Byte((byte)(taken ? 0 : 1)).Int(gameIndex).Int(a == null ? 0 : a.FriendPoint));
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_ALL_SEND. Receive_PointAll: 0, the account's friendship points, seconds
+		// until those friends can be sent one again.
+		[Request(Protocol.R_FRIEND_POINT_ALL_SEND)]
+		static void FriendPointAllSend(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a != null)
+			{
+				foreach (int gameIndex in a.Friends.Keys.ToArray())
+				{
+					SendFriendPoint(a, gameIndex);
+				}
+			}
+			c.Send(Protocol.A_FRIEND_POINT_ALL_SEND, new PacketOut().Byte((byte)(a == null ? 1 : 0)).Int(a == null ? 0 : a.FriendPoint)
+				.Int((int)TimeSpan.FromDays(1).TotalSeconds));
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_ALL_RECV. Receive_PointAll: 0, the account's friendship points.
+		[Request(Protocol.R_FRIEND_POINT_ALL_RECV)]
+		static void FriendPointAllReceive(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a != null)
+			{
+				foreach (Friend tie in a.Friends.Values)
+				{
+					TakeFriendPoint(a, tie);
+				}
+			}
+			c.Send(Protocol.A_FRIEND_POINT_ALL_RECV, new PacketOut().Byte((byte)(a == null ? 1 : 0)).Int(a == null ? 0 : a.FriendPoint));
+		}
+
 		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
 
 		// A value of the client's GameCommonTBL (one line; GAMECOMMON_DATA order).
