@@ -148,12 +148,9 @@ namespace GameServer
 		}
 
 		// ShopSceneManager._REQ_RANDOMBOXOPEN and InventorySceneManager.REQ_RANDOMBOX_OPEN: category, the box's
-		// inventory id, how many to open. A card box is answered with A_RANDOMBOX_PLAYERCARD
-		// (ReceiveRandomBox_PlayerCard: category, box, count, result, then the cards: slot, id, card, kind, offence,
-		// defence); an item or package box with A_RANDOMBOX_ITEM (ReceiveRandomBox_Item: category, box, count,
-		// result, then item and amount of gold, stars, mileage and friend points, then the items got: 1 and a new
-		// inventory item, or 0 and a stack that grew; inventory id, item, count (days for a timed item), 1 if not
-		// timed).
+		// inventory id, how many to open. ReceiveRandomBox_PlayerCard (a card box, A_RANDOMBOX_PLAYERCARD) and
+		// ReceiveRandomBox_Item (A_RANDOMBOX_ITEM): category, box, count, result (1 no such box), then what the boxes
+		// held (OpenBox).
 		[Request(Protocol.R_RANDOMBOX_OPEN)]
 		static void RandomBoxOpen(Connection c, PacketIn p)
 		{
@@ -163,37 +160,51 @@ namespace GameServer
 			Account a = c.Account;
 			Item box = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == boxUid);
 			string[] boxItem = box == null ? null : Tables.Item(box.TableUid);
-			int effect = boxItem == null ? 0 : boxItem.Int(Tables.ItemEffect);
 			PacketOut head = new PacketOut().Byte(category).Int(boxUid).UShort(open);
-			if (boxItem == null || open == 0 || box.Count < open
-				|| (effect != Tables.EffectCardBox && effect != Tables.EffectItemBox && effect != Tables.EffectPackageBox))
+			if (!IsBox(boxItem) || open == 0 || box.Count < open)
 			{
 				c.Send(Protocol.A_RANDOMBOX_ITEM, head.Byte(1));
 				return;
 			}
-			if (effect == Tables.EffectCardBox)
+			Take(a, box, open);
+			bool cards = boxItem.Int(Tables.ItemEffect) == Tables.EffectCardBox;
+			c.Send(cards ? Protocol.A_RANDOMBOX_PLAYERCARD : Protocol.A_RANDOMBOX_ITEM, head.Byte(0).Bytes(OpenBox(a, boxItem, open)));
+		}
+
+		static bool IsBox(string[] item)
+		{
+			int effect = item == null ? 0 : item.Int(Tables.ItemEffect);
+			return effect == Tables.EffectCardBox || effect == Tables.EffectItemBox || effect == Tables.EffectPackageBox;
+		}
+
+		// What boxes hold, as the open answers list it. A card box: the count, then each card drawn (slot, id, card,
+		// three bytes of kind and stats, none here). An item or package box (the random group's draw or the package's
+		// items, BItemTBL effect value): the item and amount of gold, stars, mileage and friend points got, then the
+		// items got: 1 and a new inventory item or 0 and a stack that grew, inventory id, item, count (days for a
+		// timed item), 1 if not timed.
+		static PacketOut OpenBox(Account a, string[] boxItem, int open)
+		{
+			PacketOut got = new PacketOut();
+			if (boxItem.Int(Tables.ItemEffect) == Tables.EffectCardBox)
 			{
-				head.Byte(0).Byte((byte)open);
+				got.Byte((byte)open);
 				for (int i = 0; i < open; i++)
 				{
 					Card card = NewCard(a, boxItem);
-					head.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
+					got.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
 				}
-				Take(a, box, open);
-				c.Send(Protocol.A_RANDOMBOX_PLAYERCARD, head);
-				return;
+				return got;
 			}
 			List<int[]> contents = new List<int[]>();
 			for (int i = 0; i < open; i++)
 			{
 				int rule = boxItem.Int(Tables.ItemEffectValue);
-				contents.AddRange(effect == Tables.EffectPackageBox ? Tables.PackageItems(rule)
+				contents.AddRange(boxItem.Int(Tables.ItemEffect) == Tables.EffectPackageBox ? Tables.PackageItems(rule)
 					: new[] { Tables.RandomItem(rule, s_Random) }.Where(x => x != null));
 			}
-			Take(a, box, open);
 			int[] currencies = new int[4];
-			PacketOut got = new PacketOut();
-			int gotCount = 0;
+			PacketOut items = new PacketOut();
+			int count = 0;
 			foreach (int[] content in contents)
 			{
 				string[] item = Tables.Item(content[0]);
@@ -208,18 +219,17 @@ namespace GameServer
 				if (to != null)
 				{
 					bool timed = item.Int(Tables.ItemProperty) == Tables.PropertyTimeLimit;
-					got.Byte((byte)(added ? 1 : 0)).Int(to.Uid).Int(to.TableUid).Int(content[1]).Byte((byte)(timed ? 0 : 1));
-					gotCount++;
+					items.Byte((byte)(added ? 1 : 0)).Int(to.Uid).Int(to.TableUid).Int(content[1]).Byte((byte)(timed ? 0 : 1));
+					count++;
 				}
 			}
 			Pay(a, currencies);
-			head.Byte(0);
 			for (int i = 0; i < 4; i++)
 			{
 				string[] currencyItem = Tables.ItemByEffect(i + Tables.EffectMoney);
-				head.Int(currencyItem == null ? 0 : int.Parse(currencyItem[0])).Int(currencies[i]);
+				got.Int(currencyItem == null ? 0 : int.Parse(currencyItem[0])).Int(currencies[i]);
 			}
-			c.Send(Protocol.A_RANDOMBOX_ITEM, head.Byte((byte)gotCount).Bytes(got));
+			return got.Byte((byte)count).Bytes(items);
 		}
 
 		// ShopSceneManager._REQ_TEAMITEMUSE and InventorySceneManager.R_TEAMITEM_USEITEM: the item's inventory id.
@@ -254,6 +264,50 @@ namespace GameServer
 			}
 			Take(a, used, 1);
 			c.Send(Protocol.A_TEAMITEM_USEITEM, new PacketOut().Byte(0).Int(uid).Int(1).Byte((byte)effect).Byte(slots));
+		}
+
+		// InventorySceneManager.REQ_TEAMITEM_EQUIP: category, inventory id, 1 to put it on (0 to take it off), slot.
+		// ReceiveItemEquip: the same four, result (0; 1 no such item, not a uniform or expired), a card (none). Putting a
+		// uniform on takes off the one in that slot.
+		[Request(Protocol.R_TEAMITEM_EQUIP)]
+		static void TeamItemEquip(Connection c, PacketIn p)
+		{
+			byte category = p.Byte();
+			int uid = p.Int();
+			byte equip = p.Byte();
+			byte slot = p.Byte();
+			Account a = c.Account;
+			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid);
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
+			bool ok = row != null && row.Int(Tables.ItemCategory) == Tables.CategoryUniform && (item.Expire == 0 || item.Expire > DateTime.Now.ToOADate());
+			if (ok)
+			{
+				foreach (Item worn in a.Items.Where(i => equip == 1 && i.Equipped && i.EquipSlot == slot))
+				{
+					worn.Equipped = false;
+				}
+				item.Equipped = equip == 1;
+				item.EquipSlot = slot;
+			}
+			c.Send(Protocol.A_TEAMITEM_EQUIP, new PacketOut().Byte(category).Int(uid).Byte(equip).Byte(slot).Byte((byte)(ok ? 0 : 1)).Int(0));
+		}
+
+		// InventorySceneManager.REQ_TEAMITEM_DELETE: category, inventory id. ReceiveItemDelete: category, inventory id,
+		// result (1 no such item, or the table says it can't be deleted: BItemTBL column 27).
+		[Request(Protocol.R_TEAMITEM_DELETE)]
+		static void TeamItemDelete(Connection c, PacketIn p)
+		{
+			byte category = p.Byte();
+			int uid = p.Int();
+			Account a = c.Account;
+			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid);
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
+			bool ok = row != null && row.Int(Tables.ItemCanDelete) == 1;
+			if (ok)
+			{
+				a.Items.Remove(item);
+			}
+			c.Send(Protocol.A_TEAMITEM_DELETE, new PacketOut().Byte(category).Int(uid).Byte((byte)(ok ? 0 : 1)));
 		}
 
 		// ShopSceneManager._REQ_LUCKYPULL_LIST, sent when the premium page opens. OnReceiveServer_REQ_LUCKYPULL_LIST:
@@ -397,6 +451,26 @@ namespace GameServer
 				m.Write(answer);
 			}
 			c.Send(Protocol.A_MAIL_LIST, answer);
+		}
+
+		// MailBoxNetwork.Request_MailUse: mail, item, count, for a box held in a mail. Receive_MailUseRandomItem
+		// (A_MAIL_USE_RANDOM_ITEM) and Receive_MailUseRandom_PlayerCard (a card box, A_MAIL_USE_RANDOM_PLAYERCARD):
+		// result (2 the mail holds no box), mail, then what the boxes held (OpenBox).
+		[Request(Protocol.R_MAIL_USE_ITEM)]
+		static void MailUseItem(Connection c, PacketIn p)
+		{
+			long id = p.Long();
+			Mail mail = c.Account == null ? null : c.Account.Mails.FirstOrDefault(m => m.Id == id);
+			string[] item = mail == null ? null : Tables.Item(mail.ItemId);
+			if (!IsBox(item))
+			{
+				c.Send(Protocol.A_MAIL_USE_RANDOM_ITEM, new PacketOut().Byte(2));
+				return;
+			}
+			c.Account.Mails.Remove(mail);
+			bool cards = item.Int(Tables.ItemEffect) == Tables.EffectCardBox;
+			c.Send(cards ? Protocol.A_MAIL_USE_RANDOM_PLAYERCARD : Protocol.A_MAIL_USE_RANDOM_ITEM,
+				new PacketOut().Byte(0).Long(id).Bytes(OpenBox(c.Account, item, mail.ItemCount)));
 		}
 
 		// MailBoxNetwork.Request_MailDelete: the mail. Receive_MailDelete: result, mail.
@@ -830,6 +904,33 @@ namespace GameServer
 				}
 			}
 			c.Send(Protocol.A_FRIEND_POINT_ALL_RECV, new PacketOut().Byte((byte)(a == null ? 1 : 0)).Int(a == null ? 0 : a.FriendPoint));
+		}
+
+		// The account's Hive link (options -> customer service). This server has no Hive account service to link or
+		// switch accounts with (the sign-in stand-in gives guest accounts only), so each request is refused.
+		// GameOptionSceneManager.REQ_GAMEACCOUNT_LINK: the VID. OnReceiveGameAccountLink: result, link type.
+		[Request(Protocol.R_GAMEACCOUNT_LINKINFO)]
+		static void GameAccountLinkInfo(Connection c, PacketIn p)
+		{
+			p.Str();
+			c.Send(Protocol.A_GAMEACCOUNT_LINKINFO, new PacketOut().Byte(1).Byte(0));
+		}
+
+		// GameOptionSceneManager._REQ_REQUEST_USERINFO: current and used VID. onGameAccountTeamInfo: result, push
+		// type, block, reserved, friendship, reserved, nickname, nick code, image and profile URLs.
+		[Request(Protocol.R_GAMEACCOUNT_TEAMINFO)]
+		static void GameAccountTeamInfo(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_GAMEACCOUNT_TEAMINFO, new PacketOut().Byte(1).Byte(0).Byte(0).Byte(0).Short(0).Short(0)
+				.Str(string.Empty).Str(string.Empty).Str(string.Empty).Str(string.Empty));
+		}
+
+		// GameOptionSceneManager._REQ_GAMEACCOUNT_UPDATE (AES): update type, Hive UID, VID. onGameAccountUpdate: result
+		// (0 and 1 done; 4 the same VID; 99 banned; others a fault).
+		[Request(Protocol.R_GAMEACCOUNT_UPDATE_HIVE)]
+		static void GameAccountUpdateHive(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_GAMEACCOUNT_UPDATE_HIVE, new PacketOut().Byte(5));
 		}
 
 		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
