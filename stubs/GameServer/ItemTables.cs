@@ -11,7 +11,7 @@ namespace GameServer
 	{
 		// BItemTBL columns.
 		public const int ItemCategory = 3, ItemProperty = 4, ItemEffect = 7, ItemEffectValue = 8, ItemMinGrade = 9,
-			ItemMaxGrade = 10, ItemStacked = 23, ItemMaxStack = 24, ItemCanDelete = 27;
+			ItemMaxGrade = 10, ItemStacked = 23, ItemMaxStack = 24;
 		public const int CategoryUniform = 1;				// E_ITEM_CATEGORY.E_UNIFORM
 		public const int PropertyTimeLimit = 2;				// E_ITEM_PROPERTY.E_TIMELIMIT
 		public const int EffectMoney = 1, EffectCash = 2, EffectMileage = 3, EffectFriendPoint = 4;

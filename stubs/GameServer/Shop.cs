@@ -292,24 +292,6 @@ namespace GameServer
 			c.Send(Protocol.A_TEAMITEM_EQUIP, new PacketOut().Byte(category).Int(uid).Byte(equip).Byte(slot).Byte((byte)(ok ? 0 : 1)).Int(0));
 		}
 
-		// InventorySceneManager.REQ_TEAMITEM_DELETE: category, inventory id. ReceiveItemDelete: category, inventory id,
-		// result (1 no such item, or the table says it can't be deleted: BItemTBL column 27).
-		[Request(Protocol.R_TEAMITEM_DELETE)]
-		static void TeamItemDelete(Connection c, PacketIn p)
-		{
-			byte category = p.Byte();
-			int uid = p.Int();
-			Account a = c.Account;
-			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid);
-			string[] row = item == null ? null : Tables.Item(item.TableUid);
-			bool ok = row != null && row.Int(Tables.ItemCanDelete) == 1;
-			if (ok)
-			{
-				a.Items.Remove(item);
-			}
-			c.Send(Protocol.A_TEAMITEM_DELETE, new PacketOut().Byte(category).Int(uid).Byte((byte)(ok ? 0 : 1)));
-		}
-
 		// ShopSceneManager._REQ_LUCKYPULL_LIST, sent when the premium page opens. OnReceiveServer_REQ_LUCKYPULL_LIST:
 		// the draw on now (BLuckSelectkScheduleTBL UID, 0 none), its fixed count, then its five cards and the seconds
 		// it has left.
