@@ -148,12 +148,9 @@ namespace GameServer
 		}
 
 		// ShopSceneManager._REQ_RANDOMBOXOPEN and InventorySceneManager.REQ_RANDOMBOX_OPEN: category, the box's
-		// inventory id, how many to open. A card box is answered with A_RANDOMBOX_PLAYERCARD
-		// (ReceiveRandomBox_PlayerCard: category, box, count, result, then the cards: slot, id, card, kind, offence,
-		// defence); an item or package box with A_RANDOMBOX_ITEM (ReceiveRandomBox_Item: category, box, count,
-		// result, then item and amount of gold, stars, mileage and friend points, then the items got: 1 and a new
-		// inventory item, or 0 and a stack that grew; inventory id, item, count (days for a timed item), 1 if not
-		// timed).
+		// inventory id, how many to open. ReceiveRandomBox_PlayerCard (a card box, A_RANDOMBOX_PLAYERCARD) and
+		// ReceiveRandomBox_Item (A_RANDOMBOX_ITEM): category, box, count, result (1 no such box), then what the boxes
+		// held (OpenBox).
 		[Request(Protocol.R_RANDOMBOX_OPEN)]
 		static void RandomBoxOpen(Connection c, PacketIn p)
 		{
@@ -163,37 +160,51 @@ namespace GameServer
 			Account a = c.Account;
 			Item box = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == boxUid);
 			string[] boxItem = box == null ? null : Tables.Item(box.TableUid);
-			int effect = boxItem == null ? 0 : boxItem.Int(Tables.ItemEffect);
 			PacketOut head = new PacketOut().Byte(category).Int(boxUid).UShort(open);
-			if (boxItem == null || open == 0 || box.Count < open
-				|| (effect != Tables.EffectCardBox && effect != Tables.EffectItemBox && effect != Tables.EffectPackageBox))
+			if (!IsBox(boxItem) || open == 0 || box.Count < open)
 			{
 				c.Send(Protocol.A_RANDOMBOX_ITEM, head.Byte(1));
 				return;
 			}
-			if (effect == Tables.EffectCardBox)
+			Take(a, box, open);
+			bool cards = boxItem.Int(Tables.ItemEffect) == Tables.EffectCardBox;
+			c.Send(cards ? Protocol.A_RANDOMBOX_PLAYERCARD : Protocol.A_RANDOMBOX_ITEM, head.Byte(0).Bytes(OpenBox(a, boxItem, open)));
+		}
+
+		static bool IsBox(string[] item)
+		{
+			int effect = item == null ? 0 : item.Int(Tables.ItemEffect);
+			return effect == Tables.EffectCardBox || effect == Tables.EffectItemBox || effect == Tables.EffectPackageBox;
+		}
+
+		// What boxes hold, as the open answers list it. A card box: the count, then each card drawn (slot, id, card,
+		// three bytes of kind and stats, none here). An item or package box (the random group's draw or the package's
+		// items, BItemTBL effect value): the item and amount of gold, stars, mileage and friend points got, then the
+		// items got: 1 and a new inventory item or 0 and a stack that grew, inventory id, item, count (days for a
+		// timed item), 1 if not timed.
+		static PacketOut OpenBox(Account a, string[] boxItem, int open)
+		{
+			PacketOut got = new PacketOut();
+			if (boxItem.Int(Tables.ItemEffect) == Tables.EffectCardBox)
 			{
-				head.Byte(0).Byte((byte)open);
+				got.Byte((byte)open);
 				for (int i = 0; i < open; i++)
 				{
 					Card card = NewCard(a, boxItem);
-					head.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
+					got.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
 				}
-				Take(a, box, open);
-				c.Send(Protocol.A_RANDOMBOX_PLAYERCARD, head);
-				return;
+				return got;
 			}
 			List<int[]> contents = new List<int[]>();
 			for (int i = 0; i < open; i++)
 			{
 				int rule = boxItem.Int(Tables.ItemEffectValue);
-				contents.AddRange(effect == Tables.EffectPackageBox ? Tables.PackageItems(rule)
+				contents.AddRange(boxItem.Int(Tables.ItemEffect) == Tables.EffectPackageBox ? Tables.PackageItems(rule)
 					: new[] { Tables.RandomItem(rule, s_Random) }.Where(x => x != null));
 			}
-			Take(a, box, open);
 			int[] currencies = new int[4];
-			PacketOut got = new PacketOut();
-			int gotCount = 0;
+			PacketOut items = new PacketOut();
+			int count = 0;
 			foreach (int[] content in contents)
 			{
 				string[] item = Tables.Item(content[0]);
@@ -208,18 +219,17 @@ namespace GameServer
 				if (to != null)
 				{
 					bool timed = item.Int(Tables.ItemProperty) == Tables.PropertyTimeLimit;
-					got.Byte((byte)(added ? 1 : 0)).Int(to.Uid).Int(to.TableUid).Int(content[1]).Byte((byte)(timed ? 0 : 1));
-					gotCount++;
+					items.Byte((byte)(added ? 1 : 0)).Int(to.Uid).Int(to.TableUid).Int(content[1]).Byte((byte)(timed ? 0 : 1));
+					count++;
 				}
 			}
 			Pay(a, currencies);
-			head.Byte(0);
 			for (int i = 0; i < 4; i++)
 			{
 				string[] currencyItem = Tables.ItemByEffect(i + Tables.EffectMoney);
-				head.Int(currencyItem == null ? 0 : int.Parse(currencyItem[0])).Int(currencies[i]);
+				got.Int(currencyItem == null ? 0 : int.Parse(currencyItem[0])).Int(currencies[i]);
 			}
-			c.Send(Protocol.A_RANDOMBOX_ITEM, head.Byte((byte)gotCount).Bytes(got));
+			return got.Byte((byte)count).Bytes(items);
 		}
 
 		// ShopSceneManager._REQ_TEAMITEMUSE and InventorySceneManager.R_TEAMITEM_USEITEM: the item's inventory id.
@@ -254,6 +264,32 @@ namespace GameServer
 			}
 			Take(a, used, 1);
 			c.Send(Protocol.A_TEAMITEM_USEITEM, new PacketOut().Byte(0).Int(uid).Int(1).Byte((byte)effect).Byte(slots));
+		}
+
+		// InventorySceneManager.REQ_TEAMITEM_EQUIP: category, inventory id, 1 to put it on (0 to take it off), slot.
+		// ReceiveItemEquip: the same four, result (0; 1 no such item, not a uniform or expired), a card (none). Putting a
+		// uniform on takes off the one in that slot.
+		[Request(Protocol.R_TEAMITEM_EQUIP)]
+		static void TeamItemEquip(Connection c, PacketIn p)
+		{
+			byte category = p.Byte();
+			int uid = p.Int();
+			byte equip = p.Byte();
+			byte slot = p.Byte();
+			Account a = c.Account;
+			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid);
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
+			bool ok = row != null && row.Int(Tables.ItemCategory) == Tables.CategoryUniform && (item.Expire == 0 || item.Expire > DateTime.Now.ToOADate());
+			if (ok)
+			{
+				foreach (Item worn in a.Items.Where(i => equip == 1 && i.Equipped && i.EquipSlot == slot))
+				{
+					worn.Equipped = false;
+				}
+				item.Equipped = equip == 1;
+				item.EquipSlot = slot;
+			}
+			c.Send(Protocol.A_TEAMITEM_EQUIP, new PacketOut().Byte(category).Int(uid).Byte(equip).Byte(slot).Byte((byte)(ok ? 0 : 1)).Int(0));
 		}
 
 		// ShopSceneManager._REQ_LUCKYPULL_LIST, sent when the premium page opens. OnReceiveServer_REQ_LUCKYPULL_LIST:
@@ -397,6 +433,26 @@ namespace GameServer
 				m.Write(answer);
 			}
 			c.Send(Protocol.A_MAIL_LIST, answer);
+		}
+
+		// MailBoxNetwork.Request_MailUse: mail, item, count, for a box held in a mail. Receive_MailUseRandomItem
+		// (A_MAIL_USE_RANDOM_ITEM) and Receive_MailUseRandom_PlayerCard (a card box, A_MAIL_USE_RANDOM_PLAYERCARD):
+		// result (2 the mail holds no box), mail, then what the boxes held (OpenBox).
+		[Request(Protocol.R_MAIL_USE_ITEM)]
+		static void MailUseItem(Connection c, PacketIn p)
+		{
+			long id = p.Long();
+			Mail mail = c.Account == null ? null : c.Account.Mails.FirstOrDefault(m => m.Id == id);
+			string[] item = mail == null ? null : Tables.Item(mail.ItemId);
+			if (!IsBox(item))
+			{
+				c.Send(Protocol.A_MAIL_USE_RANDOM_ITEM, new PacketOut().Byte(2));
+				return;
+			}
+			c.Account.Mails.Remove(mail);
+			bool cards = item.Int(Tables.ItemEffect) == Tables.EffectCardBox;
+			c.Send(cards ? Protocol.A_MAIL_USE_RANDOM_PLAYERCARD : Protocol.A_MAIL_USE_RANDOM_ITEM,
+				new PacketOut().Byte(0).Long(id).Bytes(OpenBox(c.Account, item, mail.ItemCount)));
 		}
 
 		// MailBoxNetwork.Request_MailDelete: the mail. Receive_MailDelete: result, mail.
@@ -573,6 +629,290 @@ namespace GameServer
 			a.TutorialRewards |= bit;
 			c.Send(Protocol.A_TUTORIAL_COMPLETE, new PacketOut().Byte(0).Short(bit));
 			SendMail(c, new Mail { Type = Mail.Tutorial, Content1 = bit, ItemId = rewards[taken].Int(1), ItemCount = rewards[taken].Int(2) });
+		}
+
+		// GAMECOMMON_DATA: friendship points for sending and for taking one, most friends, requests and deletes a day.
+		const int FriendSendPoint = 61, FriendReceivePoint = 62, FriendMax = 63, FriendRequestsADay = 64, FriendDeletesADay = 65;
+		const int FriendRecommendCount = 6;		// RecommedFriendUI shows six teams
+
+		// The other account of a friend request, or null; the day's request and delete counts start again each day.
+		static Account FriendOf(Connection c, int gameIndex)
+		{
+			Account a = c.Account;
+			if (a != null && a.FriendDay != DateTime.Today)
+			{
+				a.FriendDay = DateTime.Today;
+				a.FriendRequestsToday = 0;
+				a.FriendDeletesToday = 0;
+			}
+			Account other = Account.Find(gameIndex);
+			return a == null || other == null || other == a || !other.HasTeam ? null : other;
+		}
+
+		// A team in a friend answer (HiveFriendsManager.Read_FriendInfo): game index, team name, team, rating,
+		// profile URL (none), relation (2 friends), seconds until a point can be sent, a point waiting, seconds left
+		// to take it.
+		static void WriteFriend(PacketOut p, Account other, Friend tie)
+		{
+			DateTime now = DateTime.Now;
+			p.Int(other.GameIndex).Str(other.TeamName).Byte(other.TeamUid).Int(other.TeamRating).Str(string.Empty)
+				.Byte(tie == null ? Friend.Sent : tie.State).Int(tie == null ? 0 : Math.Max(0, (int)(tie.NextSend - now).TotalSeconds))
+				.Byte((byte)(tie != null && tie.PointUntil > now ? 1 : 0))
+				.Int(tie == null ? 0 : Math.Max(0, (int)(tie.PointUntil - now).TotalSeconds));
+		}
+
+		// HiveFriendsManager._R_FRIEND_LIST. Receive_FriendList: requests sent and friends deleted today, then the
+		// friends and the requests received.
+		[Request(Protocol.R_FRIEND_LIST)]
+		static void FriendList(Connection c, PacketIn p)
+		{
+			FriendOf(c, 0);
+			Account a = c.Account;
+			KeyValuePair<int, Friend>[] ties = a == null ? new KeyValuePair<int, Friend>[0]
+				: a.Friends.Where(f => f.Value.State != Friend.Sent && Account.Find(f.Key) != null).ToArray();
+			PacketOut answer = new PacketOut().Byte((byte)(a == null ? 0 : a.FriendRequestsToday))
+				.Byte((byte)(a == null ? 0 : a.FriendDeletesToday)).Byte((byte)ties.Length);
+			foreach (KeyValuePair<int, Friend> tie in ties)
+			{
+				WriteFriend(answer, Account.Find(tie.Key), tie.Value);
+			}
+			c.Send(Protocol.A_FRIEND_LIST, answer);
+		}
+
+		// HiveFriendsManager._R_FRIEND_RECOMMEND_LIST. Receive_FriendList: other teams not yet tied to the account.
+		[Request(Protocol.R_FRIEND_RECOMMEND_LIST)]
+		static void FriendRecommendList(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			Account[] others = Account.All.Where(o => a != null && o != a && o.HasTeam && !a.Friends.ContainsKey(o.GameIndex))
+				.Take(FriendRecommendCount).ToArray();
+			PacketOut answer = new PacketOut().Byte((byte)others.Length);
+			foreach (Account o in others)
+			{
+				WriteFriend(answer, o, null);
+			}
+			c.Send(Protocol.A_FRIEND_RECOMMEND_LIST, answer);
+		}
+
+		// HiveFriendsManager._R_FRIEND_SEARCH: a team name. Receive_Search: 0 and the team, or 1 (no other team has
+		// that name).
+		[Request(Protocol.R_FRIEND_SEARCH)]
+		static void FriendSearch(Connection c, PacketIn p)
+		{
+			string name = p.Str();
+			Account other = Account.All.FirstOrDefault(o => o.TeamName == name);
+			other = other == null ? null : FriendOf(c, other.GameIndex);
+			if (other == null)
+			{
+				c.Send(Protocol.A_FRIEND_SEARCH, new PacketOut().Byte(1));
+				return;
+			}
+			Friend tie;
+			c.Account.Friends.TryGetValue(other.GameIndex, out tie);
+			PacketOut answer = new PacketOut().Byte(0);
+			WriteFriend(answer, other, tie);
+			c.Send(Protocol.A_FRIEND_SEARCH, answer);
+		}
+
+		// HiveFriendsManager._R_FRIEND_REQUEST: the team asked. Receive_Request: result (0 sent; 1 no such team or
+		// already tied; 2 the day's requests or the friends are at their most), the team.
+		[Request(Protocol.R_FRIEND_REQUEST)]
+		static void FriendRequest(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account other = FriendOf(c, gameIndex);
+			Account a = c.Account;
+			byte result = (byte)(other == null || a.Friends.ContainsKey(gameIndex) ? 1
+				: a.FriendRequestsToday >= GameCommon(FriendRequestsADay) || a.Friends.Count >= GameCommon(FriendMax) ? 2 : 0);
+			if (result == 0)
+			{
+				a.FriendRequestsToday++;
+				a.Friends[gameIndex] = new Friend { State = Friend.Sent };
+				other.Friends[a.GameIndex] = new Friend { State = Friend.Received };
+			}
+			c.Send(Protocol.A_FRIEND_REQUEST, new PacketOut().Byte(result).Int(gameIndex));
+		}
+
+		// HiveFriendsManager._R_FRIEND_ACCEPT: the team whose request is answered, 1 to accept. Receive_Accept:
+		// result (1 no such request), the team, accepted. A refused request is gone from both.
+		[Request(Protocol.R_FRIEND_ACCEPT)]
+		static void FriendAccept(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			bool accept = p.Byte() == 1;
+			Account other = FriendOf(c, gameIndex);
+			Friend tie = null;
+			if (other == null || !c.Account.Friends.TryGetValue(gameIndex, out tie) || tie.State != Friend.Received)
+			{
+				c.Send(Protocol.A_FRIEND_ACCEPT, new PacketOut().Byte(1).Int(gameIndex).Byte(0));
+				return;
+			}
+			if (accept)
+			{
+				tie.State = Friend.Friends;
+				other.Friends[c.Account.GameIndex] = new Friend { State = Friend.Friends };
+			}
+			else
+			{
+				c.Account.Friends.Remove(gameIndex);
+				other.Friends.Remove(c.Account.GameIndex);
+			}
+			c.Send(Protocol.A_FRIEND_ACCEPT, new PacketOut().Byte(0).Int(gameIndex).Byte((byte)(accept ? 1 : 0)));
+		}
+
+		// HiveFriendsManager._R_FRIEND_DELETE: the friend. Receive_Delete: result (1 no such friend, 2 the day's
+		// deletes are used), the team.
+		[Request(Protocol.R_FRIEND_DELETE)]
+		static void FriendDelete(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account other = FriendOf(c, gameIndex);
+			byte result = (byte)(other == null || !c.Account.Friends.ContainsKey(gameIndex) ? 1
+				: c.Account.FriendDeletesToday >= GameCommon(FriendDeletesADay) ? 2 : 0);
+			if (result == 0)
+			{
+				c.Account.FriendDeletesToday++;
+				c.Account.Friends.Remove(gameIndex);
+				other.Friends.Remove(c.Account.GameIndex);
+			}
+			c.Send(Protocol.A_FRIEND_DELETE, new PacketOut().Byte(result).Int(gameIndex));
+		}
+
+		// HiveFriendsManager._R_FRIEND_LINEUP: a team. Receive_LineUp: 0, its team, manager card (none), then its
+		// equipped cards: slot type, card, batting order, non-DH order, position, non-DH position, 10 added and 3
+		// hidden stats.
+		[Request(Protocol.R_FRIEND_LINEUP)]
+		static void FriendLineup(Connection c, PacketIn p)
+		{
+			Account other = FriendOf(c, p.Int());
+			if (other == null)
+			{
+				c.Send(Protocol.A_FRIEND_LINEUP, new PacketOut().Byte(1));
+				return;
+			}
+			Card[] lineup = other.Cards.Where(k => k.SlotType == Card.EquipBatter || k.SlotType == Card.EquipPitcher).ToArray();
+			PacketOut answer = new PacketOut().Byte(0).Byte(other.TeamUid).UInt(0).Byte((byte)lineup.Length);
+			foreach (Card k in lineup)
+			{
+				answer.Byte(k.SlotType).Int(k.CardId).Byte(k.BattingOrder).Byte(k.NDHBattingOrder).Byte(k.Position).Byte(k.NDHPosition);
+				for (int i = 0; i < 13; i++)
+				{
+					answer.Byte(0);
+				}
+			}
+			c.Send(Protocol.A_FRIEND_LINEUP, answer);
+		}
+
+		// Sends a friendship point to a friend who can get one now: it waits a day for them; the sender earns the send
+		// points. Returns whether it was sent.
+		static bool SendFriendPoint(Account a, int gameIndex)
+		{
+			Friend tie, back;
+			Account other = Account.Find(gameIndex);
+			if (other == null || !a.Friends.TryGetValue(gameIndex, out tie) || tie.State != Friend.Friends || tie.NextSend > DateTime.Now
+				|| !other.Friends.TryGetValue(a.GameIndex, out back))
+			{
+				return false;
+			}
+			tie.NextSend = DateTime.Now.AddDays(1);
+			back.PointUntil = DateTime.Now.AddDays(1);
+			a.FriendPoint += GameCommon(FriendSendPoint);
+			return true;
+		}
+
+		// Takes a waiting point from a friend: the receive points. Returns whether one was waiting.
+		static bool TakeFriendPoint(Account a, Friend tie)
+		{
+			if (tie.PointUntil <= DateTime.Now)
+			{
+				return false;
+			}
+			tie.PointUntil = DateTime.MinValue;
+			a.FriendPoint += GameCommon(FriendReceivePoint);
+			return true;
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_SEND: the friend. Receive_PointSend: result (1 not now), the friend, the
+		// account's friendship points, seconds until it can send that friend one again.
+		[Request(Protocol.R_FRIEND_POINT_SEND)]
+		static void FriendPointSend(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account a = c.Account;
+			bool sent = FriendOf(c, gameIndex) != null && SendFriendPoint(a, gameIndex);
+			c.Send(Protocol.A_FRIEND_POINT_SEND, new PacketOut().Byte((byte)(sent ? 0 : 1)).Int(gameIndex)
+				.Int(a == null ? 0 : a.FriendPoint).Int(sent ? (int)TimeSpan.FromDays(1).TotalSeconds : 0));
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_RECV: the friend. Receive_PointRecv: result (1 none waiting), the friend,
+		// the account's friendship points.
+		[Request(Protocol.R_FRIEND_POINT_RECV)]
+		static void FriendPointReceive(Connection c, PacketIn p)
+		{
+			int gameIndex = p.Int();
+			Account a = c.Account;
+			Friend tie = null;
+			bool taken = FriendOf(c, gameIndex) != null && a.Friends.TryGetValue(gameIndex, out tie) && TakeFriendPoint(a, tie);
+			c.Send(Protocol.A_FRIEND_POINT_RECV, new PacketOut().Byte((byte)(taken ? 0 : 1)).Int(gameIndex).Int(a == null ? 0 : a.FriendPoint));
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_ALL_SEND. Receive_PointAll: 0, the account's friendship points, seconds
+		// until those friends can be sent one again.
+		[Request(Protocol.R_FRIEND_POINT_ALL_SEND)]
+		static void FriendPointAllSend(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a != null)
+			{
+				foreach (int gameIndex in a.Friends.Keys.ToArray())
+				{
+					SendFriendPoint(a, gameIndex);
+				}
+			}
+			c.Send(Protocol.A_FRIEND_POINT_ALL_SEND, new PacketOut().Byte((byte)(a == null ? 1 : 0)).Int(a == null ? 0 : a.FriendPoint)
+				.Int((int)TimeSpan.FromDays(1).TotalSeconds));
+		}
+
+		// HiveFriendsManager._R_FRIEND_POINT_ALL_RECV. Receive_PointAll: 0, the account's friendship points.
+		[Request(Protocol.R_FRIEND_POINT_ALL_RECV)]
+		static void FriendPointAllReceive(Connection c, PacketIn p)
+		{
+			Account a = c.Account;
+			if (a != null)
+			{
+				foreach (Friend tie in a.Friends.Values)
+				{
+					TakeFriendPoint(a, tie);
+				}
+			}
+			c.Send(Protocol.A_FRIEND_POINT_ALL_RECV, new PacketOut().Byte((byte)(a == null ? 1 : 0)).Int(a == null ? 0 : a.FriendPoint));
+		}
+
+		// The account's Hive link (options -> customer service). This server has no Hive account service to link or
+		// switch accounts with (the sign-in stand-in gives guest accounts only), so each request is refused.
+		// GameOptionSceneManager.REQ_GAMEACCOUNT_LINK: the VID. OnReceiveGameAccountLink: result, link type.
+		[Request(Protocol.R_GAMEACCOUNT_LINKINFO)]
+		static void GameAccountLinkInfo(Connection c, PacketIn p)
+		{
+			p.Str();
+			c.Send(Protocol.A_GAMEACCOUNT_LINKINFO, new PacketOut().Byte(1).Byte(0));
+		}
+
+		// GameOptionSceneManager._REQ_REQUEST_USERINFO: current and used VID. onGameAccountTeamInfo: result, push
+		// type, block, reserved, friendship, reserved, nickname, nick code, image and profile URLs.
+		[Request(Protocol.R_GAMEACCOUNT_TEAMINFO)]
+		static void GameAccountTeamInfo(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_GAMEACCOUNT_TEAMINFO, new PacketOut().Byte(1).Byte(0).Byte(0).Byte(0).Short(0).Short(0)
+				.Str(string.Empty).Str(string.Empty).Str(string.Empty).Str(string.Empty));
+		}
+
+		// GameOptionSceneManager._REQ_GAMEACCOUNT_UPDATE (AES): update type, Hive UID, VID. onGameAccountUpdate: result
+		// (0 and 1 done; 4 the same VID; 99 banned; others a fault).
+		[Request(Protocol.R_GAMEACCOUNT_UPDATE_HIVE)]
+		static void GameAccountUpdateHive(Connection c, PacketIn p)
+		{
+			c.Send(Protocol.A_GAMEACCOUNT_UPDATE_HIVE, new PacketOut().Byte(5));
 		}
 
 		const int CouponMinPrice = 72;	// GAMECOMMON_DATA.eGCOM_COUPONMINPRICE
