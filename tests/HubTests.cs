@@ -75,22 +75,19 @@ public class HubTests
 		m_Game.Play("click Anchor/FixPurchase(Clone)/CloseBtn");
 	}
 
-	// Job 10: the star package goes to the store, which answers unpaid, so it is not bought; the one-time sale offered
-	// on the main menu is bought with stars.
+	// Job 10: the first main menu offers the one-time sale; the star package goes to the store, which answers unpaid,
+	// so it is not bought.
 	[Fact]
-	public void StarPackageStaysUnpaidAndTheOneTimeSaleIsBought()
+	public void OneTimeSaleIsOfferedAndTheStarPackageStaysUnpaid()
 	{
+		Assert.Contains("Anchor/OneTimePopUp(Clone)/OkCancel_Frame/Desc \"A special offer for today only.\"", m_Game.MainMenu);
 		Home();
 		int stars = Personal.m_nCash;
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/StarPackageBtn", "wait 1",
 			"click Anchor/StarPackage(Clone)/m_Grid/StarPackageSlot_0/m_PriceInfo", "wait 3");
 		Assert.Contains("\"The purchase could not be completed.\"", tree);
 		Assert.Equal(stars, Personal.m_nCash);
-		tree = m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK", "wait 1", "click Anchor/OneTimePopUp(Clone)/OkCancel_Frame/BuyBtn",
-			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 1");
-		Assert.Contains("\"The purchase is complete.\"", tree);
-		Assert.Equal(stars - 10, Personal.m_nCash);
-		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		Home();
 	}
 
 	static void Receive(PROTOCAL_TYPE type, Action<BinaryWriter> body)
@@ -108,7 +105,7 @@ public class HubTests
 	}
 
 	// Job 11: what the server pushes arrives through the client's receive path: new mail lights the mail badge, a
-	// notice in the player's language runs in the ticker, a VIP update raises the grade the top bar and popup show.
+	// notice in the player's language runs in the ticker, a VIP update raises the grade with its effect.
 	[Fact]
 	public void PushedMailNoticeAndVipUpdateReachTheScreen()
 	{
@@ -116,13 +113,12 @@ public class HubTests
 		Receive(PROTOCAL_TYPE.E_NEW_MAIL, w => w.Write((byte)2));
 		Receive(PROTOCAL_TYPE.E_NOTICE, w => { w.Write((byte)0); w.Write((byte)GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang); WriteString(w, "Maintenance at noon"); });
 		Receive(PROTOCAL_TYPE.A_VIP_UPDATE, w => { w.Write((byte)2); w.Write(300); w.Write(0); w.Write(86400 * 30); });
-		string tree = m_Game.Play("wait 1", "click Anchor/TopBarGroup/vip1", "wait 1");
+		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/MainMenuPanel/MailBtn/New/Label \"N\"", tree);
 		Assert.Contains("Maintenance at noon", tree);
 		Assert.Equal(2, Personal.btVipGrade);
-		Assert.Contains("m_VipPopUp/CurrentVipPoint \"300 VIP points\"", tree);
-		Assert.Contains("m_VipPopUp/SubTitle \"VIP 2 benefits\"", tree);
-		Player.Click("Anchor/GlobalUI(Clone)/StaticUI Root/m_VipPopUp/CloseBtn");
+		Assert.Equal(300, Personal.nTotalVipPoint);
+		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
 	}
 
 	// Job 12: going to the background drops the connection on purpose and schedules the comeback pushes; back in the

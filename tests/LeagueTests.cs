@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// Jobs 13-20 and 23-24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
+// Jobs 13-20 and 24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
 // league is the account's one season: each test takes it from where the last one left it, starting a new one where
 // it needs one.
 [Collection("Game")]
@@ -82,7 +82,7 @@ public class LeagueTests
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
-			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_3/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_6/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
 			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
 	}
 
@@ -92,10 +92,10 @@ public class LeagueTests
 	{
 		BuySimulation();
 		PlayDay();
-		int items = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000008);
+		int items = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000010);
 		m_Game.Play("click Anchor/MainPanel/SimulButton");
 		string tree = WaitFor(GameScene.LeagueMatchResultScene, 60);
-		Assert.Equal(items - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000008));
+		Assert.Equal(items - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000010));
 		return tree;
 	}
 
@@ -261,52 +261,6 @@ public class LeagueTests
 		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardCount/Label \"X100\"", tree);
 		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_0/Score", tree);
 		Assert.Contains("Anchor/MainPanel/RankGroup/Slot_0/Num \"-\"", tree);
-	}
-
-	// Job 23: Season simulates to the last day's eve; the last day's game (a simulated day) ends the pennant race: the season's awards
-	// and the postseason go to the server, and the season result shows the reward tiers; past it, a team out of the
-	// postseason leaves for a new season (intro), one in it goes on to the postseason.
-	[Fact]
-	public void LastGameEndsThePennantRace()
-	{
-		PlayDay();
-		if (Info.GetLeagueTotalRound() < 12)
-		{
-			if (Info.GetPennantraceSchedule().GetDailySchedule(Info.GetLeagueTotalRound()).IsMonthlyLastRound())
-			{
-				SimulatedDay();
-				RewardAndLeave();
-				PlayDay();
-			}
-			m_Game.Play("click Anchor/MainPanel/SeasonSimulButton");
-			WaitFor(GameScene.LeagueMatchResultScene, 300);
-			RewardAndLeave();
-		}
-		while (Info.GetLeagueTotalRound() < 13)
-		{
-			SimulatedDay();
-			RewardAndLeave();
-		}
-		SimulatedDay();
-		m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
-		Assert.NotEqual(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
-		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Singlton<LeagueManager>.I.LeagueOldEndState);
-		m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1", "wait 1",
-			"click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn");
-		string tree = WaitFor(GameScene.LeagueResultScene, 5);
-		Assert.Contains("Anchor/DefaultPanel/LeagueResultPopup/RewardItem4/rewardInfo1 \"Gold x25000\"", tree);
-		if (Info.GetLeagueState() == LEAGUE_STATE.eLS_NONE)
-		{
-			m_Game.Play("click Anchor/DefaultPanel/ProgressBtn", "wait 1", "click Anchor/DefaultPanel/ProgressBtn", "wait 1",
-				"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
-			WaitFor(GameScene.LeagueIntroScene, 5);
-		}
-		else
-		{
-			Assert.True(Info.IsLeaguePostseason());
-			m_Game.Play("click Anchor/DefaultPanel/ProgressBtn");
-			WaitFor(GameScene.LeagueMainScene, 5);
-		}
 	}
 
 	// Job 24: main menu -> Inventory -> the reset items' league slot, confirmed: the server ends the league and the

@@ -106,6 +106,8 @@ namespace GameServer
 		public int GoldenBallOneMoreSlot = -1;
 		// Team management: the team deck applied (BTeamDeckTBL UID, 0 none), and the UID a new card takes.
 		public int TeamDeck;
+		public int LastTradeValue;	// the trade value of the cards last traded, which a re-trade draws on again
+		public readonly List<StaffCard> Staff = new List<StaffCard>();
 
 		public int NewCardUid()
 		{
@@ -121,6 +123,12 @@ namespace GameServer
 		public DateTime DailyMissionDay;
 		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
 		public readonly List<int> BasicMissionsRewarded = new List<int>();
+		public readonly List<int[]> Collected = new List<int[]>();	// (collection, card) pairs the collections hold
+		public readonly List<int> CollectionsCompleted = new List<int>();
+		public readonly Dictionary<int, Friend> Friends = new Dictionary<int, Friend>();	// by the other's game index
+		public DateTime FriendDay;
+		public int FriendRequestsToday;
+		public int FriendDeletesToday;
 
 		// The league under way (none between seasons), the seasons started, and the week's hand-play records
 		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly

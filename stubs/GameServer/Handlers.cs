@@ -192,7 +192,7 @@ namespace GameServer
 				.Byte(l == null ? (byte)0 : l.PlayRound).Byte(l == null ? (byte)0 : l.TotalRound).Byte(l == null ? LeagueState.MatchReady : l.MatchState)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Int(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0)
-				.Short(0).Byte(a.AttendanceType).Byte(0);
+				.Short(a.TutorialRewards).Byte(a.AttendanceType).Byte(0);
 			c.Send(Protocol.A_GAMEACCOUNT_BASEINFO, baseInfo);
 			// LogoSceneManager.onGameAccountPlayInfo (TeamCreateSceneManager.onGamePlayInfo reads the same): player
 			// cards, staff cards, items, completed basic missions, daily missions.
@@ -201,7 +201,12 @@ namespace GameServer
 			{
 				card.Write(playInfo);
 			}
-			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo.Byte(0), a));
+			playInfo.Byte((byte)a.Staff.Count);
+			foreach (StaffCard staff in a.Staff)
+			{
+				staff.Write(playInfo);
+			}
+			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO, WriteItemsAndMissions(playInfo, a));
 			// onGameAccountPlayInfoEX / onGamePlayInfo_EX read nothing: the login is complete.
 			c.Send(Protocol.E_GAMEACCOUNT_PLAYINFO_EX);
 		}
@@ -253,14 +258,6 @@ namespace GameServer
 				answer.Int(fa.Cards[i]);
 			}
 			c.Send(Protocol.A_GAMEMODE_INFO, answer.Int(0).Int(0));
-		}
-
-		// CollectionInfomationManager._A_CollectionList: completed collections (byte count), collected cards (short
-		// count). None yet.
-		[Request(Protocol.R_COLLECTION_LIST)]
-		static void CollectionList(Connection c, PacketIn p)
-		{
-			c.Send(Protocol.A_COLLECTION_LIST, new PacketOut().Byte(0).Short(0));
 		}
 
 		// FixPurchaseSingleton.OnReceiveMonthlyGiftList: the gifts bought (uid, claimable today, claims, days left,
