@@ -66,6 +66,7 @@ public static class Player
 		Engine.SceneBuilder = Build;
 		Engine.PrefabBuilder = BuildPrefab;
 		FtpRedirect.Register();
+		S3Redirect.Register();
 		Application.LoadLevel("LogoScene");
 		Engine.Frame();
 	}

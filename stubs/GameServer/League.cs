@@ -383,10 +383,13 @@ namespace GameServer
 			return 0;
 		}
 
-		// The VIP benefit on a league game's gold at the account's grade (none: grade 0).
+		// The VIP benefit on a league game's gold (BVipBenefitTBL row eVB_LEAGUE_ADD_MATCH_REWARD: UID, name, then a value
+		// pair a grade) at the account's grade: 0, as no VIP grade is kept here.
 		static int VipLeagueReward(Account a)
 		{
-			return 0;
+			const int LeagueAddMatchReward = 4, grade = 0;
+			string[] row = Tables.Rows("TBL/BVipBenefitTBL").FirstOrDefault(r => r[0] == LeagueAddMatchReward.ToString());
+			return row == null ? 0 : int.Parse(row[2 + grade * 2]);
 		}
 
 		// Two rewards of a league game: two of the BLeagueMatchItemTBL groups of the level and result (by their pick
