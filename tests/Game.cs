@@ -27,6 +27,19 @@ public sealed class Game : IDisposable
 		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
 		Environment.SetEnvironmentVariable("GAME_LOG", "errors");
+		try
+		{
+			Boot();
+		}
+		catch
+		{
+			Dispose();
+			throw;
+		}
+	}
+
+	void Boot()
+	{
 		Player.Start();
 		Title = Play("wait 20", "click Anchor/mainPanel/m_GuestLoginBtn", "wait 1",
 			"click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10");
@@ -41,9 +54,9 @@ public sealed class Game : IDisposable
 	}
 
 	// What the title screen, the team creation screen after the name check, and the main menu showed.
-	public readonly string Title;
-	public readonly string TeamCreation;
-	public readonly string MainMenu;
+	public string Title;
+	public string TeamCreation;
+	public string MainMenu;
 
 	// Back to the main menu, as its home button does, from wherever the last test left the game.
 	public string Home()
