@@ -58,7 +58,7 @@ public class TeamTests
 	}
 
 	// Job 40: the optimizer fills each fielder's slot with a batter of that position; on the roster page a card is
-	// locked and an inventory batter takes a lineup batter's place.
+	// locked and a bought card takes a lineup card's place.
 	[Fact]
 	public void RosterOptimizesLocksAndSwapsWithTheInventory()
 	{
@@ -176,6 +176,9 @@ public class TeamTests
 		m_Game.Play("click Anchor/CardInvenPanel/InvenBtn", "wait 1");
 		training.OnInvenClick(Team.GetPlayerCardtoUID(silver));
 		training.OnStartButton();
+		// The material may be of the other side: its tab lists it.
+		bool pitcherMaterial = Team.GetPlayerCardtoUID(bronze).GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER;
+		m_Game.Play("click " + TopPanel + (pitcherMaterial ? "m_PitcherBtn" : "m_BatterBtn"), "wait 1");
 		training.OnMatInvenClick(Team.GetPlayerCardtoUID(bronze));
 		m_Game.Play("click Anchor/EnchantPanel(Clone)/matSelect_Btn", "wait 2");
 		Assert.Equal(100f, Team.GetPlayerCardtoUID(silver).GetCurrentExp());
