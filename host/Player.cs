@@ -13,14 +13,19 @@ public static class Player
 {
 	// The scene table: host/Scenes/<scene>.txt, one entry a line (what Unity keeps in its scene files):
 	//   "path: Script, Script"   an object (made with its parents) holding those scripts
+	//   "path (inactive): ..."    an object the scene keeps inactive: its scripts wake when the code first shows it
 	//   "path"                    an object the scene's scripts look up by name
-	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type);
-	//                             an array field gets the object appended
+	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type); a
+	//                             list field gets the component added, an array field gets it at its end (the table's
+	//                             order is the array's)
 	//   "path @ x, y, z"          the object's position
-	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script
+	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script (through
+	//                             the click delegate field of the object's own script, if it has one)
 	//   "include Name"            the entries of Name.txt (parts several scenes share)
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
+	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
+	// root); a prefab button calls the method of the script above it in the copy the code made of the prefab.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -46,6 +51,8 @@ public static class Player
 
 	static readonly string[] s_Kept = { "LevelManager", "NetManager" };
 
+	const string Inactive = " (inactive)";
+
 	// The roots of the scene being built.
 	static readonly Dictionary<string, GameObject> s_Roots = new Dictionary<string, GameObject>();
 
@@ -58,6 +65,9 @@ public static class Player
 		s_SceneFolder = Path.Combine(root, "host", "Scenes");
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
+		Engine.PrefabBuilder = BuildPrefab;
+		FtpRedirect.Register();
+		S3Redirect.Register();
 		Application.LoadLevel("LogoScene");
 		Engine.Frame();
 	}
@@ -105,7 +115,12 @@ public static class Player
 			{
 				continue;
 			}
-			GameObject go = Make(path);
+			bool inactive = path.EndsWith(Inactive);
+			GameObject go = Make(inactive ? path.Substring(0, path.Length - Inactive.Length) : path);
+			if (inactive)
+			{
+				go.SetActive(false);
+			}
 			if (s_Kept.Contains(path))
 			{
 				Object.DontDestroyOnLoad(go);
@@ -142,6 +157,13 @@ public static class Player
 				field.SetValue(script, grown);
 				continue;
 			}
+			System.Collections.IList list = field.GetValue(script) as System.Collections.IList;
+			if (list != null)
+			{
+				// A list field (a menu's buttons): the object's component joins it, in the table's order.
+				list.Add(go.GetComponent(field.FieldType.GetGenericArguments()[0]));
+				continue;
+			}
 			Object old = field.GetValue(script) as Object;
 			Object value = field.FieldType == typeof(GameObject) ? (Object)go : go.GetComponent(field.FieldType);
 			if (old != null && old != value)
@@ -154,17 +176,50 @@ public static class Player
 		{
 			string[] parts = entry.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] target = parts[1].Trim().Split('.');
+			if (!Object.FindObjectsOfType(typeof(MonoBehaviour)).Any(mb => mb.GetType().Name == target[0]))
+			{
+				// A script the code makes later (a prefab's): found when the button is clicked.
+				ButtonLink.Add(Make(parts[0].Trim()), target[0], target[1]);
+				continue;
+			}
 			Component script = Script(target[0]);
 			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			UIButton button = Make(parts[0].Trim()).GetComponent<UIButton>();
-			button.onClick.Add(new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method)));
+			GameObject buttonObject = Make(parts[0].Trim());
+			EventDelegate call = new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method));
+			// A script of the button's own with a click delegate field of its own (set in the scene) calls it itself.
+			FieldInfo clickField = buttonObject.GetComponents<MonoBehaviour>().SelectMany(mb => mb.GetType().GetFields()
+				.Where(f => f.FieldType == typeof(EventDelegate)).Select(f => new { mb, f })).Select(x => { x.f.SetValue(x.mb, call); return x.f; }).FirstOrDefault();
+			if (clickField == null)
+			{
+				buttonObject.GetComponent<UIButton>().onClick.Add(call);
+			}
 		}
 	}
 
-	// The scene's script of that name.
+	static void BuildPrefab(string path, GameObject prefab)
+	{
+		string file = Path.Combine(Path.GetDirectoryName(s_SceneFolder), "Prefabs", path + ".txt");
+		if (!File.Exists(file))
+		{
+			return;
+		}
+		foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+		{
+			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
+			GameObject go = prefab.transform.Find(parts[0].Trim()).gameObject;
+			if (parts.Length > 1)
+			{
+				string[] target = parts[1].Trim().Split('.');
+				ButtonLink.Add(go, target[0], target[1]);
+			}
+		}
+	}
+
+	// The scene's script of that name (on an inactive object of the scene too).
 	static Component Script(string name)
 	{
-		return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().First(mb => mb.GetType().Name == name);
+		return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>()
+			.Concat(s_Roots.Values.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))).First(mb => mb.GetType().Name == name);
 	}
 
 	// The object at a path from one of this scene's roots, made (as a placeholder) with any missing parent.
@@ -206,6 +261,14 @@ public static class Player
 		UICamera.Notify(go, "OnClick", null);
 		Engine.Frame();
 		return true;
+	}
+
+	// A tap on the screen outside the UI (a finger touches and lifts): two frames run.
+	public static void Tap()
+	{
+		Input.Tap();
+		Engine.Frame();
+		Engine.Frame();
 	}
 
 	// Typing into the text input on the object at the path, as the on-screen keyboard does: each character goes

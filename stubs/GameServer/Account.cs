@@ -12,7 +12,7 @@ namespace GameServer
 		const int StartPoint = 10000;
 		const int StartCash = 100;
 		const byte StartInvenCount = 50;
-		const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
+		public const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
 
 		static readonly List<Account> s_Accounts = new List<Account>();
 
@@ -40,6 +40,8 @@ namespace GameServer
 		public byte GameScene;
 		public List<Card> Cards = new List<Card>();
 		public readonly List<DateTime> AttendedDays = new List<DateTime>();
+		public readonly List<MonthlyGift> MonthlyGifts = new List<MonthlyGift>();
+		public readonly List<int> OneTimeSalesBought = new List<int>();
 
 		Account(string vid)
 		{
@@ -56,6 +58,8 @@ namespace GameServer
 		{
 			return s_Accounts.FirstOrDefault(a => a.GameIndex == gameIndex);
 		}
+
+		public static IEnumerable<Account> All { get { return s_Accounts; } }
 
 		public static bool NameTaken(string teamName)
 		{
@@ -77,5 +81,62 @@ namespace GameServer
 		public int WelcomeDay { get { return (DateTime.Today - Created).Days + 1; } }
 
 		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
+
+		// Item stacks (unique ids counted from 1), and the stack of an item table UID, made on first use.
+		public readonly List<Item> Items = new List<Item>();
+
+		public Item ItemStack(int itemId)
+		{
+			Item item = Items.FirstOrDefault(i => i.TableUid == itemId);
+			if (item == null)
+			{
+				item = new Item { Uid = ++LastItemUid, TableUid = itemId };
+				Items.Add(item);
+			}
+			return item;
+		}
+
+		// Ticket stocks: when each game mode's tickets (BTicketTBL) were last charged.
+		public readonly Dictionary<int, DateTime> TicketCharged = new Dictionary<int, DateTime>();
+
+		// The golden ball roulette: the board (Bgoldenball UIndex, 0 before the first visit), the spins made, and a
+		// won "one more" spin not yet taken (its slot).
+		public int GoldenBallBoard;
+		public int GoldenBallTries;
+		public int GoldenBallOneMoreSlot = -1;
+		// Team management: the team deck applied (BTeamDeckTBL UID, 0 none), and the UID a new card takes.
+		public int TeamDeck;
+		public int LastTradeValue;	// the trade value of the cards last traded, which a re-trade draws on again
+		public readonly List<StaffCard> Staff = new List<StaffCard>();
+
+		public int NewCardUid()
+		{
+			return Cards.Count == 0 ? 1 : Cards.Max(k => k.Uid) + 1;
+		}
+		// Shop, inventory, mail box, missions, collection, friends and tutorials: the last inventory id given (the items
+		// are Items above), its purchases of limited products, the mails waiting, and the tutorial rewards taken.
+		public int LastItemUid;
+		public readonly Dictionary<int, int> ShopBought = new Dictionary<int, int>();
+		public readonly List<Mail> Mails = new List<Mail>();
+		public long LastMailId;
+		public short TutorialRewards;
+		public DateTime DailyMissionDay;
+		public readonly Dictionary<int, bool> DailyMissions = new Dictionary<int, bool>();	// the day's set: rewarded?
+		public readonly List<int> BasicMissionsRewarded = new List<int>();
+		public readonly List<int[]> Collected = new List<int[]>();	// (collection, card) pairs the collections hold
+		public readonly List<int> CollectionsCompleted = new List<int>();
+		public readonly Dictionary<int, Friend> Friends = new Dictionary<int, Friend>();	// by the other's game index
+		public DateTime FriendDay;
+		public int FriendRequestsToday;
+		public int FriendDeletesToday;
+
+		// The league under way (none between seasons), the seasons started, and the week's hand-play records
+		// (LEAGUE_RECORD_TYPE: count, hand-played count, points) with the week they count for and the weekly
+		// achievement tiers whose reward was taken.
+		public LeagueState League;
+		public int LeagueCount;
+		public int HandPlayWeek;
+		public readonly Dictionary<byte, long[]> HandPlay = new Dictionary<byte, long[]>();
+		public readonly List<byte> AchievementsTaken = new List<byte>();
 	}
 }

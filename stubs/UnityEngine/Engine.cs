@@ -14,6 +14,8 @@ namespace UnityEngine
 	{
 		// Builds the named scene's objects (the host's scene table). Called by Application.LoadLevel(Async).
 		public static Action<string> SceneBuilder;
+		// Adds to a placeholder prefab, given its resource path, what the prefab holds (the host's table for it).
+		public static Action<string, GameObject> PrefabBuilder;
 		// Set by Application.Quit.
 		public static bool QuitRequested;
 		// Every error and exception the scripts logged, in order.
@@ -82,6 +84,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines();
 			CallAll(all, "LateUpdate");
+			Input.EndFrame();
 			FlushDestroy();
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
@@ -265,6 +268,7 @@ namespace UnityEngine
 		{
 			mb.m_Awoken = true;
 			Call(mb, "Awake", null);
+			DropReplacedParts(mb);
 			if (mb.m_Enabled && !mb.m_Destroyed && mb.gameObject.activeInHierarchy)
 			{
 				Call(mb, "OnEnable", null);
@@ -581,6 +585,17 @@ namespace UnityEngine
 						continue;
 					}
 					Type ft = f.FieldType;
+					if (ft.IsArray && f.GetValue(c) == null)
+					{
+						// Unity deserializes an array as the scene holds it, never null: here one element for each child named
+						// after the field and an index (field0, field1, ...), none if there is no such child.
+						int count = 0;
+						while (c.transform.m_Children.Any(t => t.name == f.Name + count && !t.gameObject.m_Destroyed))
+						{
+							count++;
+						}
+						f.SetValue(c, Array.CreateInstance(ft.GetElementType(), count));
+					}
 					Array array = f.GetValue(c) as Array;
 					if (array == null && ft.IsArray)
 					{
@@ -643,8 +658,38 @@ namespace UnityEngine
 			return Part(name, c).GetComponent(type);
 		}
 
+		// A part made for a field that Awake then pointed elsewhere (e.g. at a component of the script's own object) is
+		// dropped: the prefab it stands for holds no such child.
+		static void DropReplacedParts(MonoBehaviour mb)
+		{
+			if (mb.m_Destroyed || !mb.gameObject.m_Lenient)
+			{
+				return;
+			}
+			foreach (Transform child in mb.transform)
+			{
+				if (!child.gameObject.m_Part)
+				{
+					continue;
+				}
+				FieldInfo f = mb.GetType().GetField(child.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				object value = f == null || !Serialized(f) ? null : f.GetValue(mb);
+				GameObject held = value is Component ? ((Component)value).gameObject : value as GameObject;
+				if (value != null && held != child.gameObject)
+				{
+					Object.DestroyImmediate(child.gameObject);
+				}
+			}
+		}
+
+		// The child of that name, as the scene or prefab holds it, else a new one.
 		static GameObject Part(string name, Component c)
 		{
+			Transform existing = c.transform.m_Children.FirstOrDefault(t => t.name == name && !t.gameObject.m_Destroyed);
+			if (existing != null)
+			{
+				return existing.gameObject;
+			}
 			GameObject go = NewLenient(name, c.transform);
 			go.m_Part = true;
 			return go;
