@@ -96,9 +96,14 @@ public class MatchDaySceneManager : MonoBehaviourExtend, INetwork
 		GlobalData.g_MyTeamUID = LEVEL_MANAGER.m_GameDataStorage.m_MyTeamData.m_teamUID;
 		GlobalData.g_OtherTeamUID = (byte)Singlton<MatchDayManager>.I.AITeam;
 
-		// A new game gets fresh stamina and conditions and today's starting pitcher.
+		// A new game gets fresh stamina and conditions and today's starting pitcher, and starts as the AI's text
+		// broadcast, which the player may enter for the entrance cost.
 		if (nNewGame)
+		{
 			MatchDayManager.InitTeam();
+			LEVEL_MANAGER.m_GameDataStorage.m_AIMatchDaySimulationManager.m_Type = eGAME_PLAY_TYPE.eGPT_AI;
+			LEVEL_MANAGER.m_GameDataStorage.m_AIMatchDaySimulationManager.m_TextBroadCast = true;
+		}
 
 		LEVEL_MANAGER.SetLoadSceneName("HitDefenceLocalScene");
 		LEVEL_MANAGER.PushScene(GameScene.LoadingScene, false);
