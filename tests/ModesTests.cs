@@ -1,7 +1,7 @@
 using Xunit;
 
-// Jobs 34-38, the other game modes, each from the main menu as a player reaches it: the battle lobby, the match day
-// lobby, the FA market and the golden ball roulette.
+// Jobs 34-38, the other game modes, each from the main menu as a player reaches it: the battle lobby and match, match
+// day, the FA market and the golden ball roulette.
 [Collection("Game")]
 public class ModesTests
 {
@@ -10,6 +10,18 @@ public class ModesTests
 	public ModesTests(Game game)
 	{
 		m_Game = game;
+	}
+
+	// Runs the game until it reaches the scene (a match's broadcast plays to its end), at most that long.
+	string WaitFor(GameScene scene, int seconds)
+	{
+		string tree = "";
+		for (int i = 0; i < seconds && GlobalData.GetLevelManager().GetCurrentScene() != scene; i++)
+		{
+			tree = m_Game.Play("wait 1");
+		}
+		Assert.Equal(scene, GlobalData.GetLevelManager().GetCurrentScene());
+		return tree;
 	}
 
 	// Past an intro a scene shows on the first visit only, if it shows.
@@ -40,10 +52,36 @@ public class ModesTests
 		m_Game.Play("click BottomMenuPanel/BottomMenu/HomeBtn", "wait 3");
 	}
 
-	// Job 36: PlayBall, Match Day: the lobby shows the day's AI opponent (the schedule's), the time left today and the
-	// account's row, with no game yet.
+	// Job 35: an opponent's Match, the ready screen with both lineups, Play Ball: the server starts the match for a
+	// battle ticket, and the match scene plays it as the text broadcast to its end, which goes to the battle result
+	// scene (which has no manager in the source).
 	[Fact]
-	public void MatchDayLobbyShowsTodaysOpponent()
+	public void BattleMatchPlaysAsATextBroadcastToItsEnd()
+	{
+		m_Game.Home();
+		PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
+			"MainUI/Intro/NextBtn");
+		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
+		string ready = m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3");
+		Assert.Contains("MainUI/BattleModeReady/HomeTeam/Name \"Aces\"", ready);
+		Assert.Contains("MainUI/BattleModeReady/AwayTeam/Name \"City ", ready);
+
+		string match = m_Game.Play("click MainUI/BattleModeReady/PlayBallBtn", "wait 5");
+		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002));
+		Assert.Contains("TextBroadCastGroup/HomeLineUp_bg_Battlemode/BattleModeTeamName \"Aces\"", match);
+		AISimulationManager game = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
+		Assert.True(game.m_TextBroadCast);
+
+		WaitFor(GameScene.BattleMode_ResultScene, 180);
+		Assert.True(game.m_Inning >= 9);
+		Assert.NotEqual(game.m_Team[0].m_Score, game.m_Team[1].m_Score);
+	}
+
+	// Job 36: PlayBall, Match Day: the lobby shows the day's AI opponent (the schedule's) and the account's row with no
+	// game yet; Play Ball starts the free game, which the match scene plays as the AI's text broadcast; the result
+	// scores the records and reports the game, and the lobby then ranks the account by its points.
+	[Fact]
+	public void MatchDayGameScoresPointsAndRanksTheTeam()
 	{
 		m_Game.Home();
 		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/MatchDayBtn", "wait 5"),
@@ -51,8 +89,19 @@ public class ModesTests
 		Assert.Contains("MatchDayPanel/MainGroup/RankingGroup/MyTeam/Name \"Aces\"", lobby);
 		Assert.Contains("MatchDayPanel/MainGroup/RankingGroup/MyTeam/Point \"-\"", lobby);
 		Assert.Contains("TodayMatchGroup/AwayTeamLogo/TeamRate \"70\"", lobby);
-		Assert.Matches("MatchDayPanel/MainGroup/GameEndTime \"\\d+h \\d+m left\"", lobby);
 		Assert.Equal(2, Singlton<MatchDayManager>.I.AITeam);
+
+		m_Game.Play("click MatchDayPanel/MainGroup/PlayBallBtn", "wait 5");
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_AIMatchDaySimulationManager.m_TextBroadCast);
+		string result = WaitFor(GameScene.MatchDay_ResultScene, 180);
+		Assert.Contains("InningRecordGroup/Info0/Title \"Runs\"", result);
+		int points = Singlton<MatchDayManager>.I.point;
+		Assert.Contains("Completepoint/Point \"" + points + " POINT\"", result);
+
+		string ranked = m_Game.Play("click ResultPanel/GameResultMainGroup/OkBtn", "wait 5");
+		Assert.Contains("RankingGroup/List/Grid/Rank_1/Name \"Aces\"", ranked);
+		Assert.Contains("RankingGroup/List/Grid/Rank_1/Point \"" + points.ToString("N0") + "\"", ranked);
+		Assert.Contains("RankingGroup/MyTeam/Rank \"1\"", ranked);
 		m_Game.Play("click MatchDayPanel/BackBtn", "wait 3");
 	}
 

@@ -423,6 +423,7 @@ namespace GameServer
 		sealed class MatchDayState
 		{
 			public int Day = -1, PlayCount, Point = -1, AiTeamRate;
+			public bool Played;
 			public short[] MyRecord = new short[MatchDayRecords], AiRecord = new short[MatchDayRecords];
 		}
 
@@ -457,7 +458,7 @@ namespace GameServer
 		// The accounts that played today, best points first.
 		static List<Account> MatchDayRanking()
 		{
-			return s_MatchDay.Keys.Where(k => MatchDay(k).Point >= 0).OrderByDescending(k => MatchDay(k).Point).ThenBy(k => k.GameIndex).ToList();
+			return s_MatchDay.Keys.Where(k => MatchDay(k).Played).OrderByDescending(k => MatchDay(k).Point).ThenBy(k => k.GameIndex).ToList();
 		}
 
 		// MatchDaySceneManager.REQ_MATCHDAY_MYINFO. ReceiveMyInfo reads today's year, month, day, the AI team, the away
@@ -575,8 +576,9 @@ namespace GameServer
 				c.Send(Protocol.A_MATCHDAY_GAME_END, new PacketOut().Byte(2));
 				return;
 			}
-			if (point > m.Point)
+			if (!m.Played || point > m.Point)
 			{
+				m.Played = true;
 				m.Point = point;
 				m.AiTeamRate = aiRate;
 				m.MyRecord = mine;
