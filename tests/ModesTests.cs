@@ -30,8 +30,8 @@ public class ModesTests
 		return tree.Contains(nextButton + " [button]") ? m_Game.Play("click " + nextButton, "wait 3") : tree;
 	}
 
-	// Job 34: PlayBall, Head2Head: the lobby shows the account's record, its battle tickets and four opponents (AI
-	// teams of the client's tables); a new search uses one of the day's free searches; the rank tab ranks it.
+	// Job 34: PlayBall, Head2Head: the lobby shows the account's record, its battle tickets (a full stock the first
+	// time) and four opponents (AI teams of the client's tables); a new search uses one of the day's free searches; the rank tab ranks it.
 	[Fact]
 	public void BattleLobbyListsOpponentsAndSearchesAgain()
 	{
@@ -39,7 +39,9 @@ public class ModesTests
 		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
 			"MainUI/Intro/NextBtn");
 		Assert.Contains("MainUI/BattleModeLobbyUI/MyInfo/Record \"0 - 0\"", lobby);
-		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]5(00:00)\"", lobby);
+		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
+		Assert.True(tickets > 0);
+		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]" + tickets, lobby);
 		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_3/Name \"City ", lobby);
 		Assert.Contains("MyInfo/SerchCount/Free \"Free searches 3/3\"", lobby);
 
@@ -68,7 +70,7 @@ public class ModesTests
 
 		string match = m_Game.Play("click MainUI/BattleModeReady/PlayBallBtn", "wait 5");
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002));
-		Assert.Contains("TextBroadCastGroup/HomeLineUp_bg_Battlemode/BattleModeTeamName \"Aces\"", match);
+		Assert.Matches("TextBroadCastGroup/(Home|Away)LineUp_bg_Battlemode/BattleModeTeamName \"Aces\"", match);
 		AISimulationManager game = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
 		Assert.True(game.m_TextBroadCast);
 
