@@ -219,7 +219,8 @@ public class HRDerbyManager : Singlton<HRDerbyManager>
 	/// <summary>
 	/// The lobby's next step. AI_ROUND_START simulates the current round; when the user is out of
 	/// it, the rest of the bracket is simulated too and the derby ends. AI_ROUND_SIMUL_END then
-	/// waits for the user's match.
+	/// waits for the user's match. Each step is saved, so a derby left in the lobby resumes with the
+	/// rounds as they were played.
 	/// </summary>
 	public void ProgressStep()
 	{
@@ -240,6 +241,7 @@ public class HRDerbyManager : Singlton<HRDerbyManager>
 			m_Step = HRDerby_Basic_Step.USER_PLAY_WAIT;
 			break;
 		}
+		GlobalData.GetLevelManager().m_GameDataStorage.m_OnHomerunDerbyGameDataDB.WriteData();
 	}
 
 	void SimulateRound()

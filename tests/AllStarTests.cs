@@ -1,0 +1,206 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 21-22: the All-Star break, reached as a player reaches it: a league simulated from its first day stops at the
+// All-Star game's day (round 6, BLeagueModeCommon), where the server begins the break with the home run derby; the
+// derby's matches are batted in the derby's scene; the All-Star game follows it.
+[Collection("Game")]
+public class AllStarTests
+{
+	readonly Game m_Game;
+
+	public AllStarTests(Game game)
+	{
+		m_Game = game;
+	}
+
+	static LeagueInfo Info { get { return LeagueManager.LeagueInfo; } }
+
+	// The screen shown: the derby's scenes, which the loading scene loads without the level manager's scene stack,
+	// by their managers; the others as the level manager keeps them.
+	static GameScene Scene
+	{
+		get
+		{
+			MonoBehaviourExtend manager = GlobalData.GetGameManager();
+			return manager is HRDerby_IntroSceneManager ? GameScene.HRDerby_Intro : manager is HRDerby_LobbySceneManager ? GameScene.HRDerby_Lobby
+				: manager is HRDerby_IngameSceneManager ? GameScene.HRDerby_InGame : manager is HRDerby_ResultSceneManager ? GameScene.HRDerby_Result
+				: GlobalData.GetLevelManager().GetCurrentScene();
+		}
+	}
+
+	static HRDerbyManager Derby { get { return Singlton<HRDerbyManager>.I; } }
+
+	// Runs the game until it shows the scene (as far as the seconds given).
+	string WaitFor(GameScene scene, int seconds)
+	{
+		for (int i = 0; i < seconds && Scene != scene; i++)
+		{
+			m_Game.Play("wait 1");
+		}
+		Assert.Equal(scene, Scene);
+		return m_Game.Play("wait 1");
+	}
+
+	// Main menu -> PlayBall -> League: the scene of the league's state.
+	string League()
+	{
+		m_Game.Home();
+		return m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3");
+	}
+
+	// The All-Star break: a league that has not passed it goes on to it, else a new league (the running one is given
+	// up from the inventory's league reset item); the season simulation stops at the break and loads the derby.
+	string ToTheBreak()
+	{
+		if (Info.IsHRDerbyGame())
+		{
+			return League();
+		}
+		if (Info.IsLeagueOpen() && (Info.GetLeagueState() != LEAGUE_STATE.eLS_PENNANTRACE || Info.GetLeagueTotalRound() > 5))
+		{
+			m_Game.Home();
+			m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
+				"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
+				"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+			WaitFor(GameScene.SinglePlayMenuScene, 5);
+		}
+		League();
+		if (Scene == GameScene.LeagueIntroScene)
+		{
+			m_Game.Play("click Anchor/IntroPanel/NextBtn", "wait 2", "click Anchor/MainPanel/EasyBtn", "click Anchor/MainPanel/ProgressBtn",
+				"wait 1", "click Anchor/MainPanel/CompletePopup/OnOkBtn");
+		}
+		if (Scene == GameScene.LeagueMatchResultScene)
+		{
+			m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8", "click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1",
+				"wait 1", "click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn");
+		}
+		WaitFor(GameScene.LeagueMainScene, 10);
+		m_Game.Play("click Anchor/MainPanel/SeasonSimulButton");
+		return WaitFor(GameScene.HRDerby_Intro, 300);
+	}
+
+	// A derby match in the derby's scene, played as a player does: a tap past the introductions and results, the
+	// swing button let go to start batting, a swing at each pitch as it nears the plate, the rematch popup closed;
+	// the match ends back in the lobby.
+	void PlayDerbyMatch()
+	{
+		WaitFor(GameScene.HRDerby_InGame, 10);
+		float lastZ = float.MaxValue;
+		bool swung = false;
+		for (int i = 0; i < 30 * 600 && Scene == GameScene.HRDerby_InGame; i++)
+		{
+			HRDerby_IngameSceneManager game = GlobalData.GetGameManager() as HRDerby_IngameSceneManager;
+			switch (game == null ? HRDerby_Ingame_Step.None : game.m_IngameStep)
+			{
+			case HRDerby_Ingame_Step.Introduce:
+			case HRDerby_Ingame_Step.FinalIntroduce:
+			case HRDerby_Ingame_Step.Result:
+				m_Game.Play("wait 1", "tap");
+				break;
+			case HRDerby_Ingame_Step.UserPlayReady:
+			case HRDerby_Ingame_Step.RematchUserPlayReady:
+				m_Game.Play("click GameManager/RightStick");
+				break;
+			case HRDerby_Ingame_Step.RematchPopup:
+				m_Game.Play("wait 1", "click GameManager/InfoUIGroup/RematchPanel/CloseBtn");
+				break;
+			case HRDerby_Ingame_Step.UserPlay:
+			case HRDerby_Ingame_Step.RematchUserPlay:
+				GameObject ball = GlobalData.GetPitcherThrowBall();
+				float z = ball == null ? float.MaxValue : ball.transform.position.z;
+				swung &= z <= lastZ;
+				lastZ = z;
+				if (!swung && z < 5f)
+				{
+					swung = true;
+					m_Game.Play("click GameManager/RightStick");
+				}
+				m_Game.Play("wait 0.01");
+				break;
+			default:
+				m_Game.Play("wait 1");
+				break;
+			}
+		}
+		WaitFor(GameScene.HRDerby_Lobby, 10);
+		m_Game.Play("wait 3");
+	}
+
+	// Job 22: at the break the League button opens the derby: the intro, then the eight participants, the home run
+	// leaders of both leagues with the user's best batter. The lobby's bracket pairs seed i with seed 7 - i and has the
+	// AI matches of the round batted; the user's match is batted in the derby's scene, and the bracket goes on from
+	// its result (after a restart the lobby shows the bracket the game saved). The derby's end reports the result to
+	// the server, which moves the break on to the All-Star game.
+	[Fact]
+	public void HomeRunDerbyRunsItsBracketToTheAllStarGame()
+	{
+		if (!Info.IsHRDerbyGame())
+		{
+			ToTheBreak();
+		}
+		else
+		{
+			League();
+		}
+		if (Scene == GameScene.HRDerby_Intro)
+		{
+			Assert.Equal(6, Info.GetLeagueTotalRound());
+			string participants = m_Game.Play("click GameManager/IntroPanel/NextBtn", "wait 1");
+			Assert.Equal(8, participants.Split('\n').Count(l => l.Contains("HRDerby_CardListItem(Clone)/PlayerCard_L(Clone)/m_PlayerName")));
+			string lobby = m_Game.Play("click GameManager/ParticipantPanel/NextBtn", "wait 5");
+			Assert.Contains("GameManager/LineAni/Round \"Quarterfinal\"", lobby);
+			Assert.Contains("GameManager/PlayBallBtn/Label \"Play Ball\"", lobby);
+			HRDerby_Match first = Derby.GetRound(0).FindUserMatch();
+			Assert.Equal(7 - first.Seed_A, first.Seed_B);
+			Assert.Equal(3, Enumerable.Range(0, 4).Count(i => Derby.GetRound(0).GetMatch(i).IsWinnerDecide));
+		}
+		Assert.Equal(GameScene.HRDerby_Lobby, Scene);
+		int user = Derby.GetUserSeed();
+		Assert.True(GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.IsPlayerCardoUID(Derby.GetParticipant(user).Card.GetUniqueID()));
+
+		while (Derby.GetStep() != HRDerby_Basic_Step.END)
+		{
+			int round = Derby.m_CurRound;
+			HRDerby_Match match = Derby.GetRound(round).FindUserMatch();
+			m_Game.Play("click GameManager/PlayBallBtn");
+			PlayDerbyMatch();
+			Assert.True(match.IsWinnerDecide);
+			int record = match.Seed_A == user ? match.Record_A : match.Record_B;
+			Assert.True(record >= 0);
+			int index = Enumerable.Range(0, Derby.GetRound(round).GetMatchCount()).First(i => Derby.GetRound(round).GetMatch(i) == match);
+
+			// After a restart (the derby's memory gone) the main menu reads the derby's save, and League opens the
+			// lobby with the same bracket.
+			int[] records = Records();
+			Derby.Initialize();
+			League();
+			Assert.Equal(GameScene.HRDerby_Lobby, Scene);
+			Assert.Equal(records, Records());
+			Assert.Equal(user, Derby.GetUserSeed());
+			string lobby = m_Game.Play("wait 3");
+			if (round < 2)
+			{
+				Assert.Contains(string.Format("ScoreRound{0}Game{1}_{2} \"{3}\"", round + 1, index + 1, match.Seed_A == user ? 1 : 2, record), lobby);
+			}
+		}
+
+		int homeruns = Derby.m_UserTotalHomerunCount;
+		Assert.Contains("GameManager/PlayBallBtn/Label \"Result\"", m_Game.Play("wait 1"));
+		string tree = m_Game.Play("click GameManager/PlayBallBtn", "wait 3");
+		Assert.Equal(GameScene.HRDerby_Result, Scene);
+		Assert.Contains("Anchor/MainPanel/m_HomerunCount \"Home runs: " + homeruns + "\"", tree);
+		Assert.Equal(LEAGUE_STATE.eLS_ALLSTAR_MATCH, Info.GetLeagueState());
+		m_Game.Play("click Anchor/MainPanel/m_NextBtn");
+		WaitFor(GameScene.AllStarScene, 5);
+	}
+
+	// Each match's home runs, round by round (-1 where a side has not batted).
+	static int[] Records()
+	{
+		return Derby.RoundInfo.SelectMany(r => Enumerable.Range(0, r.GetMatchCount()).Select(i => r.GetMatch(i)))
+			.SelectMany(m => new[] { m.Record_A, m.Record_B }).ToArray();
+	}
+}
