@@ -100,7 +100,7 @@ public class BCommonGroundTBL : ClassObject
             return true;
         }
 
-        return true;
+        return false;
     }
 
     /// <summary>

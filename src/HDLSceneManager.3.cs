@@ -322,7 +322,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 						
 						if (LeagueManager.LeagueInfo.IsAllStarGame ()) {
 							// All-star games always use the AL rule set, whatever the home team's
-							// league.
+							// league: the teams below are built by it too.
+							teamLeague = TEAM_LEAGUE.AL;
 							m_CurSimulationManager.m_eLeague = TEAM_LEAGUE.AL;
 						} else {
 							//승부치기 세팅을 위해 TEAM_LEAGUE를 셋팅합니다.

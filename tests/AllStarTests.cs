@@ -197,6 +197,43 @@ public class AllStarTests
 		WaitFor(GameScene.AllStarScene, 5);
 	}
 
+	// Job 21: after the derby the League button opens the All-Star break: the user's league's All-Star roster (nine
+	// batters, the starting pitcher and six relievers from the season's rankings, with one of the user's own cards at
+	// least), shown face down until OK turns them; Play ball starts the All-Star game with the server, and the match
+	// scene loads both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided.
+	[Fact]
+	public void AllStarGameStartsWithBothLeaguesRosters()
+	{
+		if (!Info.IsAllStarGame())
+		{
+			HomeRunDerbyRunsItsBracketToTheAllStarGame();
+		}
+		League();
+		Assert.Equal(GameScene.AllStarScene, Scene);
+		AllStarManager rosters = Singlton<AllStarManager>.I;
+		int myCamp = Utility.GetLeague(GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID) == TEAM_LEAGUE.AL ? 0 : 1;
+		PlayerCard[] camp = Enumerable.Range(0, 9).Select(i => rosters.m_StartingBatterList[myCamp, i])
+			.Concat(new[] { rosters.m_StartingPitcherList[myCamp] }).Concat(Enumerable.Range(0, 6).Select(i => rosters.m_SubPitcherList[myCamp, i])).ToArray();
+		Assert.All(camp, card => Assert.True(card.GetCardID() > 0));
+		Assert.Contains(camp, card => GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.IsPlayerCardoUID(card.GetUniqueID()));
+		Assert.DoesNotContain("PlayerCard_L(Clone)/m_PlayerName", m_Game.Play("wait 1"));
+		string tree = m_Game.Play("click AllStar_Select/AllOkBtn", "wait 1");
+		Assert.Equal(9, tree.Split('\n').Count(l => l.StartsWith("AllStar_Select/BatterGrid/") && l.Contains("m_PlayerName")));
+		tree = m_Game.Play("click AllStar_Select/PitcherToggle", "wait 1");
+		Assert.Equal(7, tree.Split('\n').Count(l => l.StartsWith("AllStar_Select/PitcherGrid/") && l.Contains("m_PlayerName")));
+
+		m_Game.Play("click AllStar_Select/PlayBallBtn", "wait 10");
+		Assert.True(GlobalData.GetGameManager() is HDLSceneManager);
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
+		Assert.Equal(17, GlobalData.g_MyTeamUID);
+		Assert.Equal(17, GlobalData.g_OtherTeamUID);
+		Assert.Equal(myCamp == 1, GlobalData.IsMyHomeGround());
+		AISimulationManager game = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
+		Assert.Equal(rosters.m_StartingPitcherList[1].GetCardID(), game.m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher);
+		Assert.Equal(rosters.m_StartingPitcherList[0].GetCardID(), game.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher);
+		m_Game.Home();
+	}
+
 	// Each match's home runs, round by round (-1 where a side has not batted).
 	static int[] Records()
 	{
