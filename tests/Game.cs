@@ -24,9 +24,24 @@ public sealed class Game : IDisposable
 		string server = Path.Combine(root, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
 		m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, UseShellExecute = false });
 		m_Server.StandardOutput.ReadLine();
+		// The server's console is read on, or a full pipe would stop the server at its next line.
+		System.Threading.Tasks.Task.Run(() => m_Server.StandardOutput.ReadToEnd());
 		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
 		Environment.SetEnvironmentVariable("GAME_LOG", "errors");
+		try
+		{
+			Boot();
+		}
+		catch
+		{
+			Dispose();
+			throw;
+		}
+	}
+
+	void Boot()
+	{
 		Player.Start();
 		Title = Play("wait 20", "click Anchor/mainPanel/m_GuestLoginBtn", "wait 1",
 			"click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10");
@@ -41,9 +56,9 @@ public sealed class Game : IDisposable
 	}
 
 	// What the title screen, the team creation screen after the name check, and the main menu showed.
-	public readonly string Title;
-	public readonly string TeamCreation;
-	public readonly string MainMenu;
+	public string Title;
+	public string TeamCreation;
+	public string MainMenu;
 
 	// Back to the main menu, as its home button does, from wherever the last test left the game.
 	public string Home()

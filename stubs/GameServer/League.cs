@@ -186,12 +186,12 @@ namespace GameServer
 					c.Send(Protocol.A_LEAGUE_GAME_START, new PacketOut().Byte(2));
 					return;
 				}
-				ticket.Count -= (ushort)ticketCount;
+				Take(a, ticket, ticketCount);
 			}
 			Item used = a.Items.FirstOrDefault(i => invenUid > 0 && i.Uid == invenUid && i.Count > 0);
 			if (used != null)
 			{
-				used.Count--;
+				Take(a, used, 1);
 			}
 			l.MatchUid++;
 			l.MatchState = LeagueState.MatchPlay;
@@ -383,10 +383,13 @@ namespace GameServer
 			return 0;
 		}
 
-		// The VIP benefit on a league game's gold at the account's grade (none: grade 0).
+		// The VIP benefit on a league game's gold (BVipBenefitTBL row eVB_LEAGUE_ADD_MATCH_REWARD: UID, name, then a value
+		// pair a grade) at the account's grade: 0, as no VIP grade is kept here.
 		static int VipLeagueReward(Account a)
 		{
-			return 0;
+			const int LeagueAddMatchReward = 4, grade = 0;
+			string[] row = Tables.Rows("TBL/BVipBenefitTBL").FirstOrDefault(r => r[0] == LeagueAddMatchReward.ToString());
+			return row == null ? 0 : int.Parse(row[2 + grade * 2]);
 		}
 
 		// Two rewards of a league game: two of the BLeagueMatchItemTBL groups of the level and result (by their pick
@@ -617,7 +620,7 @@ namespace GameServer
 				return;
 			}
 			int value = int.Parse(row[8]);
-			item.Count -= (ushort)players.Count;
+			Take(a, item, players.Count);
 			PacketOut answer = new PacketOut().Byte(0).Int(itemUid).Byte((byte)players.Count).Byte(effect).Byte((byte)players.Count);
 			for (int i = 0; i < players.Count; i++)
 			{
