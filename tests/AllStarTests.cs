@@ -83,13 +83,14 @@ public class AllStarTests
 	}
 
 	// A derby match in the derby's scene, played as a player does: a tap past the introductions and results, the
-	// swing button let go to start batting, a swing at each pitch as it nears the plate, the rematch popup closed;
-	// the match ends back in the lobby.
+	// swing button let go to start batting, a swing at the first pitches of a turn as they reach the plate (the
+	// others let go by), the rematch popup closed; the match ends back in the lobby.
 	void PlayDerbyMatch()
 	{
 		WaitFor(GameScene.HRDerby_InGame, 10);
 		float lastZ = float.MaxValue;
 		bool swung = false;
+		int swings = 0;
 		for (int i = 0; i < 30 * 600 && Scene == GameScene.HRDerby_InGame; i++)
 		{
 			HRDerby_IngameSceneManager game = GlobalData.GetGameManager() as HRDerby_IngameSceneManager;
@@ -103,6 +104,7 @@ public class AllStarTests
 			case HRDerby_Ingame_Step.UserPlayReady:
 			case HRDerby_Ingame_Step.RematchUserPlayReady:
 				m_Game.Play("click GameManager/RightStick");
+				swings = 0;
 				break;
 			case HRDerby_Ingame_Step.RematchPopup:
 				m_Game.Play("wait 1", "click GameManager/InfoUIGroup/RematchPanel/CloseBtn");
@@ -113,9 +115,10 @@ public class AllStarTests
 				float z = ball == null ? float.MaxValue : ball.transform.position.z;
 				swung &= z <= lastZ;
 				lastZ = z;
-				if (!swung && z < 5f)
+				if (!swung && z < 1.6f && swings < 3)
 				{
 					swung = true;
+					swings++;
 					m_Game.Play("click GameManager/RightStick");
 				}
 				m_Game.Play("wait 0.01");
