@@ -108,6 +108,7 @@ public class HDLPitcherUI
             m_ControlObject_Title[i] = m_ControlObject[i].transform.FindChild("Label").GetComponent<UILabel>();
             m_PredictGrade[i] = m_ControlObject[i].transform.FindChild("Grade").GetComponent<UILabel>();
             m_PredictHiddenStat[i] = m_ControlObject[i].transform.FindChild("PredictHiddenStat").gameObject;
+            m_ControlObject[i].GetComponent<UIButton>().onClickEx = OnPitchButton;
         }
 
         m_PredictGroup.SetActive(false);
@@ -307,6 +308,23 @@ public class HDLPitcherUI
                 m_PredictHiddenStat[i].SetActive(false);
             }
         }
+    }
+
+    /// <summary>
+    /// A pitch type button while the pitcher gets ready: that pitch is chosen (its button lit) and
+    /// the release timing gauge starts; the throw then goes on the right stick.
+    /// </summary>
+    void OnPitchButton(GameObject go)
+    {
+        HDLSceneManager SceneMgr = (HDLSceneManager)GlobalData.GetGameManager();
+        if (SceneMgr.m_HDLHitScene.m_SceneState.GetSceneState() != (int)PITCHER_SCENESTATE.ePS_PREPARE)
+            return;
+
+        int index = Array.IndexOf(m_ControlObject, go);
+        SetPredict();
+        SetCurrentPredict(index, true);
+        SceneMgr.m_PrecdictNo = SceneMgr.m_HDLHitScene.m_PlayerPitcher.GetCardBaseInfo().GetPitcherPitchType((BPLAYER_PITCH)index);
+        SceneMgr.m_HDLHitScene.SetActiveThrowTiming();
     }
 
     public void SetCurrentPredict(int index, bool bActive)

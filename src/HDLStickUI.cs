@@ -20,6 +20,7 @@ public class HDLStickUI
 
 	private bool		m_bHomeRunDerby	= false;
 	private bool		m_bAutoContact	= false;
+	private bool		m_bPitchAim		= false;
 	private bool		m_bPress		= false;
 	private Vector3		m_v3PressPos	= Vector3.zero;
 
@@ -65,6 +66,25 @@ public class HDLStickUI
 		{
 			CancelStick();
 		}
+		if (m_bPitchAim)
+			AimPitch();
+	}
+
+	/// <summary>
+	/// The pitch's target: the strike zone's centre, moved by the thumb up to half the zone's size
+	/// (a stick at rest aims at the centre).
+	/// </summary>
+	private void AimPitch()
+	{
+		HDLSceneManager sceneMgr = GlobalData.GetGameManager() as HDLSceneManager;
+		if (sceneMgr == null)
+			return;
+
+		GameConfigReader config = GlobalData.GetLevelManager().m_GameConfig;
+		float fHalfX = config.GetData(GAME_CONFIG.eGC_SZONE_XWIDTH) * 0.5f;
+		float fHalfY = config.GetData(GAME_CONFIG.eGC_SZONE_YWIDTH) * 0.5f;
+		Vector3 v3Thumb = m_LStickThumb.transform.localPosition / cfThumbRadius;
+		sceneMgr.m_HDLHitScene.m_SceneUI.m_PitchIndicatorPos = new Vector3(v3Thumb.x * fHalfX, config.GetData(GAME_CONFIG.eGC_SZONE_YHEIGHT) + fHalfY + v3Thumb.y * fHalfY, 0.0f);
 	}
 
 	public void CancelStick()
@@ -75,6 +95,7 @@ public class HDLStickUI
 
 	public void ShowBatterReadyUI()
 	{
+		m_bPitchAim = false;
 		ShowLStick(m_bAutoContact == false);
 		ShowRStick(m_RStickSwing);
 	}
@@ -87,7 +108,9 @@ public class HDLStickUI
 
 	public void ShowPitcherReadyUI()
 	{
+		m_bPitchAim = true;
 		ShowLStick(true);
+		AimPitch();
 		ShowRStick(m_RStickThrow);
 	}
 
