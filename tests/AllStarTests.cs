@@ -202,10 +202,12 @@ public class AllStarTests
 
 	// Job 21: after the derby the League button opens the All-Star break: the user's league's All-Star roster (nine
 	// batters, the starting pitcher and six relievers from the season's rankings, with one of the user's own cards at
-	// least), shown face down until OK turns them; Play ball starts the All-Star game with the server, and the match
-	// scene loads both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided.
+	// least), shown face down until OK turns them. Play ball starts the All-Star game with the server: the match scene
+	// has both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided. Past the
+	// line-ups, the match's menu hands the game to the AI for a league ticket; at its end the result reports the
+	// winning league to the server, which pays the All-Star reward and takes the season on past the break.
 	[Fact]
-	public void AllStarGameStartsWithBothLeaguesRosters()
+	public void AllStarGameIsPlayedAndPaid()
 	{
 		if (!Info.IsAllStarGame())
 		{
@@ -234,7 +236,30 @@ public class AllStarTests
 		AISimulationManager game = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
 		Assert.Equal(rosters.m_StartingPitcherList[1].GetCardID(), game.m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher);
 		Assert.Equal(rosters.m_StartingPitcherList[0].GetCardID(), game.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher);
-		m_Game.Home();
+
+		for (int i = 0; i < 10 && GameObject.Find("Anchor/UIMain/UIMenuButton") == null; i++)
+		{
+			m_Game.Play("tap", "wait 2");
+		}
+		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001);
+		m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 1", "click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+		tree = WaitFor(GameScene.LeagueMatchResultScene, 600);
+		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
+		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/Round \"All-Star Game\"", tree);
+		int home = game.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score, away = game.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/HomeMatchInfo/Score \"" + home + "\"", tree);
+
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		tree = m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
+		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
+		Assert.Equal(7, Info.GetLeagueTotalRound());
+		Assert.Equal(rosters.bALHome == home > away ? LEAGUE_ALLSTAR_GAME.eLAG_AL_WIN : LEAGUE_ALLSTAR_GAME.eLAG_NL_WIN, Info.GetLeagueAllStarGame());
+		int paid = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint - gold;
+		Assert.True(paid > 0);
+		Assert.Contains("Anchor/MainPanel/AllStarRewardGroup/RewardGold3 \"" + paid, tree);
+		m_Game.Play("click Anchor/MainPanel/AllStarRewardGroup/NextBtn");
+		WaitFor(GameScene.LeagueMainScene, 5);
 	}
 
 	// Each match's home runs, round by round (-1 where a side has not batted).

@@ -99,8 +99,9 @@ namespace UnityEngine
 		public static int vSyncCount;
 	}
 
-	// No device input: keys and buttons are never down. The only touches are the host's taps (Tap): a finger on the
-	// screen's centre that lifts the next frame.
+	// No device input: keys are never down. The only touches are the host's taps (Tap): a finger on the screen's
+	// centre that lifts the next frame; as on a phone (Unity simulates the mouse with touches), the mouse's first
+	// button is down and then up with it.
 	public static class Input
 	{
 		static int s_TapFrames;
@@ -120,7 +121,7 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition
 		{
-			get { return Vector3.zero; }
+			get { return s_TapFrames > 0 ? new Vector3(Screen.width / 2, Screen.height / 2, 0f) : Vector3.zero; }
 		}
 
 		public static int touchCount
@@ -140,12 +141,12 @@ namespace UnityEngine
 
 		public static bool GetMouseButton(int button)
 		{
-			return false;
+			return button == 0 && s_TapFrames == 2;
 		}
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return false;
+			return button == 0 && s_TapFrames == 1;
 		}
 
 		public static Touch GetTouch(int index)
