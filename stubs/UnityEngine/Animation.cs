@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's legacy Animation, AnimationState and Animator: no poses are computed;
 // a clip plays for its length on the game clock (scaled by its speed) and at least through the frame after it
-// starts, queued clips follow; a placeholder model's clips have no length.
+// starts, queued clips follow, and its events are sent to the object as the clip passes their time. The default
+// clip plays when the object becomes active (playAutomatically). A placeholder model holds one blank clip, of no
+// length, that stands for every clip name and for its default clip.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +18,7 @@ namespace UnityEngine
 		internal float m_StartTime;
 		internal int m_StartFrame;
 		internal bool m_Playing;
+		internal readonly List<AnimationEvent> m_Fired = new List<AnimationEvent>();
 
 		public string name;
 		public AnimationClip clip;
@@ -40,12 +43,38 @@ namespace UnityEngine
 	{
 		readonly List<AnimationState> m_States = new List<AnimationState>();
 		readonly Queue<string> m_Queue = new Queue<string>();
+		static readonly List<Animation> s_All = new List<Animation>();
+		AnimationClip m_Clip;
+		AnimationClip m_Blank;
+		bool m_AutoPlay = true;
 
-		public AnimationClip clip;
 		public WrapMode wrapMode;
 
-		// A placeholder model (its art is not written) holds no clips: one the code asks for has no length.
+		// A placeholder model (its art is not written) holds one blank clip: every clip the code asks for is it.
 		const float PlaceholderClipLength = 0f;
+
+		public Animation()
+		{
+			s_All.Add(this);
+		}
+
+		public AnimationClip clip
+		{
+			get
+			{
+				if (m_Clip == null && gameObject.m_Lenient)
+				{
+					m_Clip = Blank();
+				}
+				return m_Clip;
+			}
+			set { m_Clip = value; }
+		}
+
+		AnimationClip Blank()
+		{
+			return m_Blank ?? (m_Blank = new AnimationClip { name = gameObject.name, length = PlaceholderClipLength });
+		}
 
 		public AnimationState this[string name]
 		{
@@ -54,7 +83,7 @@ namespace UnityEngine
 				AnimationState state = m_States.FirstOrDefault(s => s.name == name);
 				if (state == null && name != null && gameObject.m_Lenient)
 				{
-					state = new AnimationState { name = name, clip = new AnimationClip { name = name, length = PlaceholderClipLength } };
+					state = new AnimationState { name = name, clip = Blank() };
 					m_States.Add(state);
 				}
 				return state;
@@ -85,7 +114,7 @@ namespace UnityEngine
 
 		public int GetClipCount()
 		{
-			return m_States.Count;
+			return m_States.Select(s => s.clip).Distinct().Count();
 		}
 
 		public bool isPlaying
@@ -108,6 +137,7 @@ namespace UnityEngine
 
 		void Start(AnimationState state)
 		{
+			m_AutoPlay = false;
 			foreach (AnimationState s in m_States)
 			{
 				s.m_Playing = false;
@@ -121,6 +151,39 @@ namespace UnityEngine
 				state.m_StartFrame = Time.frameCount;
 				state.time = 0f;
 				state.weight = 1f;
+				state.m_Fired.Clear();
+			}
+		}
+
+		// Once a frame, after the scripts' Update: plays the default clip of an object that became active, starts
+		// queued clips and sends the events the playing clip has passed (all that are left once it has ended).
+		internal static void Tick()
+		{
+			s_All.RemoveAll(a => a.m_Destroyed);
+			foreach (Animation a in s_All.ToArray())
+			{
+				if (!a.isActiveAndEnabled)
+				{
+					a.m_AutoPlay = true;
+					continue;
+				}
+				if (a.m_AutoPlay && a.m_Clip != null)
+				{
+					a.Play();
+				}
+				a.Advance();
+				foreach (AnimationState s in a.m_States.Where(s => s.m_Playing && s.clip != null).ToArray())
+				{
+					float played = (Time.time - s.m_StartTime) * s.speed;
+					foreach (AnimationEvent e in s.clip.m_Events.ToArray())
+					{
+						if (!s.m_Fired.Contains(e) && (e.time <= played || !s.Running) && a.isActiveAndEnabled)
+						{
+							s.m_Fired.Add(e);
+							a.gameObject.SendMessage(e.functionName, e, SendMessageOptions.DontRequireReceiver);
+						}
+					}
+				}
 			}
 		}
 

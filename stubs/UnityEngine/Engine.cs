@@ -81,6 +81,7 @@ namespace UnityEngine
 			}
 			CallAll(all, "FixedUpdate");
 			CallAll(all, "Update");
+			Animation.Tick();
 			RunInvokes();
 			RunCoroutines();
 			CallAll(all, "LateUpdate");
@@ -636,6 +637,12 @@ namespace UnityEngine
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
 			{
 				return null;
+			}
+			// A script's Animation is the one beside it where there is one (a script that reports its object's clips).
+			Component own = type == typeof(Animation) ? c.gameObject.m_Components.FirstOrDefault(x => x is Animation && !x.m_Destroyed) : null;
+			if (own != null)
+			{
+				return own;
 			}
 			if (type.Assembly != typeof(Engine).Assembly)
 			{
