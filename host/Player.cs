@@ -25,7 +25,8 @@ public static class Player
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
 	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
-	// root); a prefab button calls the method of the script above it in the copy the code made of the prefab.
+	// root), "path: Script.field = Value" a script of the prefab with the enum value it gives a field; a prefab button
+	// calls the method of the script above it in the copy the code made of the prefab.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -206,7 +207,18 @@ public static class Player
 		foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
 		{
 			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
-			GameObject go = prefab.transform.Find(parts[0].Trim()).gameObject;
+			string[] held = parts[0].Split(':');
+			GameObject go = held[0].Trim().Length == 0 ? prefab : prefab.transform.Find(held[0].Trim()).gameObject;
+			if (held.Length > 1)
+			{
+				// "path: Script.field = Value": the prefab's script on that object (the root for an empty path), with the
+				// value the prefab gives its enum field.
+				string[] value = held[1].Split('=');
+				string[] field = value[0].Trim().Split('.');
+				Component script = go.GetComponent(field[0]);
+				FieldInfo f = script.GetType().GetField(field[1]);
+				f.SetValue(script, Enum.Parse(f.FieldType, value[1].Trim()));
+			}
 			if (parts.Length > 1)
 			{
 				string[] target = parts[1].Trim().Split('.');

@@ -129,8 +129,9 @@ public class ModesTests
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 
-	// Job 38: a golden ball bought in the shop's item page, then Golden Ball: the day's board with its costs; a spin
-	// spends the ball, and the win goes into the roulette's history.
+	// Job 38: a golden ball bought in the shop's item page, then Golden Ball: the day's board with its items and costs;
+	// a spin spends the ball, shows the win when the wheel stops, and the win goes into the roulette's history; the
+	// win's OK lets the board spin again.
 	[Fact]
 	public void GoldenBallSpinSpendsABallAndRecordsTheWin()
 	{
@@ -142,6 +143,7 @@ public class ModesTests
 		Assert.Contains("GoldenBall/RoulettePoint \"1\"", board);
 		Assert.Contains("GoldenBall/TryBall \" x1\"", board);
 		Assert.Matches("GoldenBall/m_ModeLabel \"(2-Ball Chance|4-Ball Chance|10-Ball Roulette)\"", board);
+		Assert.Matches("GoldenBall/RouletteBoard_\\d+\\(Clone\\)/m_Animation1/1/ItemName \"", board);
 
 		string spun = m_Game.Play("click GoldenBall/m_SpinButton", "wait 2");
 		Assert.Contains("GoldenBall/RoulettePoint \"0\"", spun);
@@ -149,6 +151,12 @@ public class ModesTests
 		string[] history = ((GoldenBallSceneManager)GlobalData.GetGameManager()).m_UI.GetHistory();
 		Assert.Single(history);
 		Assert.Matches(" x\\d+$", history[0]);
+		string ok = System.Array.Find(spun.Split('\n'), l => l.EndsWith("/ResultGroup/OkBtn [button]"));
+		Assert.Matches("RouletteBoard_\\d+\\(Clone\\)/ResultItemName \".+ x\\d+\"", spun);
+		m_Game.Play("click " + ok.Substring(0, ok.Length - " [button]".Length), "wait 2");
+		// The spin button is back, or a "one more" win's free spin has run.
+		GoldenBallSceneUI ui = ((GoldenBallSceneManager)GlobalData.GetGameManager()).m_UI;
+		Assert.True(ui.m_SpinButton.isEnabled || ui.GetHistory().Length == 2);
 		m_Game.Play("click GoldenBall/m_HomeButton", "wait 3");
 	}
 }

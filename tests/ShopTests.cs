@@ -144,8 +144,10 @@ public class ShopTests
 		m_Game.Home();
 	}
 
-	// Job 54: the main menu shows the tutorial hall (each tutorial with its reward) once a day; closing it with
-	// "not today" ticked keeps it closed on the next visits (TutorialDB keeps the day).
+	// Job 54: the main menu shows the tutorial hall (each tutorial with its reward) once a day; its recruit tutorial
+	// walks through the shop's card pack, its card reveal (the tutorial goes on when the reveal's animation ends) and
+	// its reward, back to the hall; closing the hall with "not today" ticked keeps it closed on the next visits
+	// (TutorialDB keeps the day).
 	[Fact]
 	public void TutorialHallTickedOffStaysClosedToday()
 	{
@@ -153,6 +155,23 @@ public class ShopTests
 		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
 		Assert.Contains("Anchor/TutorialPopUp/RewardGroup/0_Reward/Item/Label \"Gold X 1,000\"", tree);
+		if (tree.Contains("CommonDlg_Icon(Clone)/Icon_Frame/Icon_ConfirmBtn [button]"))
+		{
+			m_Game.Play("click Anchor/CommonDlg_Icon(Clone)/Icon_Frame/Icon_ConfirmBtn");
+		}
+		tree = m_Game.Play("click Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 3", "click Anchor/Tutorial/00_Tutorial_BalloonBC",
+			"click Anchor/Tutorial/01_Tutorial_BalloonBC", "click Anchor/Tutorial/02_Tutorial_BalloonBC", "click Anchor/Tutorial/03_Tutorial_Touch",
+			"wait 3", "click Anchor/Tutorial/04_Tutorial_BalloonTL", "click Anchor/Tutorial/05_Tutorial_BalloonTL",
+			"click Anchor/Tutorial/06_Tutorial_Touch", "wait 1", "click Anchor/Tutorial/07_Tutorial_Touch", "wait 3");
+		Assert.Contains("Anchor/Tutorial/09_Tutorial_Touch [button]", tree);
+		tree = m_Game.Play("click Anchor/Tutorial/09_Tutorial_Touch", "wait 3");
+		Assert.Contains("m_CardOpenEffect/CardEffectItem(Clone)/AnimResult/PlayerCard_L(Clone)/m_PlayerName", tree);
+		tree = m_Game.Play("click Anchor/Tutorial/10_Tutorial_BalloonBC", "wait 2");
+		Assert.Contains("Anchor/RewardInfoPopUp/Desc_1 \"Gold X 1,000\"", tree);
+		tree = m_Game.Play("click Anchor/RewardInfoPopUp/OkBtn", "wait 3");
+		Assert.False(Singlton<TutoManager>.I.GetActive());
+		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
 		tree = m_Game.Play("click Anchor/TutorialPopUp/CheckBox", "click Anchor/TutorialPopUp/CloseBtn",
 			"click Anchor/MainMenuPanel/OptionBtn", "wait 2");
 		tree = m_Game.Home();
