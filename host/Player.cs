@@ -57,7 +57,7 @@ public static class Player
 	static readonly Dictionary<string, GameObject> s_Roots = new Dictionary<string, GameObject>();
 
 	// Points the settings at this machine (unless set already) and loads the first scene.
-	public static void Start()
+	public static void Start(string firstScene = "LogoScene")
 	{
 		string root = FindRoot();
 		Default("GAME_RESOURCES", Path.Combine(root, "Resources"));
@@ -68,7 +68,7 @@ public static class Player
 		Engine.PrefabBuilder = BuildPrefab;
 		FtpRedirect.Register();
 		S3Redirect.Register();
-		Application.LoadLevel("LogoScene");
+		Application.LoadLevel(firstScene);
 		Engine.Frame();
 	}
 

@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
+// Usage: Host [first scene]: the scene the player starts in (default LogoScene); a developer's test scene that no
+// menu reaches (DefenderScene, AnimationTool, LeagueHistoryScene) starts as Unity's editor plays the open scene.
 // The player's input, one command a line on standard input:
 //   click <object path>   an NGUI click on that object (paths as `tree` prints them)
 //   type <object path> <text>  types the text into the input on that object
@@ -13,7 +15,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		Player.Start();
+		Player.Start(args.Length > 0 ? args[0] : "LogoScene");
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
