@@ -1,5 +1,5 @@
 /// <summary>
-/// Item UIDs of the two coins, which rewards show as an amount and a currency word.
+/// Item UIDs of gold (PersonalData.m_nPoint) and stars (m_nCash), which rewards show as an amount and a currency word.
 /// </summary>
 public enum RESERVE_ITEM : uint
 {

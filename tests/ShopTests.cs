@@ -43,7 +43,7 @@ public class ShopTests
 		Assert.Contains("Slot_1/Count \"0 / 1\"", tree);
 		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
 		tree = m_Game.Play("click Anchor/MainUI/List/Grid/Slot_0/RewardBtn/ActiveBtn", "wait 2");
-		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"Gold X 300\"", tree);
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"300 Gold\"", tree);
 		Assert.Equal(mails + 1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
 
 		m_Game.Home();
@@ -52,7 +52,7 @@ public class ShopTests
 		string message = System.Array.Find(tree.Split('\n'), l => l.EndsWith("/Message \"Daily mission reward: Daily visit\""));
 		Assert.NotNull(message);
 		tree = m_Game.Play("click " + message.Substring(0, message.LastIndexOf("/Message")) + "/KeepBtn/ActiveBtn", "wait 2");
-		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received Gold X 300", tree);
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"You received 300 Gold ", tree);
 		Assert.Equal(gold + 300, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		Assert.Contains("CurGold \"" + (gold + 300).ToString("N0") + "\"", tree);
 		m_Game.Home();
@@ -152,7 +152,7 @@ public class ShopTests
 		m_Game.Home();
 		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
-		Assert.Contains("Anchor/TutorialPopUp/RewardGroup/0_Reward/Item/Label \"Gold X 1,000\"", tree);
+		Assert.Contains("Anchor/TutorialPopUp/RewardGroup/0_Reward/Item/Label \"1,000 Gold\"", tree);
 		tree = m_Game.Play("click Anchor/TutorialPopUp/CheckBox", "click Anchor/TutorialPopUp/CloseBtn",
 			"click Anchor/MainMenuPanel/OptionBtn", "wait 2");
 		tree = m_Game.Home();

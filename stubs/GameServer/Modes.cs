@@ -10,9 +10,9 @@ namespace GameServer
 	{
 		const int GoldenBallItem = 3000012;	// the ball that pays for spins and board changes (GoldenBallSceneManager)
 		const int GoldenBallGauge = 6;		// a full gauge every sixth spin, which wins the board's jackpot
-		const int GoldItem = 1000001;		// BItemTBL E_POINT items: gold, stars (cash), mileage
-		const int StarItem = 1000002;
-		const int MileageItem = 1000003;
+		const int GoldItem = 7000001;		// BItemTBL E_POINT items: gold, stars (cash), mileage
+		const int StarItem = 7000002;
+		const int MileageItem = 7000003;
 
 		static readonly Random s_Random = new Random();
 
