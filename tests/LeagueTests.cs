@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// Jobs 13-20 and 24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
+// Jobs 13-20, 23 and 24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
 // league is the account's one season: each test takes it from where the last one left it, starting a new one where
 // it needs one.
 [Collection("Game")]
@@ -261,6 +261,59 @@ public class LeagueTests
 		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardCount/Label \"X100\"", tree);
 		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_0/Score", tree);
 		Assert.Contains("Anchor/MainPanel/RankGroup/Slot_0/Num \"-\"", tree);
+	}
+
+	// Job 23: the season to its end as a player plays it: past the All-Star break (the derby and the All-Star game
+	// played as the game asks), Season simulates to the last day's eve; the last day's game (a simulated day) ends the
+	// pennant race: the awards and the postseason go to the server, which mails the reward of the season points'
+	// tier. The account's team plays its postseason days as far as it goes; the season result shows the tiers, then
+	// the awards (each league's MVP) and the league's end, and leads to the intro of a new season.
+	[Fact]
+	public void SeasonEndsWithItsResultAndAwards()
+	{
+		if (Info.GetLeagueState() != LEAGUE_STATE.eLS_PENNANTRACE || Info.GetLeagueTotalRound() <= 6)
+		{
+			new AllStarTests(m_Game).AllStarGameIsPlayedAndPaid();
+		}
+		PlayDay();
+		m_Game.Play("click Anchor/MainPanel/SeasonSimulButton");
+		WaitFor(GameScene.LeagueMatchResultScene, 300);
+		RewardAndLeave();
+		Assert.True(Info.GetPennantraceSchedule().GetDailySchedule(Info.GetLeagueTotalRound()).IsLeagueLastRound());
+		SimulatedDay();
+		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
+		m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
+		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Singlton<LeagueManager>.I.LeagueOldEndState);
+		Assert.NotEqual(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount >= mails + 3);
+		string tree = m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1", "wait 1",
+			"click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
+		Assert.Equal(GameScene.LeagueResultScene, Scene);
+		Assert.Contains("Anchor/DefaultPanel/LeagueResultPopup/RewardItem0/rewardInfo1 \"Gold x1000\"", tree);
+
+		for (int day = 0; day < 30 && Info.IsLeaguePostseason(); day++)
+		{
+			if (Scene == GameScene.LeagueResultScene)
+			{
+				m_Game.Play("click Anchor/DefaultPanel/ProgressBtn", "wait 2");
+			}
+			BuySimulation();
+			League();
+			m_Game.Play("click Anchor/MainPanel/SimulButton");
+			WaitFor(GameScene.LeagueMatchResultScene, 60);
+			RewardAndLeave();
+		}
+		Assert.Equal(GameScene.LeagueResultScene, Scene);
+		m_Game.Play("click Anchor/DefaultPanel/ProgressBtn", "wait 1");
+		tree = m_Game.Play("click Anchor/DefaultPanel/LeagueAwardGroup(Clone)/MainGroup/MVPBtn", "wait 1");
+		string team = TeamIDTBL.GetFullName(SeasonAwardPlayer.GetAward(SEASON_AWARDS.eSA_AL_MVP).m_teamUID);
+		Assert.Contains("m_AwardPlayerTwo/ALPlayer/TeamName \"" + team + "\"", tree);
+		Assert.Contains("m_AwardPlayerTwo/NLPlayer/CardPos/PlayerCard_L(Clone)/m_PlayerName", tree);
+		m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/ProgressBtn", "wait 1",
+			"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
+		WaitFor(GameScene.LeagueIntroScene, 5);
+		Assert.False(Info.IsLeagueOpen());
+		m_Game.Home();
 	}
 
 	// Job 24: main menu -> Inventory -> the reset items' league slot, confirmed: the server ends the league and the

@@ -688,16 +688,18 @@ namespace GameServer
 		// the account's team enters, or none), whether its players won the four awards and the manager award, a
 		// division series point (flag 1 and the hand-play record), the postseason's first games (byte count; state,
 		// round, home, away, scores), the season awards (byte count; type, position, team, card).
-		// ReceiveLeagueEndPennantrace: 0 and the next state; the league ends when it is none.
+		// ReceiveLeagueEndPennantrace: 0 and the next state; the league ends when it is none. The season's rewards come
+		// by mail (Season.cs).
 		[Request(Protocol.R_LEAGUE_END_PENNANTRACE)]
 		static void LeagueEndPennantrace(Connection c, PacketIn p)
 		{
 			LeagueState l = LeagueOf(c, p.Int());
 			byte state = p.Byte();
 			byte next = p.Byte();
-			for (int i = 0; i < 5; i++)
+			byte[] awards = new byte[5];
+			for (int i = 0; i < awards.Length; i++)
 			{
-				p.Byte();
+				awards[i] = p.Byte();
 			}
 			if (l == null || state != l.State || state != LeagueState.StatePennantRace)
 			{
@@ -713,6 +715,8 @@ namespace GameServer
 				l.Results.Add(new short[] { p.Byte(), p.Byte(), p.Byte(), p.Byte(), p.Short(), p.Short() });
 			}
 			ReadAwards(l, p);
+			PaySeason(c, l, awards);
+			PaySeries(c, l, next);
 			NextState(c.Account, l, next);
 			c.Send(Protocol.A_LEAGUE_END_PENNANTRACE, new PacketOut().Byte(0).Byte(next));
 		}
@@ -754,7 +758,8 @@ namespace GameServer
 		// LeagueNetMessage._REQ_LEAGUE_POSTSEASON_ADVANCE (AES): league UID, 0, the step's hand-play point (flag 1 and
 		// the record; every step the account's team advances to has one), the next games (byte count; state, round,
 		// home, away, scores). ReceiveLeagueAdvancePostSeason: 0, the next state (division series after the wild card,
-		// then championship, World Series, World Series won), the season awards and their records.
+		// then championship, World Series, World Series won), the season awards and their records. The series reached
+		// is paid by mail.
 		[Request(Protocol.R_LEAGUE_ADVANCE_POSTSEASON)]
 		static void LeagueAdvancePostseason(Connection c, PacketIn p)
 		{
@@ -774,6 +779,7 @@ namespace GameServer
 			{
 				l.Results.Add(new short[] { p.Byte(), p.Byte(), p.Byte(), p.Byte(), p.Short(), p.Short() });
 			}
+			PaySeries(c, l, next);
 			NextState(c.Account, l, next);
 			PacketOut answer = new PacketOut().Byte(0).Byte(next);
 			WriteAwards(answer, l);
