@@ -291,7 +291,7 @@ public class LeagueTests
 		Assert.Equal(GameScene.LeagueResultScene, Scene);
 		Assert.Contains("Anchor/DefaultPanel/LeagueResultPopup/RewardItem0/rewardInfo1 \"Gold x1000\"", tree);
 
-		for (int day = 0; day < 30 && Info.IsLeaguePostseason(); day++)
+		for (int day = 0; day < 30 && Info.IsLeaguePostseason() && Info.GetLeagueState() != LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES_WIN; day++)
 		{
 			if (Scene == GameScene.LeagueResultScene)
 			{

@@ -1,6 +1,6 @@
 // Game server stand-in: one client connection in the client's own framing (GameNetworkManager). Every packet has
 // an 8-byte little-endian header: ushort size (header included), byte encryption (0x0E none, 0x0D AES, 0x19 XOR
-// keyed by the sequence byte), byte sequence (1..200, then 1 again, counted per direction and checked strictly),
+// keyed by the sequence count), byte sequence (1..200, then 1 again, counted per direction and checked strictly),
 // ushort checksum (16-bit sum of the body bytes as sent), ushort protocol. The client opens with NET_CONNECT
 // (its UUID, a key index and a fresh AES key); answers go out unencrypted.
 using System;
@@ -58,6 +58,8 @@ namespace GameServer
 						Console.WriteLine("[{0}] bad packet size {1}", ConIndex, size);
 						return;
 					}
+					// The client keys XOR by its count before the turn back to 1: the sequence, but 201 for the 1 after 200.
+					byte xorKey = (byte)(m_RecvSequence + 1);
 					m_RecvSequence = Next(m_RecvSequence);
 					if (sequence != m_RecvSequence || checksum != Sum(body))
 					{
@@ -72,7 +74,7 @@ namespace GameServer
 							return;
 						}
 						body = encryption == EncAes ? m_Cipher.Decrypt(body)
-							: encryption == EncXor ? m_Cipher.DecryptXOR(body, sequence) : body;
+							: encryption == EncXor ? m_Cipher.DecryptXOR(body, xorKey) : body;
 					}
 					if (type == Protocol.NET_CONNECT)
 					{

@@ -721,13 +721,14 @@ namespace GameServer
 			c.Send(Protocol.A_LEAGUE_END_PENNANTRACE, new PacketOut().Byte(0).Byte(next));
 		}
 
-		// The league moves to a state: its first round; none ends the league.
+		// The league moves to a state: its first round; none ends the league, and so does the World Series won (the
+		// client leaves that season for a new one, LeagueResultSceneUI.GoLeagueEnd, and asks nothing more of it).
 		static void NextState(Account a, LeagueState l, byte state)
 		{
 			l.State = state;
 			l.PlayRound = 1;
 			l.TotalRound = 1;
-			if (state == LeagueState.StateNone)
+			if (state == LeagueState.StateNone || state == StateWorldSeriesWon)
 			{
 				a.League = null;
 			}
