@@ -238,11 +238,12 @@ public class LeagueTests
 	}
 
 	// Job 19: Record shows the standings and, on the batters' tab, the batters ranked by average from the games
-	// played (the first day's games of the other teams are enough).
+	// played (a day played to its end: a new league's rest day keeps its records for the day after).
 	[Fact]
 	public void RecordRanksTheBatters()
 	{
-		PlayDay();
+		SimulatedDay();
+		RewardAndLeave();
 		string tree = m_Game.Play("click Anchor/MainPanel/RecordBtn", "wait 2");
 		Assert.Equal(GameScene.LeagueRankScene, Scene);
 		tree = m_Game.Play("click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1");
