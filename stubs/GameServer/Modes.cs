@@ -980,7 +980,8 @@ namespace GameServer
 		// spin. _A_GOLDENBALL_TRIGGER: 0, the board spun, the slot won (drawn by the slots' percents), the jackpot
 		// flag (the spin after a full gauge: the count times the board's jackpot), the item and count won, the next
 		// board (the same after a "one more" slot, else another), the gold held, the stack and the count spent. The
-		// client checks the win against its own table. Anything else is 1, and the client goes back to the logo.
+		// client checks the win against its own table and credits nothing: the win comes by mail (eMT_GOLDENBALL_PRODUCT).
+		// Anything else is 1, and the client goes back to the logo.
 		[Request(Protocol.R_GOLDENBALL_TRIGGER)]
 		static void GoldenBallTrigger(Connection c, PacketIn p)
 		{
@@ -1010,13 +1011,13 @@ namespace GameServer
 			}
 			int itemId = board.Slots[slot][0];
 			int count = board.Slots[slot][1] * (jackPot ? board.JackPot : 1);
-			Give(a, itemId, count);
 			a.GoldenBallTries++;
 			bool oneMore = board.Slots[slot][3] == 1;
 			a.GoldenBallOneMoreSlot = oneMore ? slot : -1;
 			a.GoldenBallBoard = oneMore ? board.Index : OtherGoldenBallBoard(boards, board.Index);
 			c.Send(Protocol.A_GOLDENBALL_TRIGGER, new PacketOut().Byte(0).Int(board.Index).Byte((byte)slot).Byte((byte)(jackPot ? 1 : 0))
 				.Int(itemId).Int(count).Int(a.GoldenBallBoard).Int(a.Point).Int(balls == null ? 0 : balls.Uid).Int(cost));
+			SendMail(c, new Mail { Type = Mail.GoldenBall, ItemId = itemId, ItemCount = count });
 		}
 
 		// A prize: gold, stars and mileage to the account's purses, other items to their stack.
