@@ -987,7 +987,7 @@ public class AIBaseRunnerManager
 
 	/// <summary>
 	/// One frame of every player on the batting side. A runner waiting on a fly goes on once it
-	/// has dropped.
+	/// has dropped, and back once it is caught.
 	/// </summary>
 	public void Update()
 	{
@@ -1004,6 +1004,10 @@ public class AIBaseRunnerManager
 			{
 				int nBase = BaseIndex(p.m_CurrRunningState);
 				p.RunToBase(p.m_CurrRunningState, GetBasePos(nBase));
+			}
+			else if (p.IsFlyLead() && p.m_BoundenReturn != AI_BASE_RUNNING.eABR_NONE)
+			{
+				p.RunToBase(p.m_BoundenReturn, GetBasePos(i));
 			}
 			p.UpdateWithMotion();
 		}

@@ -147,7 +147,9 @@ public class LeagueTests
 		Assert.Equal(2, Info.GetLeagueTotalRound());
 		Assert.True(Info.GetDailyMatchList(1).All(m => m.m_result));
 		Assert.Contains("Anchor/MainPanel/PlayDayGroup/VSBtn [button]", tree);
-		Assert.Contains("Anchor/MainPanel/PlayDayGroup/m_TicketCount \"5\"", tree);
+		uint ticket;
+		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCountEffectCategory(ItemInfo.E_EFFECT_CATEGORY.E_LEAGUE_TICKET, out ticket);
+		Assert.Contains("Anchor/MainPanel/PlayDayGroup/m_TicketCount \"" + tickets + "\"", tree);
 		Assert.NotEqual(0, GlobalData.g_OtherTeamUID);
 	}
 

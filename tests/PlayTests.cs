@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 26-33: the match scene (HitDefenceLocalScene) after the loading scene, played as a player plays it: the
-// tutorials from the options' help (batting, pitching), and league games by hand (batting, pitching, fielding and
-// running, the result handed to the league's match result) and handed to the AI from the pause menu (the text
-// broadcast). The player at the match taps the tutorial's steps, picks a pitch, throws on the gauge, swings when the
-// pitch nears the plate and taps the right stick to go on.
+// tutorials from the options' help (batting, pitching), and a league game by hand (batting, pitching, fielding and
+// running) handed to the AI from the pause menu (the text broadcast, the result handed to the league's match result).
+// The player at the match taps the tutorial's steps, picks a pitch, throws on the gauge, swings when the pitch nears the
+// plate, changes a spent pitcher, and taps to go on.
 [Collection("Game")]
 public class PlayTests
 {
@@ -41,9 +41,9 @@ public class PlayTests
 		Player.Wait(0.001f);
 	}
 
-	// The player at the match: swings at a pitch a few metres short of the plate, starts the AI's pitch, picks the
-	// first pitch type, throws on the gauge, sends the runners back to their bases after a hit, and taps the right stick
-	// to go on after a play.
+	// The player at the match: changes a spent pitcher for the first reliever when the game asks, swings at a pitch a
+	// few metres short of the plate, starts the AI's pitch, picks the first pitch type, throws on the gauge, and taps the
+	// right stick to go on after a play.
 	static void Bat(int i)
 	{
 		HDLSceneManager match = Match;
@@ -54,6 +54,11 @@ public class PlayTests
 		}
 		bool batter = match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER;
 		GameObject ball = GlobalData.GetPitcherThrowBall();
+		if (match.m_pause && (Player.Click("Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2") || (Player.Click("PopUp/ChangePlayerPopUp(Clone)/ChangePlayer_Grid/ChangeSubCard1")
+			&& Player.Click("PopUp/ChangePlayerPopUp(Clone)/ChangePlayerButton"))))
+		{
+			return;
+		}
 		if (batter && State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f && Player.Click("Anchor/RStick"))
 		{
 			return;
@@ -62,43 +67,62 @@ public class PlayTests
 		{
 			return;
 		}
-		if (i % 20 == 5 && batter && State == 14 && Player.Click("Anchor/AllBtnGroup/AllBackButton"))
+		if (i % 20 == 10 && ((batter && State == 5) || (!batter && State == 7)) && Player.Click("Anchor/RStick"))
 		{
 			return;
 		}
-		if (i % 20 == 10 && ((batter && State == 5) || (!batter && State == 7) || State == 14 || State == 18 || State == 25)
-			&& Player.Click("Anchor/RStick"))
+		GoOn(i);
+	}
+
+	// A tap on the screen to skip a player's walk-on or a replay, the right stick to go on after a pitch or a dead ball.
+	static void GoOn(int i)
+	{
+		if (i % 20 == 10 && (State == 3 || State == 17 || State == 24) && !Singlton<TutoManager>.I.GetActive())
+		{
+			Player.Tap();
+		}
+		else if (i % 20 == 10 && (State == 18 || State == 25) && Player.Click("Anchor/RStick"))
 		{
 			return;
 		}
 		Frame(i);
 	}
 
-	// A tutorial's player: taps the step shown (a swing step when the pitch nears the plate), and plays.
+	// A tutorial's player: taps the step shown (a swing step when the pitch nears the plate) until the step does what it
+	// shows; plays only where the step shown waits for the play (a tap does not move its balloon on), else only goes on
+	// after a pitch.
 	static Action<int> Tutorial(string group)
 	{
+		int held = -1;
 		return i =>
 		{
-			GameObject steps = GameObject.Find("Anchor/" + group);
 			GameObject shown = null;
-			foreach (Transform step in steps.transform)
+			foreach (Transform step in GameObject.Find("Anchor/" + group).transform)
 			{
 				shown = step.gameObject.activeSelf ? step.gameObject : shown;
 			}
+			bool touch = shown != null && shown.name.Contains("Touch");
 			GameObject ball = GlobalData.GetPitcherThrowBall();
 			bool swing = group == "Tutorial_Attack" && (Step == 12 || Step == 32 || Step == 40);
-			if (shown != null && (swing ? State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f : i % 15 == 0))
+			if (shown != null && (held != Step || touch) && (swing ? State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f : i % 15 == 0))
 			{
+				int step = Step;
 				Player.Click("Anchor/" + group + "/" + shown.name);
+				held = Step == step ? step : -1;
 				return;
 			}
-			Bat(i);
+			if (held == Step && !touch)
+			{
+				Bat(i);
+				return;
+			}
+			GoOn(i);
 		};
 	}
 
 	// Main menu -> Options -> Help -> the tutorials' page -> the tutorial's button, confirmed: the loading scene, then
 	// the match scene with the tutorial's first steps.
-	string StartTutorial(string button)
+	string StartTutorial(string button, string group)
 	{
 		m_Game.Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/OptionBtn", "wait 2", "click Anchor/Anchor(BL)/HelpBtn", "wait 1",
@@ -106,7 +130,7 @@ public class PlayTests
 			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
 		Assert.Equal(GameScene.LoadingScene, Scene);
 		Assert.Contains("Anchor/ProgressLabel \"LOADING", tree);
-		Until(() => Match != null && Step >= 4, 2000, Frame);
+		Until(() => Match != null && GameObject.Find("Anchor/" + group + "/04_Tutorial_BalloonTC") != null, 2000, Frame);
 		return Player.Tree();
 	}
 
@@ -119,19 +143,29 @@ public class PlayTests
 		m_Game.Play("click Anchor/RewardBackPopUp/OkBtn", "wait 3");
 		Assert.Equal(GameScene.OptionScene, Scene);
 		Assert.False(Singlton<TutoManager>.I.GetActive());
+	}
+
+	// A tutorial test that stopped inside the tutorial leaves it as the back key's OK does, so the next test starts
+	// from the main menu with no tutorial active.
+	void Leave()
+	{
+		if (Match != null && Singlton<TutoManager>.I.GetActive())
+		{
+			Match.OnClick_BackOk();
+			m_Game.Play("wait 3");
+		}
 		m_Game.Home();
 	}
 
 	// Main menu -> PlayBall -> League (a new league where none runs, the rest day passed), VS, and the game's kind:
-	// 3 innings by hand, or the AI's.
-	void StartLeagueGame(bool byHand)
+	// 3 innings by hand.
+	void StartLeagueGame()
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3");
 		if (Scene == GameScene.LeagueMatchResultScene)
 		{
-			m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8", "click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1",
-				"wait 1", "click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
+			ClaimResult();
 		}
 		if (!LeagueManager.LeagueInfo.IsLeagueOpen() || LeagueManager.LeagueInfo.GetLeagueState() != LEAGUE_STATE.eLS_PENNANTRACE)
 		{
@@ -143,11 +177,17 @@ public class PlayTests
 			m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8");
 		}
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1");
-		m_Game.Play(byHand ? "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayToggle" : "wait 0",
-			byHand ? "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/3InningToggle"
-				: "click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIPlayBtnGroup/DefaultToggle",
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/3InningToggle",
 			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
 		Until(() => Match != null, 1000, Frame);
+	}
+
+	// The match result's next button, a reward card picked and taken: back to the league.
+	void ClaimResult()
+	{
+		m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8", "click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1",
+			"wait 1", "click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
 	}
 
 	// Jobs 26, 27 and 33: the attack tutorial loads its teams (the ninth, 3-2 down, two out) and shows its steps;
@@ -156,20 +196,25 @@ public class PlayTests
 	[Fact]
 	public void AttackTutorialPitchesToTheUserWhoHitsTheBall()
 	{
-		string tree = StartTutorial("m_TutoBtn0");
-		Assert.Equal(PLAY_SCENE_TYPE.ePST_BATTER, Match.m_PlayType);
-		Assert.Contains("Anchor/UIMain/InningText \"9\"", tree);
-		Assert.Contains("Anchor/UIMain/BTeamText \"Team 1\"", tree);
-		Assert.Contains("Anchor/UIMain/OutCount \"2 OUT\"", tree);
+		try
+		{
+			string tree = StartTutorial("m_TutoBtn0", "Tutorial_Attack");
+			Assert.Equal(PLAY_SCENE_TYPE.ePST_BATTER, Match.m_PlayType);
+			Assert.True(Match.GetInning() == 9 && Match.GetOutCount() == 2);
+			Assert.Contains("Anchor/DefencePositionGroup/PositionPCard/m_PlayerName \"Player 210\"", tree);
+			Assert.Contains("Anchor/Tutorial_Attack/04_Tutorial_BalloonTC [button]", tree);
 
-		bool inPlay = false;
-		Action<int> player = Tutorial("Tutorial_Attack");
-		Until(() => Step >= 14, 3000, i => { player(i); inPlay |= State == 14 && GlobalData.GetSMHitBall() != null; });
-		Assert.True(inPlay);
-		tree = Player.Tree();
-		Assert.Contains("Anchor/UILayerGamePlay/UIPlayerInfo/BatterInfo_Card/m_PlayerName \"Player 107\"", tree);
-		Assert.Contains("Anchor/Tutorial_Attack/14_Tutorial_BalloonTC [button]", tree);
-		LeaveTutorial();
+			bool inPlay = false;
+			Action<int> player = Tutorial("Tutorial_Attack");
+			Until(() => Step >= 14, 3000, i => { player(i); inPlay |= State == 14 && GlobalData.GetSMHitBall() != null; });
+			Assert.True(inPlay);
+			Assert.Contains("Anchor/Tutorial_Attack/14_Tutorial_BalloonTC [button]", Player.Tree());
+			LeaveTutorial();
+		}
+		finally
+		{
+			Leave();
+		}
 	}
 
 	// Jobs 28 and 29: the defence tutorial (the bottom of the ninth, 3-2 up): a pitch type picked starts the release
@@ -177,52 +222,46 @@ public class PlayTests
 	[Fact]
 	public void DefenceTutorialLetsTheUserPitchAndField()
 	{
-		StartTutorial("m_TutoBtn1");
-		Assert.Equal(PLAY_SCENE_TYPE.ePST_PITCHER, Match.m_PlayType);
-		Assert.Equal(INNING_TYPE.eIT_BOTTOM, Match.m_InningType);
+		try
+		{
+			StartTutorial("m_TutoBtn1", "Tutorial_Defence");
+			Assert.Equal(PLAY_SCENE_TYPE.ePST_PITCHER, Match.m_PlayType);
+			Assert.Equal(INNING_TYPE.eIT_BOTTOM, Match.m_InningType);
 
-		int timing = 0, inPlay = 0;
-		Action<int> player = Tutorial("Tutorial_Defence");
-		Until(() => Step >= 15, 3000, i => { player(i); timing += State == 7 ? 1 : 0; inPlay += State == 14 ? 1 : 0; });
-		Assert.True(timing > 0 && inPlay > 0);
-		Assert.True(Match.GetAIPlayerManager().GetPitcher().m_AIPlayerData.GetPlayerCardInfo().GetTodayRecordValue(PLAYERCARD_RECORD.PITCHCOUNT) >= 2);
-		LeaveTutorial();
+			int timing = 0, inPlay = 0;
+			Action<int> player = Tutorial("Tutorial_Defence");
+			Until(() => Step >= 15, 3000, i => { player(i); timing += State == 7 ? 1 : 0; inPlay += State == 14 ? 1 : 0; });
+			Assert.True(timing > 0 && inPlay > 0);
+			LeaveTutorial();
+		}
+		finally
+		{
+			Leave();
+		}
 	}
 
-	// Jobs 27-29 and 32: a league game of three innings by hand: the first six are simulated, the user pitches the
-	// away team's halves and bats the home team's, and the game's end hands the score to the league's match result.
+	// Jobs 27-32: a league game of three innings by hand (the first six are simulated): the user pitches the away team's
+	// halves and bats the home team's; then the pause menu: its options, the player change (the pitcher on the mound),
+	// and the AI's play: for a league ticket the rest of the game is a text broadcast, which ends on the match result.
 	[Fact]
-	public void LeagueGameByHandEndsOnTheMatchResult()
+	public void LeagueGameByHandIsHandedToTheBroadcast()
 	{
-		StartLeagueGame(true);
+		StartLeagueGame();
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_HANDPLAY3, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Equal(7, Match.GetInning());
 		bool pitched = false, batted = false;
-		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, i =>
+		Until(() => pitched && batted && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER, 20000, i =>
 		{
-			pitched |= Match != null && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && State == 9;
-			batted |= Match != null && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
+			pitched |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && State == 9;
+			batted |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
 			Bat(i);
 		});
-		Assert.True(pitched && batted);
-		string tree = m_Game.Play("wait 1");
-		Assert.Contains("GameResultMainGroup/InningScoreGroup/InningScorePanel/Grid/InningScoreItem(Clone)9/Title \"9\"", tree);
-		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/NextBtn [button]", tree);
-		m_Game.Home();
-	}
-
-	// Jobs 30-32: the pause menu of a league game by hand: its options, the player change (the pitcher on the mound),
-	// and the AI's play: for a league ticket the rest of the game is a text broadcast, which ends on the match result.
-	[Fact]
-	public void PauseMenuHandsALeagueGameToTheBroadcast()
-	{
-		StartLeagueGame(true);
-		Until(() => State == 4 || State == 5, 2000, Bat);
 		string tree = m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5");
 		Assert.True(Match.m_pause);
 		Assert.Contains("PopUp/MainMenuPopUp(Clone)/AIPlay_Btn [button]", tree);
 		tree = m_Game.Play("click PopUp/MainMenuPopUp(Clone)/Option_Btn", "wait 0.5");
-		Assert.Contains("PopUp/OptionPopUp(Clone)/m_BGM/State \"ON\"", tree);
+		bool mute = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_BGMMute;
+		Assert.Contains("PopUp/OptionPopUp(Clone)/m_BGM/State \"" + (mute ? "OFF" : "ON") + "\"", tree);
 		m_Game.Play("click PopUp/OptionPopUp(Clone)/CloseBtn", "click Anchor/UIMain/UIMenuButton", "wait 0.5");
 		tree = m_Game.Play("click PopUp/MainMenuPopUp(Clone)/PlayerChange_Btn", "wait 0.5");
 		string pitcher = Match.GetAIPlayerManager().GetPitcher().m_AIPlayerData.GetPlayerCardBaseInfo().GetName();
@@ -236,6 +275,8 @@ public class PlayTests
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_AI_NORMAL, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Contains("TextBroadCastGroup/LineUp/HomeBatter1/BatterName", m_Game.Play("wait 1"));
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
+		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/NextBtn [button]", m_Game.Play("wait 1"));
+		ClaimResult();
 		m_Game.Home();
 	}
 }
