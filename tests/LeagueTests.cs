@@ -199,7 +199,8 @@ public class LeagueTests
 
 	// Job 17 (and 16's day simulation): a day simulated with a League Simulation item ends on the match result;
 	// Next reports the day: the server pays the game's gold and league points and draws two
-	// rewards, shown among four cards; a picked card shows the first; one more pick costs stars and shows the second.
+	// rewards, shown among four cards; a picked card shows the first; one more pick costs stars and shows the second,
+	// which comes by mail.
 	[Fact]
 	public void MatchResultPaysTheGameAndThePickedRewards()
 	{
@@ -208,6 +209,7 @@ public class LeagueTests
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		int stars = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash;
 		int points = Info.GetLeaguePoint();
+		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
 		tree = m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
 		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card4 [button]", tree);
 		Assert.Contains("RewardGroup/RewardSelectGroup/Cost \"5\"", tree);
@@ -218,6 +220,8 @@ public class LeagueTests
 		m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/OneMoreBtn", "wait 2",
 			"click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card3", "wait 1");
 		Assert.Equal(stars - 5, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash);
+		// The rewards that are no gold come by mail, the paid one always.
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount > mails);
 		m_Game.Play("click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
 		Assert.Equal(GameScene.LeagueMainScene, Scene);
 	}

@@ -330,7 +330,15 @@ namespace GameServer
 			l.Point += col(2) + col(3) + (l.Won ? col(4) : 0);
 			List<int[]> items = DrawMatchRewards(l.Level, (byte)(l.Won ? 1 : 0));
 			a.Point += gold;
-			Give(a, items[0][1], items[0][2]);
+			// The client credits the answer's gold only; another item comes by mail (eMT_LEAGUE_MATCH_RANDOM_REWARD).
+			if (items[0][1] == GoldItem)
+			{
+				Give(a, items[0][1], items[0][2]);
+			}
+			else
+			{
+				SendMail(c, new Mail { Type = Mail.LeagueMatchReward, ItemId = items[0][1], ItemCount = items[0][2] });
+			}
 			int goldPaid = gold + (items[0][1] == GoldItem ? items[0][2] : 0);
 			l.RewardItem = items[1][1];
 			l.RewardCount = items[1][2];
@@ -524,7 +532,7 @@ namespace GameServer
 		}
 
 		// LeagueNetMessage.R_LEAGUE_GAME_REWARD: league UID, state, the stars one more pick costs
-		// (eLCD_MATCH_RANDOM_REWARD_COST_CASH). ReceiveGameReward: 0 and the cost; the game's second reward is given.
+		// (eLCD_MATCH_RANDOM_REWARD_COST_CASH). ReceiveGameReward: 0 and the cost; the game's second reward comes by mail.
 		[Request(Protocol.R_LEAGUE_GAME_REWARD)]
 		static void LeagueGameReward(Connection c, PacketIn p)
 		{
@@ -538,7 +546,7 @@ namespace GameServer
 				return;
 			}
 			a.Cash -= cost;
-			Give(a, l.RewardItem, l.RewardCount);
+			SendMail(c, new Mail { Type = Mail.LeagueMatchReward, ItemId = l.RewardItem, ItemCount = l.RewardCount });
 			l.RewardItem = 0;
 			c.Send(Protocol.A_LEAGUE_GAME_REWARD, new PacketOut().Byte(0).Int(cost));
 		}
