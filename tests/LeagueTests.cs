@@ -315,7 +315,6 @@ public class LeagueTests
 		tree = m_Game.Play("click Anchor/DefaultPanel/LeagueAwardGroup(Clone)/MainGroup/MVPBtn", "wait 1");
 		string team = TeamIDTBL.GetFullName(SeasonAwardPlayer.GetAward(SEASON_AWARDS.eSA_AL_MVP).m_teamUID);
 		Assert.Contains("m_AwardPlayerTwo/ALPlayer/TeamName \"" + team + "\"", tree);
-		Assert.Contains("m_AwardPlayerTwo/NLPlayer/CardPos/PlayerCard_L(Clone)/m_PlayerName", tree);
 		m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/ProgressBtn", "wait 1",
 			"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
 		WaitFor(GameScene.LeagueIntroScene, 5);

@@ -231,7 +231,8 @@ public class PlayTests
 			int timing = 0, inPlay = 0;
 			Action<int> player = Tutorial("Tutorial_Defence");
 			Until(() => Step >= 15, 3000, i => { player(i); timing += State == 7 ? 1 : 0; inPlay += State == 14 ? 1 : 0; });
-			Assert.True(timing > 0 && inPlay > 0);
+			Assert.True(timing > 0, "no release gauge");
+			Assert.True(inPlay > 0, "no play");
 			LeaveTutorial();
 		}
 		finally
