@@ -67,8 +67,7 @@ public static class Player
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
 		Engine.PrefabBuilder = BuildPrefab;
-		FtpRedirect.Register();
-		S3Redirect.Register();
+		Redirect.Register();
 		Application.LoadLevel(firstScene);
 		Engine.Frame();
 	}
