@@ -18,6 +18,7 @@ public static class Player
 	//   "path = Script.field"     the script's field refers to that object (or its component of the field's type); a
 	//                             list field gets the component added, an array field gets it at its end (the table's
 	//                             order is the array's)
+	//   "path: Script.field = V"  the value (an enum's name, a number, true/false) the scene gives the script's field
 	//   "path @ x, y, z"          the object's position
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script (through
 	//                             the click delegate field of the object's own script, if it has one)
@@ -139,7 +140,11 @@ public static class Player
 			float[] xyz = parts[1].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 			Make(parts[0].Trim()).transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
 		}
-		foreach (string entry in entries.Where(e => e.Contains("=") && !e.Contains("->")))
+		foreach (string entry in entries.Where(e => e.Contains(":") && e.Contains("=") && !e.Contains("->")))
+		{
+			SetValue(Make(entry.Split(':')[0].Trim()), entry.Substring(entry.IndexOf(':') + 1));
+		}
+		foreach (string entry in entries.Where(e => !e.Contains(":") && e.Contains("=") && !e.Contains("->")))
 		{
 			string[] parts = entry.Split('=');
 			string[] target = parts[1].Trim().Split('.');
@@ -212,11 +217,7 @@ public static class Player
 			{
 				// "path: Script.field = Value": the prefab's script on that object (the root for an empty path), with the
 				// value the prefab gives its enum field.
-				string[] value = held[1].Split('=');
-				string[] field = value[0].Trim().Split('.');
-				Component script = go.GetComponent(field[0]);
-				FieldInfo f = script.GetType().GetField(field[1]);
-				f.SetValue(script, Enum.Parse(f.FieldType, value[1].Trim()));
+				SetValue(go, held[1]);
 			}
 			if (parts.Length > 1)
 			{
@@ -224,6 +225,18 @@ public static class Player
 				ButtonLink.Add(go, target[0], target[1]);
 			}
 		}
+	}
+
+	// "Script.field = Value": the value (an enum's name, a number, true/false) that the scene or prefab gives a
+	// field of the object's script, as a radio toggle's group.
+	static void SetValue(GameObject go, string assignment)
+	{
+		string[] value = assignment.Split('=');
+		string[] field = value[0].Trim().Split('.');
+		Component script = go.GetComponent(field[0]);
+		FieldInfo f = script.GetType().GetField(field[1]);
+		f.SetValue(script, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value[1].Trim())
+			: Convert.ChangeType(value[1].Trim(), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	// The scene's script of that name (on an inactive object of the scene too).
