@@ -22,7 +22,7 @@ public sealed class Game : IDisposable
 		}
 		string port = File.ReadAllText(Path.Combine(root, "Resources", "ServerData.txt")).Trim().Split(',')[2];
 		string server = Path.Combine(root, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-		m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, UseShellExecute = false });
+		m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, RedirectStandardInput = true, UseShellExecute = false });
 		m_Server.StandardOutput.ReadLine();
 		// The server's console is read on, or a full pipe would stop the server at its next line.
 		System.Threading.Tasks.Task.Run(() => m_Server.StandardOutput.ReadToEnd());
@@ -95,6 +95,13 @@ public sealed class Game : IDisposable
 			tree = Player.Tree();
 		}
 		return tree;
+	}
+
+	// A line typed into the server stand-in's console.
+	public void ServerConsole(string line)
+	{
+		m_Server.StandardInput.WriteLine(line);
+		m_Server.StandardInput.Flush();
 	}
 
 	public void Dispose()
