@@ -336,12 +336,13 @@ public class AssetBundleManager : Singlton<AssetBundleManager>
 		//대용량 압축 파일에서 번들 파일을 꺼내는 구조일 경우 압축을 해제해 준다.
 		if(bUnzip)
 		{
-			// In unzip mode www is kept alive with its bytes and is not saved here; SetDone
-			// disposes it.
+			// In unzip mode the zip is saved as downloaded, for ExtractZipFile; www is kept alive
+			// until SetDone disposes it.
 			bUnzipStart = true;
 			
 			//압축 해제 프로그레스는 0에서부터 시작한다.
 			unZipProgress = 0.0f;
+			File.WriteAllBytes(Application.persistentDataPath + "/PatchData/" + Path.GetFileName(url), www.bytes);
 		
 			yield return null;
 		}
@@ -694,6 +695,7 @@ public class AssetBundleManager : Singlton<AssetBundleManager>
 				}
 				yield return null;
 			}//while문 end
+			DownCount++;
         }
         finally
         {//finally문은 예외처리에서 사용한 모든 자원은 해제해 준다.

@@ -326,7 +326,7 @@ public class AssetPatchDownloader : MonoBehaviour
                 yield return StartCoroutine(Singlton<AssetBundleManager>.I.DownloadAssetBundle_AndSave(m_URL + m_PatchNeedDataLists[m_CurDownCount].strName + ".zip", true));
 
                 // 압축해제
-                yield return StartCoroutine(Singlton<AssetBundleManager>.I.ExtractZipFile(Application.persistentDataPath + "/PatchData", 262144));
+                yield return StartCoroutine(Singlton<AssetBundleManager>.I.ExtractZipFile(Application.persistentDataPath + "/PatchData/" + m_PatchNeedDataLists[m_CurDownCount].strName + ".zip", 262144));
             }
         }
     }
@@ -453,7 +453,7 @@ public class AssetPatchDownloader : MonoBehaviour
             case PatchSequence.PatchSequence_ServerDataDown:
                 
                 StopCoroutine("DownloadPatchList");
-                StartCoroutine(DownloadPatch());
+                StartCoroutine("DownloadPatch");
                 break;
             case PatchSequence.PatchSequence_DefaultDataLoad:
                 StopCoroutine("DownloadPatch");      

@@ -1,8 +1,16 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Xunit;
 
 // Jobs 1 and 3-7: from the logo through the local data load, connect and guest login to the title screen; a new
 // account goes on to team creation and then to the main menu, which shows the new team and its currencies.
 // (The shared Game drives the way; this checks what each screen showed.)
+// Job 2: a device's start, the host as its own process with GAME_DEVICE=1 (the shared game stays the editor's),
+// with the patch server stand-in; it connects to the shared game's server but does not log in.
 [Collection("Game")]
 public class BootTests
 {
@@ -23,5 +31,58 @@ public class BootTests
 		Assert.Contains("Anchor/TopBarGroup/m_TeamName \"Aces\"", m_Game.MainMenu);
 		Assert.Contains("CurGold \"10,000\"", m_Game.MainMenu);
 		Assert.Contains("CurStar \"100\"", m_Game.MainMenu);
+	}
+
+	// The first start in a new data folder asks before it downloads, loads the table bundle and connects at the
+	// address the patch server gives (no failure popup, the login buttons); the second finds the patch current and
+	// downloads no bundle; with the patch server gone the start shows the network failure.
+	[Fact]
+	public void DeviceStartDownloadsThePatchOnceThenFindsItCurrent()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		string server = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "stubs", "PatchServer", "bin", "Debug", "net10.0", "PatchServer.dll");
+		Process patch = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, UseShellExecute = false });
+		patch.StandardOutput.ReadLine();
+		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		string first = Device(data, port, "wait 16\ntree\nclick Anchor/PatchConfirmPopup(Clone)/PatchConfirmPopup_Frame/OK\nwait 8\ntree\n");
+		string second = Device(data, port, "wait 16\ntree\n");
+		patch.Kill();
+		patch.WaitForExit();
+		string[] requests = patch.StandardOutput.ReadToEnd().Split('\n');
+		string gone = Device(data, port, "wait 16\ntree\n");
+
+		string[] shown = first.Split(new[] { "clicked " }, StringSplitOptions.None);
+		Assert.Contains("PatchConfirmPopup_Frame/Title \"Welcome to MLB Perfect Inning!\"", shown[0]);
+		Assert.Contains("Anchor/mainPanel/m_GuestLoginBtn [button]", shown[1]);
+		Assert.DoesNotContain("PatchDownload", shown[1]);
+		Assert.DoesNotContain("CommonDlg_Ok", shown[1]);
+		Assert.Contains("Anchor/mainPanel/m_GuestLoginBtn [button]", second);
+		Assert.DoesNotContain("PatchConfirmPopup", second);
+		Assert.DoesNotContain("PatchDownload", second);
+		Assert.Equal(2, requests.Count(r => r.Contains("/NewPatchData.txt ")));
+		Assert.Equal(1, requests.Count(r => r.Contains("/AssetBundle_NEW_TBL.zip ")));
+		Assert.Contains(requests, r => r.Contains("/ServerData.txt "));
+		Assert.Contains("Ok_Desc \"Current network connection is unstable.", gone);
+	}
+
+	static string Device(string data, int port, string commands)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"")
+			{ RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+		start.Environment["GAME_DATA_PATH"] = data;
+		start.Environment["GAME_LOG"] = "errors";
+		start.Environment["GAME_DEVICE"] = "1";
+		start.Environment["GAME_WWW_HOST"] = "http://127.0.0.1:" + port;
+		using (Process host = Process.Start(start))
+		{
+			host.StandardInput.Write(commands + "quit\n");
+			host.StandardError.ReadToEndAsync();
+			string shown = host.StandardOutput.ReadToEnd();
+			host.WaitForExit();
+			return shown;
+		}
 	}
 }

@@ -10,10 +10,11 @@ namespace UnityEngine
 		internal static string s_LoadedLevelName = "";
 		public static int targetFrameRate = -1;
 
-		// A development run, as in the editor: the game reads its tables and server address from Resources.
+		// A development run, as in the editor: the game reads its tables and server address from Resources. The
+		// setting GAME_DEVICE=1 makes it a device's run, which downloads the patch (GAME_WWW_HOST names its server).
 		public static bool isEditor
 		{
-			get { return true; }
+			get { return Environment.GetEnvironmentVariable("GAME_DEVICE") != "1"; }
 		}
 
 		public static RuntimePlatform platform

@@ -30,7 +30,9 @@ namespace UnityEngine
 			}
 			if (uri.IsFile)
 			{
-				return Task.Run(() => File.ReadAllBytes(uri.LocalPath));
+				// The path as written after file://, so "file:///" + an absolute path reads that path, as on a device.
+				string path = Uri.UnescapeDataString(url.Substring("file://".Length));
+				return Task.Run(() => File.ReadAllBytes(path));
 			}
 			string host = Environment.GetEnvironmentVariable("GAME_WWW_HOST");
 			if (string.IsNullOrEmpty(host))
