@@ -742,6 +742,7 @@ public class GameNetworkManager
                     Debug.LogError("PacketDecrpt Failed!! packetSize:" + packetSize);
 
                     // 데이터 해독 실패. 오류 다이얼로그 띄우고 게임 종료
+                    m_Offset = 0;
                     LogManager.ShowErrorLogPopup(1170137, GameScene.LogoScene, null);
                     Disconnect();
 
