@@ -27,7 +27,8 @@ public static class Player
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
 	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
 	// root), "path: Script.field = Value" a script of the prefab with the enum value it gives a field; a prefab button
-	// calls the method of the script above it in the copy the code made of the prefab.
+	// calls the method of the script above it in the copy the code made of the prefab; "path ~ Method" an event at the
+	// end of that object's default clip (one its art holds), sent to the object when the clip plays.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -210,6 +211,13 @@ public static class Player
 		}
 		foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
 		{
+			string[] clipEvent = line.Split('~');
+			if (clipEvent.Length > 1)
+			{
+				Animation animation = prefab.transform.Find(clipEvent[0].Trim()).gameObject.GetComponent<Animation>();
+				animation.clip.AddEvent(new AnimationEvent { functionName = clipEvent[1].Trim(), time = animation.clip.length });
+				continue;
+			}
 			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] held = parts[0].Split(':');
 			GameObject go = held[0].Trim().Length == 0 ? prefab : prefab.transform.Find(held[0].Trim()).gameObject;
