@@ -155,6 +155,9 @@ public class ShopTests
 		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
 		Assert.Contains("Anchor/TutorialPopUp/RewardGroup/0_Reward/Item/Label \"1,000 Gold\"", tree);
+		// The reward the hall shows next: the row for the tutorials finished before (another test may have finished one).
+		string next = "Anchor/TutorialPopUp/RewardGroup/" + Singlton<TutoManager>.I.m_RewardCount + "_Reward/Item/Label ";
+		next = tree.Substring(tree.IndexOf(next) + next.Length).Split('\n')[0];
 		if (tree.Contains("CommonDlg_Icon(Clone)/Icon_Frame/Icon_ConfirmBtn [button]"))
 		{
 			m_Game.Play("click Anchor/CommonDlg_Icon(Clone)/Icon_Frame/Icon_ConfirmBtn");
@@ -168,7 +171,7 @@ public class ShopTests
 		tree = m_Game.Play("click Anchor/Tutorial/09_Tutorial_Touch", "wait 3");
 		Assert.Contains("m_CardOpenEffect/CardEffectItem(Clone)/AnimResult/PlayerCard_L(Clone)/m_PlayerName", tree);
 		tree = m_Game.Play("click Anchor/Tutorial/10_Tutorial_BalloonBC", "wait 2");
-		Assert.Contains("Anchor/RewardInfoPopUp/Desc_1 \"1,000 Gold\"", tree);
+		Assert.Contains("Anchor/RewardInfoPopUp/Desc_1 " + next, tree);
 		tree = m_Game.Play("click Anchor/RewardInfoPopUp/OkBtn", "wait 3");
 		Assert.False(Singlton<TutoManager>.I.GetActive());
 		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
