@@ -561,7 +561,7 @@ namespace UnityEngine
 		// Fills a game script's empty serialized fields of a GameObject or Component type (and the empty elements of
 		// such arrays) with a new placeholder child named after the field, as a scene would have; a field of a game
 		// script's type takes the nearest ancestor's script of that type first (a screen part's link to its screen),
-		// then one the scene or the code made elsewhere (a link to a manager).
+		// then the one the scene or the code made elsewhere (a link to a manager); where there are several, none.
 		internal static void FillFields(Component c)
 		{
 			if (c.GetType().Assembly == typeof(Engine).Assembly)
@@ -654,12 +654,15 @@ namespace UnityEngine
 						return found;
 					}
 				}
-				// A script the scene or the code made elsewhere (not a part made for another field).
-				Component other = SceneObjects().Where(go => !go.m_Part).SelectMany(go => go.m_Components)
-					.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_Destroyed);
-				if (other != null)
+				// The one script of that type the scene or the code made elsewhere (not a part made for another field): a
+				// link to a manager. Where there are several (cards, rows), none is the one the field means, and sharing one
+				// would give every copy of the script the same object: the field stays empty, for the script's own code to
+				// fill (a slot makes its own card).
+				Component[] others = SceneObjects().Where(go => !go.m_Part).SelectMany(go => go.m_Components)
+					.Where(x => type.IsInstanceOfType(x) && !x.m_Destroyed).Take(2).ToArray();
+				if (others.Length > 0)
 				{
-					return other;
+					return others.Length == 1 ? others[0] : null;
 				}
 			}
 			return Part(name, c).GetComponent(type);
