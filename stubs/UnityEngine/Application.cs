@@ -21,9 +21,15 @@ namespace UnityEngine
 			get { return RuntimePlatform.LinuxEditor; }
 		}
 
+		// The device's language: the setting GAME_SYSTEM_LANGUAGE, a SystemLanguage name or Unity's number for one not
+		// named here (e.g. 14, German); English by default.
 		public static SystemLanguage systemLanguage
 		{
-			get { return SystemLanguage.English; }
+			get
+			{
+				string value = Environment.GetEnvironmentVariable("GAME_SYSTEM_LANGUAGE");
+				return string.IsNullOrEmpty(value) ? SystemLanguage.English : (SystemLanguage)Enum.Parse(typeof(SystemLanguage), value, true);
+			}
 		}
 
 		public static string persistentDataPath
