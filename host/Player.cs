@@ -26,8 +26,9 @@ public static class Player
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
 	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
-	// root), "path: Script.field = Value" a script of the prefab with the enum value it gives a field; a prefab button
-	// calls the method of the script above it in the copy the code made of the prefab.
+	// root), "path (inactive)" a part it holds hidden, "path: Script.field = Value" a script of the prefab with the enum
+	// value it gives a field; a prefab button calls the method of the script above it in the copy the code made of the
+	// prefab.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -188,7 +189,7 @@ public static class Player
 				continue;
 			}
 			Component script = Script(target[0]);
-			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
 			GameObject buttonObject = Make(parts[0].Trim());
 			EventDelegate call = new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method));
 			// A script of the button's own with a click delegate field of its own (set in the scene) calls it itself.
@@ -212,7 +213,13 @@ public static class Player
 		{
 			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] held = parts[0].Split(':');
-			GameObject go = held[0].Trim().Length == 0 ? prefab : prefab.transform.Find(held[0].Trim()).gameObject;
+			string at = held[0].Trim();
+			GameObject go = at.Length == 0 ? prefab : prefab.transform.Find(at.EndsWith(Inactive) ? at.Substring(0, at.Length - Inactive.Length) : at).gameObject;
+			if (at.EndsWith(Inactive))
+			{
+				// "path (inactive)": a part the prefab holds hidden until the code shows it.
+				go.SetActive(false);
+			}
 			if (held.Length > 1)
 			{
 				// "path: Script.field = Value": the prefab's script on that object (the root for an empty path), with the
@@ -275,7 +282,7 @@ public static class Player
 	// A tap on the object at the path, as NGUI delivers it: press, release, click; then one frame runs.
 	public static bool Click(string path)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = Resolve(path);
 		if (go == null)
 		{
 			return false;
@@ -299,7 +306,7 @@ public static class Player
 	// through the input's check, then one frame runs.
 	public static bool Type(string path, string text)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = Resolve(path);
 		UIInput input = go == null ? null : go.GetComponents<UIInput>().FirstOrDefault();
 		if (input == null)
 		{
@@ -317,15 +324,61 @@ public static class Player
 		return true;
 	}
 
+	// The active object at a path as `tree` prints it: `name[n]` is the n-th of the active siblings of that name (from
+	// 1); a plain name is the first of them that holds the rest of the path.
+	static GameObject Resolve(string path)
+	{
+		GameObject go = Resolve(Roots(), path.TrimStart('/').Split('/'), 0);
+		return go != null || path.Contains("[") ? go : GameObject.Find(path);
+	}
+
+	static GameObject Resolve(IEnumerable<GameObject> level, string[] names, int step)
+	{
+		string name = names[step];
+		int place = 0;
+		int open = name.LastIndexOf('[');
+		if (name.EndsWith("]") && open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out place))
+		{
+			name = name.Substring(0, open);
+		}
+		IEnumerable<GameObject> named = level.Where(g => g.name == name);
+		foreach (GameObject go in place > 0 ? named.Skip(place - 1).Take(1) : named)
+		{
+			GameObject found = step == names.Length - 1 ? go : Resolve(Children(go), names, step + 1);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	static IEnumerable<GameObject> Roots()
+	{
+		return Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null);
+	}
+
+	static IEnumerable<GameObject> Children(GameObject go)
+	{
+		return go.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf);
+	}
+
 	// The active objects that hold a label or a button, with their labels' texts, as paths a click can take.
 	public static string Tree()
 	{
 		StringBuilder sb = new StringBuilder();
-		foreach (GameObject root in Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null))
-		{
-			Print(root, root.name, sb);
-		}
+		Print(Roots().ToArray(), "", sb);
 		return sb.ToString();
+	}
+
+	// Each object under its name; the second and later of active siblings that share a name as `name[n]`.
+	static void Print(GameObject[] level, string parent, StringBuilder sb)
+	{
+		foreach (GameObject go in level)
+		{
+			int place = level.Take(Array.IndexOf(level, go)).Count(g => g.name == go.name) + 1;
+			Print(go, parent + go.name + (place > 1 ? "[" + place + "]" : ""), sb);
+		}
 	}
 
 	static void Print(GameObject go, string path, StringBuilder sb)
@@ -350,12 +403,6 @@ public static class Player
 			}
 			sb.Append('\n');
 		}
-		foreach (Transform child in go.transform)
-		{
-			if (child.gameObject.activeSelf)
-			{
-				Print(child.gameObject, path + "/" + child.name, sb);
-			}
-		}
+		Print(Children(go).ToArray(), path + "/", sb);
 	}
 }

@@ -3,8 +3,9 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 // Every scene change goes through the game's back stack (SceneManager): only hub scenes become places to go back to.
-// (In the shared game: the tutorial state it asks for needs the loaded tables.) By clicks: a bench slot of the match's
-// player change.
+// (In the shared game: the tutorial state it asks for needs the loaded tables.) By clicks: the rows of a list by their
+// place among their namesakes, the top bar's back button from the hub scenes, and a bench slot of the match's player
+// change.
 [Collection("Game")]
 public class NavigationTests
 {
@@ -18,6 +19,37 @@ public class NavigationTests
 	static GameScene Scene { get { return GlobalData.GetLevelManager().GetCurrentScene(); } }
 
 	static HDLSceneManager Playing { get { return GlobalData.GetGameManager() as HDLSceneManager; } }
+
+	// The roster page prints its rows apart (the second and later as name[n]); a click on the second row's path picks
+	// the second card.
+	[Fact]
+	public void RowsOfAListAreReachedByTheirPlace()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click Anchor/BottomPanel/EntryBtn", "wait 2");
+		const string Rows = "Anchor/EntryPanel(Clone)/m_EntryLineUpPanel/EntryCardItem(Clone)";
+		Match second = Regex.Match(tree, Regex.Escape(Rows + "[2]/PlayerCard_s(Clone)/m_PlayerName") + " \"([^\"]*)\"");
+		Assert.True(second.Success, tree);
+		Assert.DoesNotContain(Rows + "[1]/", tree);
+		tree = m_Game.Play("click " + Rows + "[2]", "wait 1");
+		Assert.Contains("EntryGroup/EntrySelectCard1/PlayerCard_L(Clone)/m_PlayerName \"" + second.Groups[1].Value + "\"", tree);
+		m_Game.Home();
+	}
+
+	// The top bar's back button leaves the mail box, the missions and the shop for the main menu.
+	[Fact]
+	public void TopBarBackButtonReturnsToTheMainMenu()
+	{
+		foreach (string button in new[] { "MailBtn", "MissionBtn", "ShopBtn" })
+		{
+			m_Game.Home();
+			m_Game.Play("click Anchor/MainMenuPanel/" + button, "wait 3");
+			Assert.NotEqual(GameScene.SinglePlayMenuScene, Scene);
+			string tree = m_Game.Play("click Anchor/TopBarGroup/TopBarGroup(TL)/BackBtn", "wait 3");
+			Assert.Equal(GameScene.SinglePlayMenuScene, Scene);
+			Assert.Contains("Anchor/MainMenuPanel/" + button + " [button]", tree);
+		}
+	}
 
 	// In a league game by hand, the pause menu's player change shows each bench player on his own slot (pitchers when
 	// the user's team fields, batters when it bats); the third picked and changed walks on.
