@@ -294,6 +294,16 @@ public static class Player
 		return true;
 	}
 
+	// The app sent to the background for that long and brought back, as the OS does: the scripts hear
+	// OnApplicationPause(true), no frame runs while the clock goes on, then OnApplicationPause(false) and a frame runs.
+	public static void Pause(float seconds)
+	{
+		Engine.ApplicationPause(true);
+		System.Threading.Thread.Sleep((int)(seconds * 1000));
+		Engine.ApplicationPause(false);
+		Engine.Frame();
+	}
+
 	// A tap on the screen outside the UI (a finger touches and lifts): two frames run.
 	public static void Tap()
 	{

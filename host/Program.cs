@@ -9,6 +9,7 @@ using UnityEngine;
 //   type <object path> <text>  types the text into the input on that object
 //   tap                   a tap on the screen outside the UI
 //   wait <seconds>        runs the game for that long (game time)
+//   pause <seconds>       the app sent to the background for that long (real time), then back
 //   tree                  prints the active objects with their labels' texts (the host's display)
 //   quit
 public static class Program
@@ -39,6 +40,10 @@ public static class Program
 			case "wait":
 				Player.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
 				break;
+			case "pause":
+				Player.Pause(float.Parse(argument, CultureInfo.InvariantCulture));
+				Console.WriteLine("paused " + argument + " s, resumed");
+				break;
 			case "tree":
 				Console.Write(Player.Tree());
 				break;
@@ -47,7 +52,7 @@ public static class Program
 			case "":
 				break;
 			default:
-				Console.WriteLine("commands: click <object path> | type <object path> <text> | tap | wait <seconds> | tree | quit");
+				Console.WriteLine("commands: click <object path> | type <object path> <text> | tap | wait <seconds> | pause <seconds> | tree | quit");
 				break;
 			}
 		}
