@@ -152,7 +152,7 @@ public class AllStarTests
 		{
 			Assert.Equal(6, Info.GetLeagueTotalRound());
 			string participants = m_Game.Play("click GameManager/IntroPanel/NextBtn", "wait 1");
-			Assert.Equal(8, participants.Split('\n').Count(l => l.Contains("HRDerby_CardListItem(Clone)/PlayerCard_L(Clone)/m_PlayerName")));
+			Assert.Equal(8, participants.Split('\n').Count(l => l.Contains("HRDerby_CardListItem(Clone)") && l.Contains("/PlayerCard_L(Clone)/m_PlayerName")));
 			string lobby = m_Game.Play("click GameManager/ParticipantPanel/NextBtn", "wait 5");
 			Assert.Contains("GameManager/LineAni/Round \"Quarterfinal\"", lobby);
 			Assert.Contains("GameManager/PlayBallBtn/Label \"Play Ball\"", lobby);

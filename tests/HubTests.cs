@@ -48,7 +48,7 @@ public class HubTests
 		Assert.Contains("Icon_Desc \"You received today's gift.\"", m_Game.MainMenu);
 		Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/AttandanceBtn", "wait 3");
-		Assert.Contains("GameManager/m_AttendancePopUp/grid/AttendanceListItem(Clone)/Day \"24\"", tree);
+		Assert.Contains("GameManager/m_AttendancePopUp/grid/AttendanceListItem(Clone)[24]/Day \"24\"", tree);
 		Assert.True(Personal.bAttendance);
 		Assert.Equal(1, Personal.AttendanceDay);
 		Assert.Equal(DateTime.Today.Month, Personal.AttendanceMonth);

@@ -72,7 +72,7 @@ public class ShopTests
 
 		m_Game.Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2");
-		Assert.Contains("ItemInvenSlotA(Clone)/m_ItemName \"Player Card Box\"", tree);
+		Assert.Matches("ItemInvenSlotA\\(Clone\\)(\\[\\d+\\])?/m_ItemName \"Player Card Box\"", tree);
 		// The box's use button (the slots share one name).
 		UICamera.Notify(System.Array.Find(GameObject.Find("InventoryItemList_Grid").GetComponentsInChildren<ItemInvenListItem>(),
 			i => i.m_Item.ItemUID == 3000007).m_UseBtn.gameObject, "OnClick", null);
