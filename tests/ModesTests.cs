@@ -38,7 +38,7 @@ public class ModesTests
 		m_Game.Home();
 		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
 			"MainUI/Intro/NextBtn");
-		Assert.Contains("MainUI/BattleModeLobbyUI/MyInfo/Record \"0 - 0\"", lobby);
+		Assert.Matches("MainUI/BattleModeLobbyUI/MyInfo/Record \"\\d+ - \\d+\"", lobby);
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		Assert.True(tickets > 0);
 		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]" + tickets, lobby);
@@ -55,14 +55,15 @@ public class ModesTests
 	}
 
 	// Job 35: an opponent's Match, the ready screen with both lineups, Play Ball: the server starts the match for a
-	// battle ticket, and the match scene plays it as the text broadcast to its end, which goes to the battle result
-	// scene (which has no manager in the source).
+	// battle ticket, and the match scene plays it as the text broadcast to its end; the result scene shows the score,
+	// and OK returns to the lobby, where the record and the history hold the game as it was played.
 	[Fact]
-	public void BattleMatchPlaysAsATextBroadcastToItsEnd()
+	public void BattleMatchPlaysToItsResultAndIsRecorded()
 	{
 		m_Game.Home();
-		PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
+		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
 			"MainUI/Intro/NextBtn");
+		int[] record = System.Array.ConvertAll(Label(lobby, "MainUI/BattleModeLobbyUI/MyInfo/Record").Split(" - "), int.Parse);
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		string ready = m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3");
 		Assert.Contains("MainUI/BattleModeReady/HomeTeam/Name \"Aces\"", ready);
@@ -71,12 +72,30 @@ public class ModesTests
 		string match = m_Game.Play("click MainUI/BattleModeReady/PlayBallBtn", "wait 5");
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002));
 		Assert.Matches("TextBroadCastGroup/(Home|Away)LineUp_bg_Battlemode/BattleModeTeamName \"Aces\"", match);
-		AISimulationManager game = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
-		Assert.True(game.m_TextBroadCast);
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_TextBroadCast);
 
-		WaitFor(GameScene.BattleMode_ResultScene, 180);
-		Assert.True(game.m_Inning >= 9);
-		Assert.NotEqual(game.m_Team[0].m_Score, game.m_Team[1].m_Score);
+		string result = WaitFor(GameScene.BattleMode_ResultScene, 180);
+		bool home = Label(result, "ResultPanel/HomeTeamName") == "Aces";
+		int mine = int.Parse(Label(result, home ? "ResultPanel/HomeTeamScore" : "ResultPanel/AwayTeamScore"));
+		int theirs = int.Parse(Label(result, home ? "ResultPanel/AwayTeamScore" : "ResultPanel/HomeTeamScore"));
+		Assert.Equal(mine >= theirs ? "Win" : "Loss", Label(result, "ResultPanel/GameResult"));
+
+		string back = m_Game.Play("click ResultPanel/OkBtn", "wait 5");
+		Assert.Equal(GameScene.BattleMode_LobbyScene, GlobalData.GetLevelManager().GetCurrentScene());
+		Assert.Equal((mine >= theirs ? record[0] + 1 : record[0]) + " - " + (mine >= theirs ? record[1] : record[1] + 1),
+			Label(back, "MainUI/BattleModeLobbyUI/MyInfo/Record"));
+		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn/Label \"Match\"", back);
+		string history = m_Game.Play("click MainUI/BattleModeLobbyUI/TopMenu/Record", "wait 2");
+		Assert.Equal(mine + ":" + theirs, Label(history, "MainUI/BattleModeLobbyUI/RecordList/Grid/RecordSlot_0/Score/OutCome/Point"));
+		m_Game.Play("click BottomMenuPanel/BottomMenu/HomeBtn", "wait 3");
+	}
+
+	// The text of the label at that path in a tree.
+	static string Label(string tree, string path)
+	{
+		string line = System.Array.Find(tree.Split('\n'), l => l.StartsWith(path + " \""));
+		Assert.NotNull(line);
+		return line.Substring(path.Length + 2, line.Length - path.Length - 3);
 	}
 
 	// Job 36: PlayBall, Match Day: the lobby shows the day's AI opponent (the schedule's) and the account's row with no

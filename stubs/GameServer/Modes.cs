@@ -74,11 +74,13 @@ namespace GameServer
 		const int RankListMax = 7;			// eBattleModeLobby.RankListMax
 		const int Top50ListMax = 50;
 		const byte RankAround = 1;			// eBattleModeLobby.TopRanker1: the ranks around the account's own
+		const byte BattleAchievementMail = 36;	// eMailBoxType.eMT_BATTLE_ACHIEVEMENT_REWARD
 
 		sealed class BattleState
 		{
 			public int Win, Lose, Streak, Score, MatchId, MatchEnemy, InGameCount, SearchDay = -1, SearchCount;
 			public readonly List<int> Opponents = new List<int>();
+			public readonly List<int[]> History = new List<int[]>();	// the opponent, the account's score, the opponent's
 			public readonly int[] WeekRewardState = new int[6];
 		}
 
@@ -364,12 +366,58 @@ namespace GameServer
 			c.Send(Protocol.A_BATTLE_RANKING, answer);
 		}
 
-		// BattleModeLobbyNetwork.Request_History. Receive_History reads a count of finished matches; a match's end is
-		// never reported (the client sends no R_BATTLE_GAME_END), so there are none.
+		// BattleModeResultSceneManager._NOTIFY_GAME_END: the match, the account's score and the opponent's. The match
+		// being played ends: a win (a tie counts as one, as the lobby's history shows it) adds to the wins, the streak
+		// and the score (BBattleModeCommonTBL: end base + win), a loss to the losses, ends the streak and takes the
+		// loss's points (end lose); the match goes into the history. A_BATTLE_GAME_END: 0; 3 not the match being played.
+		[Request(Protocol.R_BATTLE_GAME_END)]
+		static void BattleGameEnd(Connection c, PacketIn p)
+		{
+			int match = p.Int();
+			short mine = p.Short();
+			short theirs = p.Short();
+			Account a = c.Account;
+			BattleState b = a == null ? null : Battle(a);
+			if (b == null || b.MatchId == 0 || b.MatchId != match)
+			{
+				c.Send(Protocol.A_BATTLE_GAME_END, new PacketOut().Byte(3));
+				return;
+			}
+			if (mine >= theirs)
+			{
+				b.Win++;
+				b.Streak++;
+				b.Score += (int)(BattleCommon(4) + BattleCommon(5));
+			}
+			else
+			{
+				b.Lose++;
+				b.Streak = 0;
+				b.Score = Math.Max(0, b.Score - (int)BattleCommon(6));
+			}
+			b.History.Insert(0, new[] { b.MatchEnemy, mine, theirs });
+			b.MatchId = 0;
+			c.Send(Protocol.A_BATTLE_GAME_END, new PacketOut().Byte(0));
+		}
+
+		// BattleModeLobbyNetwork.Request_History. Receive_History reads a count of finished matches, newest first: 0
+		// (the account played it), the opponent's game id, rank, country, team, rating, wins, losses, streak, the
+		// account's score and the opponent's, team name, platform id.
 		[Request(Protocol.R_BATTLE_HISTORY)]
 		static void BattleHistory(Connection c, PacketIn p)
 		{
-			c.Send(Protocol.A_BATTLE_HISTORY, new PacketOut().Byte(0));
+			List<int[]> history = c.Account == null ? new List<int[]>() : Battle(c.Account).History;
+			PacketOut answer = new PacketOut().Byte((byte)history.Count);
+			foreach (int[] h in history)
+			{
+				Account other = h[0] < AiGameId ? Account.Find(h[0]) : null;
+				BattleState o = other == null ? new BattleState() : Battle(other);
+				byte team = other == null ? (byte)(h[0] - AiGameId) : other.TeamUid;
+				answer.Byte(0).Int(h[0]).Int(other == null ? 0 : BattleRank(other)).Int(other == null ? 1 : other.Country).Byte(team)
+					.Short(other == null ? AiTeamRate(team) : other.TeamRating).Int(o.Win).Int(o.Lose).Int(o.Streak).Short((short)h[1]).Short((short)h[2])
+					.Str(other == null ? AiTeamName(team) : other.TeamName).Str(other == null ? string.Empty : other.Vid);
+			}
+			c.Send(Protocol.A_BATTLE_HISTORY, answer);
 		}
 
 		// BattleModeLobbyNetwork.Request_Week. Receive_Week reads the season, the week's reward row
@@ -392,7 +440,8 @@ namespace GameServer
 		}
 
 		// BattleModeLobbyNetwork.Request_WeekReward: the season, the reward row, the step (from 1). Receive_WeekReward
-		// reads result (0; 1 not reached or claimed), a byte, the step. The step's item is given.
+		// reads result (0; 1 not reached or claimed), a byte, the step, and credits nothing: the step's item comes by mail
+		// (eMT_BATTLE_ACHIEVEMENT_REWARD: the reward row, the step).
 		[Request(Protocol.R_BATTLE_ACHIEVEMENT_REWARD)]
 		static void BattleAchievementReward(Connection c, PacketIn p)
 		{
@@ -409,7 +458,8 @@ namespace GameServer
 				return;
 			}
 			b.WeekRewardState[step - 1] = 2;
-			Give(a, int.Parse(row[4 + (step - 1) * 3]), int.Parse(row[5 + (step - 1) * 3]));
+			SendMail(c, new Mail { Type = BattleAchievementMail, Content1 = int.Parse(row[0]), Content2 = step, ItemId = int.Parse(row[4 + (step - 1) * 3]),
+				ItemCount = int.Parse(row[5 + (step - 1) * 3]) });
 			c.Send(Protocol.A_BATTLE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(0).Int(step));
 		}
 
