@@ -148,6 +148,45 @@ public class ModesTests
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 
+	// Job 37: a bid that tops a card, then the market's day moved on by the server's console ("fa next"): back in the
+	// FA market the won card's negotiation opens; a renegotiation asks a new fee, Sign pays the gold and signs the
+	// player. Any other won card (another test's bid) is given up once its four tries are used.
+	[Fact]
+	public void FaWonBidIsNegotiatedAndSigned()
+	{
+		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3", "click MainPanel/CardList/CardList_Grid/Card_3/BidButton", "wait 2",
+			"click MainPanel/BidPopUp/Frame/OkButton", "wait 1", "click MainPanel/BidCalcPopUp/Frame/Calc3", "click MainPanel/BidCalcPopUp/Frame/Calc0",
+			"click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2", "click MainPanel/OkPopUpTitle/Frame/OkButton", "wait 2", "click MainPanel/HomeButton", "wait 3");
+		m_Game.ServerConsole("fa next");
+		System.Threading.Thread.Sleep(1000);
+
+		string won = m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3");
+		Assert.Contains("MainPanel/NegotiateFirstPopUp/Frame/Desc1 \"You won the bid!\"", won);
+		string talk = m_Game.Play("click MainPanel/NegotiateFirstPopUp/Frame/OkButton", "wait 1");
+		Assert.Equal("Tries left: 4", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/Count"));
+		talk = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_0", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
+		Assert.Equal("Tries left: 3", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/Count"));
+		int fee = int.Parse(Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/NowPrice/Price").Replace(",", ""));
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		string signed = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_2", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
+		Assert.Equal("Contract signed", Label(signed, "MainPanel/NegotiateSuccessPopUp/Label"));
+		Assert.Equal(gold - fee, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+
+		string next = m_Game.Play("click MainPanel/NegotiateSuccessPopUp/Frame/OkButton", "wait 2");
+		if (next.Contains("MainPanel/NegotiateFirstPopUp/Frame/OkButton [button]"))
+		{
+			m_Game.Play("click MainPanel/NegotiateFirstPopUp/Frame/OkButton", "wait 1");
+			for (int i = 0; i < 4; i++)
+			{
+				m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_0", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
+			}
+			next = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_1", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 3");
+		}
+		Assert.DoesNotContain("MainPanel/NegotiateTalkPopUp/", next);
+		m_Game.Play("click MainPanel/HomeButton", "wait 3");
+	}
+
 	// Job 38: a golden ball bought in the shop's item page, then Golden Ball: the day's board with its items and costs;
 	// a spin spends the ball, shows the win when the wheel stops, and the win goes into the roulette's history; the
 	// win's OK lets the board spin again.

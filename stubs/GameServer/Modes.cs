@@ -640,8 +640,8 @@ namespace GameServer
 		// ---- FA market ----
 
 		// One market a day: the BFA_ScheduleTBL rows in turn (UID, four skipped columns, eight pairs of card and start
-		// price in stars), open until midnight. Each card goes to its top bid; a bid pays its stars at once, an
-		// outbid account's stars wait until it takes them back or the market closes. The winners then negotiate the
+		// price in stars), open until midnight or the console's "fa next". Each card goes to its top bid; a bid pays its
+		// stars at once, an outbid account's stars wait until it takes them back or the market closes. The winners then negotiate the
 		// contract: BFA_NegotiationTBL rows by card grade and step (price range in gold, talk string group, the
 		// chances of reaching steps 2 to 4), four renegotiations at most.
 		const int FaCards = 8;
@@ -672,25 +672,40 @@ namespace GameServer
 
 		static int FaRemainSeconds { get { return (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds; } }
 
-		// Today's market (made on first use), after closing the markets of earlier days.
+		// The market's day: the wall clock's, moved on by the days the console's "fa next" added.
+		static int s_FaDaysMoved;
+
+		static int FaDay { get { return Today + s_FaDaysMoved; } }
+
+		// The server console's "fa next": the market's day moves on as at midnight (today's market closes, the next opens).
+		public static void FaNextDay()
+		{
+			lock (s_Gate)
+			{
+				s_FaDaysMoved++;
+				Console.WriteLine("FA market day moved on: market {0} open", FaToday().Uid);
+			}
+		}
+
+		// The day's market (made on first use), after closing the markets of earlier days.
 		static FaMarket FaToday()
 		{
-			foreach (FaMarket old in s_FaMarkets.Values.Where(m => !m.Closed && m.Day < Today).ToList())
+			foreach (FaMarket old in s_FaMarkets.Values.Where(m => !m.Closed && m.Day < FaDay).ToList())
 			{
 				CloseFaMarket(old);
 			}
 			FaMarket market;
-			if (!s_FaMarkets.TryGetValue(Today, out market))
+			if (!s_FaMarkets.TryGetValue(FaDay, out market))
 			{
 				string[][] rows = Tables.Rows("TBL/BFA_ScheduleTBL").ToArray();
-				string[] row = rows[Today % rows.Length];
-				market = new FaMarket { Day = Today, Uid = int.Parse(row[0]) };
+				string[] row = rows[FaDay % rows.Length];
+				market = new FaMarket { Day = FaDay, Uid = int.Parse(row[0]) };
 				for (int i = 0; i < FaCards; i++)
 				{
 					market.Cards[i] = int.Parse(row[5 + i * 2]);
 					market.Prices[i] = int.Parse(row[6 + i * 2]);
 				}
-				s_FaMarkets[Today] = market;
+				s_FaMarkets[FaDay] = market;
 			}
 			return market;
 		}

@@ -22,12 +22,37 @@ namespace GameServer
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Console.WriteLine("game server stand-in on 127.0.0.1:{0}, tables from {1}", port, Tables.Root);
+			new Thread(ReadConsole) { IsBackground = true }.Start();
 			while (true)
 			{
 				TcpClient client = listener.AcceptTcpClient();
 				Connection connection = new Connection(client, port);
 				Console.WriteLine("[{0}] connected", connection.ConIndex);
 				new Thread(connection.Run) { IsBackground = true }.Start();
+			}
+		}
+
+		// Lines typed into the console, each handed to Command; a closed input (a run in the background) ends it.
+		static void ReadConsole()
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				Command(line.Trim());
+			}
+		}
+
+		// "fa next": the FA market's day moves on.
+		static void Command(string line)
+		{
+			switch (line)
+			{
+			case "fa next":
+				Handlers.FaNextDay();
+				break;
+			default:
+				Console.WriteLine("unknown command: {0}", line);
+				break;
 			}
 		}
 	}
