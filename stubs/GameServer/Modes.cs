@@ -641,9 +641,9 @@ namespace GameServer
 
 		// One market a day: the BFA_ScheduleTBL rows in turn (UID, four skipped columns, eight pairs of card and start
 		// price in stars), open until midnight or the console's "fa next". Each card goes to its top bid; a bid pays its
-		// stars at once, an outbid account's stars wait until it takes them back or the market closes. The winners then negotiate the
-		// contract: BFA_NegotiationTBL rows by card grade and step (price range in gold, talk string group, the
-		// chances of reaching steps 2 to 4), four renegotiations at most.
+		// stars at once, an outbid account's stars wait until it takes them back or the market closes. The winners then
+		// negotiate the contract: BFA_NegotiationTBL rows by card grade and step (price range in gold, talk string group,
+		// the chances of reaching steps 2 to 4), four renegotiations at most.
 		const int FaCards = 8;
 		const int FaRenegotiations = 4;
 

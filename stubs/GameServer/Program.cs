@@ -5,6 +5,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -32,15 +33,26 @@ namespace GameServer
 			}
 		}
 
-		// Lines typed into the console, each handed to Command; a closed input (a run in the background) ends it.
+		// Lines typed into the console, each handed to Command; a closed input ends it. A run in the background of a
+		// terminal reads none, as the terminal would stop the whole server at the first read.
 		static void ReadConsole()
 		{
+			if (!Console.IsInputRedirected && tcgetpgrp(0) != getpgrp())
+			{
+				return;
+			}
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{
 				Command(line.Trim());
 			}
 		}
+
+		[DllImport("libc")]
+		static extern int tcgetpgrp(int fd);
+
+		[DllImport("libc")]
+		static extern int getpgrp();
 
 		// "fa next": the FA market's day moves on.
 		static void Command(string line)
