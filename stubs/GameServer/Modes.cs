@@ -9,7 +9,7 @@ namespace GameServer
 	static partial class Handlers
 	{
 		const int GoldenBallItem = 3000012;	// the ball that pays for spins and board changes (GoldenBallSceneManager)
-		const int GoldenBallGauge = 6;		// a full gauge every sixth spin, which wins the board's jackpot
+		const int GoldenBallGauge = 6;		// the gauge GoldenBallSceneUI shows full after five spins: the sixth wins the jackpot
 		const int GoldItem = 7000001;		// BItemTBL E_POINT items: gold, stars (cash), mileage
 		const int StarItem = 7000002;
 		const int MileageItem = 7000003;
