@@ -148,42 +148,45 @@ public class ModesTests
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 
-	// Job 37: a bid that tops a card, then the market's day moved on by the server's console ("fa next"): back in the
-	// FA market the won card's negotiation opens; a renegotiation asks a new fee, Sign pays the gold and signs the
-	// player. Any other won card (another test's bid) is given up once its four tries are used.
+	// Job 37: a top bid on a card, then the market's day moved on by the server's console ("fa next"): back in the
+	// FA market the won card's negotiation opens; each renegotiation uses one of four tries and asks a fee again, and
+	// with none left the player is given up, for no gold (signing spends gold that later tests use).
 	[Fact]
-	public void FaWonBidIsNegotiatedAndSigned()
+	public void FaWonBidIsNegotiatedAndGivenUp()
 	{
 		m_Game.Home();
-		m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3", "click MainPanel/CardList/CardList_Grid/Card_3/BidButton", "wait 2",
-			"click MainPanel/BidPopUp/Frame/OkButton", "wait 1", "click MainPanel/BidCalcPopUp/Frame/Calc3", "click MainPanel/BidCalcPopUp/Frame/Calc0",
-			"click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2", "click MainPanel/OkPopUpTitle/Frame/OkButton", "wait 2", "click MainPanel/HomeButton", "wait 3");
+		// The account's top bid of the FA bid test, if it ran; else a new one (the stars are the other tests' as well).
+		if (!m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3").Contains("/BidSuccess/Label \"Top bidder\""))
+		{
+			m_Game.Play("click MainPanel/CardList/CardList_Grid/Card_0/BidButton", "wait 2", "click MainPanel/BidPopUp/Frame/OkButton", "wait 1",
+				"click MainPanel/BidCalcPopUp/Frame/Calc1", "click MainPanel/BidCalcPopUp/Frame/Calc1", "click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2",
+				"click MainPanel/OkPopUpTitle/Frame/OkButton", "wait 2");
+		}
+		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 		m_Game.ServerConsole("fa next");
 		System.Threading.Thread.Sleep(1000);
-
-		string won = m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3");
-		Assert.Contains("MainPanel/NegotiateFirstPopUp/Frame/Desc1 \"You won the bid!\"", won);
-		string talk = m_Game.Play("click MainPanel/NegotiateFirstPopUp/Frame/OkButton", "wait 1");
-		Assert.Equal("Tries left: 4", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/Count"));
-		talk = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_0", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
-		Assert.Equal("Tries left: 3", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/Count"));
-		int fee = int.Parse(Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/NowPrice/Price").Replace(",", ""));
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
-		string signed = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_2", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
-		Assert.Equal("Contract signed", Label(signed, "MainPanel/NegotiateSuccessPopUp/Label"));
-		Assert.Equal(gold - fee, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 
-		string next = m_Game.Play("click MainPanel/NegotiateSuccessPopUp/Frame/OkButton", "wait 2");
-		if (next.Contains("MainPanel/NegotiateFirstPopUp/Frame/OkButton [button]"))
+		string market = m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3");
+		Assert.Contains("MainPanel/NegotiateFirstPopUp/Frame/Desc1 \"You won the bid!\"", market);
+		int negotiations = 0;
+		while (market.Contains("MainPanel/NegotiateFirstPopUp/Frame/OkButton [button]"))
 		{
-			m_Game.Play("click MainPanel/NegotiateFirstPopUp/Frame/OkButton", "wait 1");
-			for (int i = 0; i < 4; i++)
+			string talk = m_Game.Play("click MainPanel/NegotiateFirstPopUp/Frame/OkButton", "wait 1");
+			Assert.Equal("Tries left: 4", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/Count"));
+			for (int left = 3; left >= 0; left--)
 			{
-				m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_0", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
+				talk = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_0", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
+				Assert.Matches("^[1-5],[0-9]{3}$", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/NowPrice/Price"));
+				Assert.Equal(left > 0, talk.Contains("MainPanel/NegotiateTalkPopUp/Frame/Count \"Tries left: " + left + "\""));
 			}
-			next = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_1", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 3");
+			Assert.Equal("Give up", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/SelectButton_1/Label"));
+			market = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_1", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 3");
+			negotiations++;
 		}
-		Assert.DoesNotContain("MainPanel/NegotiateTalkPopUp/", next);
+		Assert.InRange(negotiations, 1, 2);
+		Assert.DoesNotContain("MainPanel/NegotiateTalkPopUp/", market);
+		Assert.Equal(gold, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 
