@@ -38,7 +38,7 @@ public class ModesTests
 		m_Game.Home();
 		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
 			"MainUI/Intro/NextBtn");
-		Assert.Contains("MainUI/BattleModeLobbyUI/MyInfo/Record \"0 - 0\"", lobby);
+		Assert.Matches("MainUI/BattleModeLobbyUI/MyInfo/Record \"\\d+ - \\d+\"", lobby);
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		Assert.True(tickets > 0);
 		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]" + tickets, lobby);
@@ -55,14 +55,15 @@ public class ModesTests
 	}
 
 	// Job 35: an opponent's Match, the ready screen with both lineups, Play Ball: the server starts the match for a
-	// battle ticket, and the match scene plays it as the text broadcast to its end, which goes to the battle result
-	// scene (which has no manager in the source).
+	// battle ticket, and the match scene plays it as the text broadcast to its end; the result scene shows the score,
+	// and OK returns to the lobby, where the record and the history hold the game as it was played.
 	[Fact]
-	public void BattleMatchPlaysAsATextBroadcastToItsEnd()
+	public void BattleMatchPlaysToItsResultAndIsRecorded()
 	{
 		m_Game.Home();
-		PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
+		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
 			"MainUI/Intro/NextBtn");
+		int[] record = System.Array.ConvertAll(Label(lobby, "MainUI/BattleModeLobbyUI/MyInfo/Record").Split(" - "), int.Parse);
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		string ready = m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3");
 		Assert.Contains("MainUI/BattleModeReady/HomeTeam/Name \"Aces\"", ready);
@@ -71,12 +72,30 @@ public class ModesTests
 		string match = m_Game.Play("click MainUI/BattleModeReady/PlayBallBtn", "wait 5");
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002));
 		Assert.Matches("TextBroadCastGroup/(Home|Away)LineUp_bg_Battlemode/BattleModeTeamName \"Aces\"", match);
-		AISimulationManager game = GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager;
-		Assert.True(game.m_TextBroadCast);
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_AINetworkModeSimulationManager.m_TextBroadCast);
 
-		WaitFor(GameScene.BattleMode_ResultScene, 180);
-		Assert.True(game.m_Inning >= 9);
-		Assert.NotEqual(game.m_Team[0].m_Score, game.m_Team[1].m_Score);
+		string result = WaitFor(GameScene.BattleMode_ResultScene, 180);
+		bool home = Label(result, "ResultPanel/HomeTeamName") == "Aces";
+		int mine = int.Parse(Label(result, home ? "ResultPanel/HomeTeamScore" : "ResultPanel/AwayTeamScore"));
+		int theirs = int.Parse(Label(result, home ? "ResultPanel/AwayTeamScore" : "ResultPanel/HomeTeamScore"));
+		Assert.Equal(mine >= theirs ? "Win" : "Loss", Label(result, "ResultPanel/GameResult"));
+
+		string back = m_Game.Play("click ResultPanel/OkBtn", "wait 5");
+		Assert.Equal(GameScene.BattleMode_LobbyScene, GlobalData.GetLevelManager().GetCurrentScene());
+		Assert.Equal((mine >= theirs ? record[0] + 1 : record[0]) + " - " + (mine >= theirs ? record[1] : record[1] + 1),
+			Label(back, "MainUI/BattleModeLobbyUI/MyInfo/Record"));
+		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn/Label \"Match\"", back);
+		string history = m_Game.Play("click MainUI/BattleModeLobbyUI/TopMenu/Record", "wait 2");
+		Assert.Equal(mine + ":" + theirs, Label(history, "MainUI/BattleModeLobbyUI/RecordList/Grid/RecordSlot_0/Score/OutCome/Point"));
+		m_Game.Play("click BottomMenuPanel/BottomMenu/HomeBtn", "wait 3");
+	}
+
+	// The text of the label at that path in a tree.
+	static string Label(string tree, string path)
+	{
+		string line = System.Array.Find(tree.Split('\n'), l => l.StartsWith(path + " \""));
+		Assert.NotNull(line);
+		return line.Substring(path.Length + 2, line.Length - path.Length - 3);
 	}
 
 	// Job 36: PlayBall, Match Day: the lobby shows the day's AI opponent (the schedule's) and the account's row with no
@@ -126,6 +145,48 @@ public class ModesTests
 		string card = m_Game.Play("click MainPanel/OkPopUpTitle/Frame/OkButton", "wait 2");
 		Assert.Contains("Card_1/BidSuccess/Label \"Top bidder\"", card);
 		Assert.Contains("Card_1/NowPrice/Price \"20\"", card);
+		m_Game.Play("click MainPanel/HomeButton", "wait 3");
+	}
+
+	// Job 37: a top bid on a card, then the market's day moved on by the server's console ("fa next"): back in the
+	// FA market the won card's negotiation opens; each renegotiation uses one of four tries and asks a fee again, and
+	// with none left the player is given up, for no gold (signing spends gold that later tests use).
+	[Fact]
+	public void FaWonBidIsNegotiatedAndGivenUp()
+	{
+		m_Game.Home();
+		// The account's top bid of the FA bid test, if it ran; else a new one (the stars are the other tests' as well).
+		if (!m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3").Contains("/BidSuccess/Label \"Top bidder\""))
+		{
+			m_Game.Play("click MainPanel/CardList/CardList_Grid/Card_0/BidButton", "wait 2", "click MainPanel/BidPopUp/Frame/OkButton", "wait 1",
+				"click MainPanel/BidCalcPopUp/Frame/Calc1", "click MainPanel/BidCalcPopUp/Frame/Calc1", "click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2",
+				"click MainPanel/OkPopUpTitle/Frame/OkButton", "wait 2");
+		}
+		m_Game.Play("click MainPanel/HomeButton", "wait 3");
+		m_Game.ServerConsole("fa next");
+		System.Threading.Thread.Sleep(1000);
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+
+		string market = m_Game.Play("click Anchor/MainMenuPanel/FaPostingBtn", "wait 3");
+		Assert.Contains("MainPanel/NegotiateFirstPopUp/Frame/Desc1 \"You won the bid!\"", market);
+		int negotiations = 0;
+		while (market.Contains("MainPanel/NegotiateFirstPopUp/Frame/OkButton [button]"))
+		{
+			string talk = m_Game.Play("click MainPanel/NegotiateFirstPopUp/Frame/OkButton", "wait 1");
+			Assert.Equal("Tries left: 4", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/Count"));
+			for (int left = 3; left >= 0; left--)
+			{
+				talk = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_0", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 2");
+				Assert.Matches("^[1-5],[0-9]{3}$", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/NowPrice/Price"));
+				Assert.Equal(left > 0, talk.Contains("MainPanel/NegotiateTalkPopUp/Frame/Count \"Tries left: " + left + "\""));
+			}
+			Assert.Equal("Give up", Label(talk, "MainPanel/NegotiateTalkPopUp/Frame/SelectButton_1/Label"));
+			market = m_Game.Play("click MainPanel/NegotiateTalkPopUp/Frame/SelectButton_1", "wait 1", "click MainPanel/SelectPopUpTitle/Frame/OkButton", "wait 3");
+			negotiations++;
+		}
+		Assert.InRange(negotiations, 1, 2);
+		Assert.DoesNotContain("MainPanel/NegotiateTalkPopUp/", market);
+		Assert.Equal(gold, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 

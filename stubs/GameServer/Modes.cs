@@ -9,7 +9,7 @@ namespace GameServer
 	static partial class Handlers
 	{
 		const int GoldenBallItem = 3000012;	// the ball that pays for spins and board changes (GoldenBallSceneManager)
-		const int GoldenBallGauge = 6;		// a full gauge every sixth spin, which wins the board's jackpot
+		const int GoldenBallGauge = 6;		// the gauge GoldenBallSceneUI shows full after five spins: the sixth wins the jackpot
 		const int GoldItem = 7000001;		// BItemTBL E_POINT items: gold, stars (cash), mileage
 		const int StarItem = 7000002;
 		const int MileageItem = 7000003;
@@ -74,11 +74,13 @@ namespace GameServer
 		const int RankListMax = 7;			// eBattleModeLobby.RankListMax
 		const int Top50ListMax = 50;
 		const byte RankAround = 1;			// eBattleModeLobby.TopRanker1: the ranks around the account's own
+		const byte BattleAchievementMail = 36;	// eMailBoxType.eMT_BATTLE_ACHIEVEMENT_REWARD
 
 		sealed class BattleState
 		{
 			public int Win, Lose, Streak, Score, MatchId, MatchEnemy, InGameCount, SearchDay = -1, SearchCount;
 			public readonly List<int> Opponents = new List<int>();
+			public readonly List<int[]> History = new List<int[]>();	// the opponent, the account's score, the opponent's
 			public readonly int[] WeekRewardState = new int[6];
 		}
 
@@ -364,12 +366,58 @@ namespace GameServer
 			c.Send(Protocol.A_BATTLE_RANKING, answer);
 		}
 
-		// BattleModeLobbyNetwork.Request_History. Receive_History reads a count of finished matches; a match's end is
-		// never reported (the client sends no R_BATTLE_GAME_END), so there are none.
+		// BattleModeResultSceneManager._NOTIFY_GAME_END: the match, the account's score and the opponent's. The match
+		// being played ends: a win (a tie counts as one, as the lobby's history shows it) adds to the wins, the streak
+		// and the score (BBattleModeCommonTBL: end base + win), a loss to the losses, ends the streak and takes the
+		// loss's points (end lose); the match goes into the history. A_BATTLE_GAME_END: 0; 3 not the match being played.
+		[Request(Protocol.R_BATTLE_GAME_END)]
+		static void BattleGameEnd(Connection c, PacketIn p)
+		{
+			int match = p.Int();
+			short mine = p.Short();
+			short theirs = p.Short();
+			Account a = c.Account;
+			BattleState b = a == null ? null : Battle(a);
+			if (b == null || b.MatchId == 0 || b.MatchId != match)
+			{
+				c.Send(Protocol.A_BATTLE_GAME_END, new PacketOut().Byte(3));
+				return;
+			}
+			if (mine >= theirs)
+			{
+				b.Win++;
+				b.Streak++;
+				b.Score += (int)(BattleCommon(4) + BattleCommon(5));
+			}
+			else
+			{
+				b.Lose++;
+				b.Streak = 0;
+				b.Score = Math.Max(0, b.Score - (int)BattleCommon(6));
+			}
+			b.History.Insert(0, new[] { b.MatchEnemy, mine, theirs });
+			b.MatchId = 0;
+			c.Send(Protocol.A_BATTLE_GAME_END, new PacketOut().Byte(0));
+		}
+
+		// BattleModeLobbyNetwork.Request_History. Receive_History reads a count of finished matches, newest first: 0
+		// (the account played it), the opponent's game id, rank, country, team, rating, wins, losses, streak, the
+		// account's score and the opponent's, team name, platform id.
 		[Request(Protocol.R_BATTLE_HISTORY)]
 		static void BattleHistory(Connection c, PacketIn p)
 		{
-			c.Send(Protocol.A_BATTLE_HISTORY, new PacketOut().Byte(0));
+			List<int[]> history = c.Account == null ? new List<int[]>() : Battle(c.Account).History;
+			PacketOut answer = new PacketOut().Byte((byte)history.Count);
+			foreach (int[] h in history)
+			{
+				Account other = h[0] < AiGameId ? Account.Find(h[0]) : null;
+				BattleState o = other == null ? new BattleState() : Battle(other);
+				byte team = other == null ? (byte)(h[0] - AiGameId) : other.TeamUid;
+				answer.Byte(0).Int(h[0]).Int(other == null ? 0 : BattleRank(other)).Int(other == null ? 1 : other.Country).Byte(team)
+					.Short(other == null ? AiTeamRate(team) : other.TeamRating).Int(o.Win).Int(o.Lose).Int(o.Streak).Short((short)h[1]).Short((short)h[2])
+					.Str(other == null ? AiTeamName(team) : other.TeamName).Str(other == null ? string.Empty : other.Vid);
+			}
+			c.Send(Protocol.A_BATTLE_HISTORY, answer);
 		}
 
 		// BattleModeLobbyNetwork.Request_Week. Receive_Week reads the season, the week's reward row
@@ -392,7 +440,8 @@ namespace GameServer
 		}
 
 		// BattleModeLobbyNetwork.Request_WeekReward: the season, the reward row, the step (from 1). Receive_WeekReward
-		// reads result (0; 1 not reached or claimed), a byte, the step. The step's item is given.
+		// reads result (0; 1 not reached or claimed), a byte, the step, and credits nothing: the step's item comes by mail
+		// (eMT_BATTLE_ACHIEVEMENT_REWARD: the reward row, the step).
 		[Request(Protocol.R_BATTLE_ACHIEVEMENT_REWARD)]
 		static void BattleAchievementReward(Connection c, PacketIn p)
 		{
@@ -409,7 +458,8 @@ namespace GameServer
 				return;
 			}
 			b.WeekRewardState[step - 1] = 2;
-			Give(a, int.Parse(row[4 + (step - 1) * 3]), int.Parse(row[5 + (step - 1) * 3]));
+			SendMail(c, new Mail { Type = BattleAchievementMail, Content1 = int.Parse(row[0]), Content2 = step, ItemId = int.Parse(row[4 + (step - 1) * 3]),
+				ItemCount = int.Parse(row[5 + (step - 1) * 3]) });
 			c.Send(Protocol.A_BATTLE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(0).Int(step));
 		}
 
@@ -590,10 +640,10 @@ namespace GameServer
 		// ---- FA market ----
 
 		// One market a day: the BFA_ScheduleTBL rows in turn (UID, four skipped columns, eight pairs of card and start
-		// price in stars), open until midnight. Each card goes to its top bid; a bid pays its stars at once, an
-		// outbid account's stars wait until it takes them back or the market closes. The winners then negotiate the
-		// contract: BFA_NegotiationTBL rows by card grade and step (price range in gold, talk string group, the
-		// chances of reaching steps 2 to 4), four renegotiations at most.
+		// price in stars), open until midnight or the console's "fa next". Each card goes to its top bid; a bid pays its
+		// stars at once, an outbid account's stars wait until it takes them back or the market closes. The winners then
+		// negotiate the contract: BFA_NegotiationTBL rows by card grade and step (price range in gold, talk string group,
+		// the chances of reaching steps 2 to 4), four renegotiations at most.
 		const int FaCards = 8;
 		const int FaRenegotiations = 4;
 
@@ -622,25 +672,40 @@ namespace GameServer
 
 		static int FaRemainSeconds { get { return (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds; } }
 
-		// Today's market (made on first use), after closing the markets of earlier days.
+		// The market's day: the wall clock's, moved on by the days the console's "fa next" added.
+		static int s_FaDaysMoved;
+
+		static int FaDay { get { return Today + s_FaDaysMoved; } }
+
+		// The server console's "fa next": the market's day moves on as at midnight (today's market closes, the next opens).
+		public static void FaNextDay()
+		{
+			lock (s_Gate)
+			{
+				s_FaDaysMoved++;
+				Console.WriteLine("FA market day moved on: market {0} open", FaToday().Uid);
+			}
+		}
+
+		// The day's market (made on first use), after closing the markets of earlier days.
 		static FaMarket FaToday()
 		{
-			foreach (FaMarket old in s_FaMarkets.Values.Where(m => !m.Closed && m.Day < Today).ToList())
+			foreach (FaMarket old in s_FaMarkets.Values.Where(m => !m.Closed && m.Day < FaDay).ToList())
 			{
 				CloseFaMarket(old);
 			}
 			FaMarket market;
-			if (!s_FaMarkets.TryGetValue(Today, out market))
+			if (!s_FaMarkets.TryGetValue(FaDay, out market))
 			{
 				string[][] rows = Tables.Rows("TBL/BFA_ScheduleTBL").ToArray();
-				string[] row = rows[Today % rows.Length];
-				market = new FaMarket { Day = Today, Uid = int.Parse(row[0]) };
+				string[] row = rows[FaDay % rows.Length];
+				market = new FaMarket { Day = FaDay, Uid = int.Parse(row[0]) };
 				for (int i = 0; i < FaCards; i++)
 				{
 					market.Cards[i] = int.Parse(row[5 + i * 2]);
 					market.Prices[i] = int.Parse(row[6 + i * 2]);
 				}
-				s_FaMarkets[Today] = market;
+				s_FaMarkets[FaDay] = market;
 			}
 			return market;
 		}

@@ -5,6 +5,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -22,12 +23,48 @@ namespace GameServer
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Console.WriteLine("game server stand-in on 127.0.0.1:{0}, tables from {1}", port, Tables.Root);
+			new Thread(ReadConsole) { IsBackground = true }.Start();
 			while (true)
 			{
 				TcpClient client = listener.AcceptTcpClient();
 				Connection connection = new Connection(client, port);
 				Console.WriteLine("[{0}] connected", connection.ConIndex);
 				new Thread(connection.Run) { IsBackground = true }.Start();
+			}
+		}
+
+		// Lines typed into the console, each handed to Command; a closed input ends it. A run in the background of a
+		// terminal reads none, as the terminal would stop the whole server at the first read.
+		static void ReadConsole()
+		{
+			if (!Console.IsInputRedirected && tcgetpgrp(0) != getpgrp())
+			{
+				return;
+			}
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				Command(line.Trim());
+			}
+		}
+
+		[DllImport("libc")]
+		static extern int tcgetpgrp(int fd);
+
+		[DllImport("libc")]
+		static extern int getpgrp();
+
+		// "fa next": the FA market's day moves on.
+		static void Command(string line)
+		{
+			switch (line)
+			{
+			case "fa next":
+				Handlers.FaNextDay();
+				break;
+			default:
+				Console.WriteLine("unknown command: {0}", line);
+				break;
 			}
 		}
 	}
