@@ -40,7 +40,8 @@ public class HubTests
 	}
 
 	// Job 8: a new account's first main menu shows the welcome attendance with day 1 checked and its gift; the
-	// Attendance button checks today in and shows the month's calendar.
+	// Attendance button checks today in and shows the month's calendar; the day's gift comes by mail, and keeping it
+	// adds its gold.
 	[Fact]
 	public void AttendanceChecksTodayIn()
 	{
@@ -52,7 +53,14 @@ public class HubTests
 		Assert.True(Personal.bAttendance);
 		Assert.Equal(1, Personal.AttendanceDay);
 		Assert.Equal(DateTime.Today.Month, Personal.AttendanceMonth);
-		m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn");
+		int gold = Personal.m_nPoint;
+		tree = m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn", "click Anchor/MainMenuPanel/MailBtn", "wait 2");
+		string message = Array.Find(tree.Split('\n'), l => l.EndsWith("/Message \"Attendance gift: month " + DateTime.Today.Month + ", day 1\""));
+		Assert.NotNull(message);
+		tree = m_Game.Play("click " + message.Substring(0, message.LastIndexOf("/Message")) + "/KeepBtn/ActiveBtn", "wait 2");
+		Assert.Equal(gold + 500, Personal.m_nPoint);
+		Assert.Contains("CurGold \"" + (gold + 500).ToString("N0") + "\"", tree);
+		Home();
 	}
 
 	// Job 9: the monthly gift is bought with stars, then today's extra claim is bought too.

@@ -82,6 +82,8 @@ namespace GameServer
 
 		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
 
+		public DateTime WelcomeAttended;	// the day the welcome attendance's gift was last given
+
 		// Item stacks (unique ids counted from 1), and the stack of an item table UID, made on first use.
 		public readonly List<Item> Items = new List<Item>();
 

@@ -312,8 +312,9 @@ namespace GameServer
 			c.Send(Protocol.A_XIGNCODE_COOKIE_CHECK, new PacketOut().Byte(1));
 		}
 
-		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE. onReceiveAttendance: reward paid (none here),
-		// month, days attended this month.
+		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE. onReceiveAttendance: reward paid (1 the first time
+		// today), month, days attended this month. The day's reward (BattendanceTBL: month, day attended) comes by
+		// mail (eMT_ATTENDANCE_REWARD: month, day).
 		[Request(Protocol.R_GAMEACCOUNT_ATTENDANCE)]
 		static void GameAccountAttendance(Connection c, PacketIn p)
 		{
@@ -323,28 +324,43 @@ namespace GameServer
 				Console.WriteLine("[{0}] not logged in, no answer", c.ConIndex);
 				return;
 			}
-			if (!a.AttendedToday)
+			bool paid = !a.AttendedToday;
+			if (paid)
 			{
 				a.AttendedDays.Add(DateTime.Today);
 			}
 			DateTime today = DateTime.Today;
 			int days = a.AttendedDays.Count(d => d.Year == today.Year && d.Month == today.Month);
-			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE, new PacketOut().Byte(0).Byte((byte)today.Month).Int(days));
+			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE, new PacketOut().Byte((byte)(paid ? 1 : 0)).Byte((byte)today.Month).Int(days));
+			string[] reward = Tables.Rows("TBL/BattendanceTBL").FirstOrDefault(r => r.Int(1) == today.Month && r.Int(2) == days);
+			if (paid && reward != null)
+			{
+				SendMail(c, new Mail { Type = Mail.Attendance, Content1 = today.Month, Content2 = days, ItemId = reward.Int(3), ItemCount = reward.Int(4) });
+			}
 		}
 
 		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE_EX: the attendance type from BASEINFO (new or
-		// comeback). onGameAccount_AttendanceEX: 0 (success), the type, the day of the welcome attendance.
+		// comeback). onGameAccount_AttendanceEX: 0 (success), the type, the day of the welcome attendance; once a day,
+		// 1 after. The day's gift (BattendancedReturnNewTBL: the type's row, an item and count a day) comes by mail
+		// (eMT_NEW_ATTENDANCE_REWARD: type, day).
 		[Request(Protocol.R_GAMEACCOUNT_ATTENDANCE_EX)]
 		static void GameAccountAttendanceEx(Connection c, PacketIn p)
 		{
 			p.Byte();
 			Account a = c.Account;
-			if (a == null || a.AttendanceType == 0)
+			if (a == null || a.AttendanceType == 0 || a.WelcomeAttended == DateTime.Today)
 			{
 				c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE_EX, new PacketOut().Byte(1));
 				return;
 			}
+			a.WelcomeAttended = DateTime.Today;
 			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE_EX, new PacketOut().Byte(0).Byte(a.AttendanceType).Byte((byte)a.WelcomeDay));
+			string[] gifts = Tables.Rows("TBL/BattendancedReturnNewTBL").FirstOrDefault(r => r.Int(0) == a.AttendanceType);
+			if (gifts != null)
+			{
+				SendMail(c, new Mail { Type = Mail.NewAttendance, Content1 = a.AttendanceType, Content2 = a.WelcomeDay,
+					ItemId = gifts.Int(2 * a.WelcomeDay - 1), ItemCount = gifts.Int(2 * a.WelcomeDay) });
+			}
 		}
 
 		// SinglePlayMenuSceneManager.REQ_CONTRY_UPDATE: the country. OnCountryUpdate: 0 (success), the country.

@@ -8,7 +8,8 @@ using System.Linq;
 
 namespace GameServer
 {
-	// A monthly gift the account bought: claims so far (the day of purchase counts as the first), extra claims bought.
+	// A monthly gift the account bought: claims so far (the day of purchase counts as the first, as the client's
+	// FixPurchaseSingleton.UpdateData counts it, and pays that day's gift), extra claims bought.
 	sealed class MonthlyGift
 	{
 		public int Uid;
@@ -35,6 +36,14 @@ namespace GameServer
 		}
 
 
+		// The day's gift of a monthly gift (BMonthGiftTBL: item 7, count 8) comes by mail (eMT_FIXED_MONTHLY_PRODUCT: the
+		// gift, the claim's day).
+		static void MonthlyGiftDay(Connection c, MonthlyGift gift)
+		{
+			string[] row = MonthlyGiftRow(gift.Uid);
+			SendMail(c, new Mail { Type = Mail.MonthlyGift, Content1 = gift.Uid, Content2 = gift.CheckCount, ItemId = row.Int(7), ItemCount = row.Int(8) });
+		}
+
 		// SinglePlayMenuSceneManager._REQ_FIXLIST_CHECK: gift uid, claims the client counts. OnReceiveServer_REQ_FIXLIST_CHECK:
 		// 0, the uid and the days left; anything else fails (not bought, or claimed today).
 		[Request(Protocol.R_FIXED_MONTHLY_GIFT_CHECK)]
@@ -50,6 +59,7 @@ namespace GameServer
 			}
 			gift.CheckCount++;
 			gift.LastCheck = DateTime.Today;
+			MonthlyGiftDay(c, gift);
 			int remain = RemainDays(gift);
 			if (remain <= 0)
 			{
@@ -80,6 +90,7 @@ namespace GameServer
 			a.Cash -= cost;
 			gift.CheckCount++;
 			gift.AddCheckCount++;
+			MonthlyGiftDay(c, gift);
 			int remain = RemainDays(gift);
 			if (remain <= 0)
 			{
@@ -162,7 +173,7 @@ namespace GameServer
 		// charge, 1 when paid in stars or gold (0 through the store), signature, receipt, version, device, OS.
 		// A_PAYMENT_END: result, charge, price, stars, gold and mileage added, two bonuses, shop refresh count.
 		// This server has no store to check a receipt with, so a store payment is refused (1); a charge paid in stars
-		// or gold is paid from the account, and a monthly gift charge adds the gift.
+		// or gold is paid from the account, and a monthly gift charge adds the gift and mails its first day's gift.
 		[Request(Protocol.R_PAYMENT_END)]
 		static void PaymentEnd(Connection c, PacketIn p)
 		{
@@ -188,12 +199,17 @@ namespace GameServer
 			a.Point += gold;
 			a.Mileage += mileage;
 			int gift = int.Parse(row[14]);
-			if (gift != 0 && MonthlyGiftRow(gift) != null)
+			MonthlyGift bought = gift != 0 && MonthlyGiftRow(gift) != null ? new MonthlyGift { Uid = gift } : null;
+			if (bought != null)
 			{
-				a.MonthlyGifts.Add(new MonthlyGift { Uid = gift });
+				a.MonthlyGifts.Add(bought);
 			}
 			c.Send(Protocol.A_PAYMENT_END, new PacketOut().Byte(Ok).Int(charge).Int(useStar + useGold).Int(stars).Int(gold).Int(mileage)
 				.Int(0).Int(0).Int(0));
+			if (bought != null)
+			{
+				MonthlyGiftDay(c, bought);
+			}
 		}
 
 		// GlobalUIManager._REQ_GOLD_PAYMENT (AES): a charge of gold bought with stars. A_PAYMENT_GOLD: 0, the gold

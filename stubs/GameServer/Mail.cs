@@ -7,7 +7,7 @@ namespace GameServer
 {
 	sealed class Mail
 	{
-		public const byte GoldenBall = 3, Mission = 16, Collection = 17, Tutorial = 18, LeagueMatchReward = 21;	// eMailBoxType
+		public const byte GoldenBall = 3, MonthlyGift = 4, Attendance = 14, NewAttendance = 15, Mission = 16, Collection = 17, Tutorial = 18, LeagueMatchReward = 21;	// eMailBoxType
 		const int KeptDays = 30;
 
 		public long Id;
