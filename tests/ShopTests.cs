@@ -210,4 +210,23 @@ public class ShopTests
 		Assert.Contains("ShopList/Grid/ShopSlot_0/SelectBtn [button]", tree);
 		m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 2");
 	}
+
+	// Jobs 46 and 48: Shop -> Uniform page lists the team uniform; bought, it waits in the inventory's uniform tab,
+	// and equipping it there makes it the team's uniform.
+	[Fact]
+	public void UniformIsBoughtAndEquipped()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/UniformBtn", "wait 2");
+		Assert.Contains("ShopList/Grid/ShopSlot_0/Pay/Normal/Price \"3,000\"", tree);
+		m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn",
+			"wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 2");
+		tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryUniform_Btn", "wait 1");
+		Assert.Contains("ItemInvenSlotA(Clone)/m_ItemName \"Team Uniform\"", tree);
+		tree = m_Game.Play("click Anchor/InventoryPanel/m_InventoryUniformGroup/InventoryUniformList/InventoryUniformList_Grid/ItemInvenSlotA(Clone)/m_EquipBtn",
+			"wait 2");
+		Assert.Contains("m_InventoryUniformGroup/m_UniformName \"Team Uniform\"", tree);
+		Assert.NotEqual(0u, GlobalData.GetLevelManager().m_MyItemManager.GetEquipUniform((byte)ItemInfo.E_ITEM_CATEGORY.E_UNIFORM));
+		m_Game.Home();
+	}
 }

@@ -149,6 +149,31 @@ namespace GameServer
 			SendAccountInfo(c, a);
 		}
 
+		// InventorySceneManager._REQ_TEAM_DELETE: the team reset item's inventory id (BItemTBL effect 12). onTeamDelete: 0
+		// and the item's id, then the client goes to team creation; 1 no such item. The item is used up and the team
+		// goes with its cards, staff, deck and league; the account keeps its name (the client keeps it and picks only a
+		// new team, REQ_TEAM_CREATE) and the rest.
+		[Request(Protocol.R_GAMEACCOUNT_TEAM_DELETE)]
+		static void GameAccountTeamDelete(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			Account a = c.Account;
+			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid && i.Count > 0);
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
+			if (row == null || row.Int(Tables.ItemEffect) != Tables.EffectDeleteTeam)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_TEAM_DELETE, new PacketOut().Byte(1));
+				return;
+			}
+			Take(a, item, 1);
+			a.TeamUid = 0;
+			a.Cards = new List<Card>();
+			a.Staff.Clear();
+			a.TeamDeck = 0;
+			a.League = null;
+			c.Send(Protocol.A_GAMEACCOUNT_TEAM_DELETE, new PacketOut().Byte(0).Int(uid));
+		}
+
 		// TeamCreateSceneManager.REQ_TEAM_CREATE: the team, for an account that has none. onGameAccountTeamUpdate: 0
 		// and the team, then the client asks for BASEINFO.
 		[Request(Protocol.R_GAMEACCOUNT_TEAM_UPDATE)]

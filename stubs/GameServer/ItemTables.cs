@@ -16,6 +16,7 @@ namespace GameServer
 		public const int PropertyTimeLimit = 2;				// E_ITEM_PROPERTY.E_TIMELIMIT
 		public const int EffectMoney = 1, EffectCash = 2, EffectMileage = 3, EffectFriendPoint = 4;
 		public const int EffectBatterInven = 11, EffectPitcherInven = 10, EffectNormalInven = 24;
+		public const int EffectDeleteTeam = 12;
 		public const int EffectCardBox = 18, EffectItemBox = 19, EffectCoachBox = 22, EffectPackageBox = 23;
 
 		// BShopTBL columns: sale days (yyyymmdd) and times (hhmmss), stock, per-account limit, category, open, item,
