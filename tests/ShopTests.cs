@@ -218,7 +218,7 @@ public class ShopTests
 	{
 		m_Game.Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/UniformBtn", "wait 2");
-		Assert.Contains("ShopList/Grid/ShopSlot_0/Pay/Normal/Price \"3,000\"", tree);
+		Assert.Contains("ShopList/Grid/ShopSlot_0/Pay/Normal/Price \"1,000\"", tree);
 		m_Game.Play("click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn",
 			"wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 2");
 		tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryUniform_Btn", "wait 1");
