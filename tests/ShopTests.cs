@@ -1,3 +1,7 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -179,14 +183,14 @@ public class ShopTests
 		Assert.DoesNotContain("Anchor/TutorialPopUp/", tree);
 	}
 
-	// Job 52: main menu -> Friends lists the friends (none yet, of the most the table allows) and the friendship
+	// Job 52: main menu -> Friends lists the friends (of the most the table allows) and the friendship
 	// points; the add tab searches teams by name: a name no other team has is not found.
 	[Fact]
 	public void FriendSearchFindsNoOtherTeamOfThatName()
 	{
 		m_Game.Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/HiveFriendBtn", "wait 2");
-		Assert.Contains("Anchor/HiveFriendPanel/m_FCount \"[8c8c8c]Friends   [ffab00]0 / 50\"", tree);
+		Assert.Matches("Anchor/HiveFriendPanel/m_FCount \"\\[8c8c8c\\]Friends   \\[ffab00\\]\\d+ / 50\"", tree);
 		tree = m_Game.Play("click Anchor/HiveFriendPanel/m_DefGroup/AddTab", "wait 1",
 			"type Anchor/HiveFriendPanel/m_SearchFriendGroup/m_Input Nobody", "click Anchor/HiveFriendPanel/m_SearchFriendGroup/SearchBtn",
 			"wait 2");
@@ -227,6 +231,77 @@ public class ShopTests
 			"wait 2");
 		Assert.Contains("m_InventoryUniformGroup/m_UniformName \"Team Uniform\"", tree);
 		Assert.NotEqual(0u, GlobalData.GetLevelManager().m_MyItemManager.GetEquipUniform((byte)ItemInfo.E_ITEM_CATEGORY.E_UNIFORM));
+		m_Game.Home();
+	}
+
+	// A second player's client: the host with its own data folder, against the same server, runs the commands and quits.
+	internal static void SecondClient(string data, params string[] commands)
+	{
+		string root = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd('/'));
+		}
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "host", "bin", "Debug", "net10.0", "Host.dll") + "\"")
+			{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false, WorkingDirectory = root };
+		start.Environment["GAME_DATA_PATH"] = data;
+		using (Process host = Process.Start(start))
+		{
+			System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
+			foreach (string command in commands.Concat(new[] { "quit" }))
+			{
+				host.StandardInput.WriteLine(command);
+			}
+			host.StandardInput.Flush();
+			Assert.True(host.WaitForExit(120000), "the second client did not finish");
+			output.Wait();
+		}
+	}
+
+	// The README's way from the logo to the main menu, for a new account of that team name (none for one that has a team).
+	internal static string[] Login(string teamName)
+	{
+		string[] login = { "wait 20", "click Anchor/mainPanel/m_GuestLoginBtn", "wait 1", "click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10",
+			"click Anchor/Touch", "wait 5" };
+		return teamName == null ? login : login.Concat(new[] { "click GameManager/m_SceneUI/m_NextBtn", "wait 1",
+			"type GameManager/m_SceneUI/m_TeamSelectGroup/m_TeamName " + teamName, "click GameManager/m_SceneUI/m_TeamSelectGroup/DuplicationBtn",
+			"wait 2", "click GameManager/m_SceneUI/m_NextBtn", "wait 1", "click GameManager/m_SceneUI/m_countryGroup/Btn_NA",
+			"click GameManager/m_SceneUI/m_NextBtn", "wait 1", "click GameManager/m_SceneUI/m_countryGroup/Page2/NA_DragablePanel/grid/Item1/Btn_1",
+			"click GameManager/m_SceneUI/m_NextBtn", "wait 1", "click Anchor/TeamCreatePopUp/OkBtn", "wait 3",
+			"click GameManager/m_SceneUI/m_TeamCreateCompleteGroup/OkBtn", "wait 5" }).ToArray();
+	}
+
+	// Job 52: a second player (a second client) finds the team by its name and asks to be friends; the request waits in
+	// the Requests tab, and accepting it there makes a friend row, whose send button gives that friend a friend point gift
+	// (the sender's points go up) and whose receive button takes the gift the friend sent back.
+	[Fact]
+	public void FriendRowSendsAndReceivesFriendPoints()
+	{
+		const string Panel = "Anchor/HiveFriendPanel/", Row = Panel + "m_GameFriendGroup/m_Grid/GameFriendListItem(Clone)/";
+		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		SecondClient(data, Login("Bravo").Concat(new[] { "click Anchor/MainMenuPanel/HiveFriendBtn", "wait 2", "click " + Panel + "m_DefGroup/AddTab",
+			"wait 1", "type " + Panel + "m_SearchFriendGroup/m_Input Aces", "click " + Panel + "m_SearchFriendGroup/SearchBtn", "wait 2",
+			"click " + Panel + "m_SearchFriendGroup/m_Grid/RecommedFriendListItem(Clone)", "wait 2", "click " + Panel + "m_DetailGroup/RequestBtn",
+			"wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2" }).ToArray());
+		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/HiveFriendBtn", "wait 2", "click " + Panel + "m_DefGroup/RequestTab", "wait 2");
+		Assert.Contains("ReceiveInvitationListItem(Clone)/Name \"Bravo\"", tree);
+		tree = m_Game.Play("click " + Panel + "m_ReceiveInvitationGroup/m_Grid/ReceiveInvitationListItem(Clone)", "wait 2");
+		Assert.Contains(Panel + "m_DetailGroup/YesBtn [button]", tree);
+		Assert.DoesNotContain(Panel + "m_DetailGroup/RequestBtn", tree);
+		tree = m_Game.Play("click " + Panel + "m_DetailGroup/YesBtn", "wait 2", "click " + Panel + "m_DefGroup/FriendListTab", "wait 2");
+		Assert.Contains(Row + "m_TeamName \"Bravo\"", tree);
+		int points = account.m_FriendPoint;
+		tree = m_Game.Play("click " + Row + "m_SendButton", "wait 2");
+		Assert.True(account.m_FriendPoint > points);
+		Assert.Contains(Panel + "m_FPLabel \"" + account.m_FriendPoint + "\"", tree);
+
+		SecondClient(data, Login(null).Concat(new[] { "click Anchor/MainMenuPanel/HiveFriendBtn", "wait 2", "click " + Row + "m_SendButton", "wait 2" }).ToArray());
+		points = account.m_FriendPoint;
+		tree = m_Game.Play("click " + Panel + "m_HomeButton", "wait 2", "click Anchor/MainMenuPanel/HiveFriendBtn", "wait 2", "click " + Row + "m_ReciveButton", "wait 2");
+		Assert.True(account.m_FriendPoint > points);
+		Assert.Contains(Panel + "m_FPLabel \"" + account.m_FriendPoint + "\"", tree);
 		m_Game.Home();
 	}
 }
