@@ -105,27 +105,21 @@ public class HubTests
 		GameObject.Find("NetManager").GetComponent<s_NetManager>().OnReceivePacket(type, ms.ToArray());
 	}
 
-	static void WriteString(BinaryWriter w, string s)
-	{
-		byte[] bytes = Encoding.Unicode.GetBytes(s);
-		w.Write((ushort)bytes.Length);
-		w.Write(bytes);
-	}
-
-	// Job 11: what the server pushes arrives through the client's receive path: new mail lights the mail badge, a
-	// notice in the player's language runs in the ticker, a VIP update raises the grade with its effect.
+	// Job 11: what the server pushes reaches the screen: new mail lights the mail badge (through the client's receive
+	// path); a notice typed into the server's console runs in the ticker, and a VIP grade given there raises the grade
+	// with its effect.
 	[Fact]
 	public void PushedMailNoticeAndVipUpdateReachTheScreen()
 	{
 		Home();
 		Receive(PROTOCAL_TYPE.E_NEW_MAIL, w => w.Write((byte)2));
-		Receive(PROTOCAL_TYPE.E_NOTICE, w => { w.Write((byte)0); w.Write((byte)GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang); WriteString(w, "Maintenance at noon"); });
-		Receive(PROTOCAL_TYPE.A_VIP_UPDATE, w => { w.Write((byte)2); w.Write(300); w.Write(0); w.Write(86400 * 30); });
+		m_Game.ServerConsole("notice Maintenance at noon");
+		m_Game.ServerConsole("vip " + GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamName + " 2");
 		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/MainMenuPanel/MailBtn/New/Label \"N\"", tree);
 		Assert.Contains("Maintenance at noon", tree);
 		Assert.Equal(2, Personal.btVipGrade);
-		Assert.Equal(300, Personal.nTotalVipPoint);
+		Assert.Equal(BVipBenefitTBL.GetData(E_VIP_BENEFITS.eVB_GRADE_POINT).value[2], Personal.nTotalVipPoint);
 		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
 	}
 

@@ -77,6 +77,12 @@ namespace GameServer
 				return;
 			}
 			c.Account = a;
+			if (a.Online != null && a.Online != c)
+			{
+				// s_NetManager's E_USER_KICK (GameNetworkManager.OnUserKicked): the reason, the seconds before it quits.
+				Push(a.Online, Protocol.E_USER_KICK, new PacketOut().Byte(0).Int(KickDelay));
+			}
+			a.Online = c;
 			c.Send(Protocol.A_GAMEACCOUNT_LOGIN, new PacketOut().Byte((byte)(a.HasTeam ? 0 : 1)).Int(a.GameIndex).Str(a.TeamName)
 				.Byte(a.LoginType).Byte((byte)(a.FacebookId.Length > 0 ? 1 : 0)).Int(a.Country)
 				.Int(a.Point).Int(a.Cash).Int(a.Mileage).Int(a.FriendPoint)
@@ -97,6 +103,7 @@ namespace GameServer
 			if (known)
 			{
 				c.Account = a;
+				a.Online = c;
 			}
 			c.Send(Protocol.A_GAMEACCOUNT_RECONNECT, new PacketOut().Byte((byte)(known ? 0 : 1)));
 		}
@@ -142,6 +149,7 @@ namespace GameServer
 			a.LoginType = loginType;
 			a.Cards = cards;
 			c.Account = a;
+			a.Online = c;
 			c.Send(Protocol.A_GAMEACCOUNT_CREATE, new PacketOut().Byte(0).Int(a.GameIndex).Str(a.TeamName).Byte(a.TeamUid)
 				.Int(a.Country).Int(a.Point).Int(a.Cash).Int(a.Mileage).Int(a.FriendPoint)
 				.Byte(a.BatterInvenCount).Byte(a.PitcherInvenCount).Byte(a.UniformInvenCount).Byte(a.CouponInvenCount)

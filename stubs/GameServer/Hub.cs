@@ -23,6 +23,79 @@ namespace GameServer
 		const byte Ok = 0;
 		const byte Failed = 1;
 
+		const int KickDelay = 3;		// seconds a kicked client shows its notice before it quits
+		const int TopCardKind = 3;		// PLAYERCARD_KIND.GOLDEN: a drawn card of that kind or above is celebrated
+
+		// A push to a client: sent under the handlers' gate, as their answers are; a connection closed since is passed over.
+		static void Push(Connection c, Protocol type, PacketOut body = null)
+		{
+			try
+			{
+				c.Send(type, body);
+			}
+			catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException)
+			{
+				Console.WriteLine("[{0}] {1} not sent: {2}", c.ConIndex, type, e.Message);
+			}
+		}
+
+		// s_NetManager's E_CELEBRATION (BroadcastManager.PushBroadcast_UserNotice) to the other accounts online, for a top
+		// card drawn: eUBT_OBTAIN (0), the card, the item that gave it, the team that drew it.
+		static void Celebrate(Account a, string[] card, string[] item)
+		{
+			if (card.Int(1) < TopCardKind)
+			{
+				return;
+			}
+			foreach (Account other in Account.All.Where(o => o != a && o.Online != null))
+			{
+				Push(other.Online, Protocol.E_CELEBRATION, new PacketOut().Byte(0).Int(int.Parse(card[0])).Int(int.Parse(item[0])).Str(a.TeamName));
+			}
+		}
+
+		// A line typed into the server's console (Program's reader):
+		//   notice <text>          E_NOTICE to every client online: server type 0, English (the client shows a notice in
+		//                          its own language only), the text;
+		//   logout <team name>     E_USER_LOGOUT to that team's client, which disconnects and offers to quit;
+		//   vip <team name> <grade>  A_VIP_UPDATE to that team's client: the grade, its VIP points (BVipBenefitTBL
+		//                          eVB_GRADE_POINT), none expiring.
+		public static void ConsoleLine(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+			lock (s_Gate)
+			{
+				if (words[0] == "notice" && rest.Length > 0)
+				{
+					foreach (Account a in Account.All.Where(o => o.Online != null))
+					{
+						Push(a.Online, Protocol.E_NOTICE, new PacketOut().Byte(0).Byte(0).Str(rest));
+					}
+					return;
+				}
+				int split = rest.LastIndexOf(' ');
+				byte grade = 0;
+				bool vip = words[0] == "vip" && split > 0 && byte.TryParse(rest.Substring(split + 1), out grade);
+				string team = vip ? rest.Substring(0, split) : rest;
+				Account to = Account.All.FirstOrDefault(o => o.HasTeam && o.TeamName == team && o.Online != null);
+				if ((words[0] != "logout" && !vip) || to == null)
+				{
+					Console.WriteLine("console: notice <text> | logout <team name> | vip <team name> <grade>, for a team online");
+					return;
+				}
+				if (vip)
+				{
+					string[] points = Tables.Rows("TBL/BVipBenefitTBL").FirstOrDefault(r => r[0] == "0");
+					to.VipGrade = grade;
+					Push(to.Online, Protocol.A_VIP_UPDATE, new PacketOut().Byte(grade)
+						.Int(points == null || points.Length <= 2 + grade * 2 ? 0 : points.Int(2 + grade * 2)).Int(0).Int(0));
+					return;
+				}
+				Push(to.Online, Protocol.E_USER_LOGOUT);
+				to.Online = null;
+			}
+		}
+
 		// BMonthGiftTBL columns (BFixPurchaseTBL.LoadData): uid, ..., days (9), extra claims (14), extra claim cost (15)
 		// and its rise per claim (16).
 		static string[] MonthlyGiftRow(int uid)

@@ -22,6 +22,15 @@ namespace GameServer
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Console.WriteLine("game server stand-in on 127.0.0.1:{0}, tables from {1}", port, Tables.Root);
+			// The console: each line typed is an operator's command (Handlers.ConsoleLine); none come once stdin closes.
+			new Thread(() =>
+			{
+				string line;
+				while ((line = Console.ReadLine()) != null)
+				{
+					Handlers.ConsoleLine(line);
+				}
+			}) { IsBackground = true }.Start();
 			while (true)
 			{
 				TcpClient client = listener.AcceptTcpClient();

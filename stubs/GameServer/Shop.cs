@@ -996,6 +996,7 @@ namespace GameServer
 			Card made = new Card { SlotType = pitcher ? InvenPitcher : InvenBatter, Uid = a.Cards.Select(x => x.Uid).DefaultIfEmpty(0).Max() + 1,
 				CardId = int.Parse(card[0]), Position = (byte)(pitcher ? 1 : 100), NDHPosition = (byte)(pitcher ? 1 : 100) };
 			a.Cards.Add(made);
+			Celebrate(a, card, item);
 			return made;
 		}
 	}
