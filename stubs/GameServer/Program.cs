@@ -3,6 +3,7 @@
 // tells it and answers from that and the client's tables. Usage: GameServer <port> (the port Resources/ServerData
 // names).
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -26,7 +27,7 @@ namespace GameServer
 			new Thread(() =>
 			{
 				string line;
-				while ((line = Console.ReadLine()) != null)
+				while (ConsoleReadable() && (line = Console.ReadLine()) != null)
 				{
 					Handlers.ConsoleLine(line);
 				}
@@ -38,6 +39,19 @@ namespace GameServer
 				Console.WriteLine("[{0}] connected", connection.ConIndex);
 				new Thread(connection.Run) { IsBackground = true }.Start();
 			}
+		}
+
+		// A terminal stops a background job that reads it (`... &` in a shell), and the server with it: the console is
+		// read from a pipe or a file, or from the terminal only while the server is its foreground job (/proc/self/stat:
+		// the process group and the terminal's foreground group).
+		static bool ConsoleReadable()
+		{
+			if (Console.IsInputRedirected)
+			{
+				return true;
+			}
+			string[] stat = File.Exists("/proc/self/stat") ? File.ReadAllText("/proc/self/stat").Split(')')[1].Trim().Split(' ') : null;
+			return stat != null && stat[2] == stat[5];
 		}
 	}
 }
