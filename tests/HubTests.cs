@@ -40,7 +40,8 @@ public class HubTests
 	}
 
 	// Job 8: a new account's first main menu shows the welcome attendance with day 1 checked and its gift; the
-	// Attendance button checks today in and shows the month's calendar.
+	// Attendance button checks today in and shows the month's calendar; the day's gift comes by mail, and keeping it
+	// adds its gold.
 	[Fact]
 	public void AttendanceChecksTodayIn()
 	{
@@ -52,7 +53,14 @@ public class HubTests
 		Assert.True(Personal.bAttendance);
 		Assert.Equal(1, Personal.AttendanceDay);
 		Assert.Equal(DateTime.Today.Month, Personal.AttendanceMonth);
-		m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn");
+		int gold = Personal.m_nPoint;
+		tree = m_Game.Play("click GameManager/m_AttendancePopUp/CloseBtn", "click Anchor/MainMenuPanel/MailBtn", "wait 2");
+		string message = Array.Find(tree.Split('\n'), l => l.EndsWith("/Message \"Attendance gift: month " + DateTime.Today.Month + ", day 1\""));
+		Assert.NotNull(message);
+		tree = m_Game.Play("click " + message.Substring(0, message.LastIndexOf("/Message")) + "/KeepBtn/ActiveBtn", "wait 2");
+		Assert.Equal(gold + 500, Personal.m_nPoint);
+		Assert.Contains("CurGold \"" + (gold + 500).ToString("N0") + "\"", tree);
+		Home();
 	}
 
 	// Job 9: the monthly gift is bought with stars, then today's extra claim is bought too.
@@ -97,27 +105,21 @@ public class HubTests
 		GameObject.Find("NetManager").GetComponent<s_NetManager>().OnReceivePacket(type, ms.ToArray());
 	}
 
-	static void WriteString(BinaryWriter w, string s)
-	{
-		byte[] bytes = Encoding.Unicode.GetBytes(s);
-		w.Write((ushort)bytes.Length);
-		w.Write(bytes);
-	}
-
-	// Job 11: what the server pushes arrives through the client's receive path: new mail lights the mail badge, a
-	// notice in the player's language runs in the ticker, a VIP update raises the grade with its effect.
+	// Job 11: what the server pushes reaches the screen: new mail lights the mail badge (through the client's receive
+	// path); a notice typed into the server's console runs in the ticker, and a VIP grade given there raises the grade
+	// with its effect.
 	[Fact]
 	public void PushedMailNoticeAndVipUpdateReachTheScreen()
 	{
 		Home();
 		Receive(PROTOCAL_TYPE.E_NEW_MAIL, w => w.Write((byte)2));
-		Receive(PROTOCAL_TYPE.E_NOTICE, w => { w.Write((byte)0); w.Write((byte)GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData.m_Lang); WriteString(w, "Maintenance at noon"); });
-		Receive(PROTOCAL_TYPE.A_VIP_UPDATE, w => { w.Write((byte)2); w.Write(300); w.Write(0); w.Write(86400 * 30); });
+		m_Game.ServerConsole("notice Maintenance at noon");
+		m_Game.ServerConsole("vip " + GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamName + " 2");
 		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/MainMenuPanel/MailBtn/New/Label \"N\"", tree);
 		Assert.Contains("Maintenance at noon", tree);
 		Assert.Equal(2, Personal.btVipGrade);
-		Assert.Equal(300, Personal.nTotalVipPoint);
+		Assert.Equal(BVipBenefitTBL.GetData(E_VIP_BENEFITS.eVB_GRADE_POINT).value[2], Personal.nTotalVipPoint);
 		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
 	}
 

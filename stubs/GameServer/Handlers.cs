@@ -77,6 +77,12 @@ namespace GameServer
 				return;
 			}
 			c.Account = a;
+			if (a.Online != null && a.Online != c)
+			{
+				// s_NetManager's E_USER_KICK (GameNetworkManager.OnUserKicked): the reason, the seconds before it quits.
+				Push(a.Online, Protocol.E_USER_KICK, new PacketOut().Byte(0).Int(KickDelay));
+			}
+			a.Online = c;
 			c.Send(Protocol.A_GAMEACCOUNT_LOGIN, new PacketOut().Byte((byte)(a.HasTeam ? 0 : 1)).Int(a.GameIndex).Str(a.TeamName)
 				.Byte(a.LoginType).Byte((byte)(a.FacebookId.Length > 0 ? 1 : 0)).Int(a.Country)
 				.Int(a.Point).Int(a.Cash).Int(a.Mileage).Int(a.FriendPoint)
@@ -97,6 +103,7 @@ namespace GameServer
 			if (known)
 			{
 				c.Account = a;
+				a.Online = c;
 			}
 			c.Send(Protocol.A_GAMEACCOUNT_RECONNECT, new PacketOut().Byte((byte)(known ? 0 : 1)));
 		}
@@ -142,11 +149,37 @@ namespace GameServer
 			a.LoginType = loginType;
 			a.Cards = cards;
 			c.Account = a;
+			a.Online = c;
 			c.Send(Protocol.A_GAMEACCOUNT_CREATE, new PacketOut().Byte(0).Int(a.GameIndex).Str(a.TeamName).Byte(a.TeamUid)
 				.Int(a.Country).Int(a.Point).Int(a.Cash).Int(a.Mileage).Int(a.FriendPoint)
 				.Byte(a.BatterInvenCount).Byte(a.PitcherInvenCount).Byte(a.UniformInvenCount).Byte(a.CouponInvenCount)
 				.Byte(a.NormalInvenCount).Byte(a.CoachInvenCount).Byte(0));
 			SendAccountInfo(c, a);
+		}
+
+		// InventorySceneManager._REQ_TEAM_DELETE: the team reset item's inventory id (BItemTBL effect 12). onTeamDelete: 0
+		// and the item's id, then the client goes to team creation; 1 no such item. The item is used up and the team
+		// goes with its cards, staff, deck and league; the account keeps its name (the client keeps it and picks only a
+		// new team, REQ_TEAM_CREATE) and the rest.
+		[Request(Protocol.R_GAMEACCOUNT_TEAM_DELETE)]
+		static void GameAccountTeamDelete(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			Account a = c.Account;
+			Item item = a == null ? null : a.Items.FirstOrDefault(i => i.Uid == uid && i.Count > 0);
+			string[] row = item == null ? null : Tables.Item(item.TableUid);
+			if (row == null || row.Int(Tables.ItemEffect) != Tables.EffectDeleteTeam)
+			{
+				c.Send(Protocol.A_GAMEACCOUNT_TEAM_DELETE, new PacketOut().Byte(1));
+				return;
+			}
+			Take(a, item, 1);
+			a.TeamUid = 0;
+			a.Cards = new List<Card>();
+			a.Staff.Clear();
+			a.TeamDeck = 0;
+			a.League = null;
+			c.Send(Protocol.A_GAMEACCOUNT_TEAM_DELETE, new PacketOut().Byte(0).Int(uid));
 		}
 
 		// TeamCreateSceneManager.REQ_TEAM_CREATE: the team, for an account that has none. onGameAccountTeamUpdate: 0
@@ -312,8 +345,9 @@ namespace GameServer
 			c.Send(Protocol.A_XIGNCODE_COOKIE_CHECK, new PacketOut().Byte(1));
 		}
 
-		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE. onReceiveAttendance: reward paid (none here),
-		// month, days attended this month.
+		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE. onReceiveAttendance: reward paid (1 the first time
+		// today), month, days attended this month. The day's reward (BattendanceTBL: month, day attended) comes by
+		// mail (eMT_ATTENDANCE_REWARD: month, day).
 		[Request(Protocol.R_GAMEACCOUNT_ATTENDANCE)]
 		static void GameAccountAttendance(Connection c, PacketIn p)
 		{
@@ -323,28 +357,43 @@ namespace GameServer
 				Console.WriteLine("[{0}] not logged in, no answer", c.ConIndex);
 				return;
 			}
-			if (!a.AttendedToday)
+			bool paid = !a.AttendedToday;
+			if (paid)
 			{
 				a.AttendedDays.Add(DateTime.Today);
 			}
 			DateTime today = DateTime.Today;
 			int days = a.AttendedDays.Count(d => d.Year == today.Year && d.Month == today.Month);
-			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE, new PacketOut().Byte(0).Byte((byte)today.Month).Int(days));
+			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE, new PacketOut().Byte((byte)(paid ? 1 : 0)).Byte((byte)today.Month).Int(days));
+			string[] reward = Tables.Rows("TBL/BattendanceTBL").FirstOrDefault(r => r.Int(1) == today.Month && r.Int(2) == days);
+			if (paid && reward != null)
+			{
+				SendMail(c, new Mail { Type = Mail.Attendance, Content1 = today.Month, Content2 = days, ItemId = reward.Int(3), ItemCount = reward.Int(4) });
+			}
 		}
 
 		// SinglePlayMenuSceneManager._REQ_GAMEACCOUNT_ATTENDANCE_EX: the attendance type from BASEINFO (new or
-		// comeback). onGameAccount_AttendanceEX: 0 (success), the type, the day of the welcome attendance.
+		// comeback). onGameAccount_AttendanceEX: 0 (success), the type, the day of the welcome attendance; once a day,
+		// 1 after. The day's gift (BattendancedReturnNewTBL: the type's row, an item and count a day) comes by mail
+		// (eMT_NEW_ATTENDANCE_REWARD: type, day).
 		[Request(Protocol.R_GAMEACCOUNT_ATTENDANCE_EX)]
 		static void GameAccountAttendanceEx(Connection c, PacketIn p)
 		{
 			p.Byte();
 			Account a = c.Account;
-			if (a == null || a.AttendanceType == 0)
+			if (a == null || a.AttendanceType == 0 || a.WelcomeAttended == DateTime.Today)
 			{
 				c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE_EX, new PacketOut().Byte(1));
 				return;
 			}
+			a.WelcomeAttended = DateTime.Today;
 			c.Send(Protocol.A_GAMEACCOUNT_ATTENDANCE_EX, new PacketOut().Byte(0).Byte(a.AttendanceType).Byte((byte)a.WelcomeDay));
+			string[] gifts = Tables.Rows("TBL/BattendancedReturnNewTBL").FirstOrDefault(r => r.Int(0) == a.AttendanceType);
+			if (gifts != null)
+			{
+				SendMail(c, new Mail { Type = Mail.NewAttendance, Content1 = a.AttendanceType, Content2 = a.WelcomeDay,
+					ItemId = gifts.Int(2 * a.WelcomeDay - 1), ItemCount = gifts.Int(2 * a.WelcomeDay) });
+			}
 		}
 
 		// SinglePlayMenuSceneManager.REQ_CONTRY_UPDATE: the country. OnCountryUpdate: 0 (success), the country.

@@ -8,7 +8,8 @@ using System.Linq;
 
 namespace GameServer
 {
-	// A monthly gift the account bought: claims so far (the day of purchase counts as the first), extra claims bought.
+	// A monthly gift the account bought: claims so far (the day of purchase counts as the first, as the client's
+	// FixPurchaseSingleton.UpdateData counts it, and pays that day's gift), extra claims bought.
 	sealed class MonthlyGift
 	{
 		public int Uid;
@@ -22,6 +23,84 @@ namespace GameServer
 		const byte Ok = 0;
 		const byte Failed = 1;
 
+		const int KickDelay = 3;		// seconds a kicked client shows its notice before it quits
+		const int TopCardKind = 3;		// PLAYERCARD_KIND.GOLDEN: a drawn card of that kind or above is celebrated
+
+		// A push to a client: sent under the handlers' gate, as their answers are; a connection closed since is passed over.
+		static void Push(Connection c, Protocol type, PacketOut body = null)
+		{
+			try
+			{
+				c.Send(type, body);
+			}
+			catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException)
+			{
+				Console.WriteLine("[{0}] {1} not sent: {2}", c.ConIndex, type, e.Message);
+			}
+		}
+
+		// s_NetManager's E_CELEBRATION (BroadcastManager.PushBroadcast_UserNotice) to the other accounts online, for a top
+		// card drawn: eUBT_OBTAIN (0), the card, the item that gave it, the team that drew it.
+		static void Celebrate(Account a, string[] card, string[] item)
+		{
+			if (card.Int(1) < TopCardKind)
+			{
+				return;
+			}
+			foreach (Account other in Account.All.Where(o => o != a && o.Online != null))
+			{
+				Push(other.Online, Protocol.E_CELEBRATION, new PacketOut().Byte(0).Int(int.Parse(card[0])).Int(int.Parse(item[0])).Str(a.TeamName));
+			}
+		}
+
+		// A line typed into the server's console (Program's reader):
+		//   notice <text>          E_NOTICE to every client online: server type 0, English (the client shows a notice in
+		//                          its own language only), the text;
+		//   logout <team name>     E_USER_LOGOUT to that team's client, which disconnects and offers to quit;
+		//   vip <team name> <grade>  A_VIP_UPDATE to that team's client: the grade, its VIP points (BVipBenefitTBL
+		//                          eVB_GRADE_POINT), none expiring.
+		public static void ConsoleLine(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+			if (line.Trim() == "fa next")
+			{
+				FaNextDay();
+				return;
+			}
+			lock (s_Gate)
+			{
+				if (words[0] == "notice" && rest.Length > 0)
+				{
+					foreach (Account a in Account.All.Where(o => o.Online != null))
+					{
+						Push(a.Online, Protocol.E_NOTICE, new PacketOut().Byte(0).Byte(0).Str(rest));
+					}
+					return;
+				}
+				int split = rest.LastIndexOf(' ');
+				byte grade = 0;
+				bool vip = words[0] == "vip" && split > 0 && byte.TryParse(rest.Substring(split + 1), out grade);
+				string team = vip ? rest.Substring(0, split) : rest;
+				Account to = Account.All.FirstOrDefault(o => o.HasTeam && o.TeamName == team && o.Online != null);
+				if ((words[0] != "logout" && !vip) || to == null)
+				{
+					Console.WriteLine("console: notice <text> | logout <team name> | vip <team name> <grade>, for a team online | fa next");
+					return;
+				}
+				if (vip)
+				{
+					string[] points = Tables.Rows("TBL/BVipBenefitTBL").FirstOrDefault(r => r[0] == "0");
+					to.VipGrade = grade;
+					Push(to.Online, Protocol.A_VIP_UPDATE, new PacketOut().Byte(grade)
+						.Int(points == null || points.Length <= 2 + grade * 2 ? 0 : points.Int(2 + grade * 2)).Int(0).Int(0));
+					return;
+				}
+				Push(to.Online, Protocol.E_USER_LOGOUT);
+				to.Online = null;
+			}
+		}
+
 		// BMonthGiftTBL columns (BFixPurchaseTBL.LoadData): uid, ..., days (9), extra claims (14), extra claim cost (15)
 		// and its rise per claim (16).
 		static string[] MonthlyGiftRow(int uid)
@@ -34,6 +113,14 @@ namespace GameServer
 			return int.Parse(MonthlyGiftRow(gift.Uid)[9]) - gift.CheckCount;
 		}
 
+
+		// The day's gift of a monthly gift (BMonthGiftTBL: item 7, count 8) comes by mail (eMT_FIXED_MONTHLY_PRODUCT: the
+		// gift, the claim's day).
+		static void MonthlyGiftDay(Connection c, MonthlyGift gift)
+		{
+			string[] row = MonthlyGiftRow(gift.Uid);
+			SendMail(c, new Mail { Type = Mail.MonthlyGift, Content1 = gift.Uid, Content2 = gift.CheckCount, ItemId = row.Int(7), ItemCount = row.Int(8) });
+		}
 
 		// SinglePlayMenuSceneManager._REQ_FIXLIST_CHECK: gift uid, claims the client counts. OnReceiveServer_REQ_FIXLIST_CHECK:
 		// 0, the uid and the days left; anything else fails (not bought, or claimed today).
@@ -50,6 +137,7 @@ namespace GameServer
 			}
 			gift.CheckCount++;
 			gift.LastCheck = DateTime.Today;
+			MonthlyGiftDay(c, gift);
 			int remain = RemainDays(gift);
 			if (remain <= 0)
 			{
@@ -80,6 +168,7 @@ namespace GameServer
 			a.Cash -= cost;
 			gift.CheckCount++;
 			gift.AddCheckCount++;
+			MonthlyGiftDay(c, gift);
 			int remain = RemainDays(gift);
 			if (remain <= 0)
 			{
@@ -162,7 +251,7 @@ namespace GameServer
 		// charge, 1 when paid in stars or gold (0 through the store), signature, receipt, version, device, OS.
 		// A_PAYMENT_END: result, charge, price, stars, gold and mileage added, two bonuses, shop refresh count.
 		// This server has no store to check a receipt with, so a store payment is refused (1); a charge paid in stars
-		// or gold is paid from the account, and a monthly gift charge adds the gift.
+		// or gold is paid from the account, and a monthly gift charge adds the gift and mails its first day's gift.
 		[Request(Protocol.R_PAYMENT_END)]
 		static void PaymentEnd(Connection c, PacketIn p)
 		{
@@ -188,12 +277,17 @@ namespace GameServer
 			a.Point += gold;
 			a.Mileage += mileage;
 			int gift = int.Parse(row[14]);
-			if (gift != 0 && MonthlyGiftRow(gift) != null)
+			MonthlyGift bought = gift != 0 && MonthlyGiftRow(gift) != null ? new MonthlyGift { Uid = gift } : null;
+			if (bought != null)
 			{
-				a.MonthlyGifts.Add(new MonthlyGift { Uid = gift });
+				a.MonthlyGifts.Add(bought);
 			}
 			c.Send(Protocol.A_PAYMENT_END, new PacketOut().Byte(Ok).Int(charge).Int(useStar + useGold).Int(stars).Int(gold).Int(mileage)
 				.Int(0).Int(0).Int(0));
+			if (bought != null)
+			{
+				MonthlyGiftDay(c, bought);
+			}
 		}
 
 		// GlobalUIManager._REQ_GOLD_PAYMENT (AES): a charge of gold bought with stars. A_PAYMENT_GOLD: 0, the gold

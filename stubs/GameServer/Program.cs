@@ -3,9 +3,9 @@
 // tells it and answers from that and the client's tables. Usage: GameServer <port> (the port Resources/ServerData
 // names).
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -23,7 +23,15 @@ namespace GameServer
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Console.WriteLine("game server stand-in on 127.0.0.1:{0}, tables from {1}", port, Tables.Root);
-			new Thread(ReadConsole) { IsBackground = true }.Start();
+			// The console: each line typed is an operator's command (Handlers.ConsoleLine); none come once stdin closes.
+			new Thread(() =>
+			{
+				string line;
+				while (ConsoleReadable() && (line = Console.ReadLine()) != null)
+				{
+					Handlers.ConsoleLine(line);
+				}
+			}) { IsBackground = true }.Start();
 			while (true)
 			{
 				TcpClient client = listener.AcceptTcpClient();
@@ -33,39 +41,17 @@ namespace GameServer
 			}
 		}
 
-		// Lines typed into the console, each handed to Command; a closed input ends it. A run in the background of a
-		// terminal reads none, as the terminal would stop the whole server at the first read.
-		static void ReadConsole()
+		// A terminal stops a background job that reads it (`... &` in a shell), and the server with it: the console is
+		// read from a pipe or a file, or from the terminal only while the server is its foreground job (/proc/self/stat:
+		// the process group and the terminal's foreground group).
+		static bool ConsoleReadable()
 		{
-			if (!Console.IsInputRedirected && tcgetpgrp(0) != getpgrp())
+			if (Console.IsInputRedirected)
 			{
-				return;
+				return true;
 			}
-			string line;
-			while ((line = Console.ReadLine()) != null)
-			{
-				Command(line.Trim());
-			}
-		}
-
-		[DllImport("libc")]
-		static extern int tcgetpgrp(int fd);
-
-		[DllImport("libc")]
-		static extern int getpgrp();
-
-		// "fa next": the FA market's day moves on.
-		static void Command(string line)
-		{
-			switch (line)
-			{
-			case "fa next":
-				Handlers.FaNextDay();
-				break;
-			default:
-				Console.WriteLine("unknown command: {0}", line);
-				break;
-			}
+			string[] stat = File.Exists("/proc/self/stat") ? File.ReadAllText("/proc/self/stat").Split(')')[1].Trim().Split(' ') : null;
+			return stat != null && stat[2] == stat[5];
 		}
 	}
 }
