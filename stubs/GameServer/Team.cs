@@ -187,9 +187,33 @@ namespace GameServer
 				left.SlotType = inven;
 				SetLineupValues(left, new byte[4]);
 			}
+			// The client takes the slot's one position for both lineups, so each slot takes the non-DH order of the one
+			// that held that position without the DH (a fielder's place, or the DH's place off that lineup); the others
+			// (the bench) take the orders left, in slot order.
+			List<byte> orders = values.Select(v => v[3]).OrderBy(o => o).ToList();
+			byte[] ndhOrders = new byte[slots.Count];
+			bool[] placed = new bool[slots.Count];
+			for (int i = 0; i < slots.Count; i++)
+			{
+				byte[] held = batters && values[i][0] < Bench ? values.FirstOrDefault(v => v[1] == values[i][0]) : null;
+				if (held != null && orders.Remove(held[3]))
+				{
+					ndhOrders[i] = held[3];
+					placed[i] = true;
+				}
+			}
+			for (int i = 0; i < slots.Count; i++)
+			{
+				if (!placed[i])
+				{
+					ndhOrders[i] = batters ? orders[0] : values[i][3];
+					orders.Remove(ndhOrders[i]);
+				}
+			}
 			PacketOut answer = new PacketOut().Byte(0).Byte((byte)(batters ? 1 : 0)).Byte((byte)slots.Count);
 			for (int i = 0; i < slots.Count; i++)
 			{
+				values[i][3] = ndhOrders[i];
 				chosen[i].SlotType = equip;
 				SetLineupValues(chosen[i], new[] { values[i][0], values[i][0], values[i][2], values[i][3] });
 				answer.Int(chosen[i].Uid).Byte(batters ? Card.EquipBatter : Card.EquipPitcher).Byte(values[i][2]).Byte(values[i][3]).Byte(values[i][0]);
