@@ -26,8 +26,10 @@ public static class Player
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
 	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
-	// root), "path: Script.field = Value" a script of the prefab with the enum value it gives a field; a prefab button
-	// calls the method of the script above it in the copy the code made of the prefab.
+	// root), "path: Script.field = Value" a script of the prefab with the value it gives a field (for a field of an
+	// object type the path of the prefab's object it refers to; an array field holds the table's objects in order, and
+	// one the table leaves out the children named after it and an index); a prefab button calls the method of the
+	// script above it in the copy the code made of the prefab.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -208,12 +210,13 @@ public static class Player
 		{
 			return;
 		}
+		HashSet<string> arrays = new HashSet<string>();
 		foreach (string line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
 		{
 			string[] parts = line.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] held = parts[0].Split(':');
 			GameObject go = held[0].Trim().Length == 0 ? prefab : prefab.transform.Find(held[0].Trim()).gameObject;
-			if (held.Length > 1)
+			if (held.Length > 1 && !SetObject(prefab, go, held[1], arrays))
 			{
 				// "path: Script.field = Value": the prefab's script on that object (the root for an empty path), with the
 				// value the prefab gives its enum field.
@@ -225,6 +228,33 @@ public static class Player
 				ButtonLink.Add(go, target[0], target[1]);
 			}
 		}
+	}
+
+	// A prefab's "path: Script.field = other/path": a field of an object type refers to the prefab's object at that path
+	// (or its component of the field's type); an array field holds the table's objects, in order.
+	static bool SetObject(GameObject prefab, GameObject go, string assignment, HashSet<string> arrays)
+	{
+		string[] value = assignment.Split('=');
+		string[] field = value[0].Trim().Split('.');
+		Component script = go.GetComponent(field[0]);
+		FieldInfo f = script.GetType().GetField(field[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+		if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+		{
+			return false;
+		}
+		GameObject target = prefab.transform.Find(value[1].Trim()).gameObject;
+		object item = type == typeof(GameObject) ? (object)target : target.GetComponent(type);
+		if (f.FieldType.IsArray)
+		{
+			Array items = arrays.Add(value[0].Trim() + script.GetHashCode()) ? Array.CreateInstance(type, 0) : (Array)f.GetValue(script);
+			Array grown = Array.CreateInstance(type, items.Length + 1);
+			items.CopyTo(grown, 0);
+			grown.SetValue(item, items.Length);
+			item = grown;
+		}
+		f.SetValue(script, item);
+		return true;
 	}
 
 	// "Script.field = Value": the value (an enum's name, a number, true/false) that the scene or prefab gives a

@@ -59,6 +59,7 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name);
 			copy.m_ActiveSelf = source.m_ActiveSelf;
 			copy.m_Lenient = source.m_Lenient;
+			copy.m_Part = source.m_Part;
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			map[source] = copy;
