@@ -55,7 +55,8 @@ namespace GameServer
 		// -1 none), the price the client shows. OnReceiveServer_REQ_SHOPBUY: result (0 bought; 3 sold out; 4 the
 		// price can't be paid), product, count sold; on 0 the changes of gold, stars, mileage and friend points,
 		// a piece flag, the coupon used. Then what was bought: E_SHOP_BUY_CARD_PLAYER for a card pack
-		// (OnReceiveServer_REQ_SHOPBUY_PLAYERCARD), else E_SHOP_BUY_ITEM (OnReceiveServer_REQ_SHOPBUY_ITEM).
+		// (OnReceiveServer_REQ_SHOPBUY_PLAYERCARD), E_SHOP_BUY_CARD_COACH for staff cards (Team.cs), else E_SHOP_BUY_ITEM
+		// (OnReceiveServer_REQ_SHOPBUY_ITEM).
 		[Request(Protocol.R_SHOP_BUY)]
 		static void ShopBuy(Connection c, PacketIn p)
 		{
@@ -121,6 +122,11 @@ namespace GameServer
 					cards.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(0).Byte(0);
 				}
 				c.Send(Protocol.E_SHOP_BUY_CARD_PLAYER, cards);
+				return;
+			}
+			if (product.Int(Tables.ShopCategory) == ShopPlayer && item.Int(Tables.ItemEffect) == StaffBox)
+			{
+				c.Send(Protocol.E_SHOP_BUY_CARD_COACH, StaffCardsBought(a, item, count));
 				return;
 			}
 			// E_SHOP_BUY_ITEM: the stacks that grew (inventory id, count added), then the new items (inventory id,

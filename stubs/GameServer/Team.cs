@@ -532,10 +532,8 @@ namespace GameServer
 			card.RankupAttempts++;
 			if (success)
 			{
+				// The card keeps its training (the client keeps its stats, and a kind's master count adds to the last's).
 				card.CardId = next;
-				card.Exp = 0;
-				card.StatPoint = 0;
-				Array.Clear(card.AddStats, 0, card.AddStats.Length);
 				string[] row = CardRow(next);
 				card.Stamina = (byte)Math.Clamp(int.Parse(row[10]), 0, 255);
 			}
@@ -666,6 +664,29 @@ namespace GameServer
 		static string[] StaffRow(StaffCard staff)
 		{
 			return staff == null ? null : Tables.Rows("TBL/BStaffCardTBL").FirstOrDefault(r => r.Length > 12 && r[0] == staff.CardId.ToString());
+		}
+
+		const int StaffBox = 20;	// BItemTBL effect E_STAFF_RANDOM: a staff card of the kind its effect value names
+
+		// Staff cards bought in the shop's player page (ShopSceneManager.OnReceiveServer_REQ_SHOPBUY_COACHCARD,
+		// E_SHOP_BUY_CARD_COACH): each a BStaffCardTBL card of the item's kind, with its contract's games and no effects
+		// drawn yet. The answer: the count, then each card's UID, card, games left and ten effect points.
+		static PacketOut StaffCardsBought(Account a, string[] item, int count)
+		{
+			string[][] rows = Tables.Rows("TBL/BStaffCardTBL").Where(r => r.Length > 12 && r.Int(1) == item.Int(Tables.ItemEffectValue)).ToArray();
+			PacketOut answer = new PacketOut().Byte((byte)count);
+			for (int i = 0; i < count; i++)
+			{
+				string[] row = rows[s_Random.Next(rows.Length)];
+				StaffCard staff = new StaffCard { Uid = a.Staff.Select(k => k.Uid).DefaultIfEmpty(0).Max() + 1, CardId = row.Int(0), Games = row.Int(9) };
+				a.Staff.Add(staff);
+				answer.Int(staff.Uid).Int(staff.CardId).Int(staff.Games);
+				foreach (int stat in staff.AddStats)
+				{
+					answer.Byte((byte)stat);
+				}
+			}
+			return answer;
 		}
 
 		static StaffCard FindStaff(Account a, int uid)
