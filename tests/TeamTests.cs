@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 // Jobs 39-45: the team management screen from the main menu's My Team buttons, its pages driven as a player drives
@@ -37,6 +38,24 @@ public class TeamTests
 		return m.Groups[1].Value;
 	}
 
+	// The path of an active object, as `tree` prints it.
+	static string PathOf(Transform t)
+	{
+		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+	}
+
+	// The slot of the card inventory panel that shows the card.
+	static string Slot(uint uid)
+	{
+		return PathOf(Object.FindObjectsOfType(typeof(CardInvenItem)).Cast<CardInvenItem>()
+			.First(i => i.card != null && i.card.GetUniqueID() == uid && i.gameObject.activeInHierarchy).transform);
+	}
+
+	static bool IsPitcher(uint uid)
+	{
+		return Team.GetPlayerCardtoUID(uid).GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER;
+	}
+
 	// Job 39: two starting pitchers trade rotation slots, two fielders trade positions.
 	[Fact]
 	public void LineupSwapsTwoPitchersAndTwoFieldersPositions()
@@ -57,14 +76,23 @@ public class TeamTests
 		Assert.Equal(catcher, CardName(tree, "BatterGroup/BattercardPos3"));
 	}
 
-	// Job 40: the optimizer fills each fielder's slot with a batter of that position; on the roster page a card is
-	// locked and a bought card takes a lineup card's place.
+	// Job 40: after the DH trades places with the shortstop, the optimizer fills each fielder's slot with a batter of
+	// that position, in both lineups (with the DH: slots 1-14; without: 2-15); on the roster page a card is locked and
+	// a bought card takes a lineup card's place.
 	[Fact]
 	public void RosterOptimizesLocksAndSwapsWithTheInventory()
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click " + TopPanel + "m_BatterBtn", "wait 1",
-			"click " + LineUp + "AutoBtn", "wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
+			"click " + TopPanel + "m_DH_Btn", "wait 1", "click " + LineUp + "BatterGroup/BattercardPos1", "click " + LineUp + "BatterGroup/BattercardPos6",
+			"click " + LineUp + "ChangeBtn", "wait 2");
+		string withDH = m_Game.Play("click " + LineUp + "AutoBtn", "wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
+		string noDH = m_Game.Play("click " + TopPanel + "m_DHOut_Btn", "wait 1");
+		for (int slot = 1; slot <= 14; slot++)
+		{
+			CardName(withDH, "BatterGroup/BattercardPos" + slot);
+			CardName(noDH, "BatterGroup/BattercardPos" + (slot + 1));
+		}
 		PlayerCard[] batters;
 		Team.GetEquipBatterCardList(out batters);
 		PlayerCard catcher = batters.Take(14).Single(k => k.GetDefensePosition() == (int)BPLAYER_DEF_POSITION.eBPDP_CATCHER);
@@ -158,96 +186,109 @@ public class TeamTests
 		return cards;
 	}
 
-	// Job 41: a silver card bought in the shop is trained with a bronze one: the bronze card goes and its experience
-	// (GameCommonTBL: 100 for a bronze card) goes to the silver one.
+	const string Enchant = "Anchor/EnchantPanel(Clone)/", Upgrade = "Anchor/UpgradePanel(Clone)/";
+
+	// Jobs 41 and 42: a silver card bought in the shop is trained with two bronze ones (GameCommonTBL: 100 experience
+	// each, a silver gauge of 200): the materials go and the full gauge gives a training point, which the enchant popup
+	// puts into a stat. The card is then a master (one point for silver): the rank-up page, which refused it before,
+	// takes it, and a rank-up paid in gold and stars (BRuleMixUp: 1000 and 5, one time in two) makes it the player's
+	// gold card, its training kept, or fails, counted.
 	[Fact]
-	public void TrainingFeedsABronzeCardToASilverCard()
+	public void TrainingRaisesAStatAndTheMasterCardRanksUp()
 	{
 		uint silver = BuyCards(SilverCardBox, 1)[0].GetUniqueID();
-		uint bronze = BuyCards(CardBox, 1)[0].GetUniqueID();
-		bool pitcher = Team.GetPlayerCardtoUID(silver).GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER;
-		// The page opens on the pitchers.
-		m_Game.Play("click Anchor/MyTeamMenuPanel/TrainingBtn", "wait 3");
-		if (!pitcher)
+		uint[] bronze = BuyCards(CardBox, 2).Select(k => k.GetUniqueID()).ToArray();
+		string side = TopPanel + (IsPitcher(silver) ? "m_PitcherBtn" : "m_BatterBtn");
+		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		Assert.Equal(INVENCARDSTATE.DISABLE, Scene.m_SceneUI.m_UpgradeUI.m_InvenPanel.getState(Team.GetPlayerCardtoUID(silver)));
+
+		m_Game.Home();
+		m_Game.Play("click Anchor/MyTeamMenuPanel/TrainingBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Enchant + "EnchantStartButton", "wait 1");
+		foreach (uint uid in bronze)
 		{
-			m_Game.Play("click " + TopPanel + "m_BatterBtn", "wait 1");
+			// A material may be of the other side: its tab lists it.
+			m_Game.Play("click " + TopPanel + (IsPitcher(uid) ? "m_PitcherBtn" : "m_BatterBtn"), "wait 1");
+			m_Game.Play("click " + Slot(uid), "wait 1");
 		}
-		TeamManagement_EnchantUI training = Scene.m_SceneUI.m_EnchantUI;
-		m_Game.Play("click Anchor/CardInvenPanel/InvenBtn", "wait 1");
-		training.OnInvenClick(Team.GetPlayerCardtoUID(silver));
-		training.OnStartButton();
-		// The material may be of the other side: its tab lists it.
-		bool pitcherMaterial = Team.GetPlayerCardtoUID(bronze).GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER;
-		m_Game.Play("click " + TopPanel + (pitcherMaterial ? "m_PitcherBtn" : "m_BatterBtn"), "wait 1");
-		training.OnMatInvenClick(Team.GetPlayerCardtoUID(bronze));
-		m_Game.Play("click Anchor/EnchantPanel(Clone)/matSelect_Btn", "wait 2");
-		Assert.Equal(100f, Team.GetPlayerCardtoUID(silver).GetCurrentExp());
-		Assert.DoesNotContain(Inventory(), k => k.GetUniqueID() == bronze);
+		m_Game.Play("click " + Enchant + "matSelect_Btn", "wait 2");
+		Assert.DoesNotContain(Inventory(), k => bronze.Contains(k.GetUniqueID()));
+		Assert.Equal(1, Team.GetPlayerCardtoUID(silver).GetCurrentStatPoint());
+		m_Game.Play("click " + Enchant + "Enchant_Btn", "wait 1", "click " + Enchant + "m_PopUp/BtnGroup1/ability_Btn",
+			"click " + Enchant + "m_PopUp/Enchant_PopUp_OkBtn", "wait 2");
+		Assert.Equal(1, Team.GetPlayerCardtoUID(silver).GetCurrentEnchant());
+		Assert.Equal(0, Team.GetPlayerCardtoUID(silver).GetCurrentStatPoint());
+
+		m_Game.Home();
+		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Upgrade + "m_UpgradeStartBtn", "wait 1");
+		// One try (gold is short in the tests' one account): a success or a failure, each paid.
+		int gold = Gold;
+		m_Game.Play("click " + Upgrade + "Upgrade_Fill_Btn", "wait 1", "click " + Upgrade + "Upgrade_Gold_Btn", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 3");
+		Assert.Equal(gold - 1000, Gold);
+		PlayerCard card = Team.GetPlayerCardtoUID(silver);
+		Assert.True(card.GetKind() == PLAYERCARD_KIND.GOLDEN || card.GetKind() == PLAYERCARD_KIND.SILVER && card.GetRankupAttemptsCount() == 1);
+		Assert.Equal(1, card.GetCurrentEnchant());
+		m_Game.Home();
 	}
 
-	// Job 43: three cards bought in the shop are traded for one of the four cards offered, which joins the inventory.
+	const string Mix = "Anchor/MixPanel(Clone)/", Offers = "Anchor/CardMixEffect(Clone)/";
+
+	static int Gold
+	{
+		get { return GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint; }
+	}
+
+	// Job 43: three cards bought in the shop are traded (the trade button, the option popup's OK, the confirmation) for
+	// one of the four cards offered, which joins the inventory; with two cards picked the trade button opens nothing.
 	[Fact]
 	public void TradeGivesThreeCardsForOneOfTheOffers()
 	{
 		uint[] uids = BuyCards(CardBox, 3).Select(k => k.GetUniqueID()).ToArray();
 		m_Game.Play("click Anchor/MyTeamMenuPanel/TradeBtn", "wait 3");
-		TeamManagement_MixUI trade = Scene.m_SceneUI.m_MixUI;
-		PlayerCard[] given = uids.Select(uid => Team.GetPlayerCardtoUID(uid)).ToArray();
-		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
-		foreach (PlayerCard card in given)
+		int gold = Gold;
+		foreach (uint uid in uids)
 		{
-			trade.OnClickPlayerInven(card);
+			if (uid == uids[2])
+			{
+				Assert.DoesNotContain("MixOptionPopUp(Clone)/OkBtn", m_Game.Play("click " + Mix + "m_TradeBtn", "wait 1"));
+			}
+			m_Game.Play("click " + Mix + (IsPitcher(uid) ? "TopToggle0" : "TopToggle1"), "wait 1");
+			m_Game.Play("click " + Slot(uid), "wait 1");
 		}
-		trade.OnTradeBtn(0);
-		m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
+		m_Game.Play("click " + Mix + "m_TradeBtn", "wait 1", "click " + Mix + "MixOptionPopUp(Clone)/OkBtn", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
 		// BRuleMix: three bronze cards (trade value 9) cost 1000 gold.
-		Assert.Equal(gold - 1000, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.Equal(gold - 1000, Gold);
 		Assert.DoesNotContain(Inventory(), k => uids.Contains(k.GetUniqueID()));
 		int[] offers = GlobalData.GetLevelManager().m_GameDataStorage.m_TradeData.m_TradePlayer.ToArray();
 		int before = Inventory().Length;
-		CardMixEffect offered = Scene.m_SceneUI.m_CardMixEffect;
-		offered.OnLogo1();
-		offered.m_PlayerCardList[0].OnClick();
-		offered.SelectBtn();
-		m_Game.Play("wait 2");
+		m_Game.Play("click " + Offers + "AllOkButton", "wait 1", "click " + Offers + "m_CardPos0/PlayerCard_L(Clone)",
+			"click " + Offers + "SelecButton", "wait 2", "click " + Offers + "OkButton");
 		Assert.Equal(before + 1, Inventory().Length);
 		Assert.Contains(Inventory(), k => k.GetCardID() == offers[0]);
 	}
 
-	// Job 42: the rank-up page lists the inventory; a card short of the full enchant of its kind (no master card)
-	// can't be picked for a rank-up.
-	[Fact]
-	public void RankUpRefusesACardThatIsNoMaster()
-	{
-		uint silver = BuyCards(SilverCardBox, 1)[0].GetUniqueID();
-		bool pitcher = Team.GetPlayerCardtoUID(silver).GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER;
-		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3");
-		if (!pitcher)
-		{
-			m_Game.Play("click " + TopPanel + "m_BatterBtn", "wait 1");
-		}
-		m_Game.Play("click Anchor/CardInvenPanel/InvenBtn", "wait 1");
-		Assert.Equal(INVENCARDSTATE.DISABLE, Scene.m_SceneUI.m_UpgradeUI.m_InvenPanel.getState(Team.GetPlayerCardtoUID(silver)));
-	}
-
-	// Job 44: the team deck page lists the decks; the starter deck (one bronze card or better) is applied, its name
-	// shown, and the server told.
+	// Job 44: the team deck page lists the decks; the starter deck (one bronze card or better), the list's first row, is
+	// picked and applied: its name and its bonuses (BTeamDeckTBL: control and velocity +5) shown, the server told.
 	[Fact]
 	public void TeamDeckAppliesTheStarterDeck()
 	{
 		m_Game.Home();
 		string tree = m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click Anchor/LineUpPanel/TeamDeckBtn", "wait 2");
 		Assert.Contains("TeamDeckList_Item_Value \"Starter Deck\"", tree);
-		TeamManagement_TeamDeckUI decks = Scene.m_SceneUI.m_LineUpUI.m_TeamDeck;
-		decks.onTeamDeckSelect(1);
-		decks.OnTeamDeck();
-		tree = m_Game.Play("wait 1");
+		const string Deck = "Anchor/LineUpPanel/TeamDeckUI(Clone)/";
+		tree = m_Game.Play("click " + Deck + "m_TeamDeckGrid/TeamDeckList_Item(Clone)", "wait 1", "click " + Deck + "m_TeamDeckOkBtn", "wait 1");
 		Assert.Equal(1, Team.m_TeamDeckManager.GetCurAppliedTeamDeck());
 		Assert.Matches("TeamDeck_Current \"[^\"]*Starter Deck\"", tree);
+		Assert.Contains("TeamDeck_Info1 \"Control\"", tree);
+		Assert.Contains("TeamDeck_value1 \"+5\"", tree);
 	}
 
 	// Job 45: three coach items (coach boxes bought in the shop with stars open as they are bought) are mixed on the
-	// trade page's coach tab; the coach item picked from the four offered joins the coach inventory.
+	// trade page's coach tab (the trade button, the coach option popup's OK, the confirmation); the coach item picked
+	// from the four offered joins the coach inventory.
 	[Fact]
 	public void CoachItemsMixIntoOneOfTheOffers()
 	{
@@ -255,24 +296,18 @@ public class TeamTests
 		Buy("ShopSlot_4", 3, false);
 		Assert.Equal(coaches + 3, GlobalData.GetLevelManager().m_MyItemManager.GetCoachCount());
 		coaches += 3;
-		m_Game.Play("click Anchor/MyTeamMenuPanel/TradeBtn", "wait 3");
-		TeamManagement_MixUI trade = Scene.m_SceneUI.m_MixUI;
-		trade.OnclickCoachButton();
-		InvenData[] coachItems;
-		GlobalData.GetLevelManager().m_MyItemManager.GetCoachList(out coachItems);
-		InvenData[] items = coachItems.Where(i => i != null && i.ItemUID == 6000001).Take(3).ToArray();
-		foreach (InvenData item in items)
+		m_Game.Play("click Anchor/MyTeamMenuPanel/TradeBtn", "wait 3", "click " + Mix + "TopToggle2", "wait 1");
+		string[] slots = Object.FindObjectsOfType(typeof(CoachInvenItem)).Cast<CoachInvenItem>()
+			.Where(i => i.mInvenData != null && i.mInvenData.ItemUID == 6000001 && i.gameObject.activeInHierarchy).Take(3).Select(i => PathOf(i.transform)).ToArray();
+		foreach (string slot in slots)
 		{
-			trade.OnClickCoachInven(item);
+			m_Game.Play("click " + slot);
 		}
-		trade.OnTradeBtn(0);
-		m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
+		m_Game.Play("click " + Mix + "m_TradeBtn", "wait 1", "click " + Mix + "CoachMixOptionPopup(Clone)/OkBtn", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
 		Assert.Equal(coaches - 3, GlobalData.GetLevelManager().m_MyItemManager.GetCoachCount());
-		CardMixEffect offered = Scene.m_SceneUI.m_CardMixEffect;
-		offered.OnLogo1();
-		offered.m_CoachCardList[0].OnClick();
-		offered.SelectBtn();
-		m_Game.Play("wait 2");
+		m_Game.Play("click " + Offers + "AllOkButton", "wait 1", "click " + Offers + "m_CardPos0/CoachCard_L(Clone)",
+			"click " + Offers + "SelecButton", "wait 2", "click " + Offers + "OkButton");
 		Assert.Equal(coaches - 2, GlobalData.GetLevelManager().m_MyItemManager.GetCoachCount());
 	}
 }
