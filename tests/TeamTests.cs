@@ -230,7 +230,15 @@ public class TeamTests
 		PlayerCard card = Team.GetPlayerCardtoUID(silver);
 		Assert.True(card.GetKind() == PLAYERCARD_KIND.GOLDEN || card.GetKind() == PLAYERCARD_KIND.SILVER && card.GetRankupAttemptsCount() == 1);
 		Assert.Equal(1, card.GetCurrentEnchant());
-		m_Game.Home();
+		// The result is revealed by a tap on its card and closed; then the home button leaves the screen (after a
+		// failure, its first press leaves the rank-up's sub-page).
+		string tree = m_Game.Play("click Anchor/CardLevelUpEffect(Clone)/MatPos", "wait 3", "click Anchor/CardLevelUpEffect(Clone)/m_BtnGroup/CloseBtn",
+			"wait 1", "click Anchor/BottomPanel/HomeBtn", "wait 3");
+		if (card.GetKind() == PLAYERCARD_KIND.SILVER)
+		{
+			tree = m_Game.Play("click Anchor/BottomPanel/HomeBtn", "wait 3");
+		}
+		Assert.Contains("PageTitle \"Main Menu\"", tree);
 	}
 
 	const string Mix = "Anchor/MixPanel(Clone)/", Offers = "Anchor/CardMixEffect(Clone)/";
