@@ -29,7 +29,7 @@ public class BootTests
 		Assert.Contains("GameManager/m_SceneUI/m_NextBtn [button]", m_Game.TeamCreation);
 		Assert.Contains("Anchor/MainMenuPanel/PlayBallBtn [button]", m_Game.MainMenu);
 		Assert.Contains("Anchor/TopBarGroup/m_TeamName \"Aces\"", m_Game.MainMenu);
-		Assert.Contains("CurGold \"10,000\"", m_Game.MainMenu);
+		Assert.Contains("CurGold \"30,000\"", m_Game.MainMenu);
 		Assert.Contains("CurStar \"100\"", m_Game.MainMenu);
 	}
 

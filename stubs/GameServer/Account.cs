@@ -9,7 +9,7 @@ namespace GameServer
 	sealed class Account
 	{
 		// What a new account starts with; inventory sizes as the client's own default team (50 slots).
-		const int StartPoint = 10000;
+		const int StartPoint = 30000;
 		const int StartCash = 100;
 		const byte StartInvenCount = 50;
 		public const int WelcomeDays = 7;	// BattendancedReturnNewTBL rows: seven days of welcome attendance
