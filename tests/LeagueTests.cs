@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -107,6 +110,22 @@ public class LeagueTests
 			"click Anchor/MainPanel/RewardGroup/RewardSelectGroup/" + card, "wait 1",
 			"click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn");
 		return m_Game.Play("wait 4");
+	}
+
+	// A new start of the game: another run of the host (the app started again) on the same data folder and server,
+	// given the player's commands; what it printed.
+	static string NewStart(params string[] commands)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"")
+			{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+		using (Process host = Process.Start(start))
+		{
+			System.Threading.Tasks.Task<string> shown = host.StandardOutput.ReadToEndAsync();
+			host.StandardInput.WriteLine(string.Join("\n", commands) + "\nquit");
+			host.StandardInput.Close();
+			Assert.True(host.WaitForExit(120000), "the new start did not quit");
+			return shown.Result;
+		}
 	}
 
 	// Job 13: with no league, League opens the intro; Next shows each level's top season reward; a level and Start
@@ -336,5 +355,32 @@ public class LeagueTests
 		League();
 		Assert.Equal(GameScene.LeagueIntroScene, Scene);
 		m_Game.Home();
+	}
+
+	// Jobs 14, 18 and 19 over a new start of the game: the days a month's simulation played (records past one packet
+	// of the server's), then the game started again logs in and opens the league at its day, with its standings,
+	// schedule and batters' ranking as played. The league is given up at the end.
+	[Fact]
+	public void NewStartOpensTheLeagueAsPlayed()
+	{
+		NewLeague();
+		m_Game.Play("click Anchor/MainPanel/MonthSimulButton");
+		WaitFor(GameScene.LeagueMatchResultScene, 120);
+		RewardAndLeave();
+		int win, lose, rank;
+		Info.GetMyTeamResultInfo(out win, out lose, out rank);
+		string ranking = m_Game.Play("click Anchor/MainPanel/RecordBtn", "wait 2", "click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1");
+		string leader = ranking.Split('\n').First(l => l.Contains("PlayerRankListItem2(Clone)/m_PlayerName"));
+		m_Game.Home();
+
+		string shown = NewStart("wait 20", "click Anchor/Touch", "wait 5", "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1",
+			"click Anchor/ModeMenuPanel/SeaSonBtn", "wait 5", "tree", "click Anchor/MainPanel/ScheduleBtn", "wait 2", "tree",
+			"click Anchor/MainPanel/RankBtn", "wait 2", "click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1", "tree");
+		Assert.Contains("clicked Anchor/ModeMenuPanel/SeaSonBtn", shown);
+		Assert.Contains("Anchor/MainPanel/PlayDayGroup/VSBtn [button]", shown);
+		Assert.Contains("Anchor/MainPanel/Record \"RECORD : " + win + "-" + lose + "\"", shown);
+		Assert.Contains(leader, shown);
+		// Left on the month's last day, where no longer simulation starts: the next test begins a league of its own.
+		CancelLeague();
 	}
 }

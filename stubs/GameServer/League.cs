@@ -91,21 +91,29 @@ namespace GameServer
 			c.Send(Protocol.A_LEAGUE_INFO_ROUND, answer);
 		}
 
+		// A packet's rows of season records: 10 bytes each, so that a packet stays within the client's receive buffer
+		// (GameNetworkManager.MAX_BUFFER, 0xA000 bytes).
+		const int RecordsPerPacket = 4000;
+
 		// LeagueNetMessage.R_LEAGUE_INFO_RECORD. ReceiveLeagueRecord: the season records (short count; team, card,
-		// record type, value); ReceiveLeagueInfoEx: the week, then this week's hand-play records (byte count; record
-		// type, count, hand-played count, points).
+		// record type, value), in as many packets as they need, each added as it comes; ReceiveLeagueInfoEx: the week,
+		// then this week's hand-play records (byte count; record type, count, hand-played count, points).
 		[Request(Protocol.R_LEAGUE_INFO_RECORD)]
 		static void LeagueInfoRecord(Connection c, PacketIn p)
 		{
 			Account a = c.Account;
 			LeagueState l = a == null ? null : a.League;
-			Dictionary<Tuple<byte, int, byte>, int> records = l == null ? new Dictionary<Tuple<byte, int, byte>, int>() : l.Records;
-			PacketOut answer = new PacketOut().Short((short)records.Count);
-			foreach (KeyValuePair<Tuple<byte, int, byte>, int> r in records)
+			List<KeyValuePair<Tuple<byte, int, byte>, int>> records = l == null ? new List<KeyValuePair<Tuple<byte, int, byte>, int>>() : l.Records.ToList();
+			for (int first = 0; first == 0 || first < records.Count; first += RecordsPerPacket)
 			{
-				answer.Byte(r.Key.Item1).Int(r.Key.Item2).Byte(r.Key.Item3).Int(r.Value);
+				List<KeyValuePair<Tuple<byte, int, byte>, int>> rows = records.Skip(first).Take(RecordsPerPacket).ToList();
+				PacketOut answer = new PacketOut().Short((short)rows.Count);
+				foreach (KeyValuePair<Tuple<byte, int, byte>, int> r in rows)
+				{
+					answer.Byte(r.Key.Item1).Int(r.Key.Item2).Byte(r.Key.Item3).Int(r.Value);
+				}
+				c.Send(Protocol.E_LEAGUE_INFO_RECORD, answer);
 			}
-			c.Send(Protocol.E_LEAGUE_INFO_RECORD, answer);
 			PacketOut week = new PacketOut().Int(Week());
 			Dictionary<byte, long[]> handPlay = HandPlayOf(a);
 			week.Byte((byte)handPlay.Count);
