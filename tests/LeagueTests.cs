@@ -172,9 +172,10 @@ public class LeagueTests
 		Assert.NotEqual(0, GlobalData.g_OtherTeamUID);
 	}
 
-	// Job 15 (and 24's reset): VS -> the AI broadcast -> Play ball: the server starts the game and takes a league
-	// ticket, and the game loads the match scene with the text broadcast. A game that can't go on is reset: the
-	// server drops it and the client rolls its day back, so the day is to play again.
+	// Job 15 (and 24's reset): VS -> 3 innings by hand -> the AI tab (its default kind, the AI broadcast) -> Play ball:
+	// the server starts the game and takes a league ticket, and the game loads the match scene with the text broadcast.
+	// A game that can't go on is reset: the server drops it and the client rolls its day back, so the day is to play
+	// again.
 	[Fact]
 	public void VsStartsAnAiBroadcastGameForATicket()
 	{
@@ -182,8 +183,10 @@ public class LeagueTests
 		byte round = Info.GetLeagueTotalRound();
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1");
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001);
-		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIPlayBtnGroup/DefaultToggle",
-			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/3InningToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIToggle");
+		Assert.DoesNotContain("PlayBtnGroup/3InningToggle [button]", m_Game.Play("wait 1"));
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
 		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_AI_NORMAL, Info.GetMatchInfo().GetLeagueMatchType());
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
