@@ -14,6 +14,8 @@ namespace GameServer
 		const int AllStarGameRound = 6;
 		// HRDerby_Result: out in the first round (no round reward) up to the champion.
 		const byte DerbyRound1 = 0, DerbyChampion = 3;
+		// eMailBoxType of the derby's rewards: the round reached, the home runs' tier.
+		const byte MailDerbyRound = 24, MailDerbyHomeRuns = 41;
 
 		// The next day of the pennant race, after a game or a rest day. The day of the All-Star game (the round
 		// PennantraceSchedule marks from BLeagueModeCommon) begins the All-Star break with the home run derby.
@@ -28,8 +30,9 @@ namespace GameServer
 
 		// HRDerby_ResultSceneManager.REQ_ALLSTAR_HRDERBY_END: league UID, state, the derby's result (HRDerby_Result),
 		// the user's home runs. OnReceiveServerMessage: 0, the next state (the All-Star game), the result and the home
-		// runs as kept. The rewards of the lobby's reward panel are paid: the round's (BHomerunDerbyRoundReward, the
-		// row whose record is the result) and every home run tier reached (BHomerunDerbyHomerunReward).
+		// runs as kept (the answer carries no reward). The rewards of the lobby's reward panel come by mail: the round's
+		// (BHomerunDerbyRoundReward, the row whose record is the result; eMT_LEAGUE_HRDERBY_REWARD with the result) and
+		// every home run tier reached (BHomerunDerbyHomerunReward; eMT_LEAGUE_HRDERBY_RECORD_REWARD with its home runs).
 		[Request(Protocol.R_LEAGUE_ALLSTAR_HRDERBY_END)]
 		static void LeagueAllStarHRDerbyEnd(Connection c, PacketIn p)
 		{
@@ -42,19 +45,22 @@ namespace GameServer
 				c.Send(Protocol.A_LEAGUE_ALLSTAR_HRDERBY_END, new PacketOut().Byte(1));
 				return;
 			}
-			Account a = c.Account;
 			string level = l.Level.ToString();
 			string[] round = Tables.Rows("TBL/BHomerunDerbyRoundReward").FirstOrDefault(r => r[0] == level && r[1] == result.ToString());
 			for (int i = 2; round != null && result != DerbyRound1 && i + 1 < round.Length; i += 2)
 			{
-				Give(a, int.Parse(round[i]), int.Parse(round[i + 1]));
+				if (int.Parse(round[i]) > 0)
+				{
+					SendMail(c, new Mail { Type = MailDerbyRound, Content2 = result, ItemId = int.Parse(round[i]), ItemCount = int.Parse(round[i + 1]) });
+				}
 			}
 			string[] tiers = Tables.Rows("TBL/BHomerunDerbyHomerunReward").FirstOrDefault(r => r[0] == level);
 			for (int i = 1; tiers != null && i + 2 < tiers.Length; i += 3)
 			{
 				if (homeruns >= int.Parse(tiers[i]))
 				{
-					Give(a, int.Parse(tiers[i + 1]), int.Parse(tiers[i + 2]));
+					SendMail(c, new Mail { Type = MailDerbyHomeRuns, Content2 = int.Parse(tiers[i]), ItemId = int.Parse(tiers[i + 1]),
+						ItemCount = int.Parse(tiers[i + 2]) });
 				}
 			}
 			l.State = StateAllStarMatch;
