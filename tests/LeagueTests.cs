@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // Jobs 13-20, 23 and 24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
@@ -385,5 +386,87 @@ public class LeagueTests
 		Assert.Contains(leader, shown);
 		// Left on the month's last day, where no longer simulation starts: the next test begins a league of its own.
 		CancelLeague();
+	}
+
+	static HDLSceneManager Match { get { return GlobalData.GetGameManager() as HDLSceneManager; } }
+
+	static int State { get { return Match.m_HDLHitScene.m_SceneState.GetSceneState(); } }
+
+	// The player at a game by hand, a frame at a time: a spent pitcher changed for the first reliever, a pitch type
+	// picked and thrown on the gauge, a swing as the pitch nears the plate, the right stick or a tap to go on.
+	static void PlayByHand(int i)
+	{
+		HDLSceneManager match = Match;
+		bool batter = match != null && match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER;
+		GameObject ball = GlobalData.GetPitcherThrowBall();
+		if (match == null || (match.m_pause && (Player.Click("Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2")
+			|| (Player.Click("PopUp/ChangePlayerPopUp(Clone)/ChangePlayer_Grid/ChangeSubCard1") && Player.Click("PopUp/ChangePlayerPopUp(Clone)/ChangePlayerButton")))))
+		{
+			Player.Wait(0.001f);
+		}
+		else if (batter && State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f)
+		{
+			Player.Click("Anchor/RStick");
+		}
+		else if (i % 20 == 10 && !batter && State == 4)
+		{
+			Player.Click("Anchor/PredictGroup/4FBButton");
+		}
+		else if (i % 20 == 10 && ((batter && State == 5) || (!batter && State == 7) || State == 18 || State == 25))
+		{
+			Player.Click("Anchor/RStick");
+		}
+		else if (i % 20 == 10 && (State == 3 || State == 17 || State == 24))
+		{
+			Player.Tap();
+		}
+		else
+		{
+			Player.Wait(0.001f);
+		}
+	}
+
+	// Job 25: a career mission completed in a game by hand: a new league's first game, nine innings by hand; the
+	// starting pitcher, with no strikeout this season, strikes a batter out by hand (the first strikeout mission), which
+	// the game's mission popup lists; the game handed to the AI ends on the result, whose Career tab lists it done; its gold (100 at the easy
+	// level) is in the game's pay, as the reward's detail shows.
+	[Fact]
+	public void CareerMissionCompletedByHandIsListedAndPaid()
+	{
+		NewLeague();
+		m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8", "click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayToggle", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/9InningToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
+		List<CAREERINFO> careers = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_CareercompleteList;
+		int i = 0;
+		for (; i < 5000 && !careers.Any(c => c.MissionUID == 4 && c.eState == CareerMissionState.CURRENTGAMECOMPLETE); i++)
+		{
+			PlayByHand(i);
+		}
+		Assert.True(i < 5000, "no strikeout by hand");
+		string popup = m_Game.Play("click Anchor/CareerMission(Clone)/MissionBtn", "wait 0.1");
+		Assert.Contains("Anchor/CareerMission(Clone)/popup/m_Grid/CareerRecord(Clone)/career \"First strikeout\"", popup);
+		m_Game.Play("click Anchor/CareerMission(Clone)/popup/CloseBtn");
+		for (; i < 8000 && !(State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER); i++)
+		{
+			PlayByHand(i);
+		}
+		m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5", "click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 0.5",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+		WaitFor(GameScene.LeagueMatchResultScene, 600);
+
+		string tree = m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/CareerBtn", "wait 1");
+		Assert.Contains("CareerGroup/m_Grid/CareerRecordEx(Clone)/career \"First strikeout\"", tree);
+		Assert.Contains("CareerGroup/m_Grid/CareerRecordEx(Clone)/result \"Done\"", tree);
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		tree = m_Game.Play("click Anchor/MainPanel/CareerGroup/ExitBtn", "click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8",
+			"click Anchor/MainPanel/RewardGroup/DetailBtn", "wait 1");
+		Assert.Contains("RewardGroup/DetailPopup/RewardGold9 \"100 Gold\"", tree);
+		// The server's pay holds the total the detail shows, the career's gold in it (a drawn gold reward may add to it).
+		string total = tree.Split('\n').First(l => l.Contains("DetailPopup/RewardGold6 ")).Split('"')[1];
+		Assert.True(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint - gold >= int.Parse(total.Split(' ')[0]));
+		m_Game.Play("click Anchor/MainPanel/RewardGroup/RewardSelectGroup/Card1", "wait 1", "click Anchor/MainPanel/RewardGroup/NextBtn",
+			"click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
+		m_Game.Home();
 	}
 }
