@@ -70,6 +70,16 @@ public sealed class Game : IDisposable
 		return Play("wait 3");
 	}
 
+	// The game started again on the same data folder and server, as after a quit (another client's login to the
+	// account kicks this one): a later start's title, then the main menu.
+	public string Restart()
+	{
+		Player.Start();
+		Player.Wait(20);
+		Player.Click("Anchor/Touch");
+		return Play("wait 5");
+	}
+
 	// Runs the player's commands (as the host reads them) and returns what `tree` showed last.
 	public string Play(params string[] commands)
 	{

@@ -425,14 +425,15 @@ namespace GameServer
 		const int MailPageSize = 20;
 
 		// MailBoxNetwork.Request_MailList: the page (from 1). Receive_MailList: the page, the mails in the box, then
-		// the page's mails. Mails past their time are gone.
+		// the page's mails, the newest first (the next page comes by a drag past the last). Mails past their time are
+		// gone.
 		[Request(Protocol.R_MAIL_LIST)]
 		static void MailList(Connection c, PacketIn p)
 		{
 			byte page = p.Byte();
 			List<Mail> mails = c.Account == null ? new List<Mail>() : c.Account.Mails;
 			mails.RemoveAll(m => m.Expire < DateTime.Now);
-			Mail[] shown = mails.Skip((page - 1) * MailPageSize).Take(MailPageSize).ToArray();
+			Mail[] shown = mails.AsEnumerable().Reverse().Skip((page - 1) * MailPageSize).Take(MailPageSize).ToArray();
 			PacketOut answer = new PacketOut().Byte(page).Int(mails.Count).Byte((byte)shown.Length);
 			foreach (Mail m in shown)
 			{
