@@ -380,7 +380,7 @@ public class InventorySceneUI : MonoBehaviour
     /// </summary>
     public void SaveInvenPosition()
     {
-        GameObject temp = m_InvenItemList.transform.GetComponentInParent<UIPanel>().gameObject;
+        GameObject temp = NGUITools.FindInParents<UIPanel>(m_InvenItemList).gameObject;
         m_position[0] = temp.transform.localPosition.x;
         m_position[1] = temp.GetComponent<UIPanel>().clipOffset.x;
     }
