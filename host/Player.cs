@@ -303,12 +303,14 @@ public static class Player
 	}
 
 	// The app sent to the background for that long and brought back, as the OS does: the scripts hear
-	// OnApplicationPause(true), no frame runs while the clock goes on, then OnApplicationPause(false) and a frame runs.
+	// OnApplicationPause(true), no frame runs while the clock goes on, then OnApplicationPause(false), the native side's
+	// onGameResume to its listener, and a frame runs.
 	public static void Pause(float seconds)
 	{
 		Engine.ApplicationPause(true);
 		System.Threading.Thread.Sleep((int)(seconds * 1000));
 		Engine.ApplicationPause(false);
+		UnityToApp.Resumed();
 		Engine.Frame();
 	}
 
