@@ -30,6 +30,7 @@ public static class Player
 	// value it gives a field; a prefab button calls the method of the script above it in the copy the code made of the
 	// prefab; "path ~ Method" an event at the end of that object's default clip (one its art holds), sent to the object
 	// when the clip plays.
+	// "path: Script, Script" in a prefab's table: the scripts an object of the prefab holds (a button's label).
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -228,7 +229,15 @@ public static class Player
 				// "path (inactive)": a part the prefab holds hidden until the code shows it.
 				go.SetActive(false);
 			}
-			if (held.Length > 1)
+			if (held.Length > 1 && !held[1].Contains("="))
+			{
+				// "path: Script, Script": the scripts the prefab holds on that object, as a scene's table names them.
+				foreach (string script in held[1].Split(','))
+				{
+					go.AddComponent(script.Trim());
+				}
+			}
+			else if (held.Length > 1)
 			{
 				// "path: Script.field = Value": the prefab's script on that object (the root for an empty path), with the
 				// value the prefab gives its enum field.
