@@ -26,11 +26,12 @@ public static class Player
 	// Common.txt lists what every scene holds. Scene objects are placeholders: a child or component the scripts ask
 	// for and the table does not name is made on request. LevelManager and NetManager are made once and kept.
 	// A prefab's table, host/Prefabs/<resource path>.txt, holds the objects and buttons of that prefab (paths from its
-	// root), "path (inactive)" a part it holds hidden, "path: Script.field = Value" a script of the prefab with the
-	// value it gives a field (for a field of an object type the path of the prefab's object it refers to; an array field
-	// holds the table's objects in order, and one the table leaves out the children named after it and an index); a
-	// prefab button calls the method of the script above it in the copy the code made of the prefab; "path ~ Method"
-	// an event at the end of that object's default clip (one its art holds), sent to the object when the clip plays.
+	// root), "path (inactive)" a part it holds hidden, "path: Script, Script" the scripts an object of the prefab holds
+	// (a button's label), "path: Script.field = Value" a script of the prefab with the value it gives a field (for a
+	// field of an object type the path of the prefab's object it refers to; an array field holds the table's objects in
+	// order, and one the table leaves out the children named after it and an index); a prefab button calls the method
+	// of the script above it in the copy the code made of the prefab; "path ~ Method" an event at the end of that
+	// object's default clip (one its art holds), sent to the object when the clip plays.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -230,7 +231,15 @@ public static class Player
 				// "path (inactive)": a part the prefab holds hidden until the code shows it.
 				go.SetActive(false);
 			}
-			if (held.Length > 1 && !SetObject(prefab, go, held[1], arrays))
+			if (held.Length > 1 && !held[1].Contains("="))
+			{
+				// "path: Script, Script": the scripts the prefab holds on that object, as a scene's table names them.
+				foreach (string script in held[1].Split(','))
+				{
+					go.AddComponent(script.Trim());
+				}
+			}
+			else if (held.Length > 1 && !SetObject(prefab, go, held[1], arrays))
 			{
 				// "path: Script.field = Value": the prefab's script on that object (the root for an empty path), with the
 				// value the prefab gives its enum field.
@@ -332,12 +341,14 @@ public static class Player
 	}
 
 	// The app sent to the background for that long and brought back, as the OS does: the scripts hear
-	// OnApplicationPause(true), no frame runs while the clock goes on, then OnApplicationPause(false) and a frame runs.
+	// OnApplicationPause(true), no frame runs while the clock goes on, then OnApplicationPause(false), the native side's
+	// onGameResume to its listener, and a frame runs.
 	public static void Pause(float seconds)
 	{
 		Engine.ApplicationPause(true);
 		System.Threading.Thread.Sleep((int)(seconds * 1000));
 		Engine.ApplicationPause(false);
+		UnityToApp.Resumed();
 		Engine.Frame();
 	}
 
