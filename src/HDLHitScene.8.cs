@@ -819,36 +819,36 @@ public partial class HDLHitScene : ClassObject
 	}
 
 	/// <summary>
-	/// One button does two things by scene state: it toggles a steal while waiting on defence, and
-	/// sends the runner during batter running. In other states it does nothing.
+	/// One button does two things by scene state: it toggles a steal while the batter waits for
+	/// the pitch, and sends the runner during batter running. In other states it does nothing.
 	/// </summary>
 	public void OnRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_PREPARE)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE)
 			m_HDLSceneManager.SelectStealToggle(aiBase);
 		
-		else if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		else if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 			m_HDLSceneManager.ActiveRun(aiBase);
 	
 	}
 
 	public void OnBackRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 		m_HDLSceneManager.ActiveBackRun(aiBase);
 		
 	}
 
 	public void OnAllNextBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 			m_HDLSceneManager.ActiveAllNextBaseRun();
 	
 	}
 
 	public void OnAllBackBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 			m_HDLSceneManager.ActiveAllBackBaseRun();
 	
 	}

@@ -4,9 +4,9 @@ using UnityEngine;
 public partial class HDLHitScene : ClassObject {
 
     /// <summary>
-    /// Routes a base tap by play type and scene state: while batting it advances a runner, during
-    /// live defensive play it holds an occupied base, and in any other state it throws to that
-    /// base.
+    /// Routes a base tap by play type and scene state: while batting it advances a runner, in the
+    /// pitcher's throw timing it holds an occupied base (a pick-off), and in any other state it
+    /// throws to that base.
     /// </summary>
     public void OnBaseButton(AIBASE_PLAYER_ROLE aiBase) {
 
@@ -31,9 +31,9 @@ public partial class HDLHitScene : ClassObject {
                     break;
             }
         }
-        else if (m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+        else if (m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_THROWTIMING)
         {
-            // Home is never held; a home tap during live play is ignored rather than thrown to.
+            // Home is never held; a home tap in the throw timing is ignored rather than thrown to.
             if (aiBase != AIBASE_PLAYER_ROLE.eABPR_HOME)
             {
                 AIPlayer pPlayer = null;
@@ -51,7 +51,7 @@ public partial class HDLHitScene : ClassObject {
                 }
 
                 // An empty base ends the tap with no hold and no throw, so a throw only happens
-                // outside live play.
+                // outside the throw timing.
                 if (pPlayer == null)
                 {
                     bIsRunnerExist = false;
