@@ -503,7 +503,7 @@ public partial class HDLHitScene : ClassObject
 			var senarioIdx = Singlton<TutoManager>.I.GetSenarioIdx();
 
 			// These defence tutorial steps force a swing whatever the swing flags say. The last
-			// four also force a centred miss.
+			// three also force a centred miss; the first two hit their scripted balls below.
 			if (senarioIdx == eTutorial_Defence.GAUGE_2 ||
 			    senarioIdx == eTutorial_Defence.CPU_BALL_CODE1 ||
 			    senarioIdx == eTutorial_Defence.CPU_BALL_CODE2 ||
@@ -512,8 +512,7 @@ public partial class HDLHitScene : ClassObject
 			{
 				isPowerGaugaTuto = true;
 
-				if (senarioIdx == eTutorial_Defence.CPU_BALL_CODE1 ||
-				    senarioIdx == eTutorial_Defence.CPU_BALL_CODE2 ||
+				if (senarioIdx == eTutorial_Defence.CPU_BALL_CODE2 ||
 				    senarioIdx == eTutorial_Defence.MISS_GAUGE ||
 					senarioIdx == eTutorial_Defence.IS_MISS_GAUGE2)
 				{

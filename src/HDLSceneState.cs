@@ -1714,18 +1714,20 @@ public class HDLSceneState : SceneState2
 			{
 				if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE )
 				{
+					// The scripted hits swing before the pitch reaches the plate, 17.44 from the
+					// release, where its flight ends.
 					if( Singlton<TutoManager>.I.GetSenarioIdx() == 14 )
 					{
-						if( m_SceneManager.m_fAIHitTime > 18.2 )
+						if( m_SceneManager.m_fAIHitTime > 17.2 )
 						{
-							m_SceneManager.m_fAIHitTime = 18.0f ;
+							m_SceneManager.m_fAIHitTime = 17.0f ;
 						}
 					}
 					else if( Singlton<TutoManager>.I.GetSenarioIdx() == 26 )
 					{
-						if( m_SceneManager.m_fAIHitTime > 18.2 )
+						if( m_SceneManager.m_fAIHitTime > 17.2 )
 						{
-							m_SceneManager.m_fAIHitTime = 18.0f ;
+							m_SceneManager.m_fAIHitTime = 17.0f ;
 						}
 					}
 				}
@@ -1805,7 +1807,8 @@ public class HDLSceneState : SceneState2
 				{
 					if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.ATTACK )
 					{
-						if( Singlton<TutoManager>.I.GetSenarioIdx() == 29 )
+						// Also in 33, until the swing tapped in 32 meets the pitch it was shown.
+						if( Singlton<TutoManager>.I.GetSenarioIdx() == 29 || Singlton<TutoManager>.I.GetSenarioIdx() == 33 )
 						{
 							if( m_StateTimer.Time >= m_SceneManager.m_fSecPrtMeter )
 							{
@@ -2185,10 +2188,11 @@ public class HDLSceneState : SceneState2
 		if( m_StateTimer.Active == true )
 		{
 			// The skip path exists only while a hit ball is in play. Without one, only the full
-			// wait time applies.
+			// wait time applies; a tutorial's timed pauses below count from the hit, the ball
+			// fielded or not.
 			if( m_SkipTimer.Active == true )
 			{
-				if( GlobalData.GetSMHitBall() == null )
+				if( GlobalData.GetSMHitBall() == null && Singlton<TutoManager>.I.GetActive() == false )
 				{
 					m_SkipTimer.Active = false ;
 				}

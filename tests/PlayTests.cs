@@ -90,8 +90,8 @@ public class PlayTests
 
 	// A tutorial's player: taps the step shown (a swing step when the pitch nears the plate) until the step does what it
 	// shows; plays only where the step shown waits for the play (a tap does not move its balloon on), else only goes on
-	// after a pitch.
-	static Action<int> Tutorial(string group)
+	// after a pitch. One who waits taps a touch step only once the batter has walked on.
+	static Action<int> Tutorial(string group, bool waits = false)
 	{
 		int held = -1;
 		return i =>
@@ -104,7 +104,7 @@ public class PlayTests
 			bool touch = shown != null && shown.name.Contains("Touch");
 			GameObject ball = GlobalData.GetPitcherThrowBall();
 			bool swing = group == "Tutorial_Attack" && (Step == 12 || Step == 32 || Step == 40);
-			if (shown != null && (held != Step || touch) && (swing ? State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f : i % 15 == 0))
+			if (shown != null && (held != Step || touch) && (swing ? State == 10 && ball != null && ball.transform.position.z <= 2.2f : i % 15 == 0 && !(touch && State == 3 && waits)))
 			{
 				int step = Step;
 				Player.Click("Anchor/" + group + "/" + shown.name);
@@ -190,11 +190,25 @@ public class PlayTests
 			"wait 1", "click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
 	}
 
-	// Jobs 26, 27 and 33: the attack tutorial loads its teams (the ninth, 3-2 down, two out) and shows its steps;
-	// tapped on, the AI pitches, a swing as the pitch nears the plate hits it into play, and the tutorial goes on
-	// to the next batter. The back key leaves it.
+	// The tutorial's last step shows its reward, which the server sends to the mail box; OK leaves for the options it
+	// was started from.
+	void TakeReward()
+	{
+		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
+		Assert.Contains("Anchor/RewardInfoPopUp/OkBtn [button]", Player.Tree());
+		m_Game.Play("click Anchor/RewardInfoPopUp/OkBtn", "wait 3");
+		Assert.Equal(GameScene.OptionScene, Scene);
+		Assert.False(Singlton<TutoManager>.I.GetActive());
+		Assert.Equal(mails + 1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
+	}
+
+	// Jobs 26, 27, 29 and 33: the attack tutorial (the ninth, 3-2 down, two out) played to its reward: the AI pitches, a
+	// swing as the pitch nears the plate puts a single into play; the next batter's double to the corner is held at
+	// its step, AllRun sends the runners on a base each (second and third), and the last batter's walk-off home run
+	// ends the game. The tutorial's auto contact step applies the button's state, which starts off: the player turns
+	// it on with the button.
 	[Fact]
-	public void AttackTutorialPitchesToTheUserWhoHitsTheBall()
+	public void AttackTutorialPlaysToItsReward()
 	{
 		try
 		{
@@ -202,13 +216,51 @@ public class PlayTests
 			Assert.Equal(PLAY_SCENE_TYPE.ePST_BATTER, Match.m_PlayType);
 			Assert.True(Match.GetInning() == 9 && Match.GetOutCount() == 2);
 			Assert.Contains("Anchor/DefencePositionGroup/PositionPCard/m_PlayerName \"Player 210\"", tree);
-			Assert.Contains("Anchor/Tutorial_Attack/04_Tutorial_BalloonTC [button]", tree);
 
-			bool inPlay = false;
+			bool inPlay = false, allRun = false;
 			Action<int> player = Tutorial("Tutorial_Attack");
-			Until(() => Step >= 14, 3000, i => { player(i); inPlay |= State == 14 && GlobalData.GetSMHitBall() != null; });
-			Assert.True(inPlay);
-			Assert.Contains("Anchor/Tutorial_Attack/14_Tutorial_BalloonTC [button]", Player.Tree());
+			Until(() => GameObject.Find("Anchor/RewardInfoPopUp") != null, 6000, i =>
+			{
+				inPlay |= State == 14 && GlobalData.GetSMHitBall() != null;
+				allRun |= Step == 37 && State == 3 && Runner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER) == null
+					&& Runner(AIATK_PLAYER_ROLE.eAAPR_2ST_RUNNER) != null && Runner(AIATK_PLAYER_ROLE.eAAPR_3ST_RUNNER) != null;
+				if (Step > 25 && State == 5 && !Singlton<TutoManager>.I.GetAutoTracking())
+				{
+					Player.Click("Anchor/UILayerGamePlay/GuessButton");
+				}
+				player(i);
+			});
+			Assert.True(inPlay && allRun);
+			Assert.True(Match.m_HomeTeamPoint > Match.m_AwayTeamPoint);
+			TakeReward();
+		}
+		finally
+		{
+			Leave();
+		}
+	}
+
+	static AIPlayer Runner(AIATK_PLAYER_ROLE role)
+	{
+		return Match.GetAIPlayerManager().m_BaseRunnerManager.GetPlayer(role);
+	}
+
+	// Job 29, a steal by hand: in the attack tutorial the player waits for the batter to be set (the base buttons shown)
+	// before the second-base step; the runner on first is marked to steal and breaks for second on the pitch, and the
+	// catcher throws there. The back key leaves the tutorial.
+	[Fact]
+	public void RunnerStealsOnTheClick()
+	{
+		try
+		{
+			StartTutorial("m_TutoBtn0", "Tutorial_Attack");
+			Action<int> player = Tutorial("Tutorial_Attack", true);
+			Until(() => Step == 21, 3000, player);
+			AIPlayer runner = Runner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER);
+			Assert.True(runner.m_bSelectSteal);
+			Until(() => State == 14, 300, player);
+			Assert.Equal(AI_BALL_STATUS.eABS_STEAL_STATUS, Match.GetAIBallStatus());
+			Until(() => runner.GetPosition().z > 30f, 100, Frame);
 			LeaveTutorial();
 		}
 		finally
@@ -217,10 +269,11 @@ public class PlayTests
 		}
 	}
 
-	// Jobs 28 and 29: the defence tutorial (the bottom of the ninth, 3-2 up): a pitch type picked starts the release
-	// gauge, the right stick throws, the AI's batter hits, the fielders field the ball and the next batter comes up.
+	// Jobs 28, 29 and 33: the defence tutorial (the bottom of the ninth, 3-2 up) played to its reward: a pitch type
+	// picked starts the release gauge, the right stick throws; the AI's single, the pick-off at first, the grounder
+	// held at its step and thrown to first, then three strikes end the game.
 	[Fact]
-	public void DefenceTutorialLetsTheUserPitchAndField()
+	public void DefenceTutorialPlaysToItsReward()
 	{
 		try
 		{
@@ -230,10 +283,11 @@ public class PlayTests
 
 			int timing = 0, inPlay = 0;
 			Action<int> player = Tutorial("Tutorial_Defence");
-			Until(() => Step >= 15, 3000, i => { player(i); timing += State == 7 ? 1 : 0; inPlay += State == 14 ? 1 : 0; });
+			Until(() => GameObject.Find("Anchor/RewardInfoPopUp") != null, 6000, i => { player(i); timing += State == 7 ? 1 : 0; inPlay += State == 14 ? 1 : 0; });
 			Assert.True(timing > 0, "no release gauge");
 			Assert.True(inPlay > 0, "no play");
-			LeaveTutorial();
+			Assert.True(Match.m_AwayTeamPoint > Match.m_HomeTeamPoint);
+			TakeReward();
 		}
 		finally
 		{
