@@ -190,16 +190,15 @@ public class PlayTests
 			"wait 1", "click Anchor/MainPanel/RewardGroup/NextBtn", "click Anchor/MainPanel/RewardGroup/NextBtn", "wait 4");
 	}
 
-	// The tutorial's last step shows its reward, which the server sends to the mail box; OK leaves for the options it
-	// was started from.
-	void TakeReward()
+	// The tutorial's last step shows its reward and claims it from the server (its reward flag set from the answer; the
+	// reward comes by mail); OK leaves for the options it was started from.
+	void TakeReward(int tutorial)
 	{
-		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
-		Assert.Contains("Anchor/RewardInfoPopUp/OkBtn [button]", Player.Tree());
+		Assert.Contains("Anchor/RewardInfoPopUp/OkBtn [button]", m_Game.Play("wait 1"));
 		m_Game.Play("click Anchor/RewardInfoPopUp/OkBtn", "wait 3");
+		Assert.True(Singlton<TutoManager>.I.m_Reward[tutorial]);
 		Assert.Equal(GameScene.OptionScene, Scene);
 		Assert.False(Singlton<TutoManager>.I.GetActive());
-		Assert.Equal(mails + 1, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount);
 	}
 
 	// Jobs 26, 27, 29 and 33: the attack tutorial (the ninth, 3-2 down, two out) played to its reward: the AI pitches, a
@@ -213,6 +212,7 @@ public class PlayTests
 		try
 		{
 			string tree = StartTutorial("m_TutoBtn0", "Tutorial_Attack");
+			Assert.False(Singlton<TutoManager>.I.m_Reward[0]);
 			Assert.Equal(PLAY_SCENE_TYPE.ePST_BATTER, Match.m_PlayType);
 			Assert.True(Match.GetInning() == 9 && Match.GetOutCount() == 2);
 			Assert.Contains("Anchor/DefencePositionGroup/PositionPCard/m_PlayerName \"Player 210\"", tree);
@@ -232,7 +232,7 @@ public class PlayTests
 			});
 			Assert.True(inPlay && allRun);
 			Assert.True(Match.m_HomeTeamPoint > Match.m_AwayTeamPoint);
-			TakeReward();
+			TakeReward(0);
 		}
 		finally
 		{
@@ -278,6 +278,7 @@ public class PlayTests
 		try
 		{
 			StartTutorial("m_TutoBtn1", "Tutorial_Defence");
+			Assert.False(Singlton<TutoManager>.I.m_Reward[1]);
 			Assert.Equal(PLAY_SCENE_TYPE.ePST_PITCHER, Match.m_PlayType);
 			Assert.Equal(INNING_TYPE.eIT_BOTTOM, Match.m_InningType);
 
@@ -287,7 +288,7 @@ public class PlayTests
 			Assert.True(timing > 0, "no release gauge");
 			Assert.True(inPlay > 0, "no play");
 			Assert.True(Match.m_AwayTeamPoint > Match.m_HomeTeamPoint);
-			TakeReward();
+			TakeReward(1);
 		}
 		finally
 		{
