@@ -503,7 +503,7 @@ public partial class HDLHitScene : ClassObject
 			var senarioIdx = Singlton<TutoManager>.I.GetSenarioIdx();
 
 			// These defence tutorial steps force a swing whatever the swing flags say. The last
-			// four also force a centred miss.
+			// three also force a centred miss; the first two hit their scripted balls below.
 			if (senarioIdx == eTutorial_Defence.GAUGE_2 ||
 			    senarioIdx == eTutorial_Defence.CPU_BALL_CODE1 ||
 			    senarioIdx == eTutorial_Defence.CPU_BALL_CODE2 ||
@@ -512,8 +512,7 @@ public partial class HDLHitScene : ClassObject
 			{
 				isPowerGaugaTuto = true;
 
-				if (senarioIdx == eTutorial_Defence.CPU_BALL_CODE1 ||
-				    senarioIdx == eTutorial_Defence.CPU_BALL_CODE2 ||
+				if (senarioIdx == eTutorial_Defence.CPU_BALL_CODE2 ||
 				    senarioIdx == eTutorial_Defence.MISS_GAUGE ||
 					senarioIdx == eTutorial_Defence.IS_MISS_GAUGE2)
 				{
@@ -819,36 +818,36 @@ public partial class HDLHitScene : ClassObject
 	}
 
 	/// <summary>
-	/// One button does two things by scene state: it toggles a steal while waiting on defence, and
-	/// sends the runner during batter running. In other states it does nothing.
+	/// One button does two things by scene state: it toggles a steal while the batter waits for
+	/// the pitch, and sends the runner during batter running. In other states it does nothing.
 	/// </summary>
 	public void OnRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_PREPARE)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE)
 			m_HDLSceneManager.SelectStealToggle(aiBase);
 		
-		else if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		else if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 			m_HDLSceneManager.ActiveRun(aiBase);
 	
 	}
 
 	public void OnBackRunButton(AI_BASE_RUNNING aiBase)
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 		m_HDLSceneManager.ActiveBackRun(aiBase);
 		
 	}
 
 	public void OnAllNextBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 			m_HDLSceneManager.ActiveAllNextBaseRun();
 	
 	}
 
 	public void OnAllBackBaseRunButton()
 	{
-		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
+		if(m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_USER_CONTROL_WAIT)
 			m_HDLSceneManager.ActiveAllBackBaseRun();
 	
 	}
