@@ -60,6 +60,8 @@ public class AIPlayer
 	private bool					m_bInputWait		= false;
 	private bool					m_bInFielderBallTrace = false;
 	private bool					m_bBaseReach		= false;
+	private PLAYER_MOTION_TYPE		m_ThrowMotion		= PLAYER_MOTION_TYPE.ePMT_NONE;	// 손을 떠나기를 기다리는 송구
+	private float					m_fThrowWait		= 0.0f;
 
 	public float					m_fCathBallReachTime = 0.0f;
 	public Vector3					m_CatchBallPos		= Vector3.zero;
@@ -147,6 +149,7 @@ public class AIPlayer
 		m_bRunNextBase			= false;
 		m_fLeadDistance			= 0.0f;
 		m_bBaseReach			= true;
+		m_ThrowMotion			= PLAYER_MOTION_TYPE.ePMT_NONE;
 	}
 
 	public void SetAIManager(AIPlayerManager aiManager)			{ m_AIManager = aiManager; }
@@ -406,8 +409,8 @@ public class AIPlayer
 
 	/// <summary>
 	/// A motion of this player ended: it moves his AI on (a throw leaves the hand when the throwing
-	/// motion ends, a catch goes on to its end motion and then to the throw), or sets the next
-	/// pose.
+	/// motion ends, not before the AI's throw motion time; a catch goes on to its end motion and
+	/// then to the throw), or sets the next pose.
 	/// </summary>
 	public void OnMotionComplete(PLAYER_MOTION_TYPE motion)
 	{
@@ -426,7 +429,9 @@ public class AIPlayer
 		case PLAYER_MOTION_TYPE.ePMT_D_THROW_FAST1:
 		case PLAYER_MOTION_TYPE.ePMT_D_THROW_RUN1:
 		case PLAYER_MOTION_TYPE.ePMT_D_THROW_RUN3:
-			m_Defender.PCMotionThrow(motion);
+			// 송구 모션 시간(eAIC_FORCEOUTTHROWMOTIONTIME)보다 짧은 모션이면 그만큼 기다렸다 던진다
+			m_ThrowMotion = motion;
+			m_fThrowWait = GlobalData.GetLevelManager().m_AIConstantsData.GetData(AI_CONSTATNTS.eAIC_FORCEOUTTHROWMOTIONTIME) - GetMotionTime(motion);
 			break;
 
 		case PLAYER_MOTION_TYPE.ePMT_D_CATCH_RUN1_AC:
@@ -1632,6 +1637,13 @@ public class AIPlayer
 		if (m_Defender.GetActionStatus() == AI_ACTION_STATUS.eAAS_PITCHER_WAIT && m_MotionEvent.IsPlaying() == false)
 		{
 			m_Defender.SetActionStatus(AI_ACTION_STATUS.eAAS_MOVE_WAIT);
+		}
+
+		if (m_ThrowMotion != PLAYER_MOTION_TYPE.ePMT_NONE && (m_fThrowWait -= Time.deltaTime) <= 0.0f)
+		{
+			PLAYER_MOTION_TYPE throwMotion = m_ThrowMotion;
+			m_ThrowMotion = PLAYER_MOTION_TYPE.ePMT_NONE;
+			m_Defender.PCMotionThrow(throwMotion);
 		}
 
 		if (m_bInFielderBallTrace)
