@@ -31,7 +31,7 @@ public class ModesTests
 	}
 
 	// Job 34: PlayBall, Head2Head: the lobby shows the account's record, its battle tickets (a full stock the first
-	// time) and four opponents (AI teams of the client's tables); a new search uses one of the day's free searches; the rank tab ranks it.
+	// time) and four opponents (AI teams of the client's tables, or the server's other accounts); a new search uses one of the day's free searches; the rank tab ranks it.
 	[Fact]
 	public void BattleLobbyListsOpponentsAndSearchesAgain()
 	{
@@ -42,12 +42,12 @@ public class ModesTests
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		Assert.True(tickets > 0);
 		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]" + tickets, lobby);
-		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_3/Name \"City ", lobby);
+		Assert.Matches("BattleTeamList/Grid/BattleTeamSlot_3/Name \"(?!Aces\")[^\"]+\"", lobby);
 		Assert.Contains("MyInfo/SerchCount/Free \"Free searches 3/3\"", lobby);
 
 		string searched = m_Game.Play("click MainUI/BattleModeLobbyUI/MyInfo/SerchBtn/Active", "wait 2");
 		Assert.Contains("MyInfo/SerchCount/Free \"Free searches 2/3\"", searched);
-		Assert.Contains("BattleTeamList/Grid/BattleTeamSlot_3/Name \"City ", searched);
+		Assert.Matches("BattleTeamList/Grid/BattleTeamSlot_3/Name \"(?!Aces\")[^\"]+\"", searched);
 
 		string rank = m_Game.Play("click MainUI/BattleModeLobbyUI/TopMenu/Rank", "wait 2");
 		Assert.Contains("MainUI/BattleModeLobbyUI/RankList/Grid/RankSlot_0/Name \"Aces\"", rank);
@@ -67,7 +67,8 @@ public class ModesTests
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		string ready = m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3");
 		Assert.Contains("MainUI/BattleModeReady/HomeTeam/Name \"Aces\"", ready);
-		Assert.Contains("MainUI/BattleModeReady/AwayTeam/Name \"City ", ready);
+		// The opponent: one of the client's AI teams or another account of the server's.
+		Assert.Matches("MainUI/BattleModeReady/AwayTeam/Name \"(?!Aces\")[^\"]+\"", ready);
 
 		string match = m_Game.Play("click MainUI/BattleModeReady/PlayBallBtn", "wait 5");
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002));
