@@ -380,15 +380,16 @@ public class LeagueTests
 		string shown = NewStart("wait 20", "click Anchor/Touch", "wait 5", "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1",
 			"click Anchor/ModeMenuPanel/SeaSonBtn", "wait 5", "tree", "click Anchor/MainPanel/ScheduleBtn", "wait 2", "tree",
 			"click Anchor/MainPanel/RankBtn", "wait 2", "click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1", "tree");
-		Assert.Contains("clicked Anchor/ModeMenuPanel/SeaSonBtn", shown);
-		Assert.Contains("Anchor/MainPanel/PlayDayGroup/VSBtn [button]", shown);
-		Assert.Contains("Anchor/MainPanel/Record \"RECORD : " + win + "-" + lose + "\"", shown);
-		Assert.Contains(leader, shown);
 		// The new start's login kicked this client: it starts again too. Left on the month's last day, where no longer
 		// simulation starts: the next test begins a league of its own.
 		m_Game.Restart();
 		Assert.Equal(GameScene.SinglePlayMenuScene, Scene);
 		CancelLeague();
+		Assert.Contains("clicked Anchor/ModeMenuPanel/SeaSonBtn", shown);
+		Assert.Contains("Anchor/MainPanel/PlayDayGroup/VSBtn [button]", shown);
+		Assert.Contains("Anchor/MainPanel/Record \"RECORD : " + win + "-" + lose + "\"", shown);
+		// The leader among the ranked batters (players of equal records may stand in another order).
+		Assert.Contains(shown.Split('\n'), l => l.Contains("PlayerRankListItem2(Clone)") && l.EndsWith(leader.Substring(leader.IndexOf(" \""))));
 	}
 
 	static HDLSceneManager Match { get { return GlobalData.GetGameManager() as HDLSceneManager; } }
