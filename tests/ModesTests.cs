@@ -21,7 +21,8 @@ public class ModesTests
 			tree = m_Game.Play("wait 1");
 		}
 		Assert.Equal(scene, GlobalData.GetLevelManager().GetCurrentScene());
-		return tree;
+		// The scene is named current as its load begins: a moment more lets it show.
+		return m_Game.Play("wait 1");
 	}
 
 	// Past an intro a scene shows on the first visit only, if it shows.
