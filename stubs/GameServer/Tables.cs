@@ -10,28 +10,6 @@ namespace GameServer
 {
 	static partial class Tables
 	{
-		public static string Root = FindRoot();
-
-		static string FindRoot()
-		{
-			string root = Environment.GetEnvironmentVariable("GAME_RESOURCES");
-			if (!string.IsNullOrEmpty(root))
-			{
-				return root;
-			}
-			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-			{
-				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-				{
-					if (Directory.Exists(Path.Combine(d.FullName, "Resources", "TBL")))
-					{
-						return Path.Combine(d.FullName, "Resources");
-					}
-				}
-			}
-			return "Resources";
-		}
-
 		// The rows of a resource such as "TBL/BTeamTBL", split at commas; none if the file is missing.
 		public static IEnumerable<string[]> Rows(string path)
 		{

@@ -31,7 +31,7 @@ namespace PatchServer
 				Console.WriteLine("usage: PatchServer <port>");
 				return 1;
 			}
-			string root = FindRoot();
+			string root = GameServer.Tables.Root;
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
@@ -120,26 +120,6 @@ namespace PatchServer
 				}
 			}
 			return ms.ToArray();
-		}
-
-		static string FindRoot()
-		{
-			string root = Environment.GetEnvironmentVariable("GAME_RESOURCES");
-			if (!string.IsNullOrEmpty(root))
-			{
-				return root;
-			}
-			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-			{
-				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-				{
-					if (Directory.Exists(Path.Combine(d.FullName, "Resources", "TBL")))
-					{
-						return Path.Combine(d.FullName, "Resources");
-					}
-				}
-			}
-			return "Resources";
 		}
 	}
 }
