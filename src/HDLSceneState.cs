@@ -1714,20 +1714,18 @@ public class HDLSceneState : SceneState2
 			{
 				if( Singlton<TutoManager>.I.GetTutoType() == eTutoType.DEFENCE )
 				{
-					// The scripted hits swing before the pitch reaches the plate, 17.44 from the
-					// release, where its flight ends.
 					if( Singlton<TutoManager>.I.GetSenarioIdx() == 14 )
 					{
-						if( m_SceneManager.m_fAIHitTime > 17.2 )
+						if( m_SceneManager.m_fAIHitTime > 18.2 )
 						{
-							m_SceneManager.m_fAIHitTime = 17.0f ;
+							m_SceneManager.m_fAIHitTime = 18.0f ;
 						}
 					}
 					else if( Singlton<TutoManager>.I.GetSenarioIdx() == 26 )
 					{
-						if( m_SceneManager.m_fAIHitTime > 17.2 )
+						if( m_SceneManager.m_fAIHitTime > 18.2 )
 						{
-							m_SceneManager.m_fAIHitTime = 17.0f ;
+							m_SceneManager.m_fAIHitTime = 18.0f ;
 						}
 					}
 				}
@@ -2188,8 +2186,8 @@ public class HDLSceneState : SceneState2
 		if( m_StateTimer.Active == true )
 		{
 			// The skip path exists only while a hit ball is in play. Without one, only the full
-			// wait time applies; a tutorial's timed pauses below count from the hit, the ball
-			// fielded or not.
+			// wait time applies; a tutorial's timed pauses below go on counting once the ball is
+			// fielded.
 			if( m_SkipTimer.Active == true )
 			{
 				if( GlobalData.GetSMHitBall() == null && Singlton<TutoManager>.I.GetActive() == false )
