@@ -2,7 +2,8 @@
 // a clip plays for its length on the game clock (scaled by its speed) and at least through the frame after it
 // starts, queued clips follow, and its events are sent to the object as the clip passes their time. The default
 // clip plays when the object becomes active (playAutomatically). A placeholder model holds one blank clip, of no
-// length, that stands for every clip name and for its default clip.
+// length, that stands for every clip name and for its default clip. A copy made by Instantiate holds the clips its
+// original holds.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,6 +43,10 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> m_States = new List<AnimationState>();
+		// The clips it holds by name (as the art's Animation lists them): a copy made by Instantiate keeps them, with
+		// play states of its own.
+		List<string> m_ClipNames = new List<string>();
+		List<AnimationClip> m_Clips = new List<AnimationClip>();
 		readonly Queue<string> m_Queue = new Queue<string>();
 		static readonly List<Animation> s_All = new List<Animation>();
 		AnimationClip m_Clip;
@@ -81,9 +86,10 @@ namespace UnityEngine
 			get
 			{
 				AnimationState state = m_States.FirstOrDefault(s => s.name == name);
-				if (state == null && name != null && gameObject.m_Lenient)
+				int held = m_ClipNames.IndexOf(name);
+				if (state == null && name != null && (held >= 0 || gameObject.m_Lenient))
 				{
-					state = new AnimationState { name = name, clip = Blank() };
+					state = new AnimationState { name = name, clip = held >= 0 ? m_Clips[held] : Blank() };
 					m_States.Add(state);
 				}
 				return state;
@@ -92,7 +98,13 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator()
 		{
-			return m_States.ToArray().GetEnumerator();
+			return States().GetEnumerator();
+		}
+
+		// Its states, those of the clips it holds among them (a copy makes them as they are asked for).
+		AnimationState[] States()
+		{
+			return m_ClipNames.Select(name => this[name]).ToArray().Concat(m_States).Distinct().ToArray();
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -104,6 +116,16 @@ namespace UnityEngine
 				m_States.Add(state);
 			}
 			state.clip = clip;
+			int held = m_ClipNames.IndexOf(newName);
+			if (held >= 0)
+			{
+				m_Clips[held] = clip;
+			}
+			else
+			{
+				m_ClipNames.Add(newName);
+				m_Clips.Add(clip);
+			}
 		}
 
 		public AnimationClip GetClip(string name)
@@ -114,7 +136,7 @@ namespace UnityEngine
 
 		public int GetClipCount()
 		{
-			return m_States.Select(s => s.clip).Distinct().Count();
+			return States().Select(s => s.clip).Distinct().Count();
 		}
 
 		public bool isPlaying
