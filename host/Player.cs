@@ -31,7 +31,8 @@ public static class Player
 	// field of an object type the path of the prefab's object it refers to; an array field holds the table's objects in
 	// order, and one the table leaves out the children named after it and an index); a prefab button calls the method
 	// of the script above it in the copy the code made of the prefab; "path ~ Method" an event at the end of that
-	// object's default clip (one its art holds), sent to the object when the clip plays.
+	// object's default clip (one its art holds), sent to the object when the clip plays; "path: Animation.clip = seconds"
+	// a clip of that length its art holds under that name.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -238,6 +239,13 @@ public static class Player
 				{
 					go.AddComponent(script.Trim());
 				}
+			}
+			else if (held.Length > 1 && held[1].Trim().StartsWith("Animation."))
+			{
+				// "path: Animation.clip = seconds": a clip of that length the object's art holds under that name.
+				string[] clip = held[1].Trim().Substring("Animation.".Length).Split('=');
+				go.GetComponent<Animation>().AddClip(new AnimationClip { name = clip[0].Trim(),
+					length = float.Parse(clip[1].Trim(), System.Globalization.CultureInfo.InvariantCulture) }, clip[0].Trim());
 			}
 			else if (held.Length > 1 && !SetObject(prefab, go, held[1], arrays))
 			{
