@@ -89,8 +89,9 @@ public class PlayTests
 	}
 
 	// A tutorial's player: taps the step shown (a swing step when the pitch nears the plate) until the step does what it
-	// shows; plays only where the step shown waits for the play (a tap does not move its balloon on), else only goes on
-	// after a pitch. One who waits taps a touch step only once the batter has walked on.
+	// shows; plays only where the step shown waits for the play (a tap does not move its balloon on; a batter swings only
+	// at the swing steps), else only goes on after a pitch. One who waits taps a touch step only once the batter has
+	// walked on.
 	static Action<int> Tutorial(string group, bool waits = false)
 	{
 		int held = -1;
@@ -111,7 +112,7 @@ public class PlayTests
 				held = Step == step ? step : -1;
 				return;
 			}
-			if (held == Step && !touch)
+			if (held == Step && !touch && !(group == "Tutorial_Attack" && State == 10))
 			{
 				Bat(i);
 				return;
@@ -246,8 +247,9 @@ public class PlayTests
 	}
 
 	// Job 29, a steal by hand: in the attack tutorial the player waits for the batter to be set (the base buttons shown)
-	// before the second-base step; the runner on first is marked to steal and breaks for second on the pitch, and the
-	// catcher throws there. The back key leaves the tutorial.
+	// before the second-base step; the runner on first is marked to steal and breaks for second on the pitch, the catcher
+	// throws there, and the runner, off with the pitcher's delivery, is safe: on second for the next pitch, still two out.
+	// The back key leaves the tutorial.
 	[Fact]
 	public void RunnerStealsOnTheClick()
 	{
@@ -260,7 +262,9 @@ public class PlayTests
 			Assert.True(runner.m_bSelectSteal);
 			Until(() => State == 14, 300, player);
 			Assert.Equal(AI_BALL_STATUS.eABS_STEAL_STATUS, Match.GetAIBallStatus());
-			Until(() => runner.GetPosition().z > 30f, 100, Frame);
+			Until(() => State == 5, 600, player);
+			Assert.Same(runner, Runner(AIATK_PLAYER_ROLE.eAAPR_2ST_RUNNER));
+			Assert.Equal(2, Match.GetOutCount());
 			LeaveTutorial();
 		}
 		finally
