@@ -987,7 +987,7 @@ public class AIPlayer
 	private void UpdateInFielderBallTrace()
 	{
 		BallPhysics3 ball = GlobalData.GetBallPhysic();
-		if (ball == null || ball.IsImpacted() == false)
+		if (ball == null)
 			return;
 
 		Vector3 v3Ball = ball.GetPosition();
