@@ -357,6 +357,12 @@ public partial class HDLHitScene : ClassObject
 		// almost always set.
 		if (m_HDLSceneManager.GetStrikeCount() < 3 ||
 			m_HDLSceneManager.GetBallCount() < 4) m_bPitcherReturnCam = true;
+
+		// Ball four is taken here when the batter's four-ball motion ends; one that ended before
+		// (the pitch judged after it started) ends now.
+		MotionEvent batter = m_PlayerBatter.GetMotionEvent();
+		if (batter.GetLastMotionType() == PLAYER_MOTION_TYPE.ePMT_B_FOUR_BALL && !batter.IsPlaying())
+			OnMotionComplete(m_PlayerBatter.GetGameObject(), PLAYER_MOTION_TYPE.ePMT_B_FOUR_BALL);
 	}
 	
 	public void OnEnterCalcOut()

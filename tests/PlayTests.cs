@@ -42,9 +42,9 @@ public class PlayTests
 	}
 
 	// The player at the match: changes a spent pitcher for the first reliever when the game asks, swings at a pitch a
-	// few metres short of the plate, starts the AI's pitch, picks the first pitch type, throws on the gauge, and taps the
-	// right stick to go on after a play.
-	static void Bat(int i)
+	// few metres short of the plate (unless he lets every pitch go by), starts the AI's pitch, picks the first pitch type,
+	// throws on the gauge, and taps the right stick to go on after a play.
+	static void Bat(int i, bool swing = true)
 	{
 		HDLSceneManager match = Match;
 		if (match == null)
@@ -59,7 +59,7 @@ public class PlayTests
 		{
 			return;
 		}
-		if (batter && State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f && Player.Click("Anchor/RStick"))
+		if (swing && batter && State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f && Player.Click("Anchor/RStick"))
 		{
 			return;
 		}
@@ -332,6 +332,33 @@ public class PlayTests
 		Assert.Contains("TextBroadCastGroup/LineUp/HomeBatter1/BatterName", m_Game.Play("wait 1"));
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
 		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/NextBtn [button]", m_Game.Play("wait 1"));
+		ClaimResult();
+		m_Game.Home();
+	}
+
+	// Job 27, ball four taken: in a league game by hand the batter lets every pitch go by, the dice fixed as he starts
+	// each of the AI's pitches so that it misses the zone; the fourth ball puts him on first and the next batter comes
+	// up. The rest of the game is the AI's.
+	[Fact]
+	public void BatterTakingBallFourWalksToFirst()
+	{
+		StartLeagueGame();
+		AIPlayer walked = null;
+		Until(() => walked != null && Match.GetAIPlayerManager().GetHitter() != walked && State == 5, 20000, i =>
+		{
+			bool batter = Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER;
+			walked = walked ?? (batter && Match.GetBallCount() == 4 ? Match.GetAIPlayerManager().GetHitter() : null);
+			if (batter && State == 5)
+			{
+				UnityEngine.Random.seed = 103;
+			}
+			Bat(i, false);
+		});
+		Assert.Same(walked, Runner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER));
+		m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5", "click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 0.5",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
+		m_Game.Play("wait 1");
 		ClaimResult();
 		m_Game.Home();
 	}
