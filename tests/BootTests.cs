@@ -70,19 +70,7 @@ public class BootTests
 
 	static string Device(string data, int port, string commands)
 	{
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"")
-			{ RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-		start.Environment["GAME_DATA_PATH"] = data;
-		start.Environment["GAME_LOG"] = "errors";
-		start.Environment["GAME_DEVICE"] = "1";
-		start.Environment["GAME_WWW_HOST"] = "http://127.0.0.1:" + port;
-		using (Process host = Process.Start(start))
-		{
-			host.StandardInput.Write(commands + "quit\n");
-			host.StandardError.ReadToEndAsync();
-			string shown = host.StandardOutput.ReadToEnd();
-			host.WaitForExit();
-			return shown;
-		}
+		return Game.RunHost("", commands.Split('\n'), "GAME_DATA_PATH=" + data, "GAME_LOG=errors", "GAME_DEVICE=1",
+			"GAME_WWW_HOST=http://127.0.0.1:" + port).Shown;
 	}
 }

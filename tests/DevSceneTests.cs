@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -13,21 +12,11 @@ public class DevSceneTests
 	[Fact]
 	public void DefenderSceneStartsAsTheFirstSceneAndRunsIdle()
 	{
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" DefenderScene")
-			{ RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-		start.Environment["GAME_DATA_PATH"] = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-		start.Environment["GAME_LOG"] = "errors";
-		using (Process host = Process.Start(start))
-		{
-			host.StandardInput.Write("wait 3\ntree\nquit\n");
-			string errors = host.StandardError.ReadToEnd();
-			string tree = host.StandardOutput.ReadToEnd();
-			host.WaitForExit();
-			// The scene has no UI (the logo's screen would show here), and nothing fails.
-			Assert.Equal("", tree);
-			Assert.Equal("", errors);
-			Assert.Equal(0, host.ExitCode);
-		}
+		var run = Game.RunHost("DefenderScene", new[] { "wait 3", "tree" }, "GAME_DATA_PATH=" + NewData(), "GAME_LOG=errors");
+		// The scene has no UI (the logo's screen would show here), and nothing fails.
+		Assert.Equal("", run.Shown);
+		Assert.Equal("", run.Errors);
+		Assert.Equal(0, run.ExitCode);
 	}
 
 	// AnimationTool loads the tables and its default card, 13000001, for its two players (their models are
@@ -35,19 +24,14 @@ public class DevSceneTests
 	[Fact]
 	public void AnimationToolLoadsItsDefaultCard()
 	{
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" AnimationTool")
-			{ RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-		start.Environment["GAME_DATA_PATH"] = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-		start.Environment["GAME_LOG"] = "errors";
-		using (Process host = Process.Start(start))
-		{
-			host.StandardInput.Write("wait 1\nquit\n");
-			host.StandardOutput.ReadToEndAsync();
-			string errors = host.StandardError.ReadToEnd();
-			host.WaitForExit();
-			Assert.DoesNotContain("ID Find Error", errors);
-			Assert.DoesNotContain("at GameRule.CreatePlayer", errors);
-			Assert.Contains("at AnimationTool.PlayCurrentAnimation", errors);
-		}
+		string errors = Game.RunHost("AnimationTool", new[] { "wait 1" }, "GAME_DATA_PATH=" + NewData(), "GAME_LOG=errors").Errors;
+		Assert.DoesNotContain("ID Find Error", errors);
+		Assert.DoesNotContain("at GameRule.CreatePlayer", errors);
+		Assert.Contains("at AnimationTool.PlayCurrentAnimation", errors);
+	}
+
+	static string NewData()
+	{
+		return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	}
 }

@@ -107,6 +107,28 @@ public sealed class Game : IDisposable
 		return tree;
 	}
 
+	// Another run of the host as its own process (the game started again, another player's client, a developer's
+	// scene), on this run's server and settings but those given (NAME=value): the arguments after its name, the
+	// player's commands, then quit. What it printed, what it logged as errors, and its exit code.
+	public static (string Shown, string Errors, int ExitCode) RunHost(string arguments, string[] commands, params string[] settings)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" " + arguments)
+			{ RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+		foreach (string setting in settings)
+		{
+			start.Environment[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
+		}
+		using (Process host = Process.Start(start))
+		{
+			System.Threading.Tasks.Task<string> shown = host.StandardOutput.ReadToEndAsync();
+			System.Threading.Tasks.Task<string> errors = host.StandardError.ReadToEndAsync();
+			host.StandardInput.WriteLine(string.Join("\n", commands) + "\nquit");
+			host.StandardInput.Close();
+			Assert.True(host.WaitForExit(120000), "the host did not quit");
+			return (shown.Result, errors.Result, host.ExitCode);
+		}
+	}
+
 	// A line typed into the server stand-in's console.
 	public void ServerConsole(string line)
 	{

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -117,16 +116,7 @@ public class LeagueTests
 	// given the player's commands; what it printed.
 	static string NewStart(params string[] commands)
 	{
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"")
-			{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-		using (Process host = Process.Start(start))
-		{
-			System.Threading.Tasks.Task<string> shown = host.StandardOutput.ReadToEndAsync();
-			host.StandardInput.WriteLine(string.Join("\n", commands) + "\nquit");
-			host.StandardInput.Close();
-			Assert.True(host.WaitForExit(120000), "the new start did not quit");
-			return shown.Result;
-		}
+		return Game.RunHost("", commands).Shown;
 	}
 
 	// Job 13: with no league, League opens the intro; Next shows each level's top season reward; a level and Start

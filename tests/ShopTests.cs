@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -240,25 +239,7 @@ public class ShopTests
 	// A second player's client: the host with its own data folder, against the same server, runs the commands and quits.
 	internal static void SecondClient(string data, params string[] commands)
 	{
-		string root = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
-		{
-			root = Path.GetDirectoryName(root.TrimEnd('/'));
-		}
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "host", "bin", "Debug", "net10.0", "Host.dll") + "\"")
-			{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false, WorkingDirectory = root };
-		start.Environment["GAME_DATA_PATH"] = data;
-		using (Process host = Process.Start(start))
-		{
-			System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
-			foreach (string command in commands.Concat(new[] { "quit" }))
-			{
-				host.StandardInput.WriteLine(command);
-			}
-			host.StandardInput.Flush();
-			Assert.True(host.WaitForExit(120000), "the second client did not finish");
-			output.Wait();
-		}
+		Game.RunHost("", commands, "GAME_DATA_PATH=" + data);
 	}
 
 	// The README's way from the logo to the main menu, for a new account of that team name (none for one that has a team).
