@@ -104,7 +104,7 @@ namespace UnityEngine
 		// Its states, those of the clips it holds among them (a copy makes them as they are asked for).
 		AnimationState[] States()
 		{
-			return m_ClipNames.Select(name => this[name]).ToArray().Concat(m_States).Distinct().ToArray();
+			return m_ClipNames.Select(name => this[name]).Concat(m_States).Distinct().ToArray();
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
