@@ -1,8 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 // Jobs 13-20, 23 and 24: the league season, from the main menu as a player reaches it (PlayBall -> League). The
@@ -382,44 +379,6 @@ public class LeagueTests
 		Assert.Contains(shown.Split('\n'), l => l.Contains("PlayerRankListItem2(Clone)") && l.EndsWith(leader.Substring(leader.IndexOf(" \""))));
 	}
 
-	static HDLSceneManager Match { get { return GlobalData.GetGameManager() as HDLSceneManager; } }
-
-	static int State { get { return Match.m_HDLHitScene.m_SceneState.GetSceneState(); } }
-
-	// The player at a game by hand, a frame at a time: a spent pitcher changed for the first reliever, a pitch type
-	// picked and thrown on the gauge, a swing as the pitch nears the plate, the right stick or a tap to go on.
-	static void PlayByHand(int i)
-	{
-		HDLSceneManager match = Match;
-		bool batter = match != null && match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER;
-		GameObject ball = GlobalData.GetPitcherThrowBall();
-		if (match == null || (match.m_pause && (Player.Click("Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2")
-			|| (Player.Click("PopUp/ChangePlayerPopUp(Clone)/ChangePlayer_Grid/ChangeSubCard1") && Player.Click("PopUp/ChangePlayerPopUp(Clone)/ChangePlayerButton")))))
-		{
-			Player.Wait(0.001f);
-		}
-		else if (batter && State == 10 && ball != null && Mathf.Abs(ball.transform.position.z - 17.44f) >= 11.5f)
-		{
-			Player.Click("Anchor/RStick");
-		}
-		else if (i % 20 == 10 && !batter && State == 4)
-		{
-			Player.Click("Anchor/PredictGroup/4FBButton");
-		}
-		else if (i % 20 == 10 && ((batter && State == 5) || (!batter && State == 7) || State == 18 || State == 25))
-		{
-			Player.Click("Anchor/RStick");
-		}
-		else if (i % 20 == 10 && (State == 3 || State == 17 || State == 24))
-		{
-			Player.Tap();
-		}
-		else
-		{
-			Player.Wait(0.001f);
-		}
-	}
-
 	// Job 25: a career mission completed in a game by hand: a new league's first game, nine innings by hand; the
 	// starting pitcher, with no strikeout this season, strikes a batter out by hand (the first strikeout mission), which
 	// the game's mission popup lists; the game handed to the AI ends on the result, whose Career tab lists it done; its gold (100 at the easy
@@ -435,15 +394,15 @@ public class LeagueTests
 		int i = 0;
 		for (; i < 5000 && !careers.Any(c => c.MissionUID == 4 && c.eState == CareerMissionState.CURRENTGAMECOMPLETE); i++)
 		{
-			PlayByHand(i);
+			PlayTests.Bat(i);
 		}
 		Assert.True(i < 5000, "no strikeout by hand");
 		string popup = m_Game.Play("click Anchor/CareerMission(Clone)/MissionBtn", "wait 0.1");
 		Assert.Contains("Anchor/CareerMission(Clone)/popup/m_Grid/CareerRecord(Clone)/career \"First strikeout\"", popup);
 		m_Game.Play("click Anchor/CareerMission(Clone)/popup/CloseBtn");
-		for (; i < 8000 && !(State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER); i++)
+		for (; i < 8000 && !(PlayTests.State == 4 && PlayTests.Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER); i++)
 		{
-			PlayByHand(i);
+			PlayTests.Bat(i);
 		}
 		m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5", "click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 0.5",
 			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");

@@ -17,9 +17,9 @@ public class PlayTests
 		m_Game = game;
 	}
 
-	static HDLSceneManager Match { get { return GlobalData.GetGameManager() as HDLSceneManager; } }
+	internal static HDLSceneManager Match { get { return GlobalData.GetGameManager() as HDLSceneManager; } }
 
-	static int State { get { return Match.m_HDLHitScene.m_SceneState.GetSceneState(); } }
+	internal static int State { get { return Match.m_HDLHitScene.m_SceneState.GetSceneState(); } }
 
 	static int Step { get { return Singlton<TutoManager>.I.GetSenarioIdx(); } }
 
@@ -44,7 +44,7 @@ public class PlayTests
 	// The player at the match: changes a spent pitcher for the first reliever when the game asks, swings at a pitch a
 	// few metres short of the plate (unless he lets every pitch go by), starts the AI's pitch, picks the first pitch type,
 	// throws on the gauge, and taps the right stick to go on after a play.
-	static void Bat(int i, bool swing = true)
+	internal static void Bat(int i, bool swing = true)
 	{
 		HDLSceneManager match = Match;
 		if (match == null)
