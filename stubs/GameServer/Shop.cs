@@ -298,6 +298,36 @@ namespace GameServer
 			c.Send(Protocol.A_TEAMITEM_EQUIP, new PacketOut().Byte(category).Int(uid).Byte(equip).Byte(slot).Byte((byte)(ok ? 0 : 1)).Int(0));
 		}
 
+		// The lucky pull's cards each account has in front of it (the draw's UID, then its five cards), as refreshes
+		// left them; a new draw starts from its table row.
+		static readonly Dictionary<Account, int[]> s_LuckyCards = new Dictionary<Account, int[]>();
+
+		const int LuckyTicket = 3000020;	// the lucky pull's ticket item (LuckyPullEffect.UpdateControl_Info)
+		const int LuckyPullRefresh = 74;	// GAMECOMMON_DATA.eGCOM_LUCKYPULL_REFRESH: seconds a refresh must leave
+
+		// The draw on now (BLuckSelectkScheduleTBL), or null. Columns: UID, days, times, ticket, stars, refresh gold,
+		// five odds, fixed count, five (card, rule: the card kind a refresh draws that slot's card from).
+		static string[] LuckyDraw(DateTime now)
+		{
+			return Tables.Rows("TBL/BLuckSelectkScheduleTBL").FirstOrDefault(r => r.Length > 23
+				&& new DateTime(r.Int(1) / 10000, r.Int(1) / 100 % 100, r.Int(1) % 100) <= now && now < LuckyDrawEnd(r));
+		}
+
+		static DateTime LuckyDrawEnd(string[] draw)
+		{
+			return new DateTime(draw.Int(2) / 10000, draw.Int(2) / 100 % 100, draw.Int(2) % 100).AddDays(1);
+		}
+
+		static int[] LuckyCards(Account a, string[] draw)
+		{
+			int[] cards;
+			if (!s_LuckyCards.TryGetValue(a, out cards) || cards[0] != draw.Int(0))
+			{
+				s_LuckyCards[a] = cards = new[] { draw.Int(0), draw.Int(14), draw.Int(16), draw.Int(18), draw.Int(20), draw.Int(22) };
+			}
+			return cards;
+		}
+
 		// ShopSceneManager._REQ_LUCKYPULL_LIST, sent when the premium page opens. OnReceiveServer_REQ_LUCKYPULL_LIST:
 		// the draw on now (BLuckSelectkScheduleTBL UID, 0 none), its fixed count, then its five cards and the seconds
 		// it has left.
@@ -305,22 +335,102 @@ namespace GameServer
 		static void ShopLuckyDipInfo(Connection c, PacketIn p)
 		{
 			DateTime now = DateTime.Now;
-			string[] draw = Tables.Rows("TBL/BLuckSelectkScheduleTBL").FirstOrDefault(r => r.Length > 23
-				&& new DateTime(r.Int(1) / 10000, r.Int(1) / 100 % 100, r.Int(1) % 100) <= now
-				&& now < new DateTime(r.Int(2) / 10000, r.Int(2) / 100 % 100, r.Int(2) % 100).AddDays(1));
-			if (draw == null)
+			string[] draw = LuckyDraw(now);
+			if (draw == null || c.Account == null)
 			{
 				c.Send(Protocol.A_SHOP_LUCKYDIP_INFO, new PacketOut().Int(0).Byte(0));
 				return;
 			}
-			// Columns: UID, days, times, ticket, stars, refresh gold, five odds, fixed count, five (card, rule).
 			PacketOut answer = new PacketOut().Int(draw.Int(0)).Byte((byte)draw.Int(13));
-			for (int i = 0; i < 5; i++)
+			foreach (int card in LuckyCards(c.Account, draw).Skip(1))
 			{
-				answer.Int(draw.Int(14 + 2 * i));
+				answer.Int(card);
 			}
-			DateTime end = new DateTime(draw.Int(2) / 10000, draw.Int(2) / 100 % 100, draw.Int(2) % 100).AddDays(1);
-			c.Send(Protocol.A_SHOP_LUCKYDIP_INFO, answer.Int((int)Math.Min(int.MaxValue, (end - now).TotalSeconds)));
+			c.Send(Protocol.A_SHOP_LUCKYDIP_INFO, answer.Int((int)Math.Min(int.MaxValue, (LuckyDrawEnd(draw) - now).TotalSeconds)));
+		}
+
+		// LuckyPullEffect.SendRefresh -> ShopSceneManager._REQ_LUCKYPULL_REFRESH: the draw, the gold it shows.
+		// OnReceiveServer_REQ_LUCKYPULL_REFRESH: result (0; 1 the draw is over, the client asks for the list again; 2 the
+		// gold can't be paid or too little time is left), the draw, the gold paid, the five cards: the fixed first
+		// ones kept, each other one a new card of its slot's kind.
+		[Request(Protocol.R_SHOP_LUCKYDIP_CHANGE)]
+		static void ShopLuckyDipChange(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			p.Int();
+			Account a = c.Account;
+			DateTime now = DateTime.Now;
+			string[] draw = LuckyDraw(now);
+			if (a == null || draw == null || draw.Int(0) != uid)
+			{
+				c.Send(Protocol.A_SHOP_LUCKYDIP_CHANGE, new PacketOut().Byte(1));
+				return;
+			}
+			int price = draw.Int(7);
+			if (a.Point < price || (LuckyDrawEnd(draw) - now).TotalSeconds <= GameCommon(LuckyPullRefresh))
+			{
+				c.Send(Protocol.A_SHOP_LUCKYDIP_CHANGE, new PacketOut().Byte(2));
+				return;
+			}
+			a.Point -= price;
+			int[] cards = LuckyCards(a, draw);
+			for (int i = draw.Int(13); i < 5; i++)
+			{
+				string[][] kind = Tables.Rows("TBL/BPlayerCardTBL").Where(r => r.Length > 3 && r.Int(1) == draw.Int(15 + 2 * i)
+					&& !cards.Skip(1).Contains(r.Int(0))).ToArray();
+				if (kind.Length > 0)
+				{
+					cards[i + 1] = kind[s_Random.Next(kind.Length)].Int(0);
+				}
+			}
+			PacketOut answer = new PacketOut().Byte(0).Int(uid).Int(price);
+			foreach (int card in cards.Skip(1))
+			{
+				answer.Int(card);
+			}
+			c.Send(Protocol.A_SHOP_LUCKYDIP_CHANGE, answer);
+		}
+
+		// LuckyPullEffect.SelectCard -> ShopSceneManager._REQ_LUCKYPULL_BUY: the draw, the ticket's inventory id and the
+		// tickets it takes (0 and 0 when paid in stars), the stars. OnReceiveServer_REQ_LUCKYPULL_BUY: result (0; 2 the
+		// draw is over, the client asks for the list again; 3 the price can't be paid), the ticket's inventory id, the
+		// tickets and the stars paid, then the card won (slot, id, card, condition, stamina, stat points): one of the
+		// five by the draw's odds, into the batter or pitcher inventory.
+		[Request(Protocol.R_SHOP_LUCKYDIP_SELECT)]
+		static void ShopLuckyDipSelect(Connection c, PacketIn p)
+		{
+			int uid = p.Int();
+			int ticketUid = p.Int();
+			p.Int();
+			p.Int();
+			Account a = c.Account;
+			string[] draw = LuckyDraw(DateTime.Now);
+			if (a == null || draw == null || draw.Int(0) != uid)
+			{
+				c.Send(Protocol.A_SHOP_LUCKYDIP_SELECT, new PacketOut().Byte(2));
+				return;
+			}
+			Item ticket = ticketUid == 0 ? null : a.Items.FirstOrDefault(i => i.Uid == ticketUid && i.TableUid == LuckyTicket);
+			int tickets = ticketUid == 0 ? 0 : draw.Int(5), stars = ticketUid == 0 ? draw.Int(6) : 0;
+			if ((ticketUid != 0 && (ticket == null || ticket.Count < tickets)) || a.Cash < stars)
+			{
+				c.Send(Protocol.A_SHOP_LUCKYDIP_SELECT, new PacketOut().Byte(3));
+				return;
+			}
+			if (ticket != null)
+			{
+				Take(a, ticket, tickets);
+			}
+			a.Cash -= stars;
+			int roll = s_Random.Next(Math.Max(1, Enumerable.Range(8, 5).Sum(i => draw.Int(i)))), slot = 0;
+			while (slot < 4 && (roll -= draw.Int(8 + slot)) >= 0)
+			{
+				slot++;
+			}
+			Card card = Tables.NewCard(LuckyCards(a, draw)[slot + 1], a.NewCardUid());
+			a.Cards.Add(card);
+			c.Send(Protocol.A_SHOP_LUCKYDIP_SELECT, new PacketOut().Byte(0).Int(ticketUid).Int(tickets).Int(stars)
+				.Byte(card.SlotType).Int(card.Uid).Int(card.CardId).Byte(0).Byte(card.Stamina).Byte(0));
 		}
 
 		// LogoSceneManager.onGameAccountPlayInfo, after the staff cards: the items, the basic missions rewarded, the
