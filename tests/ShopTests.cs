@@ -217,6 +217,27 @@ public class ShopTests
 		m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 2");
 	}
 
+	// Job 46: Shop -> Premium page -> the lucky pull: buying a pick with stars shuffles the five cards, and the card
+	// tapped turns over as the one won, into the team's inventory.
+	[Fact]
+	public void LuckyPullPickGivesACard()
+	{
+		const string Pull = "Anchor/LuckyPullEffect(Clone)/", Ok = "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK";
+		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
+		MyTeamPlayerCardManager cards = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager;
+		int stars = account.m_nCash, count = cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/ShopList/Grid/LuckyPull/Free/OkBtn", "wait 2");
+		Assert.Contains(Pull + "m_BuyBtn [button]", tree);
+		tree = m_Game.Play("click " + Pull + "m_BuyBtn", "wait 1", Ok, "wait 1");
+		Assert.Contains("OkCancel_Desc \"Pay 10 stars for a pick?\"", tree);
+		tree = m_Game.Play(Ok, "wait 3", "click " + Pull + "m_LuckyPullEffectItemParent2/LuckyPullItem(Clone)", "wait 4");
+		Assert.Contains(Pull + "m_OkBtn [button]", tree);
+		Assert.Equal(stars - 10, account.m_nCash);
+		Assert.Equal(count + 1, cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex());
+		m_Game.Play("click " + Pull + "m_OkBtn", "wait 2", "click " + Pull + "m_closeBtn", "click Anchor/MainPanel/HomeBtn", "wait 2");
+	}
+
 	// Jobs 46 and 48: Shop -> Uniform page lists the team uniform; bought, it waits in the inventory's uniform tab,
 	// and equipping it there makes it the team's uniform.
 	[Fact]
