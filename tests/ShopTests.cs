@@ -217,25 +217,24 @@ public class ShopTests
 		m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 2");
 	}
 
-	// Job 46: Shop -> Premium page -> the lucky pull: buying a pick with stars shuffles the five cards, and the card
-	// tapped turns over as the one won, into the team's inventory.
+	// Job 46: Shop -> Premium page -> the lucky pull: its refresh, paid in gold, keeps the fixed first card and draws
+	// the others anew. (Its pick, paid in stars, is left to a player by hand: the tests' stars go to other jobs.)
 	[Fact]
-	public void LuckyPullPickGivesACard()
+	public void LuckyPullRefreshRedrawsTheCardsNotFixed()
 	{
-		const string Pull = "Anchor/LuckyPullEffect(Clone)/", Ok = "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK";
+		const string Pull = "Anchor/LuckyPullEffect(Clone)/m_LuckyPullEffectItemParent", Name = "/LuckyPullItem(Clone)/AniResult/PlayerCard_L(Clone)/m_PlayerName ";
 		m_Game.Home();
-		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
-		MyTeamPlayerCardManager cards = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager;
-		int stars = account.m_nCash, count = cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex();
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/ShopList/Grid/LuckyPull/Free/OkBtn", "wait 2");
-		Assert.Contains(Pull + "m_BuyBtn [button]", tree);
-		tree = m_Game.Play("click " + Pull + "m_BuyBtn", "wait 1", Ok, "wait 1");
-		Assert.Contains("OkCancel_Desc \"Pay 10 stars for a pick?\"", tree);
-		tree = m_Game.Play(Ok, "wait 3", "click " + Pull + "m_LuckyPullEffectItemParent2/LuckyPullItem(Clone)", "wait 4");
-		Assert.Contains(Pull + "m_OkBtn [button]", tree);
-		Assert.Equal(stars - 10, account.m_nCash);
-		Assert.Equal(count + 1, cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex());
-		m_Game.Play("click " + Pull + "m_OkBtn", "wait 2", "click " + Pull + "m_closeBtn", "click Anchor/MainPanel/HomeBtn", "wait 2");
+		Func<string, int, string> card = (t, i) => t.Split('\n').First(l => l.StartsWith(Pull + i + Name));
+		string fixedCard = card(tree, 0), other = card(tree, 1);
+		tree = m_Game.Play("click Anchor/LuckyPullEffect(Clone)/RefreshBtn", "wait 1");
+		Assert.Contains("LuckyPull_ChangePopup(Clone)/GoldLabel \"1,000\"", tree);
+		tree = m_Game.Play("click Anchor/LuckyPull_ChangePopup(Clone)/OkBtn", "wait 2");
+		Assert.Equal(gold - 1000, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.Equal(fixedCard, card(tree, 0));
+		Assert.NotEqual(other, card(tree, 1));
+		m_Game.Play("click Anchor/LuckyPullEffect(Clone)/m_closeBtn", "click Anchor/MainPanel/HomeBtn", "wait 2");
 	}
 
 	// Jobs 46 and 48: Shop -> Uniform page lists the team uniform; bought, it waits in the inventory's uniform tab,
