@@ -160,6 +160,29 @@ public class LeagueTests
 		Assert.NotEqual(0, GlobalData.g_OtherTeamUID);
 	}
 
+	// Job 14: the lineup popup's condition item: a Condition Up bought in the shop, used on a picked batter below top
+	// condition (confirmed): the server takes the item and raises the card's condition.
+	[Fact]
+	public void LineupConditionItemRaisesAPickedBatter()
+	{
+		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_1/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		PlayDay();
+		int items = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000005);
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/LineUpBtn", "wait 1");
+		string slot = Enumerable.Range(1, 9).Select(i => "Anchor/MainPanel/PlayDayGroup/LineupPopup/BatterGroup/BattercardPos" + i)
+			.First(path => UnityEngine.GameObject.Find(path).GetComponent<LineUpPlayerBtn>().m_card.m_PlayerCard.GetCondition() < 4);
+		PlayerCard card = UnityEngine.GameObject.Find(slot).GetComponent<LineUpPlayerBtn>().m_card.m_PlayerCard;
+		int condition = card.GetCondition();
+		m_Game.Play("click " + slot, "click Anchor/MainPanel/PlayDayGroup/LineupPopup/m_Condition", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
+		Assert.Equal(items - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000005));
+		Assert.True(GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCardtoUID(card.GetUniqueID()).GetCondition() > condition);
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/LineupPopup/CloseBtn");
+	}
+
 	// Job 15 (and 24's reset): VS -> 3 innings by hand -> the AI tab (its default kind, the AI broadcast) -> Play ball:
 	// the server starts the game and takes a league ticket, and the game loads the match scene with the text broadcast.
 	// A game that can't go on is reset: the server drops it and the client rolls its day back, so the day is to play
@@ -175,6 +198,11 @@ public class LeagueTests
 			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIToggle");
 		Assert.DoesNotContain("PlayBtnGroup/3InningToggle [button]", m_Game.Play("wait 1"));
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
+		// The server's answer can take longer than a second's frames (they run faster than real time).
+		for (int i = 0; i < 5 && Info.GetMatchInfo().GetLeagueMatchState() != LEAGUE_MATCH_STATE.eLMS_PLAY; i++)
+		{
+			m_Game.Play("wait 0.2");
+		}
 		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_AI_NORMAL, Info.GetMatchInfo().GetLeagueMatchType());
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
