@@ -186,14 +186,15 @@ public static class Player
 		{
 			string[] parts = entry.Split(new[] { "->" }, StringSplitOptions.None);
 			string[] target = parts[1].Trim().Split('.');
-			if (!Object.FindObjectsOfType(typeof(MonoBehaviour)).Any(mb => mb.GetType().Name == target[0]))
+			Component script = Object.FindObjectsOfType(typeof(MonoBehaviour)).Any(mb => mb.GetType().Name == target[0]) ? Script(target[0]) : null;
+			MethodInfo method = script == null ? null
+				: script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+			if (method == null)
 			{
-				// A script the code makes later (a prefab's): found when the button is clicked.
+				// A script the code makes later (a prefab's), or a handler given the button: found when the button is clicked.
 				ButtonLink.Add(Make(parts[0].Trim()), target[0], target[1]);
 				continue;
 			}
-			Component script = Script(target[0]);
-			MethodInfo method = script.GetType().GetMethod(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
 			GameObject buttonObject = Make(parts[0].Trim());
 			EventDelegate call = new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), script, method));
 			// A script of the button's own with a click delegate field of its own (set in the scene) calls it itself.

@@ -705,9 +705,10 @@ namespace UnityEngine
 			return go;
 		}
 
+		// Unity serializes no array of more than one dimension.
 		internal static bool Serialized(FieldInfo f)
 		{
-			return !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
+			return !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized && !(f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1)
 				&& (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 		}
 
