@@ -159,8 +159,8 @@ public class PlayTests
 	}
 
 	// Main menu -> PlayBall -> League (a new league where none runs, the rest day passed), VS, and the game's kind:
-	// 3 innings by hand.
-	void StartLeagueGame()
+	// 3 innings by hand, or the AI's.
+	void StartLeagueGame(bool byHand = true)
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3");
@@ -178,8 +178,8 @@ public class PlayTests
 			m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8");
 		}
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1");
-		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayToggle",
-			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/3InningToggle",
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (byHand ? "PlayToggle" : "AIToggle"),
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (byHand ? "PlayBtnGroup/3InningToggle" : "AIPlayBtnGroup/DefaultToggle"),
 			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
 		Until(() => Match != null, 1000, Frame);
 	}
@@ -361,6 +361,31 @@ public class PlayTests
 		Assert.Same(walked, Runner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER));
 		m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5", "click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 0.5",
 			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
+		m_Game.Play("wait 1");
+		ClaimResult();
+		m_Game.Home();
+	}
+
+	// Job 31, the text broadcast's options: in a league game the AI plays, the career toggle turns the career missions
+	// off (and on again); the fast mode's button asks for the league's cost, and OK buys it from the server (the gold
+	// paid, the button gone, the broadcast at the fast speed).
+	[Fact]
+	public void BroadcastsFastModeIsBoughtWithGold()
+	{
+		StartLeagueGame(false);
+		Until(() => Match.m_CurSimulationManager.m_TextBroadCast && GameObject.Find("TextBroadCastGroup/FastModeActiveBtn") != null, 1000, Frame);
+		bool career = Singlton<LeagueManager>.I.bCareerOn;
+		Assert.Contains("CareerToggle/Label \"Career missions: " + (career ? "OFF" : "ON") + "\"", m_Game.Play("click TextBroadCastGroup/CareerToggle"));
+		Assert.NotEqual(career, Singlton<LeagueManager>.I.bCareerOn);
+		m_Game.Play("click TextBroadCastGroup/CareerToggle");
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint, cost, discount;
+		((BLeagueCommonTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_COMMON_TBL)).GetDoubleSpeedPlayCost(out cost, out discount);
+		Assert.Contains("Double speed costs " + cost + " gold.", m_Game.Play("click TextBroadCastGroup/FastModeActiveBtn", "wait 0.1"));
+		string tree = m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 0.5");
+		Assert.Equal(gold - cost, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.DoesNotContain("FastModeActiveBtn", tree);
+		Assert.Equal(TextBroadCastSceneManager.INTERVARSPEED_FAST, TextBroadCastSceneManager.INTERVARSPEED);
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
 		m_Game.Play("wait 1");
 		ClaimResult();
