@@ -159,8 +159,8 @@ public class PlayTests
 	}
 
 	// Main menu -> PlayBall -> League (a new league where none runs, the rest day passed), VS, and the game's kind:
-	// 3 innings by hand, or the AI's.
-	void StartLeagueGame(bool byHand = true)
+	// 3 innings by hand, or the AI's of that kind.
+	void StartLeagueGame(string ai = null)
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3");
@@ -178,8 +178,8 @@ public class PlayTests
 			m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8");
 		}
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1");
-		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (byHand ? "PlayToggle" : "AIToggle"),
-			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (byHand ? "PlayBtnGroup/3InningToggle" : "AIPlayBtnGroup/DefaultToggle"),
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (ai == null ? "PlayToggle" : "AIToggle"),
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (ai == null ? "PlayBtnGroup/3InningToggle" : "AIPlayBtnGroup/" + ai),
 			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
 		Until(() => Match != null, 1000, Frame);
 	}
@@ -373,7 +373,7 @@ public class PlayTests
 	[Fact]
 	public void BroadcastsFastModeIsBoughtWithGold()
 	{
-		StartLeagueGame(false);
+		StartLeagueGame("DefaultToggle");
 		Until(() => Match.m_CurSimulationManager.m_TextBroadCast && GameObject.Find("TextBroadCastGroup/FastModeActiveBtn") != null, 1000, Frame);
 		bool career = Singlton<LeagueManager>.I.bCareerOn;
 		Assert.Contains("CareerToggle/Label \"Career missions: " + (career ? "OFF" : "ON") + "\"", m_Game.Play("click TextBroadCastGroup/CareerToggle"));
@@ -387,6 +387,24 @@ public class PlayTests
 		Assert.DoesNotContain("FastModeActiveBtn", tree);
 		Assert.Equal(TextBroadCastSceneManager.INTERVARSPEED_FAST, TextBroadCastSceneManager.INTERVARSPEED);
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
+		m_Game.Play("wait 1");
+		ClaimResult();
+		m_Game.Home();
+	}
+
+	// Job 31, chance play: in a league game the AI plays with chances, a runner in scoring position brings up the chance
+	// popup; its OK hands the chance to the player, by hand, and the broadcast takes the game back after it; the later
+	// chances are turned down (the popup's cancel), and the game goes on to its result.
+	[Fact]
+	public void ChancePopupsOkPlaysTheChanceByHand()
+	{
+		StartLeagueGame("ChanceToggle");
+		Until(() => GameObject.Find("PopUp/ChancePlayPopUp(Clone)/InterventionOKButton") != null, 20000, Frame);
+		Assert.Contains("PopUp/ChancePlayPopUp(Clone)/InterventionPopUp_Text \"Your team ", Player.Tree());
+		m_Game.Play("click PopUp/ChancePlayPopUp(Clone)/InterventionOKButton", "wait 0.5");
+		Assert.False(Match.m_CurSimulationManager.m_TextBroadCast);
+		Until(() => Match == null || Match.m_CurSimulationManager.m_TextBroadCast, 40000, i => Bat(i));
+		Until(() => Scene == GameScene.LeagueMatchResultScene, 40000, i => { if (!Player.Click("PopUp/ChancePlayPopUp(Clone)/InterventionCancelButton")) Frame(i); });
 		m_Game.Play("wait 1");
 		ClaimResult();
 		m_Game.Home();
