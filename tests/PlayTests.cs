@@ -159,8 +159,8 @@ public class PlayTests
 	}
 
 	// Main menu -> PlayBall -> League (a new league where none runs, the rest day passed), VS, and the game's kind:
-	// 3 innings by hand, or the AI's of that kind.
-	void StartLeagueGame(string ai = null)
+	// 3 innings by hand, or the AI's with chances.
+	void StartLeagueGame(bool chance = false)
 	{
 		m_Game.Home();
 		m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3");
@@ -178,8 +178,8 @@ public class PlayTests
 			m_Game.Play("click Anchor/MainPanel/BreakDayGroup/NextDayBtn", "wait 8");
 		}
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1");
-		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (ai == null ? "PlayToggle" : "AIToggle"),
-			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (ai == null ? "PlayBtnGroup/3InningToggle" : "AIPlayBtnGroup/" + ai),
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (chance ? "AIToggle" : "PlayToggle"),
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/" + (chance ? "AIPlayBtnGroup/ChanceToggle" : "PlayBtnGroup/3InningToggle"),
 			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 1");
 		Until(() => Match != null, 1000, Frame);
 	}
@@ -303,6 +303,8 @@ public class PlayTests
 	// Jobs 27-32: a league game of three innings by hand (the first six are simulated): the user pitches the away team's
 	// halves and bats the home team's; then the pause menu: its options, the player change (the pitcher on the mound),
 	// and the AI's play: for a league ticket the rest of the game is a text broadcast, which ends on the match result.
+	// In the broadcast the career toggle turns the career missions off (and on again), and the fast mode's button asks
+	// for the league's cost, which OK buys from the server (the gold paid, the button gone, the fast speed).
 	[Fact]
 	public void LeagueGameByHandIsHandedToTheBroadcast()
 	{
@@ -334,6 +336,17 @@ public class PlayTests
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_AI_NORMAL, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Contains("TextBroadCastGroup/LineUp/HomeBatter1/BatterName", m_Game.Play("wait 1"));
+		bool career = Singlton<LeagueManager>.I.bCareerOn;
+		Assert.Contains("CareerToggle/Label \"Career missions: " + (career ? "OFF" : "ON") + "\"", m_Game.Play("click TextBroadCastGroup/CareerToggle"));
+		Assert.NotEqual(career, Singlton<LeagueManager>.I.bCareerOn);
+		m_Game.Play("click TextBroadCastGroup/CareerToggle");
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint, cost, discount;
+		((BLeagueCommonTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_COMMON_TBL)).GetDoubleSpeedPlayCost(out cost, out discount);
+		Assert.Contains("Double speed costs " + cost + " gold.", m_Game.Play("click TextBroadCastGroup/FastModeActiveBtn", "wait 0.1"));
+		tree = m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 0.5");
+		Assert.Equal(gold - cost, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		Assert.DoesNotContain("FastModeActiveBtn", tree);
+		Assert.Equal(TextBroadCastSceneManager.INTERVARSPEED_FAST, TextBroadCastSceneManager.INTERVARSPEED);
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
 		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/NextBtn [button]", m_Game.Play("wait 1"));
 		ClaimResult();
@@ -367,38 +380,15 @@ public class PlayTests
 		m_Game.Home();
 	}
 
-	// Job 31, the text broadcast's options: in a league game the AI plays, the career toggle turns the career missions
-	// off (and on again); the fast mode's button asks for the league's cost, and OK buys it from the server (the gold
-	// paid, the button gone, the broadcast at the fast speed).
-	[Fact]
-	public void BroadcastsFastModeIsBoughtWithGold()
-	{
-		StartLeagueGame("DefaultToggle");
-		Until(() => Match.m_CurSimulationManager.m_TextBroadCast && GameObject.Find("TextBroadCastGroup/FastModeActiveBtn") != null, 1000, Frame);
-		bool career = Singlton<LeagueManager>.I.bCareerOn;
-		Assert.Contains("CareerToggle/Label \"Career missions: " + (career ? "OFF" : "ON") + "\"", m_Game.Play("click TextBroadCastGroup/CareerToggle"));
-		Assert.NotEqual(career, Singlton<LeagueManager>.I.bCareerOn);
-		m_Game.Play("click TextBroadCastGroup/CareerToggle");
-		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint, cost, discount;
-		((BLeagueCommonTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_COMMON_TBL)).GetDoubleSpeedPlayCost(out cost, out discount);
-		Assert.Contains("Double speed costs " + cost + " gold.", m_Game.Play("click TextBroadCastGroup/FastModeActiveBtn", "wait 0.1"));
-		string tree = m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 0.5");
-		Assert.Equal(gold - cost, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
-		Assert.DoesNotContain("FastModeActiveBtn", tree);
-		Assert.Equal(TextBroadCastSceneManager.INTERVARSPEED_FAST, TextBroadCastSceneManager.INTERVARSPEED);
-		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
-		m_Game.Play("wait 1");
-		ClaimResult();
-		m_Game.Home();
-	}
-
 	// Job 31, chance play: in a league game the AI plays with chances, a runner in scoring position brings up the chance
 	// popup; its OK hands the chance to the player, by hand, and the broadcast takes the game back after it; the later
-	// chances are turned down (the popup's cancel), and the game goes on to its result.
+	// chances are turned down (the popup's cancel), and the game goes on to its result. The league is then given up
+	// (the inventory's Season Reset), and the league ticket the game took is bought back in the shop (5 stars), as the
+	// other tests' leagues count their days and tickets.
 	[Fact]
 	public void ChancePopupsOkPlaysTheChanceByHand()
 	{
-		StartLeagueGame("ChanceToggle");
+		StartLeagueGame(true);
 		Until(() => GameObject.Find("PopUp/ChancePlayPopUp(Clone)/InterventionOKButton") != null, 20000, Frame);
 		Assert.Contains("PopUp/ChancePlayPopUp(Clone)/InterventionPopUp_Text \"Your team ", Player.Tree());
 		m_Game.Play("click PopUp/ChancePlayPopUp(Clone)/InterventionOKButton", "wait 0.5");
@@ -408,5 +398,11 @@ public class PlayTests
 		m_Game.Play("wait 1");
 		ClaimResult();
 		m_Game.Home();
+		m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
+			"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 5");
+		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
 	}
 }
