@@ -71,7 +71,7 @@ namespace GameServer
 			else
 			{
 				answer.Int(l.Uid).Int(a.LeagueCount).Byte(l.Level).Byte(l.State).Int(l.Point).Byte(l.PlayRound).Byte(l.TotalRound)
-					.Byte(l.AllStarGame).Int(l.RosterVersion).Int(l.MatchUid).Byte(l.MatchState).Byte(l.MatchType).Byte(0);
+					.Byte(l.AllStarGame).Int(l.RosterVersion).Int(l.MatchUid).Byte(l.MatchState).Byte(l.MatchType).Byte((byte)(LeagueSpedUp(a) ? 1 : 0));
 			}
 			c.Send(Protocol.A_LEAGUE_INFO, answer);
 		}
