@@ -11,8 +11,6 @@ public class MatchDayRankingList : MonoBehaviour
 	private UIGrid m_Grid;
 	private GameObject m_MyTeam;
 
-	private Action<int> m_dgLineUp;
-
 	private void Awake()
 	{
 		m_ScrollView = transform.Find("List").GetComponent<UIScrollView>();
@@ -23,8 +21,6 @@ public class MatchDayRankingList : MonoBehaviour
 
 	public void AddList(int GameIndex, byte userTeamID, byte OtherTeamID, string TeamName, int TeamRate, int point, int ranking, Action<int> onLineUp, int count, int countryCode)
 	{
-		m_dgLineUp = onLineUp;
-
 		UIButton item = ICreate.Create<UIButton>(m_Grid.gameObject, "UI/Matchday/MatchDayRankingListItem");
 		item.name = "Rank_" + m_Grid.transform.childCount;
 
@@ -67,9 +63,9 @@ public class MatchDayRankingList : MonoBehaviour
 		row.Find("Flag").GetComponent<UISprite>().spriteName = Utility.GetCountrySpriteName(country, true);
 	}
 
+	// The own row opens the own lineup through the scene's UI, ranked teams or none.
 	private void OnMyTeam(GameObject go)
 	{
-		if (m_dgLineUp != null)
-			m_dgLineUp(-1);
+		GetComponentInParent<MatchDaySceneUI>().OnLineUp(-1);
 	}
 }
