@@ -128,6 +128,21 @@ public class ModesTests
 		m_Game.Play("click MatchDayPanel/BackBtn", "wait 3");
 	}
 
+	// Job 36: the match day lobby's own row opens the team's lineup (ranked or not): its batter tab lists the batters,
+	// and its team button opens team management.
+	[Fact]
+	public void MatchDayOwnRowShowsTheLineup()
+	{
+		m_Game.Home();
+		PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/MatchDayBtn", "wait 5"),
+			"Anchor/MatchIntro(Clone)/NextBtn");
+		string lineup = m_Game.Play("click MatchDayPanel/MainGroup/RankingGroup/MyTeam", "wait 2", "click MatchDayPanel/LineUpPopup/Batter_Btn", "wait 1");
+		Assert.Contains("MatchDayPanel/LineUpPopup/LineupTeamName \"Aces\"", lineup);
+		Assert.Contains("MatchDayPanel/LineUpPopup/BatterGroup/BattercardPos2/PlayerCard_s(Clone)/m_PlayerName", lineup);
+		m_Game.Play("click MatchDayPanel/LineUpPopup/TeamManagerBtn", "wait 3");
+		Assert.Equal(GameScene.TeamManagementScene, GlobalData.GetLevelManager().GetCurrentScene());
+	}
+
 	// Job 37: FA: the market's eight players with their prices; a bid above the current price makes the account
 	// the top bidder and pays its stars.
 	[Fact]
