@@ -9,8 +9,8 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-12 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles, and
-// pause/resume with its reconnect and local pushes.
+// Jobs 8-12, 53 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles,
+// pause/resume with its reconnect and local pushes, and the help pages.
 [Collection("Game")]
 public class HubTests
 {
@@ -95,6 +95,18 @@ public class HubTests
 			"click Anchor/StarPackage(Clone)/m_Grid/StarPackageSlot_0/m_PriceInfo", "wait 3");
 		Assert.Contains("\"The purchase could not be completed.\"", tree);
 		Assert.Equal(stars, Personal.m_nCash);
+		Home();
+	}
+
+	// Job 53: Option -> Help: the system tab shows its first page, and the next arrow turns to the second.
+	[Fact]
+	public void HelpPagesTurn()
+	{
+		Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/OptionBtn", "wait 2", "click Anchor/Anchor(BL)/HelpBtn", "wait 1",
+			"click Anchor/MainPanel/m_HelpGroup/StateToggle1", "click Anchor/MainPanel/m_HelpGroup/m_NextBtn");
+		Assert.Contains("m_HelpGroup/SystemList1/Title \"Card grades\"", tree);
+		Assert.Contains("m_HelpGroup/NumLabel \"[ffffff]1 [ffab00]2 [ffffff]3 4 5 6 7 8 \"", tree);
 		Home();
 	}
 
