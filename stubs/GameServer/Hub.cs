@@ -249,7 +249,8 @@ namespace GameServer
 
 		// GlobalUIManager._REQ_PAY_END and the non-store path of A_PAYMENT_START (AES): game index, team name, VID, "",
 		// charge, 1 when paid in stars or gold (0 through the store), signature, receipt, version, device, OS.
-		// A_PAYMENT_END: result, charge, price, stars, gold and mileage added, two bonuses, shop refresh count.
+		// A_PAYMENT_END: result, charge, price, stars, gold and mileage added, two bonus items (the monthly gift bought is the
+		// second, which the client's reward popup names), shop refresh count.
 		// This server has no store to check a receipt with, so a store payment is refused (1); a charge paid in stars
 		// or gold is paid from the account, and a monthly gift charge adds the gift and mails its first day's gift.
 		[Request(Protocol.R_PAYMENT_END)]
@@ -283,7 +284,7 @@ namespace GameServer
 				a.MonthlyGifts.Add(bought);
 			}
 			c.Send(Protocol.A_PAYMENT_END, new PacketOut().Byte(Ok).Int(charge).Int(useStar + useGold).Int(stars).Int(gold).Int(mileage)
-				.Int(0).Int(0).Int(0));
+				.Int(0).Int(bought != null ? gift : 0).Int(0));
 			if (bought != null)
 			{
 				MonthlyGiftDay(c, bought);
