@@ -52,7 +52,8 @@ public class NavigationTests
 	}
 
 	// In a league game by hand, the pause menu's player change shows each bench player on his own slot (pitchers when
-	// the user's team fields, batters when it bats); the third picked and changed walks on.
+	// the user's team fields, batters when it bats); the second picked and changed walks on (the relievers left depend on
+	// the games the account played before).
 	[Fact]
 	public void PlayerChangeBringsInThePickedPlayer()
 	{
@@ -66,11 +67,11 @@ public class NavigationTests
 			string tree = m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5", "click PopUp/MainMenuPopUp(Clone)/PlayerChange_Btn", "wait 0.5");
 			string[] bench = Regex.Matches(tree, "ChangePlayer_Grid/ChangeSubCard\\d/PlayerCard_s\\(Clone\\)/m_PlayerName \"([^\"]*)\"")
 				.Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-			Assert.True(bench.Length >= 3, tree);
+			Assert.True(bench.Length >= 2, tree);
 			Assert.Equal(bench.Length, bench.Distinct().Count());
-			tree = m_Game.Play("click PopUp/ChangePlayerPopUp(Clone)/ChangePlayer_Grid/ChangeSubCard3",
+			tree = m_Game.Play("click PopUp/ChangePlayerPopUp(Clone)/ChangePlayer_Grid/ChangeSubCard2",
 				"click PopUp/ChangePlayerPopUp(Clone)/ChangePlayerButton", "wait 0.2");
-			Assert.Matches("Admission_(Pitcher|Batter)Name \"[^\"]*" + bench[2].ToUpper() + "\"", tree);
+			Assert.Matches("Admission_(Pitcher|Batter)Name \"[^\"]*" + bench[1].ToUpper() + "\"", tree);
 		}
 		finally
 		{
