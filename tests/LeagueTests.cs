@@ -228,7 +228,7 @@ public class LeagueTests
 		Assert.Equal(3, Info.GetLeagueTotalRound());
 		Assert.Equal(eGAME_PLAY_TYPE.eGPT_AUTO, GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Type);
 		Assert.True(Info.GetDailyMatchList(2).All(m => m.m_result));
-		Assert.Contains("GameResultMainGroup/Round \"  (2/162)\"", tree);
+		Assert.Contains("GameResultMainGroup/Round \"Regular Season Game 2 (2/162)\"", tree);
 		tree = RewardAndLeave();
 		Assert.Equal(GameScene.LeagueMainScene, Scene);
 		Assert.Equal(4, Info.GetLeagueTotalRound());
