@@ -302,9 +302,10 @@ public class PlayTests
 
 	// Jobs 27-32: a league game of three innings by hand (the first six are simulated): the user pitches the away team's
 	// halves and bats the home team's; then the pause menu: its options, the player change (the pitcher on the mound),
-	// and the AI's play: for a league ticket the rest of the game is a text broadcast, which ends on the match result.
-	// In the broadcast the career toggle turns the career missions off (and on again), and the fast mode's button asks
-	// for the league's cost, which OK buys from the server (the gold paid, the button gone, the fast speed).
+	// and the AI's play: for a league ticket the rest of the game is a text broadcast (its play-by-play shown), which ends
+	// on the match result. In the broadcast the career toggle turns the career missions off (and on again), and the fast
+	// mode's button asks for the league's cost, which OK buys from the server (the gold paid, the button gone, the fast
+	// speed).
 	[Fact]
 	public void LeagueGameByHandIsHandedToTheBroadcast()
 	{
@@ -336,6 +337,7 @@ public class PlayTests
 		Assert.Equal(tickets - 1, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_AI_NORMAL, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Contains("TextBroadCastGroup/LineUp/HomeBatter1/BatterName", m_Game.Play("wait 1"));
+		Until(() => GameObject.Find("MainBroadCast").GetComponent<UILabel>().text.Length > 0, 3000, Frame);
 		bool career = Singlton<LeagueManager>.I.bCareerOn;
 		Assert.Contains("CareerToggle/Label \"Career missions: " + (career ? "OFF" : "ON") + "\"", m_Game.Play("click TextBroadCastGroup/CareerToggle"));
 		Assert.NotEqual(career, Singlton<LeagueManager>.I.bCareerOn);

@@ -22,21 +22,20 @@ public abstract class UITweener : MonoBehaviour
 	float mDirection = 1f;
 	float mDefaultDuration = -1f;
 
-	// The duration the tween was made with, before any script changed it.
+	// The duration the tween was made with (its art's, or a table's), before any script changed it: taken on first use.
 	public float DefaultDuration
 	{
-		get { return mDefaultDuration >= 0f ? mDefaultDuration : duration; }
+		get
+		{
+			if (mDefaultDuration < 0f) mDefaultDuration = duration;
+			return mDefaultDuration;
+		}
 	}
 
 	public float tweenFactor
 	{
 		get { return mFactor; }
 		set { mFactor = NGUITools.Clamp01(value); }
-	}
-
-	void Awake()
-	{
-		mDefaultDuration = duration;
 	}
 
 	void Update()
