@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Match day ranking: the player's own row on top and one row per ranked team below it. Tapping
-/// a row asks for that team's lineup through the callback given with it; the own row passes -1.
+/// a row asks for that team's lineup through the callback given with it; the own row asks the
+/// scene's UI with -1.
 /// </summary>
 public class MatchDayRankingList : MonoBehaviour
 {

@@ -60,10 +60,7 @@ public class AllStarTests
 		}
 		if (Info.IsLeagueOpen() && (Info.GetLeagueState() != LEAGUE_STATE.eLS_PENNANTRACE || Info.GetLeagueTotalRound() > 5))
 		{
-			m_Game.Home();
-			m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
-				"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
-				"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+			m_Game.CancelLeague();
 			WaitFor(GameScene.SinglePlayMenuScene, 5);
 		}
 		League();

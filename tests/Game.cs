@@ -70,6 +70,24 @@ public sealed class Game : IDisposable
 		return Play("wait 3");
 	}
 
+	// Main menu -> Shop -> Items: the item at that slot bought once (for gold or stars), its notice closed.
+	public void BuyItem(string slot)
+	{
+		Home();
+		Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/" + slot + "/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+	}
+
+	// Main menu -> Inventory -> the reset items: the league slot (Season Reset), confirmed: the league is given up.
+	public string CancelLeague()
+	{
+		Home();
+		return Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
+			"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+	}
+
 	// The game started again on the same data folder and server, as after a quit (another client's login to the
 	// account kicks this one): a later start's title, then the main menu.
 	public string Restart()

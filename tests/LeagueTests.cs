@@ -40,10 +40,7 @@ public class LeagueTests
 	// A league that runs no longer: main menu -> Inventory -> the reset items' league slot, confirmed.
 	string CancelLeague()
 	{
-		m_Game.Home();
-		m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
-			"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
-			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
+		m_Game.CancelLeague();
 		return WaitFor(GameScene.SinglePlayMenuScene, 5);
 	}
 
@@ -80,10 +77,7 @@ public class LeagueTests
 	// A league simulation item (League Simulation, 300 gold) bought in the shop: main menu -> Shop -> Items.
 	void BuySimulation()
 	{
-		m_Game.Home();
-		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
-			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_6/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
-			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		m_Game.BuyItem("ShopSlot_6");
 	}
 
 	// The league's day played by the day simulation (a League Simulation item bought for it, and used): the day's
@@ -165,10 +159,7 @@ public class LeagueTests
 	[Fact]
 	public void LineupConditionItemRaisesAPickedBatter()
 	{
-		m_Game.Home();
-		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
-			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_1/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
-			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		m_Game.BuyItem("ShopSlot_1");
 		PlayDay();
 		int items = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000005);
 		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/LineUpBtn", "wait 1");

@@ -213,10 +213,8 @@ public class ModesTests
 	[Fact]
 	public void GoldenBallSpinSpendsABallAndRecordsTheWin()
 	{
-		m_Game.Home();
-		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
-			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_5/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
-			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 3");
+		m_Game.BuyItem("ShopSlot_5");
+		m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 3");
 		string board = m_Game.Play("click Anchor/MainMenuPanel/GoldenBallBtn", "wait 3");
 		Assert.Contains("GoldenBall/RoulettePoint \"1\"", board);
 		Assert.Contains("GoldenBall/TryBall \" x1\"", board);

@@ -399,12 +399,8 @@ public class PlayTests
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 40000, i => { if (!Player.Click("PopUp/ChancePlayPopUp(Clone)/InterventionCancelButton")) Frame(i); });
 		m_Game.Play("wait 1");
 		ClaimResult();
-		m_Game.Home();
-		m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1",
-			"click Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)/_UseBtn",
-			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 5");
-		m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
-			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
-			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		m_Game.CancelLeague();
+		m_Game.Play("wait 5");
+		m_Game.BuyItem("ShopSlot_0");
 	}
 }
