@@ -200,17 +200,22 @@ public class ShopTests
 		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/HiveFriendPanel/m_HomeButton", "wait 2");
 	}
 
-	// Job 46: Shop -> Player page: a card pack bought shows its card face down; "open all" turns it over and close
-	// takes the reveal away, back to the shop's list.
+	// Job 46: Shop -> Player page: a card pack bought shows its card face down; "open all" turns it over; "one more"
+	// buys the pack again at its one-more price (it was free); close takes the reveal away, back to the shop's list.
 	[Fact]
 	public void CardRevealOpensAllAndCloses()
 	{
 		m_Game.Home();
+		PersonalData account = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData;
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/PlayerBtn", "wait 2",
 			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 3");
 		Assert.Contains("m_CardOpenEffect/m_AllOpenBtn [button]", tree);
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
 		Assert.Contains("m_CardOpenEffect/CardEffectItem(Clone)/AnimResult/PlayerCard_L(Clone)/m_PlayerName", tree);
+		int gold = account.m_nPoint;
+		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_ShopOneMoreBuy/ButtonInfo/OneMore", "wait 3",
+			"click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
+		Assert.Equal(gold - 1000, account.m_nPoint);
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_CloseBtn", "wait 1");
 		Assert.DoesNotContain("m_CardOpenEffect", tree);
 		Assert.Contains("ShopList/Grid/ShopSlot_0/SelectBtn [button]", tree);
