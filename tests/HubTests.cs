@@ -110,6 +110,28 @@ public class HubTests
 		Home();
 	}
 
+	// Job 54: the back button during a tutorial on the main menu asks to leave it: Close goes on with the tutorial,
+	// OK ends it and shows the tutorial hall again.
+	[Fact]
+	public void TutorialIsLeftByTheBackButton()
+	{
+		// The hall shows once a day unless ticked off: as on another day (another test may have ticked it off today).
+		GlobalData.GetLevelManager().m_GameDataStorage.m_TutorialDay = DateTime.Now.Day % 28 + 1;
+		GlobalData.GetLevelManager().m_GameDataStorage.m_TutorialDB.WriteData();
+		Home();
+		m_Game.Play("click Anchor/MainMenuPanel/OptionBtn", "wait 2");
+		Home();
+		string back = "click Anchor/TopBarGroup/TopBarGroup(TL)/BackBtn";
+		string tree = m_Game.Play("click Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 3", back, "wait 1",
+			"click Anchor/RewardBackPopUp/CloseBtn", "wait 1");
+		Assert.Contains("Anchor/Tutorial/00_Tutorial_BalloonBC [button]", tree);
+		Assert.DoesNotContain("Anchor/RewardBackPopUp/", tree);
+		tree = m_Game.Play(back, "wait 1", "click Anchor/RewardBackPopUp/OkBtn", "wait 3");
+		Assert.False(Singlton<TutoManager>.I.GetActive());
+		Assert.Contains("Anchor/TutorialPopUp/TutorialGroup/Tutorial_Recruit/Button [button]", tree);
+	}
+
 	static void Receive(PROTOCAL_TYPE type, Action<BinaryWriter> body)
 	{
 		MemoryStream ms = new MemoryStream();
