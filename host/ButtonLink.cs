@@ -26,6 +26,13 @@ public class ButtonLink : MonoBehaviour
 			target = t.gameObject.GetComponents<MonoBehaviour>().FirstOrDefault(mb => mb.GetType().Name == m_Script);
 		}
 		target = target ?? Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().FirstOrDefault(mb => mb.GetType().Name == m_Script);
+		// A plain class's static handler (GameUI's), as the prefab's own script calls it.
+		MethodInfo plain = target == null ? typeof(GameUI).Assembly.GetType(m_Script)?.GetMethod(m_Method, BindingFlags.Static | BindingFlags.Public) : null;
+		if (plain != null)
+		{
+			plain.Invoke(null, null);
+			return;
+		}
 		if (target == null)
 		{
 			Debug.LogError("No script " + m_Script + " for the button " + name);

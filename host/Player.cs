@@ -32,7 +32,7 @@ public static class Player
 	// order, and one the table leaves out the children named after it and an index); a prefab button calls the method
 	// of the script above it in the copy the code made of the prefab; "path ~ Method" an event at the end of that
 	// object's default clip (one its art holds), sent to the object when the clip plays; "path: Animation.clip = seconds"
-	// a clip of that length its art holds under that name.
+	// a clip of that length its art holds under that name; "path: GameObject.tag = Tag" the tag it gives that object.
 	static string s_SceneFolder;
 
 	static IEnumerable<string> Entries(string name)
@@ -247,6 +247,11 @@ public static class Player
 				string[] clip = held[1].Trim().Substring("Animation.".Length).Split('=');
 				go.GetComponent<Animation>().AddClip(new AnimationClip { name = clip[0].Trim(),
 					length = float.Parse(clip[1].Trim(), System.Globalization.CultureInfo.InvariantCulture) }, clip[0].Trim());
+			}
+			else if (held.Length > 1 && held[1].Trim().StartsWith("GameObject.tag"))
+			{
+				// "path: GameObject.tag = Tag": the tag the prefab gives that object.
+				go.tag = held[1].Split('=')[1].Trim();
 			}
 			else if (held.Length > 1 && !SetObject(prefab, go, held[1], arrays))
 			{

@@ -300,12 +300,12 @@ public class PlayTests
 		}
 	}
 
-	// Jobs 27-32: a league game of three innings by hand (the first six are simulated): the user pitches the away team's
-	// halves and bats the home team's; then the pause menu: its options, the player change (the pitcher on the mound),
-	// and the AI's play: for a league ticket the rest of the game is a text broadcast (its play-by-play shown), which ends
-	// on the match result. In the broadcast the career toggle turns the career missions off (and on again), and the fast
-	// mode's button asks for the league's cost, which OK buys from the server (the gold paid, the button gone, the fast
-	// speed).
+	// Jobs 27-32 and 12: a league game of three innings by hand (the first six are simulated): the user pitches the away
+	// team's halves and bats the home team's; the app paused and back (its pause popup touched); then the pause menu: its
+	// options, the player change (the pitcher on the mound), and the AI's play: for a league ticket the rest of the game
+	// is a text broadcast (its play-by-play shown), which ends on the match result. In the broadcast the career toggle
+	// turns the career missions off (and on again), and the fast mode's button asks for the league's cost, which OK buys
+	// from the server (the gold paid, the button gone, the fast speed).
 	[Fact]
 	public void LeagueGameByHandIsHandedToTheBroadcast()
 	{
@@ -319,7 +319,13 @@ public class PlayTests
 			batted |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
 			Bat(i);
 		});
+		// The app sent to the background and back: the pause popup stops the clock until it is touched.
+		Player.Pause(0.1f);
+		Assert.Equal(0f, Time.timeScale);
+		m_Game.Play("click Anchor/GamePausePrefab(Clone)/ResumeBtn");
+		Assert.True(Time.timeScale > 0f);
 		string tree = m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5");
+		Assert.DoesNotContain("GamePausePrefab", tree);
 		Assert.True(Match.m_pause);
 		Assert.Contains("PopUp/MainMenuPopUp(Clone)/AIPlay_Btn [button]", tree);
 		tree = m_Game.Play("click PopUp/MainMenuPopUp(Clone)/Option_Btn", "wait 0.5");
