@@ -188,6 +188,15 @@ public class TeamTests
 
 	const string Enchant = "Anchor/EnchantPanel(Clone)/", Upgrade = "Anchor/UpgradePanel(Clone)/";
 
+	// A page from the main menu's My Team buttons on that side's tab, its card panel showing the inventory (the panel's
+	// sort bar: the roster list's choice).
+	void InventoryPage(string button, string side)
+	{
+		const string Sort = "Anchor/CardInvenPanel/m_SortGroup/";
+		m_Game.Play("click Anchor/MyTeamMenuPanel/" + button, "wait 3", "click " + side, "wait 1",
+			"click " + Sort + "m_RosterButton", "click " + Sort + "m_RosterGroup/InvenBtn", "wait 1");
+	}
+
 	// Jobs 41 and 42: a silver card bought in the shop is trained with two bronze ones (GameCommonTBL: 100 experience
 	// each, a silver gauge of 200): the materials go and the full gauge gives a training point, which the enchant popup
 	// puts into a stat. The card is then a master (one point for silver): the rank-up page, which refused it before,
@@ -199,11 +208,11 @@ public class TeamTests
 		uint silver = BuyCards(SilverCardBox, 1)[0].GetUniqueID();
 		uint[] bronze = BuyCards(CardBox, 2).Select(k => k.GetUniqueID()).ToArray();
 		string side = TopPanel + (IsPitcher(silver) ? "m_PitcherBtn" : "m_BatterBtn");
-		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		InventoryPage("RankUpBtn", side);
 		Assert.Equal(INVENCARDSTATE.DISABLE, Scene.m_SceneUI.m_UpgradeUI.m_InvenPanel.getState(Team.GetPlayerCardtoUID(silver)));
 
 		m_Game.Home();
-		m_Game.Play("click Anchor/MyTeamMenuPanel/TrainingBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		InventoryPage("TrainingBtn", side);
 		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Enchant + "EnchantStartButton", "wait 1");
 		foreach (uint uid in bronze)
 		{
@@ -220,7 +229,7 @@ public class TeamTests
 		Assert.Equal(0, Team.GetPlayerCardtoUID(silver).GetCurrentStatPoint());
 
 		m_Game.Home();
-		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		InventoryPage("RankUpBtn", side);
 		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Upgrade + "m_UpgradeStartBtn", "wait 1");
 		// One try (gold is short in the tests' one account): a success or a failure, each paid.
 		int gold = Gold;
