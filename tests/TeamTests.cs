@@ -129,6 +129,17 @@ public class TeamTests
 		Assert.Contains(Inventory(), k => k.GetUniqueID() == leavingUid);
 	}
 
+	// Job 40: the full inventory (the roster page's all-cards button) opens on its player cards' tab, also once the
+	// lineup page's manager page (with tabs of its own) has been open.
+	[Fact]
+	public void FullInventoryOpensAfterTheManagerPage()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click " + LineUp + "TeamManagerBtn", "wait 2",
+			"click Anchor/BottomPanel/EntryBtn", "wait 2", "click Anchor/EntryPanel(Clone)/InvenAllBtn", "wait 2");
+		Assert.Matches("InvenAllUI\\(Clone\\)/m_InventoryCount \"Cards \\( \\d+  / \\d+ \\)\"", tree);
+	}
+
 	const int CardBox = 3000007, SilverCardBox = 3000008;
 
 	// Buys that many of the shop item page's product in that slot, one at a time (a coach box opens as it is bought,
