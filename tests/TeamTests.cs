@@ -129,6 +129,17 @@ public class TeamTests
 		Assert.Contains(Inventory(), k => k.GetUniqueID() == leavingUid);
 	}
 
+	// Job 40: the full inventory (the roster page's all-cards button) opens on its player cards' tab, also once the
+	// lineup page's manager page (with tabs of its own) has been open.
+	[Fact]
+	public void FullInventoryOpensAfterTheManagerPage()
+	{
+		m_Game.Home();
+		string tree = m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click " + LineUp + "TeamManagerBtn", "wait 2",
+			"click Anchor/BottomPanel/EntryBtn", "wait 2", "click Anchor/EntryPanel(Clone)/InvenAllBtn", "wait 2");
+		Assert.Matches("InvenAllUI\\(Clone\\)/m_InventoryCount \"Cards \\( \\d+  / \\d+ \\)\"", tree);
+	}
+
 	const int CardBox = 3000007, SilverCardBox = 3000008;
 
 	// Buys that many of the shop item page's product in that slot, one at a time (a coach box opens as it is bought,
@@ -188,6 +199,15 @@ public class TeamTests
 
 	const string Enchant = "Anchor/EnchantPanel(Clone)/", Upgrade = "Anchor/UpgradePanel(Clone)/";
 
+	// A page from the main menu's My Team buttons on that side's tab, its card panel showing the inventory (the panel's
+	// sort bar: the roster list's choice).
+	void InventoryPage(string button, string side)
+	{
+		const string Sort = "Anchor/CardInvenPanel/m_SortGroup/";
+		m_Game.Play("click Anchor/MyTeamMenuPanel/" + button, "wait 3", "click " + side, "wait 1",
+			"click " + Sort + "m_RosterButton", "click " + Sort + "m_RosterGroup/InvenBtn", "wait 1");
+	}
+
 	// Jobs 41 and 42: a silver card bought in the shop is trained with two bronze ones (GameCommonTBL: 100 experience
 	// each, a silver gauge of 200): the materials go and the full gauge gives a training point, which the enchant popup
 	// puts into a stat. The card is then a master (one point for silver): the rank-up page, which refused it before,
@@ -199,11 +219,11 @@ public class TeamTests
 		uint silver = BuyCards(SilverCardBox, 1)[0].GetUniqueID();
 		uint[] bronze = BuyCards(CardBox, 2).Select(k => k.GetUniqueID()).ToArray();
 		string side = TopPanel + (IsPitcher(silver) ? "m_PitcherBtn" : "m_BatterBtn");
-		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		InventoryPage("RankUpBtn", side);
 		Assert.Equal(INVENCARDSTATE.DISABLE, Scene.m_SceneUI.m_UpgradeUI.m_InvenPanel.getState(Team.GetPlayerCardtoUID(silver)));
 
 		m_Game.Home();
-		m_Game.Play("click Anchor/MyTeamMenuPanel/TrainingBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		InventoryPage("TrainingBtn", side);
 		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Enchant + "EnchantStartButton", "wait 1");
 		foreach (uint uid in bronze)
 		{
@@ -220,7 +240,7 @@ public class TeamTests
 		Assert.Equal(0, Team.GetPlayerCardtoUID(silver).GetCurrentStatPoint());
 
 		m_Game.Home();
-		m_Game.Play("click Anchor/MyTeamMenuPanel/RankUpBtn", "wait 3", "click " + side, "wait 1", "click Anchor/CardInvenPanel/InvenBtn", "wait 1");
+		InventoryPage("RankUpBtn", side);
 		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Upgrade + "m_UpgradeStartBtn", "wait 1");
 		// One try (gold is short in the tests' one account): a success or a failure, each paid.
 		int gold = Gold;
