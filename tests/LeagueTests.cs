@@ -273,7 +273,8 @@ public class LeagueTests
 	}
 
 	// Job 19: Record shows the standings and, on the batters' tab, the batters ranked by average from the games
-	// played (a day played to its end: a new league's rest day keeps its records for the day after).
+	// played (a day played to its end: a new league's rest day keeps its records for the day after); the sub group's
+	// own team button ranks the account's batters among themselves.
 	[Fact]
 	public void RecordRanksTheBatters()
 	{
@@ -284,6 +285,10 @@ public class LeagueTests
 		tree = m_Game.Play("click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1");
 		Assert.Contains("PlayerRankListPanel/Grid/PlayerRankListItem2(Clone)/m_Rank \"1\"", tree);
 		Assert.Contains("PlayerRankListItem2(Clone)/m_PlayerName \"Player ", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/m_SubGroup/MineBtn", "wait 1");
+		Assert.Contains("Anchor/MainPanel/m_SubLabel \"My Team's Player Ranking\"", tree);
+		Assert.Equal(TeamIDTBL.GetIcon(GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID, TEAM_ICON.SIZE_64x64), UnityEngine.GameObject
+			.Find("Anchor/MainPanel/PlayerRankListPanel/Grid/PlayerRankListItem2(Clone)").GetComponent<PlayerRankListItem>().m_TeamLogo.spriteName);
 	}
 
 	// Job 20: Weekly record asks the server for the week's achievement tiers and their first clearers, and shows the
