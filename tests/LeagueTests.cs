@@ -372,6 +372,29 @@ public class LeagueTests
 		m_Game.Home();
 	}
 
+	// Job 24: a league game under way, the league opened on another device (a new data folder, the same account): the
+	// game the server keeps is none that device knows, so it resets the game and shows the league's error popup, whose
+	// menu button goes to the main menu; the day is to play again.
+	[Fact]
+	public void OtherDeviceResetsTheGameUnderWay()
+	{
+		PlayDay();
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 5");
+		string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(data);
+		System.IO.File.Copy(System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("GAME_DATA_PATH"), "HiveGuestAccount.txt"),
+			System.IO.Path.Combine(data, "HiveGuestAccount.txt"));
+		string shown = Game.RunHost("", new[] { "wait 20", "click Anchor/Touch", "wait 5", "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1",
+			"click Anchor/ModeMenuPanel/SeaSonBtn", "wait 5", "tree", "click Anchor/GameErrorPopup(Clone)/MenuBtn", "wait 3", "tree" }, "GAME_DATA_PATH=" + data).Shown;
+		m_Game.Restart();
+		Assert.Contains("Anchor/GameErrorPopup(Clone)/MenuBtn [button]", shown);
+		Assert.Contains("Anchor/MainMenuPanel/PlayBallBtn [button]", shown.Substring(shown.IndexOf("clicked Anchor/GameErrorPopup(Clone)/MenuBtn")));
+		Assert.Contains("Anchor/MainPanel/VsLabel \"Play\"", League());
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_READY, Info.GetMatchInfo().GetLeagueMatchState());
+		m_Game.Home();
+	}
+
 	// Jobs 14, 18 and 19 over a new start of the game: the days a month's simulation played (records past one packet
 	// of the server's), then the game started again logs in and opens the league at its day, with its standings,
 	// schedule and batters' ranking as played. The league is given up at the end.
