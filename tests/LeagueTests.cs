@@ -372,15 +372,16 @@ public class LeagueTests
 		m_Game.Home();
 	}
 
-	// Job 24: a league game under way, the league opened on another device (a new data folder, the same account): the
-	// game the server keeps is none that device knows, so it resets the game and shows the league's error popup, whose
-	// menu button goes to the main menu; the day is to play again.
+	// Job 24: a league game under way (3 innings by hand), the league opened on another device (a new data folder, the
+	// same account): the game the server keeps is none that device knows, so it resets the game and shows the league's
+	// error popup, whose menu button goes to the main menu; the day is to play again.
 	[Fact]
 	public void OtherDeviceResetsTheGameUnderWay()
 	{
 		PlayDay();
-		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/AIToggle",
-			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 5");
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/3InningToggle", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 5");
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
 		string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N"));
 		System.IO.Directory.CreateDirectory(data);
 		System.IO.File.Copy(System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("GAME_DATA_PATH"), "HiveGuestAccount.txt"),
