@@ -273,7 +273,8 @@ public class LeagueTests
 	}
 
 	// Job 19: Record shows the standings and, on the batters' tab, the batters ranked by average from the games
-	// played (a day played to its end: a new league's rest day keeps its records for the day after).
+	// played (a day played to its end: a new league's rest day keeps its records for the day after); the sub group's
+	// own team button ranks the account's batters among themselves.
 	[Fact]
 	public void RecordRanksTheBatters()
 	{
@@ -284,6 +285,10 @@ public class LeagueTests
 		tree = m_Game.Play("click Anchor/MainPanel/ButtonGroup/BatterRankBtn", "wait 1");
 		Assert.Contains("PlayerRankListPanel/Grid/PlayerRankListItem2(Clone)/m_Rank \"1\"", tree);
 		Assert.Contains("PlayerRankListItem2(Clone)/m_PlayerName \"Player ", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/m_SubGroup/MineBtn", "wait 1");
+		Assert.Contains("Anchor/MainPanel/m_SubLabel \"My Team's Player Ranking\"", tree);
+		Assert.Equal(TeamIDTBL.GetIcon(GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID, TEAM_ICON.SIZE_64x64), UnityEngine.GameObject
+			.Find("Anchor/MainPanel/PlayerRankListPanel/Grid/PlayerRankListItem2(Clone)").GetComponent<PlayerRankListItem>().m_TeamLogo.spriteName);
 	}
 
 	// Job 20: Weekly record asks the server for the week's achievement tiers and their first clearers, and shows the
@@ -364,6 +369,30 @@ public class LeagueTests
 		Assert.False(Info.IsLeagueOpen());
 		League();
 		Assert.Equal(GameScene.LeagueIntroScene, Scene);
+		m_Game.Home();
+	}
+
+	// Job 24: a league game under way (3 innings by hand), the league opened on another device (a new data folder, the
+	// same account): the game the server keeps is none that device knows, so it resets the game and shows the league's
+	// error popup, whose menu button goes to the main menu; the day is to play again.
+	[Fact]
+	public void OtherDeviceResetsTheGameUnderWay()
+	{
+		PlayDay();
+		m_Game.Play("click Anchor/MainPanel/PlayDayGroup/VSBtn", "wait 1", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayToggle",
+			"click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBtnGroup/3InningToggle", "click Anchor/MainPanel/PlayDayGroup/PlaySetting/PlayBallBtn", "wait 5");
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
+		string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(data);
+		System.IO.File.Copy(System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("GAME_DATA_PATH"), "HiveGuestAccount.txt"),
+			System.IO.Path.Combine(data, "HiveGuestAccount.txt"));
+		string shown = Game.RunHost("", new[] { "wait 20", "click Anchor/Touch", "wait 5", "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1",
+			"click Anchor/ModeMenuPanel/SeaSonBtn", "wait 5", "tree", "click Anchor/GameErrorPopup(Clone)/MenuBtn", "wait 3", "tree" }, "GAME_DATA_PATH=" + data).Shown;
+		m_Game.Restart();
+		Assert.Contains("Anchor/GameErrorPopup(Clone)/MenuBtn [button]", shown);
+		Assert.Contains("Anchor/MainMenuPanel/PlayBallBtn [button]", shown.Substring(shown.IndexOf("clicked Anchor/GameErrorPopup(Clone)/MenuBtn")));
+		Assert.Contains("Anchor/MainPanel/VsLabel \"Play\"", League());
+		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_READY, Info.GetMatchInfo().GetLeagueMatchState());
 		m_Game.Home();
 	}
 
