@@ -102,7 +102,8 @@ public class ModesTests
 
 	// Job 36: PlayBall, Match Day: the lobby shows the day's AI opponent (the schedule's) and the account's row with no
 	// game yet; Play Ball starts the free game, which the match scene plays as the AI's text broadcast; the result
-	// scores the records and reports the game, and the lobby then ranks the account by its points.
+	// scores the records and reports the game (its players' records: the batters' tab lists them), and the lobby then
+	// ranks the account by its points.
 	[Fact]
 	public void MatchDayGameScoresPointsAndRanksTheTeam()
 	{
@@ -120,6 +121,10 @@ public class ModesTests
 		Assert.Contains("InningRecordGroup/Info0/Title \"Runs\"", result);
 		int points = Singlton<MatchDayManager>.I.point;
 		Assert.Contains("Completepoint/Point \"" + points + " POINT\"", result);
+		string batters = m_Game.Play("click ResultPanel/GameResultMainGroup/PlayerStatusBtn", "wait 1", "click ResultPanel/PlayerRecordGroup/ToggleBatter",
+			"wait 1");
+		Assert.Contains("BatterListGroup/BatterListPanel/Grid/PlayerRecordListItem(Clone)/Name", batters);
+		m_Game.Play("click ResultPanel/PlayerRecordGroup/ExitBtn", "wait 1");
 
 		string ranked = m_Game.Play("click ResultPanel/GameResultMainGroup/OkBtn", "wait 5");
 		Assert.Contains("RankingGroup/List/Grid/Rank_1/Name \"Aces\"", ranked);
