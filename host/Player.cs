@@ -19,6 +19,7 @@ public static class Player
 	//                             list field gets the component added, an array field gets it at its end (the table's
 	//                             order is the array's)
 	//   "path: Script.field = V"  the value (an enum's name, a number, true/false) the scene gives the script's field
+	//                             ("none": an object field the scene leaves empty)
 	//   "path @ x, y, z"          the object's position
 	//   "path -> Script.Method"   a button on that object whose click calls the method of the scene's script (through
 	//                             the click delegate field of the object's own script, if it has one)
@@ -295,13 +296,20 @@ public static class Player
 	}
 
 	// "Script.field = Value": the value (an enum's name, a number, true/false) that the scene or prefab gives a
-	// field of the object's script, as a radio toggle's group.
+	// field of the object's script, as a radio toggle's group; "none" a field of an object type the scene leaves empty
+	// (the script makes its object when it needs it), where the engine had made a part for it.
 	static void SetValue(GameObject go, string assignment)
 	{
 		string[] value = assignment.Split('=');
 		string[] field = value[0].Trim().Split('.');
 		Component script = go.GetComponent(field[0]);
 		FieldInfo f = script.GetType().GetField(field[1]);
+		if (value[1].Trim() == "none")
+		{
+			Object.DestroyImmediate(((Component)f.GetValue(script)).gameObject);
+			f.SetValue(script, null);
+			return;
+		}
 		f.SetValue(script, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value[1].Trim())
 			: Convert.ChangeType(value[1].Trim(), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 	}

@@ -45,7 +45,7 @@ public class HubTests
 	[Fact]
 	public void AttendanceChecksTodayIn()
 	{
-		Assert.Contains("GameManager/m_WelcomeAttendacePopup/Title \"Welcome Attendance\"", m_Game.MainMenu);
+		Assert.Contains("Anchor/WelcomeAttendancePopup(Clone)/Title \"Welcome Attendance\"", m_Game.MainMenu);
 		Assert.Contains("Icon_Desc \"You received today's gift.\"", m_Game.MainMenu);
 		Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/AttandanceBtn", "wait 3");
