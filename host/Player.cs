@@ -71,6 +71,15 @@ public static class Player
 		Default("GAME_RESOURCES", Path.Combine(root, "Resources"));
 		Default("GAME_DATA_PATH", Path.Combine(root, "PersistentData"));
 		s_SceneFolder = Path.Combine(root, "host", "Scenes");
+		// A game started before this one (a test's) ends as its process would: no finalizer of its network manager runs
+		// later (its Disconnect can throw there, on the finalizer thread, which ends a .NET process).
+		foreach (s_NetManager net in Object.FindObjectsOfType(typeof(s_NetManager)))
+		{
+			if (net.m_NetworkManager != null)
+			{
+				GC.SuppressFinalize(net.m_NetworkManager);
+			}
+		}
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
 		Engine.PrefabBuilder = BuildPrefab;
