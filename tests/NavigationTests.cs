@@ -52,8 +52,8 @@ public class NavigationTests
 	}
 
 	// In a league game by hand, the pause menu's player change shows each bench player on his own slot (pitchers when
-	// the user's team fields, batters when it bats); the second picked and changed walks on (the relievers left depend on
-	// the games the account played before).
+	// the user's team fields, batters when it bats); the second picked and changed walks on (a game of nine innings: none
+	// is simulated, so no reliever has pitched yet).
 	[Fact]
 	public void PlayerChangeBringsInThePickedPlayer()
 	{
@@ -88,7 +88,7 @@ public class NavigationTests
 		return Playing.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER ? state == 4 : Playing.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && state == 5;
 	}
 
-	// Main menu -> PlayBall -> League -> VS -> a game of three innings by hand, as the league and match tests reach it:
+	// Main menu -> PlayBall -> League -> VS -> a game of nine innings by hand, as the league and match tests reach it:
 	// past a result still to claim, a new league where none runs, the rest day.
 	void StartLeagueGameByHand()
 	{
@@ -115,7 +115,7 @@ public class NavigationTests
 			// The play-by-hand toggle, as the last game's kind left it.
 			tree = m_Game.Play("click " + Setting + "PlayToggle");
 		}
-		m_Game.Play("click " + Setting + "PlayBtnGroup/3InningToggle", "click " + Setting + "PlayBallBtn");
+		m_Game.Play("click " + Setting + "PlayBtnGroup/9InningToggle", "click " + Setting + "PlayBallBtn");
 		for (int i = 0; i < 60 && Playing == null; i++)
 		{
 			m_Game.Play("wait 0.5");

@@ -212,10 +212,19 @@ public class ShopTests
 		Assert.Contains("m_CardOpenEffect/m_AllOpenBtn [button]", tree);
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
 		Assert.Contains("m_CardOpenEffect/CardEffectItem(Clone)/AnimResult/PlayerCard_L(Clone)/m_PlayerName", tree);
+		// With a pack's price left the pack is paid again; with less, the gold is to be charged first.
 		int gold = account.m_nPoint;
-		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_ShopOneMoreBuy/ButtonInfo/OneMore", "wait 3",
-			"click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
-		Assert.Equal(gold - 1000, account.m_nPoint);
+		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_ShopOneMoreBuy/ButtonInfo/OneMore", "wait 3");
+		if (gold < 1000)
+		{
+			Assert.Contains("OkCancel_Desc \"Not enough gold. Go to the shop to get more?\"", tree);
+			m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_Cancel");
+		}
+		else
+		{
+			m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
+			Assert.Equal(gold - 1000, account.m_nPoint);
+		}
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_CloseBtn", "wait 1");
 		Assert.DoesNotContain("m_CardOpenEffect", tree);
 		Assert.Contains("ShopList/Grid/ShopSlot_0/SelectBtn [button]", tree);
