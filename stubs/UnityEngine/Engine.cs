@@ -646,6 +646,12 @@ namespace UnityEngine
 			}
 			if (type.Assembly != typeof(Engine).Assembly)
 			{
+				// The child of that name the scene or prefab holds (an array's element: the field's name and an index).
+				Transform held = c.transform.m_Children.FirstOrDefault(t => t.name == name && !t.gameObject.m_Destroyed);
+				if (held != null)
+				{
+					return held.gameObject.GetComponent(type);
+				}
 				for (Transform t = c.transform; t != null; t = t.parent)
 				{
 					Component found = t.gameObject.m_Components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_Destroyed);
