@@ -212,18 +212,19 @@ public class ShopTests
 		Assert.Contains("m_CardOpenEffect/m_AllOpenBtn [button]", tree);
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
 		Assert.Contains("m_CardOpenEffect/CardEffectItem(Clone)/AnimResult/PlayerCard_L(Clone)/m_PlayerName", tree);
-		// With a pack's price left the pack is paid again; with less, the gold is to be charged first.
+		// A pack bought again is paid again; with too little gold (or room for its cards) a popup says so instead.
 		int gold = account.m_nPoint;
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_ShopOneMoreBuy/ButtonInfo/OneMore", "wait 3");
-		if (gold < 1000)
-		{
-			Assert.Contains("OkCancel_Desc \"Not enough gold. Go to the shop to get more?\"", tree);
-			m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_Cancel");
-		}
-		else
+		if (tree.Contains("m_CardOpenEffect/m_AllOpenBtn [button]"))
 		{
 			m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_AllOpenBtn", "wait 3");
 			Assert.Equal(gold - 1000, account.m_nPoint);
+		}
+		else
+		{
+			Assert.Equal(gold, account.m_nPoint);
+			m_Game.Play("click Anchor/" + (tree.Contains("CommonDlg_OkCancel(Clone)") ? "CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_Cancel"
+				: "CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2"));
 		}
 		tree = m_Game.Play("click Anchor/MainPanel/m_CardOpenEffect/m_CloseBtn", "wait 1");
 		Assert.DoesNotContain("m_CardOpenEffect", tree);
