@@ -271,6 +271,32 @@ public class ShopTests
 		m_Game.Home();
 	}
 
+	// Jobs 48 and 24: a second player (its own account) with a league set up buys the team reset on the shop's item
+	// page and uses it from the inventory's reset tab: team creation keeps the name and takes a club, and League
+	// opens the intro again, as the league ended with the team; a new league is set up.
+	[Fact]
+	public void TeamResetBoughtInTheShopEndsTheLeague()
+	{
+		const string Slot = "Anchor/InventoryPanel/InventoryFixItemGroup/InventoryFixItemList/InventoryFixItemList_Grid/ItemInvenSlotB(Clone)[2]/";
+		string[] league = { "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/SeaSonBtn", "wait 3", "tree",
+			"click Anchor/IntroPanel/NextBtn", "wait 2", "click Anchor/MainPanel/EasyBtn", "click Anchor/MainPanel/ProgressBtn", "wait 1",
+			"click Anchor/MainPanel/CompletePopup/OnOkBtn", "wait 10", "tree" };
+		string shown = Game.RunHost("", Login("Delta").Concat(league).Concat(new[] { "click Anchor/HomeBtn", "wait 3",
+			"click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/ItemBtn", "wait 2",
+			"click Anchor/MainPanel/ShopList/Grid/ShopSlot_7/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 2", "click Anchor/MainMenuPanel/InventoryBtn",
+			"wait 2", "click Anchor/InventoryPanel/InventoryFixItem_Btn", "wait 1", "tree", "click " + Slot + "_UseBtn", "wait 1",
+			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 5", "click GameManager/m_SceneUI/m_NextBtn", "wait 1",
+			"click GameManager/m_SceneUI/m_NextBtn", "wait 1", "click Anchor/TeamCreatePopUp/OkBtn", "wait 3",
+			"click GameManager/m_SceneUI/m_TeamCreateCompleteGroup/OkBtn", "wait 5" }).Concat(league).ToArray(),
+			"GAME_DATA_PATH=" + Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).Shown;
+		Assert.Contains(Slot + "_ItemName \"Team Reset\"", shown);
+		Assert.Contains(Slot + "_MultiplyLabel \"x 1\"", shown);
+		string again = shown.Substring(shown.IndexOf("clicked Anchor/TeamCreatePopUp/OkBtn"));
+		Assert.Contains("Anchor/IntroPanel/NextBtn [button]", again);
+		Assert.Contains("Anchor/MainPanel/VsLabel \"Play\"", again.Substring(again.IndexOf("clicked Anchor/MainPanel/CompletePopup/OnOkBtn")));
+	}
+
 	// A second player's client: the host with its own data folder, against the same server, runs the commands and quits.
 	internal static void SecondClient(string data, params string[] commands)
 	{
