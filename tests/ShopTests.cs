@@ -292,9 +292,9 @@ public class ShopTests
 			"GAME_DATA_PATH=" + Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).Shown;
 		Assert.Contains(Slot + "_ItemName \"Team Reset\"", shown);
 		Assert.Contains(Slot + "_MultiplyLabel \"x 1\"", shown);
-		string again = shown.Substring(shown.IndexOf("clicked Anchor/TeamCreatePopUp/OkBtn"));
+		string again = shown.Substring(shown.LastIndexOf("clicked Anchor/TeamCreatePopUp/OkBtn"));
 		Assert.Contains("Anchor/IntroPanel/NextBtn [button]", again);
-		Assert.Contains("Anchor/MainPanel/VsLabel \"Play\"", again.Substring(again.IndexOf("clicked Anchor/MainPanel/CompletePopup/OnOkBtn")));
+		Assert.Contains("Anchor/MainPanel/VsLabel \"Play\"", again.Substring(again.LastIndexOf("clicked Anchor/MainPanel/CompletePopup/OnOkBtn")));
 	}
 
 	// A second player's client: the host with its own data folder, against the same server, runs the commands and quits.
