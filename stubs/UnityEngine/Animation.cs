@@ -51,7 +51,7 @@ namespace UnityEngine
 		static readonly List<Animation> s_All = new List<Animation>();
 		AnimationClip m_Clip;
 		AnimationClip m_Blank;
-		bool m_AutoPlay = true;
+		internal bool m_AutoPlay = true;
 
 		public WrapMode wrapMode;
 

@@ -278,6 +278,14 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool nowActive)
 		{
+			if (!nowActive)
+			{
+				// Its animations play their default clip again when it is back, though that be in the same frame.
+				foreach (Animation a in go.GetComponentsInChildren<Animation>(true))
+				{
+					a.m_AutoPlay = true;
+				}
+			}
 			List<MonoBehaviour> affected = new List<MonoBehaviour>();
 			Gather(go, affected, true);
 			foreach (MonoBehaviour mb in affected)
