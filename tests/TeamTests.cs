@@ -250,7 +250,11 @@ public class TeamTests
 		PlayerCard card = Team.GetPlayerCardtoUID(silver);
 		Assert.True(card.GetKind() == PLAYERCARD_KIND.GOLDEN || card.GetKind() == PLAYERCARD_KIND.SILVER && card.GetRankupAttemptsCount() == 1);
 		Assert.Equal(1, card.GetCurrentEnchant());
-		// The result shows and is closed; then the home button leaves the screen (after a failure, its first press
+		// The first try since the page opened shows its result: the text and the card.
+		string result = m_Game.Play("wait 1");
+		Assert.Matches("CardLevelUpEffect\\(Clone\\)/m_Label \"Rank up (failed\\.|successful!)\"", result);
+		Assert.Contains("CardLevelUpEffect(Clone)/CardPos/PlayerCard_L(Clone)/m_PlayerName", result);
+		// The result is closed; then the home button leaves the screen (after a failure, its first press
 		// leaves the rank-up's sub-page).
 		string tree = m_Game.Play("wait 3", "click Anchor/CardLevelUpEffect(Clone)/m_BtnGroup/CloseBtn",
 			"wait 1", "click Anchor/BottomPanel/HomeBtn", "wait 3");

@@ -67,7 +67,24 @@ namespace UnityEngine
 				}
 			}
 			MonoBehaviour[] all = s_Behaviours.ToArray();
-			foreach (MonoBehaviour mb in all)
+			StartNew();
+			CallAll(all, "FixedUpdate");
+			CallAll(all, "Update");
+			// Scripts made or shown by the updates start before the frame's animations send their events.
+			StartNew();
+			Animation.Tick();
+			RunInvokes();
+			RunCoroutines();
+			CallAll(all, "LateUpdate");
+			Input.EndFrame();
+			FlushDestroy();
+			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
+		}
+
+		// Starts the scripts that run and have not started yet.
+		static void StartNew()
+		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 			{
 				if (Runs(mb) && !mb.m_Started)
 				{
@@ -79,15 +96,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			CallAll(all, "FixedUpdate");
-			CallAll(all, "Update");
-			Animation.Tick();
-			RunInvokes();
-			RunCoroutines();
-			CallAll(all, "LateUpdate");
-			Input.EndFrame();
-			FlushDestroy();
-			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
 		}
 
 		public static void ApplicationPause(bool paused)
