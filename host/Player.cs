@@ -251,9 +251,10 @@ public static class Player
 					go.AddComponent(script.Trim());
 				}
 			}
-			else if (held.Length > 1 && held[1].Trim().StartsWith("Animation."))
+			else if (held.Length > 1 && held[1].Trim().StartsWith("Animation.") && typeof(Animation).GetField(held[1].Split('=')[0].Trim().Substring("Animation.".Length)) == null)
 			{
-				// "path: Animation.clip = seconds": a clip of that length the object's art holds under that name.
+				// "path: Animation.clip = seconds": a clip of that length the object's art holds under that name (a field
+				// of the Animation, as playAutomatically, takes its value as a script's does).
 				string[] clip = held[1].Trim().Substring("Animation.".Length).Split('=');
 				go.GetComponent<Animation>().AddClip(new AnimationClip { name = clip[0].Trim(),
 					length = float.Parse(clip[1].Trim(), System.Globalization.CultureInfo.InvariantCulture) }, clip[0].Trim());

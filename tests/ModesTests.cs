@@ -212,32 +212,40 @@ public class ModesTests
 		m_Game.Play("click MainPanel/HomeButton", "wait 3");
 	}
 
-	// Job 38: a golden ball bought in the shop's item page, then Golden Ball: the day's board with its items and costs;
-	// a spin spends the ball, shows the win when the wheel stops, and the win goes into the roulette's history; the
-	// win's OK lets the board spin again.
+	// Job 38: golden balls bought in the shop's item page, then Golden Ball: the day's board with its items and costs;
+	// a spin spends a ball, shows the win when the wheel stops, and the win goes into the roulette's history; the
+	// win's OK lets the board spin again. The board is another after each win, so of the four shown one comes back into
+	// view: each spin is sent there too, and a result shows only for a spin made (a "one more" win's free spin too).
 	[Fact]
 	public void GoldenBallSpinSpendsABallAndRecordsTheWin()
 	{
-		m_Game.BuyItem("ShopSlot_5");
+		for (int i = 0; i < 4; i++)
+		{
+			m_Game.BuyItem("ShopSlot_5");
+		}
 		m_Game.Play("click Anchor/MainPanel/HomeBtn", "wait 3");
 		string board = m_Game.Play("click Anchor/MainMenuPanel/GoldenBallBtn", "wait 3");
-		Assert.Contains("GoldenBall/RoulettePoint \"1\"", board);
+		Assert.Contains("GoldenBall/RoulettePoint \"4\"", board);
 		Assert.Contains("GoldenBall/TryBall \" x1\"", board);
 		Assert.Matches("GoldenBall/m_ModeLabel \"(2-Ball Chance|4-Ball Chance|10-Ball Roulette)\"", board);
 		Assert.Matches("GoldenBall/RouletteBoard_\\d+\\(Clone\\)/m_Animation1/1/ItemName \"", board);
 
-		string spun = m_Game.Play("click GoldenBall/m_SpinButton", "wait 2");
-		Assert.Contains("GoldenBall/RoulettePoint \"0\"", spun);
-		Assert.Equal(0, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000012));
-		string[] history = ((GoldenBallSceneManager)GlobalData.GetGameManager()).m_UI.GetHistory();
-		Assert.Single(history);
-		Assert.Matches(" x\\d+$", history[0]);
-		string ok = System.Array.Find(spun.Split('\n'), l => l.EndsWith("/ResultGroup/OkBtn [button]"));
-		Assert.Matches("RouletteBoard_\\d+\\(Clone\\)/ResultItemName \".+ x\\d+\"", spun);
-		m_Game.Play("click " + ok.Substring(0, ok.Length - " [button]".Length), "wait 2");
-		// The spin button is back, or a "one more" win's free spin has run.
 		GoldenBallSceneUI ui = ((GoldenBallSceneManager)GlobalData.GetGameManager()).m_UI;
-		Assert.True(ui.m_SpinButton.isEnabled || ui.GetHistory().Length == 2);
+		int results = 0;
+		for (int balls = 3; balls >= 0; balls--)
+		{
+			string spun = m_Game.Play("click GoldenBall/m_SpinButton", "wait 2");
+			Assert.Contains("GoldenBall/RoulettePoint \"" + balls + "\"", spun);
+			Assert.Equal(balls, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000012));
+			Assert.Matches("RouletteBoard_\\d+\\(Clone\\)/ResultItemName \".+ x\\d+\"", spun);
+			for (string ok; (ok = System.Array.Find(spun.Split('\n'), l => l.EndsWith("/ResultGroup/OkBtn [button]"))) != null; results++)
+			{
+				spun = m_Game.Play("click " + ok.Substring(0, ok.Length - " [button]".Length), "wait 2");
+			}
+			Assert.Equal(results, ui.GetHistory().Length);
+		}
+		Assert.Matches(" x\\d+$", ui.GetHistory()[0]);
+		Assert.True(ui.m_SpinButton.isEnabled);
 		m_Game.Play("click GoldenBall/m_HomeButton", "wait 3");
 	}
 }

@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine's legacy Animation, AnimationState and Animator: no poses are computed;
 // a clip plays for its length on the game clock (scaled by its speed) and at least through the frame after it
 // starts, queued clips follow, and its events are sent to the object as the clip passes their time. The default
-// clip plays when the object becomes active (playAutomatically). A placeholder model holds one blank clip, of no
-// length, that stands for every clip name and for its default clip. A copy made by Instantiate holds the clips its
-// original holds.
+// clip plays when the object becomes active, if its playAutomatically is set. A placeholder model holds one blank
+// clip, of no length, that stands for every clip name and for its default clip. A copy made by Instantiate holds the
+// clips its original holds.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,6 +54,8 @@ namespace UnityEngine
 		internal bool m_AutoPlay = true;
 
 		public WrapMode wrapMode;
+		// Unity's playAutomatically: the default clip plays when the object becomes active (an Animation's default).
+		public bool playAutomatically = true;
 
 		// A placeholder model (its art is not written) holds one blank clip: every clip the code asks for is it.
 		const float PlaceholderClipLength = 0f;
@@ -189,7 +191,7 @@ namespace UnityEngine
 					a.m_AutoPlay = true;
 					continue;
 				}
-				if (a.m_AutoPlay && a.m_Clip != null)
+				if (a.m_AutoPlay && a.playAutomatically && a.m_Clip != null)
 				{
 					a.Play();
 				}

@@ -559,6 +559,7 @@ namespace UnityEngine
 			return found;
 		}
 
+		// A script's type, else the engine's component of that name (as GetComponent("Animation") finds it).
 		static Type Search(string name)
 		{
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
@@ -569,7 +570,7 @@ namespace UnityEngine
 					return t;
 				}
 			}
-			return null;
+			return name.Contains(".") ? null : Search("UnityEngine." + name);
 		}
 
 		// ---- placeholders ----
