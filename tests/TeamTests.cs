@@ -244,7 +244,7 @@ public class TeamTests
 		m_Game.Play("click " + Slot(silver), "wait 1", "click " + Upgrade + "m_UpgradeStartBtn", "wait 1");
 		// One try (gold is short in the tests' one account): a success or a failure, each paid.
 		int gold = Gold;
-		m_Game.Play("click " + Upgrade + "Upgrade_Fill_Btn", "wait 1", "click " + Upgrade + "Upgrade_Gold_Btn", "wait 1",
+		m_Game.Play("click " + Upgrade + "UpgradeMaterial_Group/Upgrade_Fill_Btn", "wait 1", "click " + Upgrade + "Upgrade_Gold_Btn", "wait 1",
 			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 3");
 		Assert.Equal(gold - 1000, Gold);
 		PlayerCard card = Team.GetPlayerCardtoUID(silver);
