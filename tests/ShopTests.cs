@@ -271,6 +271,30 @@ public class ShopTests
 		m_Game.Home();
 	}
 
+	// Job 48: with a uniform equipped (two bought, one equipped) the inventory's uniform tab opens again with the
+	// equipped one's stats, lists the spares, deletes one and takes the equipped one off.
+	[Fact]
+	public void UniformTabDeletesASpareAndTakesTheUniformOff()
+	{
+		const string Group = "Anchor/InventoryPanel/m_InventoryUniformGroup/", Row = Group + "InventoryUniformList/InventoryUniformList_Grid/ItemInvenSlotA(Clone)/";
+		string[] buy = { "click Anchor/MainPanel/ShopList/Grid/ShopSlot_0/SelectBtn", "wait 1", "click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2",
+			"click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2" };
+		string[] tab = { "click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryUniform_Btn", "wait 1" };
+		m_Game.Home();
+		m_Game.Play(new[] { "click Anchor/MainMenuPanel/ShopBtn", "wait 2", "click Anchor/MainPanel/MenuGroup/UniformBtn", "wait 2" }.Concat(buy).Concat(buy)
+			.Concat(new[] { "click Anchor/MainPanel/HomeBtn", "wait 2" }).Concat(tab).Concat(new[] { "click " + Row + "m_EquipBtn", "wait 2" }).ToArray());
+		m_Game.Home();
+		string tree = m_Game.Play(tab);
+		Assert.Contains(Group + "m_UniformAbility0 \"Power\"", tree);
+		Func<string, int> spares = t => t.Split('\n').Count(l => l.EndsWith("/m_ItemName \"Team Uniform\""));
+		int before = spares(tree);
+		tree = m_Game.Play("click " + Row + "m_DeleteButtom", "wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 2");
+		Assert.Equal(before - 1, spares(tree));
+		m_Game.Play("click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click " + Group + "m_UniformReleaseBtn", "wait 2");
+		Assert.Equal(0u, GlobalData.GetLevelManager().m_MyItemManager.GetEquipUniform((byte)ItemInfo.E_ITEM_CATEGORY.E_UNIFORM));
+		m_Game.Home();
+	}
+
 	// Jobs 48 and 24: a second player (its own account) with a league set up buys the team reset on the shop's item
 	// page and uses it from the inventory's reset tab: team creation keeps the name and takes a club, and League
 	// opens the intro again, as the league ended with the team; a new league is set up.
