@@ -11,7 +11,7 @@ public class BattleModeResultSceneManager : MonoBehaviourExtend, INetwork
 
     s_NetManager NETMANAGER;
 
-    public override int GetClassType() { return 40; }
+    public override int GetClassType() { return 42; }
 
     void Awake()
     {
