@@ -68,6 +68,11 @@ namespace GameServer
 				FaNextDay();
 				return;
 			}
+			if (line.Trim() == "battle next")
+			{
+				BattleNextDay();
+				return;
+			}
 			lock (s_Gate)
 			{
 				if (words[0] == "notice" && rest.Length > 0)
@@ -85,7 +90,7 @@ namespace GameServer
 				Account to = Account.All.FirstOrDefault(o => o.HasTeam && o.TeamName == team && o.Online != null);
 				if ((words[0] != "logout" && !vip) || to == null)
 				{
-					Console.WriteLine("console: notice <text> | logout <team name> | vip <team name> <grade>, for a team online | fa next");
+					Console.WriteLine("console: notice <text> | logout <team name> | vip <team name> <grade>, for a team online | fa next | battle next");
 					return;
 				}
 				if (vip)

@@ -75,6 +75,8 @@ namespace GameServer
 		const int Top50ListMax = 50;
 		const byte RankAround = 1;			// eBattleModeLobby.TopRanker1: the ranks around the account's own
 		const byte BattleAchievementMail = 36;	// eMailBoxType.eMT_BATTLE_ACHIEVEMENT_REWARD
+		const byte BattleGradeMail = 37;		// eMailBoxType.eMT_BATTLE_DAILY_GRADE_REWARD
+		const byte BattleRankMail = 38;			// eMailBoxType.eMT_BATTLE_DAILY_RANK_REWARD
 
 		sealed class BattleState
 		{
@@ -89,17 +91,78 @@ namespace GameServer
 
 		static BattleState Battle(Account a)
 		{
+			if (s_BattleOpenDay != BattleToday)
+			{
+				CloseBattleDay();
+			}
 			BattleState b;
 			if (!s_Battle.TryGetValue(a, out b))
 			{
 				s_Battle[a] = b = new BattleState();
 			}
-			if (b.SearchDay != Today)
+			if (b.SearchDay != BattleToday)
 			{
-				b.SearchDay = Today;
+				b.SearchDay = BattleToday;
 				b.SearchCount = 0;
 			}
 			return b;
+		}
+
+		// The battle day: the wall clock's, moved on by the days the console's "battle next" added; the day whose
+		// daily rewards are still to come (none before the first battle request).
+		static int s_BattleDaysMoved;
+		static int s_BattleOpenDay = -1;
+
+		static int BattleToday { get { return Today + s_BattleDaysMoved; } }
+
+		// The server console's "battle next": the battle day closes as at midnight, and the next one opens.
+		public static void BattleNextDay()
+		{
+			lock (s_Gate)
+			{
+				s_BattleDaysMoved++;
+				CloseBattleDay();
+				Console.WriteLine("battle day moved on: day {0} open", BattleDay);
+			}
+		}
+
+		// The open battle day's close (midnight, seen at the next battle request, or "battle next"): each ranked account
+		// is paid its rank's and its grade's daily rewards by mail (BBattleModeRankRewardTBL: the rank's band;
+		// BBattleModeGradeRewardTBL: the grade, 1 once ranked; up to three items each), and one online is told:
+		// E_BATTLE_REWARD_DAILY, which BattleModeLobbyNetwork.Receive_DailyReward reads (the season, the day, the score,
+		// the rank, the grade) to show the rewards.
+		static void CloseBattleDay()
+		{
+			int closed = s_BattleOpenDay;
+			s_BattleOpenDay = BattleToday;
+			if (closed < 0)
+			{
+				return;
+			}
+			List<Account> ranking = BattleRanking();
+			for (int i = 0; i < ranking.Count; i++)
+			{
+				Account a = ranking[i];
+				string[] rank = Tables.Rows("TBL/BBattleModeRankRewardTBL").FirstOrDefault(r => int.Parse(r[0]) <= i + 1 && i + 1 <= int.Parse(r[1]));
+				string[] grade = Tables.Rows("TBL/BBattleModeGradeRewardTBL").FirstOrDefault(r => r[0] == "1");
+				foreach (string[] reward in new[] { rank, grade }.Where(r => r != null))
+				{
+					for (int k = 0; k < 3; k++)
+					{
+						if (int.Parse(reward[2 + k * 2]) != 0)
+						{
+							a.Mails.Add(new Mail { Id = ++a.LastMailId, Type = reward == rank ? BattleRankMail : BattleGradeMail, ItemId = int.Parse(reward[2 + k * 2]),
+								ItemCount = int.Parse(reward[3 + k * 2]) });
+						}
+					}
+				}
+				if (a.Online != null)
+				{
+					Push(a.Online, Protocol.E_NEW_MAIL, new PacketOut().Byte(1));
+					Push(a.Online, Protocol.E_BATTLE_REWARD_DAILY, new PacketOut().Short(BattleSeason).Byte((byte)(closed % 250 + 1))
+						.Int(s_Battle[a].Score).Int(i + 1).Byte(1));
+				}
+			}
 		}
 
 		static float BattleCommon(int index)
@@ -114,7 +177,7 @@ namespace GameServer
 
 		static int BattleSeasonRemain { get { return (int)(SeasonStart.AddDays(7) - DateTime.Now).TotalSeconds; } }
 
-		static byte BattleDay { get { return (byte)(Today % 250 + 1); } }
+		static byte BattleDay { get { return (byte)(BattleToday % 250 + 1); } }
 
 		// The accounts in battle mode, by score (the earlier account first on a tie): rank = place + 1.
 		static List<Account> BattleRanking()
