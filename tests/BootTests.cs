@@ -56,10 +56,10 @@ public class BootTests
 
 		string[] shown = first.Split(new[] { "clicked " }, StringSplitOptions.None);
 		Assert.Contains("PatchConfirmPopup_Frame/Title \"Welcome to MLB Perfect Inning!\"", shown[0]);
-		Assert.Contains("Anchor/mainPanel/m_GuestLoginBtn [button]", shown[1]);
+		Assert.Contains("Anchor/mainPanel/m_LoginGroup/m_GuestLoginBtn [button]", shown[1]);
 		Assert.DoesNotContain("PatchDownload", shown[1]);
 		Assert.DoesNotContain("CommonDlg_Ok", shown[1]);
-		Assert.Contains("Anchor/mainPanel/m_GuestLoginBtn [button]", second);
+		Assert.Contains("Anchor/mainPanel/m_LoginGroup/m_GuestLoginBtn [button]", second);
 		Assert.DoesNotContain("PatchConfirmPopup", second);
 		Assert.DoesNotContain("PatchDownload", second);
 		Assert.Equal(2, requests.Count(r => r.Contains("/NewPatchData.txt ")));

@@ -43,7 +43,7 @@ public sealed class Game : IDisposable
 	void Boot()
 	{
 		Player.Start();
-		Title = Play("wait 20", "click Anchor/mainPanel/m_GuestLoginBtn", "wait 1",
+		Title = Play("wait 20", "click Anchor/mainPanel/m_LoginGroup/m_GuestLoginBtn", "wait 1",
 			"click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10");
 		TeamCreation = Play("click Anchor/Touch", "wait 5", "click GameManager/m_SceneUI/m_NextBtn", "wait 1",
 			"type GameManager/m_SceneUI/m_TeamSelectGroup/m_TeamName Aces",

@@ -306,7 +306,7 @@ public class ShopTests
 	// The README's way from the logo to the main menu, for a new account of that team name (none for one that has a team).
 	internal static string[] Login(string teamName)
 	{
-		string[] login = { "wait 20", "click Anchor/mainPanel/m_GuestLoginBtn", "wait 1", "click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10",
+		string[] login = { "wait 20", "click Anchor/mainPanel/m_LoginGroup/m_GuestLoginBtn", "wait 1", "click Anchor/mainPanel/GuestLoginPopup/OkBtn", "wait 10",
 			"click Anchor/Touch", "wait 5" };
 		return teamName == null ? login : login.Concat(new[] { "click GameManager/m_SceneUI/m_NextBtn", "wait 1",
 			"type GameManager/m_SceneUI/m_TeamSelectGroup/m_TeamName " + teamName, "click GameManager/m_SceneUI/m_TeamSelectGroup/DuplicationBtn",
