@@ -83,7 +83,7 @@ namespace GameServer
 		public bool AttendedToday { get { return AttendedDays.Contains(DateTime.Today); } }
 
 		public DateTime WelcomeAttended;	// the day the welcome attendance's gift was last given
-		public Connection Online;	// the connection the account last logged in on: a login elsewhere kicks it
+		public Connection Online;	// the connection the account is logged in on, till it closes: a login elsewhere kicks it
 		public byte VipGrade;	// the grade the console last gave
 
 		// Item stacks (unique ids counted from 1), and the stack of an item table UID, made on first use.

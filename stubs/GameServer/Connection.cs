@@ -93,6 +93,11 @@ namespace GameServer
 			finally
 			{
 				m_Client.Close();
+				// The account is no longer online here (unless it logged in on another connection since).
+				if (Account != null)
+				{
+					System.Threading.Interlocked.CompareExchange(ref Account.Online, null, this);
+				}
 				Console.WriteLine("[{0}] closed", ConIndex);
 			}
 		}
