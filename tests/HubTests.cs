@@ -9,8 +9,8 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-12, 53 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles,
-// pause/resume with its reconnect and local pushes, and the help pages.
+// Jobs 8-12, 50, 53 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles,
+// the mission alert and the basic missions, pause/resume with its reconnect and local pushes, and the help pages.
 [Collection("Game")]
 public class HubTests
 {
@@ -155,6 +155,24 @@ public class HubTests
 		Assert.Equal(2, Personal.btVipGrade);
 		Assert.Equal(BVipBenefitTBL.GetData(E_VIP_BENEFITS.eVB_GRADE_POINT).value[2], Personal.nTotalVipPoint);
 		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
+	}
+
+	// Job 50: a basic mission done after a new start (a card's details) brings up the main menu's mission alert, whose
+	// OK opens the basic missions with its reward to take.
+	[Fact]
+	public void MissionAlertOpensTheBasicMissions()
+	{
+		m_Game.Restart();
+		m_Game.Play("click Anchor/MainMenuPanel/MyTeamBtn", "wait 3", "click Anchor/LineUpPanel/LineUpGroup/PitcherGroup/PitchercardPos1",
+			"click Anchor/LineUpPanel/LineUpGroup/DetailBtn", "wait 1");
+		Home();
+		Player.Click("Anchor/TutorialPopUp/CloseBtn");
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("Anchor/MissionAlramPopup/Frame/Explain \"You have 1 basic missions to collect.\"", tree);
+		tree = m_Game.Play("click Anchor/MissionAlramPopup/Frame/OkBtn", "wait 2");
+		Assert.Contains("Slot_0/Title \"Scouting report\"", tree);
+		Assert.Contains("Slot_0/RewardBtn/ActiveBtn [button]", tree);
+		Home();
 	}
 
 	// Job 12: going to the background drops the connection on purpose and schedules the comeback pushes; back in the
