@@ -79,6 +79,15 @@ public class MissionSceneManager : MonoBehaviourExtend, INetwork
 		m_MainUi.Control_ApplyMissionList(sortList);
 	}
 
+	/// <summary>
+	/// The daily and basic tabs (DailyTab, BasicTab): the list of the tab's type.
+	/// </summary>
+	public void Key_TabButton(GameObject go)
+	{
+		m_MissionManager.m_MissionType = (go.name == "BasicTab") ? eMission.Basic : eMission.Daily;
+		Control_SortMissionList();
+	}
+
 	private void Key_RewardButton(MissionData nMissionData)
 	{
 		m_MissionManager.m_Network.Request_MissionComplete(nMissionData.m_ID);

@@ -175,6 +175,26 @@ public class HubTests
 		Home();
 	}
 
+	// Job 50: a basic mission done before a new start (a lineup change) is listed on the mission screen's basic tab, and
+	// its reward, taken there, comes by mail.
+	[Fact]
+	public void BasicMissionOfAnEarlierStartIsClaimed()
+	{
+		Home();
+		m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click Anchor/LineUpPanel/LineUpGroup/PitcherGroup/PitchercardPos1",
+			"click Anchor/LineUpPanel/LineUpGroup/PitcherGroup/PitchercardPos2", "click Anchor/LineUpPanel/LineUpGroup/ChangeBtn", "wait 2");
+		m_Game.Restart();
+		Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2", "click Anchor/MainUI/BasicTab", "wait 1");
+		string title = Array.Find(tree.Split('\n'), l => l.EndsWith("/Title \"New lineup\""));
+		Assert.NotNull(title);
+		int mails = Personal.m_NewMailCount;
+		tree = m_Game.Play("click " + title.Substring(0, title.LastIndexOf("/Title")) + "/RewardBtn/ActiveBtn", "wait 2");
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"3 Stars\"", tree);
+		Assert.Equal(mails + 1, Personal.m_NewMailCount);
+		Home();
+	}
+
 	// Job 12: going to the background drops the connection on purpose and schedules the comeback pushes; back in the
 	// game the client reconnects to its session and the server answers its requests again.
 	[Fact]
