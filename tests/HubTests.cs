@@ -157,6 +157,22 @@ public class HubTests
 		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
 	}
 
+	// Job 11: two notices typed into the server's console in one scene show in turn: the second as the first's scroll ends.
+	[Fact]
+	public void TwoNoticesInARowShowInTurn()
+	{
+		Home();
+		m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2");
+		m_Game.ServerConsole("notice First of two");
+		m_Game.ServerConsole("notice Second of two");
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("ServiceNoticeMessage \"[Notice] [ffff00]First of two[-]\"", tree);
+		Assert.DoesNotContain("Second of two", tree);
+		tree = m_Game.Play("wait 31");
+		Assert.Contains("ServiceNoticeMessage \"[Notice] [ffff00]Second of two[-]\"", tree);
+		Home();
+	}
+
 	// Job 50: a basic mission done after a new start (a card's details) brings up the main menu's mission alert, whose
 	// OK opens the basic missions with its reward to take.
 	[Fact]

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UITweener, TweenPosition, TweenAlpha and TweenRotation, with the game's own
 // additions (DefaultDuration, onFinish, Style.None, TweenPosition.Reset). While enabled, a tween moves its
 // factor over Time.deltaTime towards its end (1 forward, 0 in reverse), applies the value, and at the
-// end stops and calls onFinish.
+// end stops, calls onFinish and sends callWhenFinished to the eventReceiver a prefab gives it.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -17,6 +17,8 @@ public abstract class UITweener : MonoBehaviour
 	public Style style = Style.Once;
 	public float duration = 1f;
 	public FinishedDelegate onFinish;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
 
 	float mFactor;
 	float mDirection = 1f;
@@ -48,6 +50,7 @@ public abstract class UITweener : MonoBehaviour
 		if (!finished) return;
 		enabled = false;
 		if (onFinish != null) onFinish(this);
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void PlayForward()
