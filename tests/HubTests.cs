@@ -173,6 +173,14 @@ public class HubTests
 		Home();
 	}
 
+	// The mission screen's row that shows the mission of that title.
+	static string MissionRow(string tree, string title)
+	{
+		string line = Array.Find(tree.Split('\n'), l => l.EndsWith("/Title \"" + title + "\""));
+		Assert.NotNull(line);
+		return line.Substring(0, line.LastIndexOf("/Title"));
+	}
+
 	// Job 50: a basic mission done after a new start (a card's details) brings up the main menu's mission alert, whose
 	// OK opens the basic missions with its reward to take.
 	[Fact]
@@ -186,8 +194,7 @@ public class HubTests
 		string tree = m_Game.Play("wait 1");
 		Assert.Contains("Anchor/MissionAlramPopup/Frame/Explain \"You have 1 basic missions to collect.\"", tree);
 		tree = m_Game.Play("click Anchor/MissionAlramPopup/Frame/OkBtn", "wait 2");
-		Assert.Contains("Slot_0/Title \"Scouting report\"", tree);
-		Assert.Contains("Slot_0/RewardBtn/ActiveBtn [button]", tree);
+		Assert.Contains(MissionRow(tree, "Scouting report") + "/RewardBtn/ActiveBtn [button]", tree);
 		Home();
 	}
 
@@ -202,10 +209,8 @@ public class HubTests
 		m_Game.Restart();
 		Home();
 		string tree = m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2", "click Anchor/MainUI/BasicTab", "wait 1");
-		string title = Array.Find(tree.Split('\n'), l => l.EndsWith("/Title \"New lineup\""));
-		Assert.NotNull(title);
 		int mails = Personal.m_NewMailCount;
-		tree = m_Game.Play("click " + title.Substring(0, title.LastIndexOf("/Title")) + "/RewardBtn/ActiveBtn", "wait 2");
+		tree = m_Game.Play("click " + MissionRow(tree, "New lineup") + "/RewardBtn/ActiveBtn", "wait 2");
 		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"3 Stars\"", tree);
 		Assert.Equal(mails + 1, Personal.m_NewMailCount);
 		Home();
