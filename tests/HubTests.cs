@@ -9,8 +9,8 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-12, 53 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles,
-// pause/resume with its reconnect and local pushes, and the help pages.
+// Jobs 8-12, 50, 53 and 55: the main menu's attendance, monthly gift and offers, what the server pushes while the player idles,
+// the mission alert and the basic missions, pause/resume with its reconnect and local pushes, and the help pages.
 [Collection("Game")]
 public class HubTests
 {
@@ -155,6 +155,65 @@ public class HubTests
 		Assert.Equal(2, Personal.btVipGrade);
 		Assert.Equal(BVipBenefitTBL.GetData(E_VIP_BENEFITS.eVB_GRADE_POINT).value[2], Personal.nTotalVipPoint);
 		Assert.NotNull(GameObject.Find("Anchor/VIPEffect(Clone)"));
+	}
+
+	// Job 11: two notices typed into the server's console in one scene show in turn: the second as the first's scroll ends.
+	[Fact]
+	public void TwoNoticesInARowShowInTurn()
+	{
+		Home();
+		m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2");
+		m_Game.ServerConsole("notice First of two");
+		m_Game.ServerConsole("notice Second of two");
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("ServiceNoticeMessage \"[Notice] [ffff00]First of two[-]\"", tree);
+		Assert.DoesNotContain("Second of two", tree);
+		tree = m_Game.Play("wait 31");
+		Assert.Contains("ServiceNoticeMessage \"[Notice] [ffff00]Second of two[-]\"", tree);
+		Home();
+	}
+
+	// The mission screen's row that shows the mission of that title.
+	static string MissionRow(string tree, string title)
+	{
+		string line = Array.Find(tree.Split('\n'), l => l.EndsWith("/Title \"" + title + "\""));
+		Assert.NotNull(line);
+		return line.Substring(0, line.LastIndexOf("/Title"));
+	}
+
+	// Job 50: a basic mission done after a new start (a card's details) brings up the main menu's mission alert, whose
+	// OK opens the basic missions with its reward to take.
+	[Fact]
+	public void MissionAlertOpensTheBasicMissions()
+	{
+		m_Game.Restart();
+		m_Game.Play("click Anchor/MainMenuPanel/MyTeamBtn", "wait 3", "click Anchor/LineUpPanel/LineUpGroup/PitcherGroup/PitchercardPos1",
+			"click Anchor/LineUpPanel/LineUpGroup/DetailBtn", "wait 1");
+		Home();
+		Player.Click("Anchor/TutorialPopUp/CloseBtn");
+		string tree = m_Game.Play("wait 1");
+		Assert.Contains("Anchor/MissionAlramPopup/Frame/Explain \"You have 1 basic missions to collect.\"", tree);
+		tree = m_Game.Play("click Anchor/MissionAlramPopup/Frame/OkBtn", "wait 2");
+		Assert.Contains(MissionRow(tree, "Scouting report") + "/RewardBtn/ActiveBtn [button]", tree);
+		Home();
+	}
+
+	// Job 50: a basic mission done before a new start (a lineup change) is listed on the mission screen's basic tab, and
+	// its reward, taken there, comes by mail.
+	[Fact]
+	public void BasicMissionOfAnEarlierStartIsClaimed()
+	{
+		Home();
+		m_Game.Play("click Anchor/MyTeamMenuPanel/PositionBtn", "wait 3", "click Anchor/LineUpPanel/LineUpGroup/PitcherGroup/PitchercardPos1",
+			"click Anchor/LineUpPanel/LineUpGroup/PitcherGroup/PitchercardPos2", "click Anchor/LineUpPanel/LineUpGroup/ChangeBtn", "wait 2");
+		m_Game.Restart();
+		Home();
+		string tree = m_Game.Play("click Anchor/MainMenuPanel/MissionBtn", "wait 2", "click Anchor/MainUI/BasicTab", "wait 1");
+		int mails = Personal.m_NewMailCount;
+		tree = m_Game.Play("click " + MissionRow(tree, "New lineup") + "/RewardBtn/ActiveBtn", "wait 2");
+		Assert.Contains("ReceivePopup/Frame/ItemInfo/Title \"3 Stars\"", tree);
+		Assert.Equal(mails + 1, Personal.m_NewMailCount);
+		Home();
 	}
 
 	// Job 12: going to the background drops the connection on purpose and schedules the comeback pushes; back in the
