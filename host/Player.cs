@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -383,12 +384,48 @@ public static class Player
 		Engine.Frame();
 	}
 
-	// A tap on the screen outside the UI (a finger touches and lifts): two frames run.
+	// A tap on the screen outside the UI (a finger touches its centre and lifts): two frames run.
 	public static void Tap()
 	{
-		Input.Tap();
+		Drag(new Vector2(Screen.width / 2, Screen.height / 2), Vector2.zero, 0);
+	}
+
+	// A finger put on the screen at a point (a frame), moved by the offset in even steps over that many frames, and
+	// lifted there (a frame), as on a stick.
+	public static void Drag(Vector2 point, Vector2 offset, int frames)
+	{
+		Input.Touch(point, TouchPhase.Began);
 		Engine.Frame();
+		for (int i = 1; i <= frames; i++)
+		{
+			Input.Touch(new Vector2(point.x + offset.x * i / frames, point.y + offset.y * i / frames), TouchPhase.Moved);
+			Engine.Frame();
+		}
+		Input.Touch(new Vector2(point.x + offset.x, point.y + offset.y), TouchPhase.Ended);
 		Engine.Frame();
+	}
+
+	// A drag from a point of the screen, "x,y" (pixels from the bottom left), or from the object at a path where the
+	// scene's camera shows it, by the offset "dx,dy"; false for no active object there.
+	public static bool Drag(string at, string offset, int frames)
+	{
+		Vector2? point = Point(at);
+		GameObject go = point == null ? Resolve(at) : null;
+		if (point == null && go == null)
+		{
+			return false;
+		}
+		Drag(point ?? GameObject.Find("Camera").GetComponent<Camera>().WorldToScreenPoint(go.transform.position), Point(offset).Value, frames);
+		return true;
+	}
+
+	// "x,y" as a point; none for other text.
+	static Vector2? Point(string text)
+	{
+		string[] xy = text.Split(',');
+		float x, y;
+		return xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) ? new Vector2(x, y) : (Vector2?)null;
 	}
 
 	// Typing into the text input on the object at the path, as the on-screen keyboard does: each character goes

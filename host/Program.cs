@@ -8,6 +8,8 @@ using UnityEngine;
 //   click <object path>   an NGUI click on that object (paths as `tree` prints them)
 //   type <object path> <text>  types the text into the input on that object
 //   tap                   a tap on the screen outside the UI
+//   drag <object path | x,y> <dx,dy> <frames>  a finger put on the object (or that point of the screen), moved by
+//                         the offset over that many frames and lifted, as on a stick
 //   wait <seconds>        runs the game for that long (game time)
 //   pause <seconds>       the app sent to the background for that long (real time), then back
 //   tree                  prints the active objects with their labels' texts (the host's display)
@@ -37,6 +39,11 @@ public static class Program
 			case "tap":
 				Player.Tap();
 				break;
+			case "drag":
+				string[] drag = argument.Split(' ');
+				Console.WriteLine(drag.Length == 3 && Player.Drag(drag[0], drag[1], int.Parse(drag[2], CultureInfo.InvariantCulture))
+					? "dragged " + argument : "no active object " + argument);
+				break;
 			case "wait":
 				Player.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
 				break;
@@ -52,7 +59,7 @@ public static class Program
 			case "":
 				break;
 			default:
-				Console.WriteLine("commands: click <object path> | type <object path> <text> | tap | wait <seconds> | pause <seconds> | tree | quit");
+				Console.WriteLine("commands: click <object path> | type <object path> <text> | tap | drag <object path | x,y> <dx,dy> <frames> | wait <seconds> | pause <seconds> | tree | quit");
 				break;
 			}
 		}

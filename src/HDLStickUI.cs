@@ -62,19 +62,19 @@ public class HDLStickUI
 				v3Move = v3Move.normalized * cfThumbRadius;
 			m_LStickThumb.transform.localPosition = v3Move;
 		}
-		else if (m_bPress)
+		else
 		{
-			CancelStick();
+			m_bPress = false;
 		}
-		if (m_bPitchAim)
-			AimPitch();
+		Aim();
 	}
 
 	/// <summary>
-	/// The pitch's target: the strike zone's centre, moved by the thumb up to half the zone's size
-	/// (a stick at rest aims at the centre).
+	/// The pitch's target when pitching, else the contact box (shown with auto contact off): the strike
+	/// zone's centre, moved by the thumb up to half the zone's size. As the derby's stick, the thumb
+	/// stays where the touch left it until a new touch or the stick hides (then it aims at the centre).
 	/// </summary>
-	private void AimPitch()
+	private void Aim()
 	{
 		HDLSceneManager sceneMgr = GlobalData.GetGameManager() as HDLSceneManager;
 		if (sceneMgr == null)
@@ -84,7 +84,11 @@ public class HDLStickUI
 		float fHalfX = config.GetData(GAME_CONFIG.eGC_SZONE_XWIDTH) * 0.5f;
 		float fHalfY = config.GetData(GAME_CONFIG.eGC_SZONE_YWIDTH) * 0.5f;
 		Vector3 v3Thumb = m_LStickThumb.transform.localPosition / cfThumbRadius;
-		sceneMgr.m_HDLHitScene.m_SceneUI.m_PitchIndicatorPos = new Vector3(v3Thumb.x * fHalfX, config.GetData(GAME_CONFIG.eGC_SZONE_YHEIGHT) + fHalfY + v3Thumb.y * fHalfY, 0.0f);
+		Vector3 v3Aim = new Vector3(v3Thumb.x * fHalfX, config.GetData(GAME_CONFIG.eGC_SZONE_YHEIGHT) + fHalfY + v3Thumb.y * fHalfY, 0.0f);
+		if (m_bPitchAim)
+			sceneMgr.m_HDLHitScene.m_SceneUI.m_PitchIndicatorPos = v3Aim;
+		else
+			sceneMgr.m_HDLHitScene.m_SceneUI.SetHitIndicatorPosition(v3Aim);
 	}
 
 	public void CancelStick()
@@ -110,7 +114,7 @@ public class HDLStickUI
 	{
 		m_bPitchAim = true;
 		ShowLStick(true);
-		AimPitch();
+		Aim();
 		ShowRStick(m_RStickThrow);
 	}
 

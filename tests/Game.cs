@@ -119,6 +119,10 @@ public sealed class Game : IDisposable
 			case "tap":
 				Player.Tap();
 				break;
+			case "drag":
+				string[] drag = parts[2].Split(' ');
+				Assert.True(Player.Drag(parts[1], drag[0], int.Parse(drag[1])), "no active object " + parts[1]);
+				break;
 			}
 			tree = Player.Tree();
 		}

@@ -380,12 +380,55 @@ public class PlayTests
 			Bat(i, false);
 		});
 		Assert.Same(walked, Runner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER));
+		HandToTheAI();
+	}
+
+	// The pause menu's AI play, confirmed: the rest of the game is the AI's, to the match result, which is claimed.
+	void HandToTheAI()
+	{
 		m_Game.Play("click Anchor/UIMain/UIMenuButton", "wait 0.5", "click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 0.5",
 			"click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK");
 		Until(() => Scene == GameScene.LeagueMatchResultScene, 20000, Frame);
 		m_Game.Play("wait 1");
 		ClaimResult();
 		m_Game.Home();
+	}
+
+	// Job 28, pitches aimed: in a league game by hand the user drags the left stick up and left as the release gauge
+	// runs and throws when it shows perfect, then aims the next pitch down and right. With the dice fixed as each is
+	// thrown (the release's random miss alike), the first lands high and left of the zone's centre, the second low and
+	// right. The rest is the AI's.
+	[Fact]
+	public void PitchesGoWhereTheStickAims()
+	{
+		StartLeagueGame();
+		System.Collections.Generic.List<Vector2> landed = new System.Collections.Generic.List<Vector2>();
+		bool aimed = false;
+		Until(() => landed.Count > 1 && (State == 4 || State == 5), 20000, i =>
+		{
+			if (Match.m_PlayType != PLAY_SCENE_TYPE.ePST_PITCHER || State != 7)
+			{
+				Bat(i);
+			}
+			else if (!aimed)
+			{
+				m_Game.Play("drag Anchor/LStick " + (landed.Count == 0 ? "-60,60" : "60,-60") + " 5");
+				aimed = true;
+			}
+			else if (Match.m_HDLHitScene.GetCurPitchRelease() == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_PERFECT)
+			{
+				UnityEngine.Random.seed = 5;
+				m_Game.Play("click Anchor/RStick");
+				landed.Add((Vector2)Match.m_HDLHitScene.m_PitchFinalPos - GameRule.GetStrikeZoneCenter());
+				aimed = false;
+			}
+			else
+			{
+				Frame(i);
+			}
+		});
+		Assert.True(landed[0].x < 0 && landed[0].y > 0 && landed[1].x > 0 && landed[1].y < 0, landed[0].x + "," + landed[0].y + " " + landed[1].x + "," + landed[1].y);
+		HandToTheAI();
 	}
 
 	// Job 31, chance play: in a league game the AI plays with chances, a runner in scoring position brings up the chance

@@ -106,34 +106,37 @@ namespace UnityEngine
 		public static int vSyncCount;
 	}
 
-	// No device input: keys are never down. The only touches are the host's taps (Tap): a finger on the screen's
-	// centre that lifts the next frame; as on a phone (Unity simulates the mouse with touches), the mouse's first
-	// button is down and then up with it.
+	// No device input: keys are never down. The only touches are the host's (Touch): one finger, put on the screen
+	// (Began), moved (Moved) and lifted (Ended) where and when the host says, a phase a frame; as on a phone (Unity
+	// simulates the mouse with touches), the mouse's first button is down while it touches and up as it lifts, and the
+	// mouse is where the finger was last.
 	public static class Input
 	{
-		static int s_TapFrames;
+		static bool s_Touching;
+		static Vector2 s_Position;
+		static TouchPhase s_Phase;
 
-		public static void Tap()
+		// The host's finger for the next frame: at that point of the screen, in that phase.
+		public static void Touch(Vector2 position, TouchPhase phase)
 		{
-			s_TapFrames = 2;
+			s_Touching = true;
+			s_Position = position;
+			s_Phase = phase;
 		}
 
 		internal static void EndFrame()
 		{
-			if (s_TapFrames > 0)
-			{
-				s_TapFrames--;
-			}
+			s_Touching &= s_Phase != TouchPhase.Ended;
 		}
 
 		public static Vector3 mousePosition
 		{
-			get { return s_TapFrames > 0 ? new Vector3(Screen.width / 2, Screen.height / 2, 0f) : Vector3.zero; }
+			get { return s_Position; }
 		}
 
 		public static int touchCount
 		{
-			get { return s_TapFrames > 0 ? 1 : 0; }
+			get { return s_Touching ? 1 : 0; }
 		}
 
 		public static bool GetKey(KeyCode key)
@@ -148,12 +151,12 @@ namespace UnityEngine
 
 		public static bool GetMouseButton(int button)
 		{
-			return button == 0 && s_TapFrames == 2;
+			return button == 0 && s_Touching && s_Phase != TouchPhase.Ended;
 		}
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return button == 0 && s_TapFrames == 1;
+			return button == 0 && s_Touching && s_Phase == TouchPhase.Ended;
 		}
 
 		public static Touch GetTouch(int index)
@@ -162,8 +165,7 @@ namespace UnityEngine
 			{
 				throw new ArgumentOutOfRangeException("index");
 			}
-			return new Touch { fingerId = 0, position = new Vector2(Screen.width / 2, Screen.height / 2),
-				phase = s_TapFrames == 2 ? TouchPhase.Began : TouchPhase.Ended };
+			return new Touch { fingerId = 0, position = s_Position, phase = s_Phase };
 		}
 	}
 
