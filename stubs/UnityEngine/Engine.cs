@@ -551,11 +551,12 @@ namespace UnityEngine
 			return found;
 		}
 
+		// A script by its name, or an engine component by its own (Camera), as Unity finds them.
 		static Type Search(string name)
 		{
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type t = asm.GetType(name, false);
+				Type t = asm.GetType(name, false) ?? asm.GetType("UnityEngine." + name, false);
 				if (t != null)
 				{
 					return t;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's cameras, renderers, lights and debug drawing. Nothing is drawn: they keep state,
-// and the camera does the perspective projection math of its points.
+// and the camera does the projection math of its points (perspective, or orthographic as NGUI's UI camera).
 using System;
 
 namespace UnityEngine
@@ -7,6 +7,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
+		public bool orthographic;
+		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 
@@ -14,7 +16,7 @@ namespace UnityEngine
 
 		float HalfHeight(float depth)
 		{
-			return depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			return orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 		}
 
 		Vector3 ToLocal(Vector3 world)
