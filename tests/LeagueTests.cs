@@ -255,6 +255,24 @@ public class LeagueTests
 		Assert.Equal(GameScene.LeagueMainScene, Scene);
 	}
 
+	// Job 17: the account's pitchers rest between games as the other teams' do (their recovery stat times the league's
+	// rate): the starter of a simulated day is back to full stamina after the next day's game, so days of play leave a
+	// game by hand its relievers.
+	[Fact]
+	public void StarterIsRestedByTheNextDay()
+	{
+		NewLeague();
+		SimulatedDay();
+		TeamRoundInfo game = Info.GetMyTeamRoundInfo();
+		PlayerCard starter = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER,
+			game.m_homeTeam == GlobalData.g_MyTeamUID ? game.m_homeTeamPitcherRot : game.m_awayTeamPitcherRot);
+		RewardAndLeave();
+		Assert.True(starter.GetLeagueStaminaRate() < 1f);
+		SimulatedDay();
+		RewardAndLeave();
+		Assert.Equal(1f, starter.GetLeagueStaminaRate());
+	}
+
 	// Job 18: Schedule shows the month of the league's day: each day's game of the account's team (its opponent)
 	// and its record.
 	[Fact]

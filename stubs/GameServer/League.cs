@@ -448,8 +448,10 @@ namespace GameServer
 		}
 
 		// After a game of the account's team: the pitchers keep the stamina the game left them, a batter loses
-		// stamina for each at-bat, the others recover; who played gains experience (plate appearances, innings, the
-		// win bonus). BLeagueModeCommon's numbers; stamina up to the card's full (BPlayerCardTBL strength).
+		// stamina for each at-bat, the others recover their recovery stat (BPlayerCardTBL) times the league's rate,
+		// as LeaguePlayer.LeagueTeamPlayerStaminaRecovery recovers the other teams' players; who played gains
+		// experience (plate appearances, innings, the win bonus). BLeagueModeCommon's numbers; stamina up to the
+		// card's full (BPlayerCardTBL strength).
 		static List<Card> AfterGame(Account a, LeagueState l, bool won)
 		{
 			List<Card> changed = new List<Card>();
@@ -473,7 +475,7 @@ namespace GameServer
 				}
 				else
 				{
-					stamina += (int)LeagueCommon(pitcher ? StaminaRecoveryPitcher : StaminaRecoveryBatter);
+					stamina += (int)(Tables.Recovery(card.CardId) * LeagueCommon(pitcher ? StaminaRecoveryPitcher : StaminaRecoveryBatter));
 				}
 				if (exp > 0 && won)
 				{

@@ -95,5 +95,12 @@ namespace GameServer
 			string[] row = Rows("TBL/BPlayerCardTBL").FirstOrDefault(r => r[0] == cardId.ToString());
 			return row == null ? 0 : int.Parse(row[10]);
 		}
+
+		// A card's recovery stat (BPlayerCardTBL column 11).
+		public static int Recovery(int cardId)
+		{
+			string[] row = Rows("TBL/BPlayerCardTBL").FirstOrDefault(r => r[0] == cardId.ToString());
+			return row == null ? 0 : int.Parse(row[11]);
+		}
 	}
 }
