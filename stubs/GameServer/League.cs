@@ -848,6 +848,9 @@ namespace GameServer
 
 		static readonly List<Clear> s_Clears = new List<Clear>();
 
+		// eMailBoxType of a tier's reward.
+		const byte MailAchievementReward = 22;
+
 		static List<string[]> AchievementTiers()
 		{
 			return Tables.Rows("TBL/BAchievement_RewardTBL").ToList();
@@ -901,7 +904,8 @@ namespace GameServer
 		}
 
 		// LeagueWeekRecordRankSceneManager._REQ_REWARD: the tier. OnReceiveServer_REQ_REWARD: 0 and the tier; its
-		// reward is given, once a week. 1 when it is not reached or taken.
+		// reward comes by mail, as the client's popup says (eMT_LEAGUE_ACHIEVEMENT_REWARD with the tier), once a week.
+		// 1 when it is not reached or taken.
 		[Request(Protocol.R_LEAGUE_ACHIEVEMENT_REWARD)]
 		static void LeagueAchievementReward(Connection c, PacketIn p)
 		{
@@ -914,7 +918,7 @@ namespace GameServer
 				return;
 			}
 			a.AchievementsTaken.Add(tier);
-			Give(a, int.Parse(row[3]), int.Parse(row[4]));
+			SendMail(c, new Mail { Type = MailAchievementReward, Content2 = tier, ItemId = int.Parse(row[3]), ItemCount = int.Parse(row[4]) });
 			c.Send(Protocol.A_LEAGUE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(tier));
 		}
 	}
