@@ -448,8 +448,10 @@ namespace GameServer
 		}
 
 		// After a game of the account's team: the pitchers keep the stamina the game left them, a batter loses
-		// stamina for each at-bat, the others recover; who played gains experience (plate appearances, innings, the
-		// win bonus). BLeagueModeCommon's numbers; stamina up to the card's full (BPlayerCardTBL strength).
+		// stamina for each at-bat, the others recover their recovery stat (BPlayerCardTBL) times the league's rate,
+		// as LeaguePlayer.LeagueTeamPlayerStaminaRecovery recovers the other teams' players; who played gains
+		// experience (plate appearances, innings, the win bonus). BLeagueModeCommon's numbers; stamina up to the
+		// card's full (BPlayerCardTBL strength).
 		static List<Card> AfterGame(Account a, LeagueState l, bool won)
 		{
 			List<Card> changed = new List<Card>();
@@ -473,7 +475,7 @@ namespace GameServer
 				}
 				else
 				{
-					stamina += (int)LeagueCommon(pitcher ? StaminaRecoveryPitcher : StaminaRecoveryBatter);
+					stamina += (int)(Tables.Recovery(card.CardId) * LeagueCommon(pitcher ? StaminaRecoveryPitcher : StaminaRecoveryBatter));
 				}
 				if (exp > 0 && won)
 				{
@@ -846,6 +848,9 @@ namespace GameServer
 
 		static readonly List<Clear> s_Clears = new List<Clear>();
 
+		// eMailBoxType of a tier's reward.
+		const byte MailAchievementReward = 22;
+
 		static List<string[]> AchievementTiers()
 		{
 			return Tables.Rows("TBL/BAchievement_RewardTBL").ToList();
@@ -899,7 +904,8 @@ namespace GameServer
 		}
 
 		// LeagueWeekRecordRankSceneManager._REQ_REWARD: the tier. OnReceiveServer_REQ_REWARD: 0 and the tier; its
-		// reward is given, once a week. 1 when it is not reached or taken.
+		// reward comes by mail, as the client's popup says (eMT_LEAGUE_ACHIEVEMENT_REWARD with the tier), once a week.
+		// 1 when it is not reached or taken.
 		[Request(Protocol.R_LEAGUE_ACHIEVEMENT_REWARD)]
 		static void LeagueAchievementReward(Connection c, PacketIn p)
 		{
@@ -912,7 +918,7 @@ namespace GameServer
 				return;
 			}
 			a.AchievementsTaken.Add(tier);
-			Give(a, int.Parse(row[3]), int.Parse(row[4]));
+			SendMail(c, new Mail { Type = MailAchievementReward, Content2 = tier, ItemId = int.Parse(row[3]), ItemCount = int.Parse(row[4]) });
 			c.Send(Protocol.A_LEAGUE_ACHIEVEMENT_REWARD, new PacketOut().Byte(0).Byte(tier));
 		}
 	}
