@@ -301,7 +301,10 @@ public class PlayTests
 	}
 
 	// Jobs 27-32 and 12: a league game of three innings by hand (the first six are simulated): the user pitches the away
-	// team's halves and bats the home team's; the app paused and back (its pause popup touched); then the pause menu: its
+	// team's halves and bats the home team's. Two pitches are aimed with the left stick, dragged up and left as the
+	// release gauge runs and thrown when it shows perfect, then down and right: with the dice fixed as each is thrown
+	// (the release's random miss alike), the first lands high and left of the zone's centre, the second low and right.
+	// The app paused and back (its pause popup touched); then the pause menu: its
 	// options, the player change (the pitcher on the mound), and the AI's play: for a league ticket the rest of the game
 	// is a text broadcast (its play-by-play shown), which ends on the match result. In the broadcast the career toggle
 	// turns the career missions off (and on again), and the fast mode's button asks for the league's cost, which OK buys
@@ -312,13 +315,34 @@ public class PlayTests
 		StartLeagueGame();
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_HANDPLAY3, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Equal(7, Match.GetInning());
-		bool pitched = false, batted = false;
-		Until(() => pitched && batted && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER, 20000, i =>
+		bool pitched = false, batted = false, aimed = false;
+		System.Collections.Generic.List<Vector2> landed = new System.Collections.Generic.List<Vector2>();
+		Until(() => pitched && batted && landed.Count > 1 && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER, 20000, i =>
 		{
 			pitched |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && State == 9;
 			batted |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
-			Bat(i);
+			if (landed.Count > 1 || Match.m_PlayType != PLAY_SCENE_TYPE.ePST_PITCHER || State != 7)
+			{
+				Bat(i);
+			}
+			else if (!aimed)
+			{
+				m_Game.Play("drag Anchor/LStick " + (landed.Count == 0 ? "-60,60" : "60,-60") + " 5");
+				aimed = true;
+			}
+			else if (Match.m_HDLHitScene.GetCurPitchRelease() == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_PERFECT)
+			{
+				UnityEngine.Random.seed = 5;
+				m_Game.Play("click Anchor/RStick");
+				landed.Add((Vector2)Match.m_HDLHitScene.m_PitchFinalPos - GameRule.GetStrikeZoneCenter());
+				aimed = false;
+			}
+			else
+			{
+				Frame(i);
+			}
 		});
+		Assert.True(landed[0].x < 0 && landed[0].y > 0 && landed[1].x > 0 && landed[1].y < 0, landed[0].x + "," + landed[0].y + " " + landed[1].x + "," + landed[1].y);
 		// The app sent to the background and back: the pause popup stops the clock until it is touched.
 		Player.Pause(0.1f);
 		Assert.Equal(0f, Time.timeScale);
@@ -392,43 +416,6 @@ public class PlayTests
 		m_Game.Play("wait 1");
 		ClaimResult();
 		m_Game.Home();
-	}
-
-	// Job 28, pitches aimed: in a league game by hand the user drags the left stick up and left as the release gauge
-	// runs and throws when it shows perfect, then aims the next pitch down and right. With the dice fixed as each is
-	// thrown (the release's random miss alike), the first lands high and left of the zone's centre, the second low and
-	// right. The rest is the AI's.
-	[Fact]
-	public void PitchesGoWhereTheStickAims()
-	{
-		StartLeagueGame();
-		System.Collections.Generic.List<Vector2> landed = new System.Collections.Generic.List<Vector2>();
-		bool aimed = false;
-		Until(() => landed.Count > 1 && (State == 4 || State == 5), 20000, i =>
-		{
-			if (Match.m_PlayType != PLAY_SCENE_TYPE.ePST_PITCHER || State != 7)
-			{
-				Bat(i);
-			}
-			else if (!aimed)
-			{
-				m_Game.Play("drag Anchor/LStick " + (landed.Count == 0 ? "-60,60" : "60,-60") + " 5");
-				aimed = true;
-			}
-			else if (Match.m_HDLHitScene.GetCurPitchRelease() == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_PERFECT)
-			{
-				UnityEngine.Random.seed = 5;
-				m_Game.Play("click Anchor/RStick");
-				landed.Add((Vector2)Match.m_HDLHitScene.m_PitchFinalPos - GameRule.GetStrikeZoneCenter());
-				aimed = false;
-			}
-			else
-			{
-				Frame(i);
-			}
-		});
-		Assert.True(landed[0].x < 0 && landed[0].y > 0 && landed[1].x > 0 && landed[1].y < 0, landed[0].x + "," + landed[0].y + " " + landed[1].x + "," + landed[1].y);
-		HandToTheAI();
 	}
 
 	// Job 31, chance play: in a league game the AI plays with chances, a runner in scoring position brings up the chance
