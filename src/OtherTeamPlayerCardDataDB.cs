@@ -84,9 +84,9 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
                 m_Writer.Write(playerCard.GetCondition().ToString());
                 m_Writer.Write(playerCard.GetBeforeCondition().ToString());
                 m_Writer.Write(playerCard.GetCurrentExp().ToString());
-                // Three values per record kind: total, month, today. eBRD_PA is the first one
+                // Three values per record kind: total, month, today. GONG_POINT is the first one
                 // saved.
-                for (int k = (int)PLAYERCARD_RECORD.BATS; k < (int)PLAYERCARD_RECORD.MAX; k++)
+                for (int k = (int)PLAYERCARD_RECORD.GONG_POINT; k < (int)PLAYERCARD_RECORD.MAX; k++)
                 {
                     m_Writer.Write(playerCard.GetTotalRecordValue((PLAYERCARD_RECORD)k).ToString());
                     m_Writer.Write(playerCard.GetMonthRecordValue((PLAYERCARD_RECORD)k).ToString());
@@ -213,7 +213,7 @@ public class OtherTeamPlayerCardDataDB : SQLInterface
                 }
 
 
-               for (int k = (int)PLAYERCARD_RECORD.BATS; k < (int)PLAYERCARD_RECORD.MAX; k++)
+               for (int k = (int)PLAYERCARD_RECORD.GONG_POINT; k < (int)PLAYERCARD_RECORD.MAX; k++)
                 {
                     playerCard.SetTotalRecordValue((PLAYERCARD_RECORD)k, int.Parse(m_Reader.ReadString()));
                     playerCard.SetMonthRecordValue((PLAYERCARD_RECORD)k, int.Parse(m_Reader.ReadString()));

@@ -133,7 +133,8 @@ public class AllStarTests
 	// leaders of both leagues with the user's best batter. The lobby's bracket pairs seed i with seed 7 - i and has the
 	// AI matches of the round batted; the user's match is batted in the derby's scene, and the bracket goes on from
 	// its result (after a restart the lobby shows the bracket the game saved). The derby's end reports the result to
-	// the server, which moves the break on to the All-Star game.
+	// the server, which moves the break on to the All-Star game (the game is left on the derby's result, before the
+	// All-Star rosters are made).
 	[Fact]
 	public void HomeRunDerbyRunsItsBracketToTheAllStarGame()
 	{
@@ -193,8 +194,6 @@ public class AllStarTests
 		Assert.Equal(GameScene.HRDerby_Result, Scene);
 		Assert.Contains("Anchor/MainPanel/m_HomerunCount \"Home runs: " + homeruns + "\"", tree);
 		Assert.Equal(LEAGUE_STATE.eLS_ALLSTAR_MATCH, Info.GetLeagueState());
-		m_Game.Play("click Anchor/MainPanel/m_NextBtn");
-		WaitFor(GameScene.AllStarScene, 5);
 	}
 
 	// Job 21: after the derby the League button opens the All-Star break: the user's league's All-Star roster (nine
@@ -257,6 +256,33 @@ public class AllStarTests
 		Assert.Contains("Anchor/MainPanel/AllStarRewardGroup/RewardGold3 \"" + paid, tree);
 		m_Game.Play("click Anchor/MainPanel/AllStarRewardGroup/NextBtn");
 		WaitFor(GameScene.LeagueMainScene, 5);
+	}
+
+	// Job 21 over a new start: the game quit on the derby's result and started again (another run of the host on the
+	// same data folder and server) makes the All-Star rosters from the season's rankings as it reads them from its save:
+	// OK shows the nine batters, Play ball starts the All-Star game, the AI plays it to its result, and Next pays the
+	// All-Star reward; the season goes on past the break.
+	[Fact]
+	public void AllStarGameIsPlayedAfterANewStart()
+	{
+		if (!Info.IsAllStarGame())
+		{
+			HomeRunDerbyRunsItsBracketToTheAllStarGame();
+		}
+		m_Game.Home();
+		string shown = Game.RunHost("", new[] { "wait 20", "click Anchor/Touch", "wait 5", "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1",
+			"click Anchor/ModeMenuPanel/SeaSonBtn", "wait 5", "click AllStar_Select/AllOkBtn", "wait 1", "tree", "click AllStar_Select/PlayBallBtn", "wait 10",
+			"tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "click Anchor/UIMain/UIMenuButton", "wait 1",
+			"click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 300",
+			"tree", "click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8", "tree" }).Shown;
+		m_Game.Restart();
+		Assert.Equal(9, shown.Split('\n').Count(l => l.StartsWith("AllStar_Select/BatterGrid/") && l.Contains("m_PlayerName")));
+		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/Round \"All-Star Game\"", shown);
+		Assert.Contains("Anchor/MainPanel/AllStarRewardGroup/RewardGold3 \"", shown);
+		League();
+		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
+		Assert.Equal(7, Info.GetLeagueTotalRound());
+		m_Game.Home();
 	}
 
 	// Each match's home runs, round by round (-1 where a side has not batted).
