@@ -200,8 +200,8 @@ public class AllStarTests
 	// batters, the starting pitcher and six relievers from the season's rankings, with one of the user's own cards at
 	// least), shown face down until OK turns them. Play ball starts the All-Star game with the server: the match scene
 	// has both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided. Past the
-	// line-ups, the match's menu hands the game to the AI for a league ticket; at its end the result reports the
-	// winning league to the server, which pays the All-Star reward and takes the season on past the break.
+	// line-ups, the match's menu hands the game to the AI for a league ticket; at its end the result names the winning
+	// league and reports it to the server, which pays the All-Star reward and takes the season on past the break.
 	[Fact]
 	public void AllStarGameIsPlayedAndPaid()
 	{
@@ -245,6 +245,7 @@ public class AllStarTests
 		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/Round \"All-Star Game\"", tree);
 		int home = game.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score, away = game.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
 		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/HomeMatchInfo/Score \"" + home + "\"", tree);
+		Assert.Contains("GameResultMainGroup/AllStarDesc \"The " + (rosters.bALHome == home > away ? "American" : "National") + " League All-Stars win", tree);
 
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		tree = m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
