@@ -3,12 +3,16 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
-// A button wired in a scene or prefab to a method of a script the code makes later: the click calls the method of the
-// nearest script of that name above the button (the prefab copy's own), else of the one in the scene.
+// A button wired in a scene or prefab to a method of a script the code makes later: the click (or a toggle's change)
+// calls the method of the nearest script of that name above the button (the prefab copy's own), else of the one in the
+// scene.
 public class ButtonLink : MonoBehaviour
 {
 	public string m_Script;
 	public string m_Method;
+	// A toggle's link that NGUI's prefab holds in its onChange (a table line "path: ButtonLink.m_OnChange = true"): the
+	// toggle's change calls it, its starting state at Start included, instead of the click.
+	public bool m_OnChange;
 
 	public static void Add(GameObject go, string script, string method)
 	{
@@ -18,7 +22,23 @@ public class ButtonLink : MonoBehaviour
 		link.m_Method = method;
 	}
 
+	void Awake()
+	{
+		if (m_OnChange)
+		{
+			EventDelegate.Add(GetComponent<UIToggle>().onChange, Call);
+		}
+	}
+
 	void OnClick()
+	{
+		if (!m_OnChange)
+		{
+			Call();
+		}
+	}
+
+	void Call()
 	{
 		MonoBehaviour target = null;
 		for (Transform t = transform; t != null && target == null; t = t.parent)

@@ -308,7 +308,8 @@ public class LeagueTests
 	// played as the game asks), Season simulates to the last day's eve; the last day's game (a simulated day) ends the
 	// pennant race: the awards and the postseason go to the server, which mails the reward of the season points'
 	// tier. The account's team plays its postseason days as far as it goes; the season result shows the tiers, then
-	// the awards (each league's MVP) and the league's end, and leads to the intro of a new season.
+	// the awards (each league's MVP, the Hank Aaron Award's figures as the game sums them, the best players' board)
+	// and the league's end, and leads to the intro of a new season.
 	[Fact]
 	public void SeasonEndsWithItsResultAndAwards()
 	{
@@ -322,6 +323,10 @@ public class LeagueTests
 		RewardAndLeave();
 		Assert.True(Info.GetPennantraceSchedule().GetDailySchedule(Info.GetLeagueTotalRound()).IsLeagueLastRound());
 		SimulatedDay();
+		// The other teams' batters' season at-bats and hits, the last day's game with them.
+		Dictionary<uint, int[]> season = Info.GetLeaguePlayer().GetPlayerList().Values.SelectMany(t => t.m_StartingBatterList.Concat(t.m_SubBatterList))
+			.GroupBy(c => c.GetCardID()).ToDictionary(g => g.Key, g => new[] { g.First().GetTotalRecordValue(PLAYERCARD_RECORD.BATS) + g.First().GetTodayRecordValue(PLAYERCARD_RECORD.BATS),
+				g.First().GetTotalRecord().GetHits() + g.First().GetTodayRecord().GetHits() });
 		int mails = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_NewMailCount;
 		m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
 		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Singlton<LeagueManager>.I.LeagueOldEndState);
@@ -349,6 +354,18 @@ public class LeagueTests
 		tree = m_Game.Play("click Anchor/DefaultPanel/LeagueAwardGroup(Clone)/MainGroup/MVPBtn", "wait 1");
 		string team = TeamIDTBL.GetFullName(SeasonAwardPlayer.GetAward(SEASON_AWARDS.eSA_AL_MVP).m_teamUID);
 		Assert.Contains("m_AwardPlayerTwo/ALPlayer/TeamName \"" + team + "\"", tree);
+		// A Hank Aaron Award of another team's batter shows his season's records with his postseason games' (at most 7
+		// at-bats a game); the best players' board shows a league's as it opens.
+		bool al = SeasonAwardPlayer.GetAward(SEASON_AWARDS.eSA_AL_HANK_AARON).m_teamUID != GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID;
+		PlayerAwardRecord aaron = SeasonAwardPlayer.GetAward(al ? SEASON_AWARDS.eSA_AL_HANK_AARON : SEASON_AWARDS.eSA_NL_HANK_AARON);
+		int postseason = Enumerable.Range(1, 9).Select(i => Info.GetPostseasonSchedule().GetSeries((POST_SEASON_MATCH)i)).SelectMany(p => p.m_TeamMatchList)
+			.Count(m => m.m_result && (m.m_homeTeam == aaron.m_teamUID || m.m_awayTeam == aaron.m_teamUID));
+		tree = m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/LeagueAwardGroup(Clone)/MainGroup/HankAaronBtn", "wait 1");
+		Assert.Contains("m_AwardPlayerTwo/" + (al ? "AL" : "NL") + "Player/Record3/Value \"" + aaron.m_hits + "\"", tree);
+		Assert.InRange(aaron.m_bat, season[aaron.m_cardID][0], season[aaron.m_cardID][0] + 7 * postseason);
+		Assert.InRange(aaron.m_hits, season[aaron.m_cardID][1], aaron.m_bat);
+		tree = m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/LeagueAwardGroup(Clone)/MainGroup/SilverSluggerBtn", "wait 1");
+		Assert.Contains("m_AwardPlayerBset/AwardPlayer0/PlayerCard_s(Clone)/m_PlayerName \"Player ", tree);
 		m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/ProgressBtn", "wait 1",
 			"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
 		WaitFor(GameScene.LeagueIntroScene, 5);

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UIToggle, with the game's own additions (Text, Set with notify, Refresh, isEnabled,
 // onChecked, DefaultClickSound). Toggles that share a group number act as radio buttons: checking one
-// clears the others. A click (UICamera.Notify "OnClick") flips the toggle; a checked one in a group stays on.
+// clears the others. A click (UICamera.Notify "OnClick") flips the toggle; a checked one in a group stays on. At Start
+// onChange hears the starting state, as NGUI's toggles report it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -71,6 +72,15 @@ public class UIToggle : UIWidgetContainer
 	public void Refresh()
 	{
 		Set(false, false);
+	}
+
+	// As NGUI's, a toggle reports its starting state at Start: onChange hears it once, with the toggle as current.
+	void Start()
+	{
+		UIToggle previous = current;
+		current = this;
+		EventDelegate.Execute(onChange);
+		current = previous;
 	}
 
 	void OnEnable()
