@@ -133,7 +133,8 @@ public class AllStarTests
 	// leaders of both leagues with the user's best batter. The lobby's bracket pairs seed i with seed 7 - i and has the
 	// AI matches of the round batted; the user's match is batted in the derby's scene, and the bracket goes on from
 	// its result (after a restart the lobby shows the bracket the game saved). The derby's end reports the result to
-	// the server, which moves the break on to the All-Star game.
+	// the server, which moves the break on to the All-Star game (the game is left on the derby's result, before the
+	// All-Star rosters are made).
 	[Fact]
 	public void HomeRunDerbyRunsItsBracketToTheAllStarGame()
 	{
@@ -193,16 +194,14 @@ public class AllStarTests
 		Assert.Equal(GameScene.HRDerby_Result, Scene);
 		Assert.Contains("Anchor/MainPanel/m_HomerunCount \"Home runs: " + homeruns + "\"", tree);
 		Assert.Equal(LEAGUE_STATE.eLS_ALLSTAR_MATCH, Info.GetLeagueState());
-		m_Game.Play("click Anchor/MainPanel/m_NextBtn");
-		WaitFor(GameScene.AllStarScene, 5);
 	}
 
 	// Job 21: after the derby the League button opens the All-Star break: the user's league's All-Star roster (nine
 	// batters, the starting pitcher and six relievers from the season's rankings, with one of the user's own cards at
 	// least), shown face down until OK turns them. Play ball starts the All-Star game with the server: the match scene
 	// has both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided. Past the
-	// line-ups, the match's menu hands the game to the AI for a league ticket; at its end the result reports the
-	// winning league to the server, which pays the All-Star reward and takes the season on past the break.
+	// line-ups, the match's menu hands the game to the AI for a league ticket; at its end the result names the winning
+	// league and reports it to the server, which pays the All-Star reward and takes the season on past the break.
 	[Fact]
 	public void AllStarGameIsPlayedAndPaid()
 	{
@@ -246,6 +245,7 @@ public class AllStarTests
 		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/Round \"All-Star Game\"", tree);
 		int home = game.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score, away = game.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
 		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/HomeMatchInfo/Score \"" + home + "\"", tree);
+		Assert.Contains("GameResultMainGroup/AllStarDesc \"The " + (rosters.bALHome == home > away ? "American" : "National") + " League All-Stars win", tree);
 
 		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
 		tree = m_Game.Play("click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8");
@@ -257,6 +257,33 @@ public class AllStarTests
 		Assert.Contains("Anchor/MainPanel/AllStarRewardGroup/RewardGold3 \"" + paid, tree);
 		m_Game.Play("click Anchor/MainPanel/AllStarRewardGroup/NextBtn");
 		WaitFor(GameScene.LeagueMainScene, 5);
+	}
+
+	// Job 21 over a new start: the game quit on the derby's result and started again (another run of the host on the
+	// same data folder and server) makes the All-Star rosters from the season's rankings as it reads them from its save:
+	// OK shows the nine batters, Play ball starts the All-Star game, the AI plays it to its result, and Next pays the
+	// All-Star reward; the season goes on past the break.
+	[Fact]
+	public void AllStarGameIsPlayedAfterANewStart()
+	{
+		if (!Info.IsAllStarGame())
+		{
+			HomeRunDerbyRunsItsBracketToTheAllStarGame();
+		}
+		m_Game.Home();
+		string shown = Game.RunHost("", new[] { "wait 20", "click Anchor/Touch", "wait 5", "click Anchor/MainMenuPanel/PlayBallBtn", "wait 1",
+			"click Anchor/ModeMenuPanel/SeaSonBtn", "wait 5", "click AllStar_Select/AllOkBtn", "wait 1", "tree", "click AllStar_Select/PlayBallBtn", "wait 10",
+			"tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "tap", "wait 2", "click Anchor/UIMain/UIMenuButton", "wait 1",
+			"click PopUp/MainMenuPopUp(Clone)/AIPlay_Btn", "wait 1", "click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 300",
+			"tree", "click Anchor/MainPanel/GameResultMainGroup/NextBtn", "wait 8", "tree" }).Shown;
+		m_Game.Restart();
+		Assert.Equal(9, shown.Split('\n').Count(l => l.StartsWith("AllStar_Select/BatterGrid/") && l.Contains("m_PlayerName")));
+		Assert.Contains("Anchor/MainPanel/GameResultMainGroup/Round \"All-Star Game\"", shown);
+		Assert.Contains("Anchor/MainPanel/AllStarRewardGroup/RewardGold3 \"", shown);
+		League();
+		Assert.Equal(LEAGUE_STATE.eLS_PENNANTRACE, Info.GetLeagueState());
+		Assert.Equal(7, Info.GetLeagueTotalRound());
+		m_Game.Home();
 	}
 
 	// Each match's home runs, round by round (-1 where a side has not batted).
