@@ -650,8 +650,8 @@ public class AllStarManager : Singlton<AllStarManager> {
 				{
 					continue;
 				}
-				// The extra batter gets no position, just like a sub.
-				rankList[i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_NONE);
+				// The extra batter is the designated hitter.
+				rankList[i].SetCurrGameDefensePosition((int)BPLAYER_DEF_POSITION.eBPDP_DH);
 				newCardList.Add(rankList[i]);
 				break;
 			}

@@ -199,9 +199,11 @@ public class AllStarTests
 	// Job 21: after the derby the League button opens the All-Star break: the user's league's All-Star roster (nine
 	// batters, the starting pitcher and six relievers from the season's rankings, with one of the user's own cards at
 	// least), shown face down until OK turns them. Play ball starts the All-Star game with the server: the match scene
-	// has both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided. Past the
-	// line-ups, the match's menu hands the game to the AI for a league ticket; at its end the result names the winning
-	// league and reports it to the server, which pays the All-Star reward and takes the season on past the break.
+	// has both All-Star teams (team 17 on both sides), the user's league at home as the rosters decided. The line-ups
+	// list each team's batter after its eight fielders as the DH: the batting order, and the fielding screen that
+	// follows it, with his card and the pitcher's. Past them, the match's menu hands the game to the AI for a league
+	// ticket; at its end the result names the winning league and reports it to the server, which pays the All-Star
+	// reward and takes the season on past the break.
 	[Fact]
 	public void AllStarGameIsPlayedAndPaid()
 	{
@@ -223,7 +225,8 @@ public class AllStarTests
 		tree = m_Game.Play("click AllStar_Select/PitcherToggle", "wait 1");
 		Assert.Equal(7, tree.Split('\n').Count(l => l.StartsWith("AllStar_Select/PitcherGrid/") && l.Contains("m_PlayerName")));
 
-		m_Game.Play("click AllStar_Select/PlayBallBtn", "wait 10");
+		tree = m_Game.Play("click AllStar_Select/PlayBallBtn", "wait 10");
+		Assert.Single(tree.Split('\n'), l => l.StartsWith("Anchor/LineUpGroup/AttackLineUp") && l.EndsWith("/Position \"DH\""));
 		Assert.True(GlobalData.GetGameManager() is HDLSceneManager);
 		Assert.Equal(LEAGUE_MATCH_STATE.eLMS_PLAY, Info.GetMatchInfo().GetLeagueMatchState());
 		Assert.Equal(17, GlobalData.g_MyTeamUID);
@@ -233,6 +236,12 @@ public class AllStarTests
 		Assert.Equal(rosters.m_StartingPitcherList[1].GetCardID(), game.m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher);
 		Assert.Equal(rosters.m_StartingPitcherList[0].GetCardID(), game.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher);
 
+		for (int i = 0; i < 20 && GameObject.Find("Anchor/DefencePositionGroup") == null; i++)
+		{
+			tree = m_Game.Play("wait 0.5");
+		}
+		Assert.Contains("Anchor/DefencePositionGroup/PositionDHCard/m_PlayerName \"Player ", tree);
+		Assert.Contains("Anchor/DefencePositionGroup/PositionPCard/m_PlayerName \"Player ", tree);
 		for (int i = 0; i < 10 && GameObject.Find("Anchor/UIMain/UIMenuButton") == null; i++)
 		{
 			m_Game.Play("tap", "wait 2");
