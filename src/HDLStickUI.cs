@@ -22,6 +22,7 @@ public class HDLStickUI
 	private bool		m_bAutoContact	= false;
 	private bool		m_bPitchAim		= false;
 	private bool		m_bPress		= false;
+	private bool		m_bOnStick		= false;
 	private Vector3		m_v3PressPos	= Vector3.zero;
 
 	public void Initialize(bool bHomeRunDerby)
@@ -56,11 +57,15 @@ public class HDLStickUI
 			{
 				m_bPress = true;
 				m_v3PressPos = Input.mousePosition;
+				// Only a touch that begins on the stick (within the thumb's reach of where the UI camera shows it)
+				// moves the thumb; one elsewhere, as on the right stick, leaves the aim alone.
+				m_bOnStick = Vector2.Distance(m_v3PressPos, GameObject.Find("Camera").GetComponent<Camera>().WorldToScreenPoint(m_LStick.transform.position)) <= cfThumbRadius;
 			}
 			Vector3 v3Move = Input.mousePosition - m_v3PressPos;
 			if (v3Move.magnitude > cfThumbRadius)
 				v3Move = v3Move.normalized * cfThumbRadius;
-			m_LStickThumb.transform.localPosition = v3Move;
+			if (m_bOnStick)
+				m_LStickThumb.transform.localPosition = v3Move;
 		}
 		else
 		{
@@ -72,7 +77,7 @@ public class HDLStickUI
 	/// <summary>
 	/// The pitch's target when pitching, else the contact box (shown with auto contact off): the strike
 	/// zone's centre, moved by the thumb up to half the zone's size. As the derby's stick, the thumb
-	/// stays where the touch left it until a new touch or the stick hides (then it aims at the centre).
+	/// stays where the touch left it until a new touch on it or the stick hides (then it aims at the centre).
 	/// </summary>
 	private void Aim()
 	{

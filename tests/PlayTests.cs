@@ -302,8 +302,10 @@ public class PlayTests
 
 	// Jobs 27-32 and 12: a league game of three innings by hand (the first six are simulated): the user pitches the away
 	// team's halves and bats the home team's. Two pitches are aimed with the left stick, dragged up and left as the
-	// release gauge runs and thrown when it shows perfect, then down and right: with the dice fixed as each is thrown
-	// (the release's random miss alike), the first lands high and left of the zone's centre, the second low and right.
+	// release gauge runs, the right stick touched (then a tap elsewhere), and thrown when it shows perfect, then down and
+	// right: with the dice fixed as each is thrown (the release's random miss alike), the first lands high and left of
+	// the zone's centre, the second low and right. Batting, a tap of the auto contact button turns it over at once (its
+	// toggle with it), and the next back; the left stick shows to swing only while it is off.
 	// The app paused and back (its pause popup touched); then the pause menu: its
 	// options, the player change (the pitcher on the mound), and the AI's play: for a league ticket the rest of the game
 	// is a text broadcast (its play-by-play shown), which ends on the match result. In the broadcast the career toggle
@@ -315,19 +317,34 @@ public class PlayTests
 		StartLeagueGame();
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_HANDPLAY3, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Equal(7, Match.GetInning());
-		bool pitched = false, batted = false, aimed = false;
+		bool pitched = false, batted = false, aimed = false, set = false;
+		int taps = 0;
+		GameConfigData config = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData;
 		System.Collections.Generic.List<Vector2> landed = new System.Collections.Generic.List<Vector2>();
-		Until(() => pitched && batted && landed.Count > 1 && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER, 20000, i =>
+		Until(() => pitched && batted && taps == 2 && landed.Count > 1 && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER, 20000, i =>
 		{
 			pitched |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && State == 9;
 			batted |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
+			bool batter = Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER;
+			if (batter && State == 10)
+			{
+				Assert.Equal(!config.m_AutoTracking, GameObject.Find("LStick") != null);
+			}
+			if (batter && State == 5 && !set && taps < 2)
+			{
+				bool auto = config.m_AutoTracking;
+				m_Game.Play("click Anchor/UILayerGamePlay/GuessButton");
+				Assert.True(config.m_AutoTracking != auto && GameObject.Find("GuessButton").GetComponent<UIToggle>().value != auto);
+				taps++;
+			}
+			set = batter && State == 5;
 			if (landed.Count > 1 || Match.m_PlayType != PLAY_SCENE_TYPE.ePST_PITCHER || State != 7)
 			{
 				Bat(i);
 			}
 			else if (!aimed)
 			{
-				m_Game.Play("drag Anchor/LStick " + (landed.Count == 0 ? "-60,60" : "60,-60") + " 5");
+				m_Game.Play("drag Anchor/LStick " + (landed.Count == 0 ? "-60,60" : "60,-60") + " 5", "drag Anchor/RStick 0,0 1", "tap");
 				aimed = true;
 			}
 			else if (Match.m_HDLHitScene.GetCurPitchRelease() == BPLAYER_PITCH_RELEASE.eBPP_RELEASE_PERFECT)
