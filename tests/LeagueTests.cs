@@ -310,7 +310,7 @@ public class LeagueTests
 	}
 
 	// Job 20: Weekly record asks the server for the week's achievement tiers and their first clearers, and shows the
-	// week's records with the tiers' rewards.
+	// week's records by name with the tiers' rewards and goals; its info button lists each record's points.
 	[Fact]
 	public void WeeklyRecordShowsTheWeeksTiers()
 	{
@@ -319,7 +319,11 @@ public class LeagueTests
 		Assert.Equal(GameScene.LeagueWeekRecordRank, Scene);
 		Assert.Contains("Anchor/MainPanel/RewardGroup/RewardCount/Label \"X100\"", tree);
 		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_0/Score", tree);
+		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_15/Label \"Home runs\"", tree);
+		Assert.Contains("Anchor/MainPanel/RewardGroup/Focus_1/GoalScore \"100 pts\"", tree);
 		Assert.Contains("Anchor/MainPanel/RankGroup/Slot_0/Num \"-\"", tree);
+		tree = m_Game.Play("click Anchor/MainPanel/RankInfo/InfoBtn", "wait 1");
+		Assert.Contains("InfoGrid/RankInfoPopUpSlot_37/Record \"Pitches thrown\"", tree);
 	}
 
 	// Job 23: the season to its end as a player plays it: past the All-Star break (the derby and the All-Star game
