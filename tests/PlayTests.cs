@@ -141,6 +141,7 @@ public class PlayTests
 		Assert.True(Match.OnBackButton());
 		string tree = m_Game.Play("wait 0.1");
 		Assert.Contains("Anchor/RewardBackPopUp/OkBtn [button]", tree);
+		Assert.Contains("Anchor/RewardBackPopUp/Desc_0 \"Leave the tutorial? You can replay it later.\"", tree);
 		m_Game.Play("click Anchor/RewardBackPopUp/OkBtn", "wait 3");
 		Assert.Equal(GameScene.OptionScene, Scene);
 		Assert.False(Singlton<TutoManager>.I.GetActive());

@@ -264,6 +264,7 @@ public class ShopTests
 			"wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2", "click Anchor/MainPanel/HomeBtn", "wait 2");
 		tree = m_Game.Play("click Anchor/MainMenuPanel/InventoryBtn", "wait 2", "click Anchor/InventoryPanel/InventoryUniform_Btn", "wait 1");
 		Assert.Contains("ItemInvenSlotA(Clone)/m_ItemName \"Team Uniform\"", tree);
+		Assert.Contains("ItemInvenSlotA(Clone)/m_UnifromTimeLabel \"30 days left\"", tree);
 		tree = m_Game.Play("click Anchor/InventoryPanel/m_InventoryUniformGroup/InventoryUniformList/InventoryUniformList_Grid/ItemInvenSlotA(Clone)/m_EquipBtn",
 			"wait 2");
 		Assert.Contains("m_InventoryUniformGroup/m_UniformName \"Team Uniform\"", tree);
