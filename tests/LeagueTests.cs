@@ -373,7 +373,8 @@ public class LeagueTests
 		string team = TeamIDTBL.GetFullName(SeasonAwardPlayer.GetAward(SEASON_AWARDS.eSA_AL_MVP).m_teamUID);
 		Assert.Contains("m_AwardPlayerTwo/ALPlayer/TeamName \"" + team + "\"", tree);
 		// A Hank Aaron Award of another team's batter shows his season's records with his postseason games' (at most 7
-		// at-bats a game); the best players' board shows a league's as it opens.
+		// at-bats a game); the best players' board shows a league's as it opens, a player at each place but the
+		// pitcher's (the account's own players among them, whose team is in this league).
 		bool al = SeasonAwardPlayer.GetAward(SEASON_AWARDS.eSA_AL_HANK_AARON).m_teamUID != GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID;
 		PlayerAwardRecord aaron = SeasonAwardPlayer.GetAward(al ? SEASON_AWARDS.eSA_AL_HANK_AARON : SEASON_AWARDS.eSA_NL_HANK_AARON);
 		int postseason = Enumerable.Range(1, 9).Select(i => Info.GetPostseasonSchedule().GetSeries((POST_SEASON_MATCH)i)).SelectMany(p => p.m_TeamMatchList)
@@ -383,7 +384,10 @@ public class LeagueTests
 		Assert.InRange(aaron.m_bat, season[aaron.m_cardID][0], season[aaron.m_cardID][0] + 7 * postseason);
 		Assert.InRange(aaron.m_hits, season[aaron.m_cardID][1], aaron.m_bat);
 		tree = m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/LeagueAwardGroup(Clone)/MainGroup/SilverSluggerBtn", "wait 1");
-		Assert.Contains("m_AwardPlayerBset/AwardPlayer0/PlayerCard_s(Clone)/m_PlayerName \"Player ", tree);
+		foreach (int place in new[] { 0, 2, 3, 4, 5, 6, 7, 8, 9 })
+		{
+			Assert.Contains("m_AwardPlayerBset/AwardPlayer" + place + "/PlayerCard_s(Clone)/m_PlayerName \"Player ", tree);
+		}
 		m_Game.Play("click Anchor/DefaultPanel/BackBtn", "wait 1", "click Anchor/DefaultPanel/ProgressBtn", "wait 1",
 			"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
 		WaitFor(GameScene.LeagueIntroScene, 5);

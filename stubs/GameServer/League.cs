@@ -670,20 +670,28 @@ namespace GameServer
 
 		// The awards and their players' season records (award count; type, position, team, card; record count;
 		// team, card, record type, value), as ReceiveLeagueAdvancePostSeason and ReceiveLeagueEndPostSeason read them.
-		static void WriteAwards(PacketOut answer, LeagueState l)
+		// The client names the account's own cards by their unique id (in the awards and the games' records) and reads
+		// an award's card as its BPlayerCardTBL id (LeagueRank.SetAwardPlayer, the award boards), so they go back as that.
+		static void WriteAwards(PacketOut answer, Account a, LeagueState l)
 		{
 			answer.Byte((byte)l.Awards.Count);
 			foreach (int[] award in l.Awards)
 			{
-				answer.Byte((byte)award[0]).Byte((byte)award[1]).Byte((byte)award[2]).Int(award[3]);
+				answer.Byte((byte)award[0]).Byte((byte)award[1]).Byte((byte)award[2]).Int(AwardCard(a, (byte)award[2], award[3]));
 			}
 			List<KeyValuePair<Tuple<byte, int, byte>, int>> records = l.Records
 				.Where(r => l.Awards.Any(award => award[2] == r.Key.Item1 && award[3] == r.Key.Item2)).ToList();
 			answer.Short((short)records.Count);
 			foreach (KeyValuePair<Tuple<byte, int, byte>, int> r in records)
 			{
-				answer.Byte(r.Key.Item1).Int(r.Key.Item2).Byte(r.Key.Item3).Int(r.Value);
+				answer.Byte(r.Key.Item1).Int(AwardCard(a, r.Key.Item1, r.Key.Item2)).Byte(r.Key.Item3).Int(r.Value);
 			}
+		}
+
+		static int AwardCard(Account a, byte team, int card)
+		{
+			Card own = team == a.TeamUid ? a.Cards.FirstOrDefault(c => c.Uid == card) : null;
+			return own == null ? card : own.CardId;
 		}
 
 		// Hand-play points a postseason step adds (flag 1: record type, count, hand-played count, points).
@@ -801,7 +809,7 @@ namespace GameServer
 			PaySeries(c, l, next);
 			NextState(c.Account, l, next);
 			PacketOut answer = new PacketOut().Byte(0).Byte(next);
-			WriteAwards(answer, l);
+			WriteAwards(answer, c.Account, l);
 			c.Send(Protocol.A_LEAGUE_ADVANCE_POSTSEASON, answer);
 		}
 
@@ -831,7 +839,7 @@ namespace GameServer
 				return;
 			}
 			PacketOut answer = new PacketOut().Byte(0);
-			WriteAwards(answer, l);
+			WriteAwards(answer, c.Account, l);
 			NextState(c.Account, l, LeagueState.StateNone);
 			c.Send(Protocol.A_LEAGUE_END_POSTSEASON, answer);
 		}
