@@ -148,8 +148,8 @@ public class ModesTests
 		Assert.Equal(GameScene.TeamManagementScene, GlobalData.GetLevelManager().GetCurrentScene());
 	}
 
-	// Job 37: FA: the market's eight players with their prices; a bid above the current price makes the account
-	// the top bidder and pays its stars.
+	// Job 37: FA: the market's eight players with their prices; the bid popup shows the player's height in feet and
+	// inches; a bid above the current price makes the account the top bidder and pays its stars.
 	[Fact]
 	public void FaBidMakesTheTopBidAndPaysStars()
 	{
@@ -159,8 +159,10 @@ public class ModesTests
 		Assert.Contains("MainPanel/CardList/CardList_Grid/Card_7/NowPrice/Price \"45\"", market);
 		Assert.Contains("MainPanel/RemainTime \"Closes in ", market);
 
-		string bid = m_Game.Play("click MainPanel/CardList/CardList_Grid/Card_1/BidButton", "wait 2", "click MainPanel/BidPopUp/Frame/OkButton",
-			"wait 1", "click MainPanel/BidCalcPopUp/Frame/Calc2", "click MainPanel/BidCalcPopUp/Frame/Calc0", "click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2");
+		string popup = m_Game.Play("click MainPanel/CardList/CardList_Grid/Card_1/BidButton", "wait 2");
+		Assert.Matches("MainPanel/BidPopUp/Detail_Val/PersonVal_5 \"[56]`([0-9]|1[01])\"\"", popup);
+		string bid = m_Game.Play("click MainPanel/BidPopUp/Frame/OkButton", "wait 1", "click MainPanel/BidCalcPopUp/Frame/Calc2",
+			"click MainPanel/BidCalcPopUp/Frame/Calc0", "click MainPanel/BidCalcPopUp/Frame/OkButton", "wait 2");
 		Assert.Contains("MainPanel/OkPopUpTitle/Frame/Title \"Bid placed\"", bid);
 		Assert.Equal(stars - 20, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nCash);
 
