@@ -57,13 +57,28 @@ public class ModesTests
 
 	// Job 35: an opponent's Match, the ready screen with both lineups, Play Ball: the server starts the match for a
 	// battle ticket, and the match scene plays it as the text broadcast to its end; the result scene shows the score,
-	// and OK returns to the lobby, where the record and the history hold the game as it was played.
+	// and OK returns to the lobby, where the record and the history hold the game as it was played. Job 46: once the
+	// stock is played out, Play Ball offers the shop, whose item page sells a battle ticket for 500 gold, and the match
+	// is played with it.
 	[Fact]
 	public void BattleMatchPlaysToItsResultAndIsRecorded()
 	{
 		m_Game.Home();
-		string lobby = PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"),
-			"MainUI/Intro/NextBtn");
+		PastIntro(m_Game.Play("click Anchor/MainMenuPanel/PlayBallBtn", "wait 1", "click Anchor/ModeMenuPanel/Head2HeadBtn", "wait 5"), "MainUI/Intro/NextBtn");
+		while (GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002) > 0)
+		{
+			m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3", "click MainUI/BattleModeReady/PlayBallBtn", "wait 5");
+			WaitFor(GameScene.BattleMode_ResultScene, 180);
+			m_Game.Play("click ResultPanel/OkBtn", "wait 5");
+		}
+		int gold = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint;
+		string none = m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3", "click MainUI/BattleModeReady/PlayBallBtn", "wait 1");
+		Assert.Contains("OkCancel_Frame/OkCancel_Desc \"You have no ticket. Go to the shop?\"", none);
+		m_Game.Play("click Anchor/CommonDlg_OkCancel(Clone)/OkCancel_Frame/OkCancel_OK", "wait 3", "click Anchor/MainPanel/ShopList/Grid/ShopSlot_8/SelectBtn", "wait 1",
+			"click Anchor/MainPanel/PopUp/ItemPresent/1_Btn", "wait 2", "click Anchor/CommonDlg_Ok(Clone)/Ok_Frame/Ok_OK2");
+		Assert.Equal(gold - 500, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_nPoint);
+		string lobby = m_Game.Play("click Anchor/TopBarGroup/TopBarGroup(TL)/BackBtn", "wait 5");
+		Assert.Contains("MainUI/BattleModeLobbyUI/LeagueInfo/Ticket \"Tickets : [e76c00]1(", lobby);
 		int[] record = System.Array.ConvertAll(Label(lobby, "MainUI/BattleModeLobbyUI/MyInfo/Record").Split(" - "), int.Parse);
 		int tickets = GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000002);
 		string ready = m_Game.Play("click MainUI/BattleModeLobbyUI/BattleTeamList/Grid/BattleTeamSlot_0/MatchBtn", "wait 3");

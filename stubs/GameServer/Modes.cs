@@ -54,6 +54,10 @@ namespace GameServer
 				last = last.AddSeconds(charges * chargeTime);
 			}
 			stack.Count = (ushort)(before + add);
+			if (stack.Count == 0)
+			{
+				a.Items.Remove(stack);	// nothing charged yet: no empty stack is kept, as the client keeps none
+			}
 			if (stack.Count >= max)
 			{
 				last = now;
@@ -368,7 +372,7 @@ namespace GameServer
 			{
 				a.TicketCharged[BattleTicketMode] = DateTime.Now;	// a full stock starts charging again
 			}
-			stack.Count -= (ushort)use;
+			Take(a, stack, use);
 			b.MatchId = ++s_LastMatchId;
 			b.MatchEnemy = enemy;
 			b.InGameCount = 0;
