@@ -28,7 +28,7 @@ public class AllStar_Select : MonoBehaviour {
 		// when AL is not home, and the other league fills the remaining side.
 		TEAM_LEAGUE select = Utility.GetLeague(GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID);
 		
-		if( Singlton<AllStarManager>.I.bALHome )
+		if( !Singlton<AllStarManager>.I.bALHome )
 		{
 			if(select == TEAM_LEAGUE.NL)
 			{

@@ -220,10 +220,16 @@ public class AllStarTests
 		Assert.All(camp, card => Assert.True(card.GetCardID() > 0));
 		Assert.Contains(camp, card => GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.IsPlayerCardoUID(card.GetUniqueID()));
 		Assert.DoesNotContain("PlayerCard_L(Clone)/m_PlayerName", m_Game.Play("wait 1"));
+		// The screen lists the user's league's camp: each card shown is one of its batters or pitchers.
+		string[] names = camp.Select(card => { BPlayerCardBaseInfo info = new BPlayerCardBaseInfo(); info.initialize(card.GetCardID()); return "\"" + info.GetName() + "\""; }).ToArray();
 		string tree = m_Game.Play("click AllStar_Select/AllOkBtn", "wait 1");
-		Assert.Equal(9, tree.Split('\n').Count(l => l.StartsWith("AllStar_Select/BatterGrid/") && l.Contains("m_PlayerName")));
+		string[] shown = tree.Split('\n').Where(l => l.StartsWith("AllStar_Select/BatterGrid/") && l.Contains("m_PlayerName")).ToArray();
+		Assert.Equal(9, shown.Length);
+		Assert.All(shown, l => Assert.Contains(names.Take(9), n => l.EndsWith(n)));
 		tree = m_Game.Play("click AllStar_Select/PitcherToggle", "wait 1");
-		Assert.Equal(7, tree.Split('\n').Count(l => l.StartsWith("AllStar_Select/PitcherGrid/") && l.Contains("m_PlayerName")));
+		shown = tree.Split('\n').Where(l => l.StartsWith("AllStar_Select/PitcherGrid/") && l.Contains("m_PlayerName")).ToArray();
+		Assert.Equal(7, shown.Length);
+		Assert.All(shown, l => Assert.Contains(names.Skip(9), n => l.EndsWith(n)));
 
 		tree = m_Game.Play("click AllStar_Select/PlayBallBtn", "wait 10");
 		Assert.Single(tree.Split('\n'), l => l.StartsWith("Anchor/LineUpGroup/AttackLineUp") && l.EndsWith("/Position \"DH\""));
