@@ -345,7 +345,7 @@ namespace GameServer
 			}
 			else
 			{
-				SendMail(c, new Mail { Type = Mail.LeagueMatchReward, ItemId = items[0][1], ItemCount = items[0][2] });
+				SendMail(c, new Mail { Type = Mail.LeagueMatchReward, Content2 = l.PlayRound, ItemId = items[0][1], ItemCount = items[0][2] });
 			}
 			int goldPaid = gold + (items[0][1] == GoldItem ? items[0][2] : 0);
 			l.RewardItem = items[1][1];
@@ -556,7 +556,7 @@ namespace GameServer
 				return;
 			}
 			a.Cash -= cost;
-			SendMail(c, new Mail { Type = Mail.LeagueMatchReward, ItemId = l.RewardItem, ItemCount = l.RewardCount });
+			SendMail(c, new Mail { Type = Mail.LeagueMatchReward, Content2 = l.PlayRound - 1, ItemId = l.RewardItem, ItemCount = l.RewardCount });
 			l.RewardItem = 0;
 			c.Send(Protocol.A_LEAGUE_GAME_REWARD, new PacketOut().Byte(0).Int(cost));
 		}
