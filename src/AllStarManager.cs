@@ -454,9 +454,10 @@ public class AllStarManager : Singlton<AllStarManager> {
 
 			for (int j = 0; j < 9; ++j)
 			{
-				// The chosen batter replaces the first starter with the same defense position. If
-				// no starter has it, nothing changes.
-				if(I.m_StartingBatterList[index,j].GetDefensePosition()== MyBatterList[nIndex].GetDefensePosition())
+				// The chosen batter replaces the starter who plays his defense position in this
+				// game (not the designated hitter, whose own position may be the same). If no
+				// starter plays it, nothing changes.
+				if(I.m_StartingBatterList[index,j].GetCurrGameDefensePosition()== MyBatterList[nIndex].GetDefensePosition())
 				{
 					I.m_StartingBatterList[index, j].SetCardInfo(MyBatterList[nIndex]);
 					I.m_StartingBatterList[index, j].SetCopyRecord(MyBatterList[nIndex]);
