@@ -318,7 +318,7 @@ public class PlayTests
 		StartLeagueGame();
 		Assert.Equal(LEAGUE_MATCH_TYPE.eLMT_HANDPLAY3, LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType());
 		Assert.Equal(7, Match.GetInning());
-		bool pitched = false, batted = false, aimed = false, set = false;
+		bool pitched = false, batted = false, aimed = false, set = false, swing = false;
 		int taps = 0;
 		GameConfigData config = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData;
 		System.Collections.Generic.List<Vector2> landed = new System.Collections.Generic.List<Vector2>();
@@ -327,10 +327,12 @@ public class PlayTests
 			pitched |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && State == 9;
 			batted |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
 			bool batter = Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER;
-			if (batter && State == 10)
+			// As the pitch comes (a walk or a hit hides the stick later in it).
+			if (batter && State == 10 && !swing)
 			{
 				Assert.Equal(!config.m_AutoTracking, GameObject.Find("LStick") != null);
 			}
+			swing = batter && State == 10;
 			if (batter && State == 5 && !set && taps < 2)
 			{
 				bool auto = config.m_AutoTracking;
