@@ -203,7 +203,7 @@ public class AllStarTests
 	// list each team's batter after its eight fielders as the DH: the batting order, and the fielding screen that
 	// follows it, with his card and the pitcher's. Past them, the match's menu hands the game to the AI for a league
 	// ticket; at its end the result names the winning league and reports it to the server, which pays the All-Star
-	// reward and takes the season on past the break.
+	// reward (its gold at once, its item by mail: kept, it gives back the ticket) and takes the season on past the break.
 	[Fact]
 	public void AllStarGameIsPlayedAndPaid()
 	{
@@ -272,6 +272,16 @@ public class AllStarTests
 		Assert.Contains("Anchor/MainPanel/AllStarRewardGroup/RewardGold3 \"" + paid, tree);
 		m_Game.Play("click Anchor/MainPanel/AllStarRewardGroup/NextBtn");
 		WaitFor(GameScene.LeagueMainScene, 5);
+
+		// The reward's item comes by mail; keeping it gives back the ticket the AI's game took.
+		m_Game.Home();
+		tree = m_Game.Play("click Anchor/MainMenuPanel/MailBtn", "wait 2");
+		string mail = tree.Split('\n').First(l => l.EndsWith("/Message \"All-Star Game reward\""));
+		mail = mail.Substring(0, mail.LastIndexOf("/Message"));
+		Assert.Contains(mail + "/ItemInfo \"League Ticket(1)\"", tree);
+		m_Game.Play("click " + mail + "/KeepBtn/ActiveBtn", "wait 2");
+		Assert.Equal(tickets, GlobalData.GetLevelManager().m_MyItemManager.GetItemCount2(3000001));
+		m_Game.Home();
 	}
 
 	// Job 21 over a new start: the game quit on the derby's result and started again (another run of the host on the

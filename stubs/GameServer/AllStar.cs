@@ -14,8 +14,9 @@ namespace GameServer
 		const int AllStarGameRound = 6;
 		// HRDerby_Result: out in the first round (no round reward) up to the champion.
 		const byte DerbyRound1 = 0, DerbyChampion = 3;
-		// eMailBoxType of the derby's rewards: the round reached, the home runs' tier.
-		const byte MailDerbyRound = 24, MailDerbyHomeRuns = 41;
+		// eMailBoxType of the break's rewards: the derby's round reached, the All-Star game's item, the derby's home runs'
+		// tier.
+		const byte MailDerbyRound = 24, MailAllStarGame = 25, MailDerbyHomeRuns = 41;
 
 		// The next day of the pennant race, after a game or a rest day. The day of the All-Star game (the round
 		// PennantraceSchedule marks from BLeagueModeCommon) begins the All-Star break with the home run derby.
@@ -102,7 +103,8 @@ namespace GameServer
 			// win/lose item and count.
 			int gold = col(4) + col(5) + col(7) + (myMvp ? col(6) : 0);
 			a.Point += gold;
-			Give(a, col(8), col(9));
+			// The client credits the answer's gold only; the win/lose item comes by mail.
+			SendMail(c, new Mail { Type = MailAllStarGame, ItemId = col(8), ItemCount = col(9) });
 			l.AllStarGame = winner;
 			l.State = LeagueState.StatePennantRace;
 			l.TotalRound++;
