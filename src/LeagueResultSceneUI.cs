@@ -253,6 +253,8 @@ public class LeagueResultSceneUI : MonoBehaviour
             GlobalData.GetLevelManager().DeleteScene(GameScene.LeagueMainScene);
             GlobalData.GetLevelManager().DeleteScene(GameScene.LeagueResultScene);
             GlobalData.GetLevelManager().DeleteScene(GameScene.LeagueMatchResultScene);
+            GlobalData.GetLevelManager().DeleteScene(GameScene.AllStarScene);
+            GlobalData.GetLevelManager().DeleteScene(GameScene.HRDerby_Lobby);
             GlobalData.GetLevelManager().PushScene(GameScene.LeagueIntroScene, false);
         }
         else

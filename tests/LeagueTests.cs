@@ -396,7 +396,9 @@ public class LeagueTests
 			"click Anchor/DefaultPanel/LeagueEndGroup/OkBtn");
 		WaitFor(GameScene.LeagueIntroScene, 5);
 		Assert.False(Info.IsLeagueOpen());
-		m_Game.Home();
+		// The ended season's All-Star break left no screen behind the new season's intro: Back leads to the main menu.
+		m_Game.Play("click Anchor/TopBarGroup/TopBarGroup(TL)/BackBtn");
+		WaitFor(GameScene.SinglePlayMenuScene, 5);
 	}
 
 	// Job 24: main menu -> Inventory -> the reset items' league slot, confirmed: the server ends the league and the
