@@ -479,10 +479,10 @@ public partial class HDLHitScene : ClassObject
 				case INNING_TYPE.eIT_BOTTOM:	m_HDLSceneManager.SetPlayType((PLAY_SCENE_TYPE)(GlobalData.g_bMyHomeGround ? PLAY_SCENE_TYPE.ePST_BATTER : PLAY_SCENE_TYPE.ePST_PITCHER));		break;
 				}
 				m_HDLSceneManager.m_MainUI.GetPlayUI().SetActiveWitnessCameraChangeBtn(false);
-				// A returning batter skips to throw timing. The reset, UI and prepare steps below
-				// do not run for it.
+				// A returning batter goes to the steal base step, where a batter's at-bat by hand
+				// waits for the stick. The reset, UI and prepare steps below do not run for it.
 				if (m_HDLSceneManager.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER) {
-					m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_THROWTIMING);
+					m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_STEAL_BASE);
 					return;
 				}
 			}

@@ -427,6 +427,27 @@ public class PlayTests
 		HandToTheAI();
 	}
 
+	// Job 30, the auto play toggle: on, the next pitch hands the user's side to the AI (witness mode), and the game goes
+	// on with no input, pitch after pitch, over a change of sides; off, the next pitch at the plate is the user's again:
+	// the right stick starts it. On again, the game plays itself to its result.
+	[Fact]
+	public void AutoPlayToggleWitnessesTheGameAndHandsItBack()
+	{
+		StartLeagueGame();
+		m_Game.Play("click Anchor/UILayerGamePlay/AutoPlayToggle");
+		Until(() => Match.m_PlayType == PLAY_SCENE_TYPE.ePST_WITNESS, 3000, i => Bat(i));
+		INNING_TYPE half = Match.m_InningType;
+		Until(() => Match.m_InningType != half && Match.m_InningType == (GlobalData.g_bMyHomeGround ? INNING_TYPE.eIT_BOTTOM : INNING_TYPE.eIT_TOP), 20000, Frame);
+		m_Game.Play("click Anchor/UILayerGamePlay/AutoPlayToggle");
+		Until(() => Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 5, 3000, Frame);
+		Until(() => State == 10, 300, i => { if (State != 5 || !Player.Click("Anchor/RStick")) Frame(i); });
+		m_Game.Play("click Anchor/UILayerGamePlay/AutoPlayToggle");
+		Until(() => Scene == GameScene.LeagueMatchResultScene, 40000, Frame);
+		m_Game.Play("wait 1");
+		ClaimResult();
+		m_Game.Home();
+	}
+
 	// The pause menu's AI play, confirmed: the rest of the game is the AI's, to the match result, which is claimed.
 	void HandToTheAI()
 	{
