@@ -321,7 +321,8 @@ public class LeagueTests
 		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_0/Score", tree);
 		Assert.Contains("Anchor/MainPanel/RankInfo/InfoList/InfoGrid/RankInfoSlot_15/Label \"Home runs\"", tree);
 		Assert.Contains("Anchor/MainPanel/RewardGroup/Focus_1/GoalScore \"100 pts\"", tree);
-		Assert.Contains("Anchor/MainPanel/RankGroup/Slot_0/Num \"-\"", tree);
+		// The first tier's first clearer: none yet, or this account once its games by hand reach the tier.
+		Assert.Matches("Anchor/MainPanel/RankGroup/Slot_0/(Num \"-\"|Name \"Aces\")", tree);
 		tree = m_Game.Play("click Anchor/MainPanel/RankInfo/InfoBtn", "wait 1");
 		Assert.Contains("InfoGrid/RankInfoPopUpSlot_37/Record \"Pitches thrown\"", tree);
 	}
