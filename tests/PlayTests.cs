@@ -307,7 +307,8 @@ public class PlayTests
 	// right: with the dice fixed as each is thrown (the release's random miss alike), the first lands high and left of
 	// the zone's centre, the second low and right. Batting, a tap of the auto contact button turns it over at once (its
 	// toggle with it), and the next back; the left stick shows to swing only while it is off.
-	// The app paused and back (its pause popup touched); then the pause menu: its
+	// At the user's next pitch (a spent pitcher changed first, as the game asks), the app paused and back (its pause
+	// popup touched); then the pause menu: its
 	// options, the player change (the pitcher on the mound), and the AI's play: for a league ticket the rest of the game
 	// is a text broadcast (its play-by-play shown), which ends on the match result. In the broadcast the career toggle
 	// turns the career missions off (and on again), and the fast mode's button asks for the league's cost, which OK buys
@@ -322,7 +323,7 @@ public class PlayTests
 		int taps = 0;
 		GameConfigData config = GlobalData.GetLevelManager().m_GameDataStorage.m_GameConfigData;
 		System.Collections.Generic.List<Vector2> landed = new System.Collections.Generic.List<Vector2>();
-		Until(() => pitched && batted && taps == 2 && landed.Count > 1 && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER, 20000, i =>
+		Until(() => pitched && batted && taps == 2 && landed.Count > 1 && State == 4 && Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && !Match.m_pause, 20000, i =>
 		{
 			pitched |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_PITCHER && State == 9;
 			batted |= Match.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && State == 10;
