@@ -34,7 +34,7 @@ public class AIConstantsDataReader
         m_ConfigData = new float[ parameter.Length ];
         
         for (int i = 0; i < parameter.Length; i++)
-            m_ConfigData[i] = float.Parse(parameter[i]);
+            m_ConfigData[i] = float.Parse(parameter[i], System.Globalization.CultureInfo.InvariantCulture);
 
         return true;
      }

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Defensive alignments from TBL/FormationData: one row a line, the ID, then x, y, z for each of the
@@ -35,9 +36,9 @@ public class FormationDataManager
 			data.m_ID = uint.Parse(info[n++]);
 			for (int i = 0; i < data.m_Position.Length; i++)
 			{
-				data.m_Position[i].x = float.Parse(info[n++]);
-				data.m_Position[i].y = float.Parse(info[n++]);
-				data.m_Position[i].z = float.Parse(info[n++]);
+				data.m_Position[i].x = float.Parse(info[n++], CultureInfo.InvariantCulture);
+				data.m_Position[i].y = float.Parse(info[n++], CultureInfo.InvariantCulture);
+				data.m_Position[i].z = float.Parse(info[n++], CultureInfo.InvariantCulture);
 			}
 			m_FormationTBL.Add(data.m_ID, data);
 		}
