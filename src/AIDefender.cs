@@ -1256,6 +1256,11 @@ public class AIDefender : GameAI
     private void UpdateJumpTraceCheck()
     {
         BallPhysics3 bp = GlobalData.GetBallPhysic();
+        if (null == bp)
+        {
+            return;
+        }
+
         float fActionTime = bp.GetActionTime();
         float fRemainTime = m_fBallCatchTime - fActionTime;
 
@@ -1287,18 +1292,17 @@ public class AIDefender : GameAI
 
             if (AI_BALL_STATUS.eABS_FLY_STATUS == m_AIPlayer.m_AIBallStatus)
             {
-                // For fly balls only angles beyond ±150 pick a side. The first branch already
-                // takes every value above 150 or below -150, so a fly-ball dive always sets CENTER
-                // here.
+                // For fly balls, angles beyond ±150 pick CENTER. Other angles pick left or right
+                // by their sign.
                 if (150 < fAngle || -150 > fAngle)
                 {
                     SetEnumParameter((int)BALL_GM_TYPE.eBGT_CENTER);
                 }
-                else if (fAngle >= 150)
+                else if (fAngle > 0)
                 {
                     SetEnumParameter((int)BALL_GM_TYPE.eBGT_LEFT);
                 }
-                else if (fAngle <= -150)
+                else
                 {
                     SetEnumParameter((int)BALL_GM_TYPE.eBGT_RIGHT);
                 }
