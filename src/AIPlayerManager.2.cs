@@ -527,9 +527,9 @@ public partial class AIPlayerManager
 		public void FBMANReturn()
 		{
 				AIPlayer aiChase = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SBMAN);
-				// The second baseman is stopped only while his base role is home. Any other role
+				// The second baseman is stopped only while his base role is 1st base. Any other role
 				// leaves him moving.
-				if (aiChase.GetBaseRole() == AIBASE_PLAYER_ROLE.eABPR_HOME)
+				if (aiChase.GetBaseRole() == AIBASE_PLAYER_ROLE.eABPR_1STBASE)
 				{
 						aiChase.InitStopAI();
 				}
