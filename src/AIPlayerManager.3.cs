@@ -33,8 +33,8 @@ public partial class AIPlayerManager
 		//---------------------------------------------------------------------
 		// 투수 액션 톤을 설정한다.
         //---------------------------------------------------------------------
-        Vector3 vecPitcherPos = m_FormFuncManager.CalcPitcherPosition(aiSubPlayer);
         aiSubPlayer = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_PITCHER);
+        Vector3 vecPitcherPos = m_FormFuncManager.CalcPitcherPosition(aiSubPlayer);
         aiSubPlayer.BuildInfieldAI(vecPitcherPos,AI_STATUS2.eAS2_BACKUP_TRACE);
 
         //---------------------------------------------------------------------
@@ -92,8 +92,8 @@ public partial class AIPlayerManager
 	//--------------------------------------------------------------------
 	public void TBMANReturn()
 	{
-		AIPlayer aiPlayer = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SBMAN);
-		// The second baseman is stopped only when it currently holds the third-base role; in every
+		AIPlayer aiPlayer = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SSMAN);
+		// The shortstop is stopped only when it currently holds the third-base role; in every
 		// other role it keeps moving.
 		if(aiPlayer.GetBaseRole()==AIBASE_PLAYER_ROLE.eABPR_3STBASE)
 		{
@@ -234,8 +234,7 @@ public partial class AIPlayerManager
         // 투수 액션 톤을 설정한다.
         //---------------------------------------------------------------------
         aiSubPlayer = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_PITCHER);
-        // Here aiSubPlayer is already the pitcher when passed to CalcPitcherPosition, unlike in
-        // TBMANFormation.
+        // Here aiSubPlayer is already the pitcher when passed to CalcPitcherPosition.
         Vector3 vecPitcherPos = m_FormFuncManager.CalcPitcherPosition(aiSubPlayer);
         aiSubPlayer.BuildInfieldAI(vecPitcherPos, AI_STATUS2.eAS2_BACKUP_TRACE);
 
