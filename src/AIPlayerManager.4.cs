@@ -136,7 +136,8 @@ public partial class AIPlayerManager
                             continue;
                         }
 
-                        if (fRunneRunTime < fMoveLngth)
+                        if (fRunneRunTime < fMoveLngth &&
+                            m_BasePlayerList[(int)aiRole] != null)
                         {
                             if (m_BasePlayerList[(int)aiRole].IsBaseReach() == false)
                             {
