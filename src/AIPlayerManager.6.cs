@@ -283,6 +283,14 @@ public partial class AIPlayerManager
 				case AIPLAYER_ROLE.eAPR_RFMAN:
 					/* 空いているベースを探し */
 					targetPlayer = CalcEmptyBase(catchPlayer);
+					if (targetPlayer == catchPlayer)
+					{
+						if (m_HDLSceneManager != null)
+						{
+							m_HDLSceneManager.OnEnterUserControlWait();
+						}
+						return false;
+					}
 					// This holds a distance, not a time. Throws longer than the outfield
 					// direct-throw limit go to the relay man when one is set; otherwise the long
 					// direct throw is kept.
