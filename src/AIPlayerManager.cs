@@ -653,6 +653,10 @@ public partial class AIPlayerManager
             // This reads the base player chosen for this base. InitializeETCStatus resets these
             // entries to null.
             aiPlayerTarget = m_BasePlayerList[(int)aiBase];
+            if (aiPlayerTarget == null)
+            {
+                return false;
+            }
 
             //@타겟선수가 아직 베이스까지 도달하지 못했고, 타겟선수의 공 수신 이동경로에 선수가 있으면
             if (false == aiPlayerTarget.IsBaseReach())
