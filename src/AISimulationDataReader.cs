@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class AISimulationDataReader
 {
@@ -38,7 +39,7 @@ public class AISimulationDataReader
         m_Data = new float[ parameter.Length ];
         
         for (int i = 0; i < parameter.Length; i++)
-            m_Data[i] = float.Parse(parameter[i]);
+            m_Data[i] = float.Parse(parameter[i], CultureInfo.InvariantCulture);
 
         return true;
      }
