@@ -911,9 +911,9 @@ public class AISimulationTeam
 
 					AISimulationManager practieManager = GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager;
 					StaffCard staffCard = null;
-					// The staff card is taken from the team data only when both simulated teams
-					// carry this UID; otherwise an empty staff is used.
-					if ( (practieManager.m_Team[0].m_UID == m_UID ) && (practieManager.m_Team[1].m_UID == m_UID ) )
+					// The staff card is taken from the team data only when one of the simulated teams
+					// carries this UID; otherwise an empty staff is used.
+					if ( (practieManager.m_Team[0].m_UID == m_UID ) || (practieManager.m_Team[1].m_UID == m_UID ) )
 					{
 						staffCard = aiTeamData.GetStaffCard();
 						StaffSetting( staffCard, this );
