@@ -775,6 +775,7 @@ public class AllStarManager : Singlton<AllStarManager> {
 		int nSubCount = 0;
 		int nMyTeamCount = 0;
 		BPlayerCard card;
+		BPlayerCard subCard;
 		BPlayerCard Findcard;
 		BPlayerCardTBL tblPlayerCard = (BPlayerCardTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL);
 
@@ -804,8 +805,8 @@ public class AllStarManager : Singlton<AllStarManager> {
 				bool bFind = false;
 				for (int j = 0; j < nSubCount; ++j)
 				{
-					tblPlayerCard.FindFromTBL(I.m_SubPitcherList[idx, j].GetCardID(), out card);
-					if (Findcard.m_PlayerUID == card.m_PlayerUID)
+					tblPlayerCard.FindFromTBL(I.m_SubPitcherList[idx, j].GetCardID(), out subCard);
+					if (Findcard.m_PlayerUID == subCard.m_PlayerUID)
 					{
 						bFind = true;
 						break;
