@@ -193,6 +193,8 @@ public class amazon
             // OpenWrite does not truncate, and the file is only cleared once a response has
             // arrived, so a request that throws leaves the old contents in place.
             Stream dest = File.OpenWrite(path + "/" + itemName);
+            using (dest)
+            {
             // Timeout is in milliseconds: 50000 is 50 seconds.
             HttpWebRequest request = AmazonUtil.GetRequest(AWS_S3_URL + itemName, "GET", 50000, string.Empty, 0);
             
@@ -209,6 +211,7 @@ public class amazon
             Stream s = response.GetResponseStream();
             dest.SetLength(0);
             return AmazonUtil.TransferStream(s, dest);
+            }
         }
         catch(WebException we)
         {
@@ -223,8 +226,10 @@ public class amazon
             HttpWebRequest request = AmazonUtil.GetRequest(AWS_S3_URL + itemName, "DELETE", 50000, string.Empty, 0);
             AmazonUtil.AddAuthorization(BUCKET, itemName, request);
             
-            HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-            Stream s = response.GetResponseStream();
+            using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+            {
+                Stream s = response.GetResponseStream();
+            }
         }
         catch (WebException we)
         {
@@ -246,8 +251,10 @@ public class amazon
 
             AmazonUtil.AddAuthorization(BUCKET, itemName, request);
 
-            HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-            Stream s = response.GetResponseStream();
+            using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+            {
+                Stream s = response.GetResponseStream();
+            }
         }
         catch (WebException we)
         {
