@@ -356,6 +356,10 @@ public class AnimationTool : MonoBehaviourExtend
 		foreach(KeyValuePair<string, ScaleData> pair in m_BoneScaleList)
 		{
 			// Entries filled by LoadScaleData have no parent set.
+			if (pair.Value.GetParent() == null)
+			{
+				continue;
+			}
 			pair.Value.GetGameObject().transform.parent = pair.Value.GetParent().transform;
 		}		
 	}
