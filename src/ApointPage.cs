@@ -114,6 +114,7 @@ public class ApointPage : MonoBehaviour
         // over the "equipped" caption.
         if (m_Select4Appointment != null && m_Select4Appointment.GetLimitNumberOfGames() <= 0 && m_Select4Appointment.CanIRecharterThisStaff())
         {
+            m_AppointmentButton.isEnabled = bShow || haveEqipCard;
             textAppoitment.text = BCommonStringTBL.GetStringG(7000851);
         }
         else if (haveEqipCard)
