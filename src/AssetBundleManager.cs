@@ -192,9 +192,10 @@ public class AssetBundleManager : Singlton<AssetBundleManager>
         if (m_AssetBundle == null || m_AssetBundle.mainAsset == null)
         {
             Debug.LogError("Asset Bundle Not Found2 : " + fileUrl + "," + fileName);
+            return LoadDataFromResourceFolder_Object(FileName);
         }
 
-        // The check above only logs, so a missing bundle or missing main asset throws here.
+        // A missing bundle or missing main asset falls back to Resources above.
         Object obj = GameObject.Instantiate(m_AssetBundle.mainAsset);
 
         if (bUnload)
