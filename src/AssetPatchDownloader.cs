@@ -39,6 +39,7 @@ public class AssetPatchDownloader : MonoBehaviour
         m_TotalLists.Clear();
         m_PatchNeedDataLists.Clear();
         m_majorVersion = string.Empty;
+        bServerIPDownStart = false;
         AssetPatchDownloader.bLoadStart = false;
         
         Singlton<AssetBundleManager>.I.UnloadAll();
@@ -333,6 +334,7 @@ public class AssetPatchDownloader : MonoBehaviour
 
     #region Patch Test Start
     Coroutine c = null;
+    bool bServerIPDownStart = false;
 
     IEnumerator LoadDefaultData()
     {
@@ -478,7 +480,11 @@ public class AssetPatchDownloader : MonoBehaviour
                                 StopCoroutine("LoadDefaultData");
                                 c = null;
                             }
-                            StartCoroutine("DownloadServerIP");
+                            if (!bServerIPDownStart)
+                            {
+                                bServerIPDownStart = true;
+                                StartCoroutine("DownloadServerIP");
+                            }
                         }
                     }
                 }

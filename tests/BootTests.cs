@@ -34,8 +34,8 @@ public class BootTests
 	}
 
 	// The first start in a new data folder asks before it downloads, loads the table bundle and connects at the
-	// address the patch server gives (no failure popup, the login buttons); the second finds the patch current and
-	// downloads no bundle; with the patch server gone the start shows the network failure.
+	// address the patch server gives, asked for once a start (no failure popup, the login buttons); the second finds
+	// the patch current and downloads no bundle; with the patch server gone the start shows the network failure.
 	[Fact]
 	public void DeviceStartDownloadsThePatchOnceThenFindsItCurrent()
 	{
@@ -64,7 +64,7 @@ public class BootTests
 		Assert.DoesNotContain("PatchDownload", second);
 		Assert.Equal(2, requests.Count(r => r.Contains("/NewPatchData.txt ")));
 		Assert.Equal(1, requests.Count(r => r.Contains("/AssetBundle_NEW_TBL.zip ")));
-		Assert.Contains(requests, r => r.Contains("/ServerData.txt "));
+		Assert.Equal(2, requests.Count(r => r.Contains("/ServerData.txt ")));
 		Assert.Contains("Ok_Desc \"Current network connection is unstable.", gone);
 	}
 
