@@ -75,6 +75,6 @@ public class BCommonHelpTBL : ClassObject
             return true;
         }
 
-        return true;
+        return false;
     }
 }
