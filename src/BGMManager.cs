@@ -209,6 +209,7 @@ public class BGMManager : MonoBehaviour {
 	public void PauseBGM()
 	{
 		m_BgmList[ (int)m_eCurrentTrack ].Pause ();
+		m_bCheckEnd = false;
 	}
 
 	public bool IsPlayBGM()
