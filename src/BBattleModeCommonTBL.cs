@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Battle-mode settings as floats indexed by E_BATTLE_COMMON_DATA, one line of eBCD_MAX values.
@@ -38,7 +39,7 @@ public class BBattleModeCommonTBL : ClassObject
             tempStr = stream.ReadLine();
             string[] sValue = tempStr.Split(',');
             for (int i = 0; i < (int)E_BATTLE_COMMON_DATA.eBCD_MAX; i++)
-                m_DataList[i] = float.Parse(sValue[i]);
+                m_DataList[i] = float.Parse(sValue[i], CultureInfo.InvariantCulture);
         }
         Debug.LogWarning("-Player m_BattleModeCommonTBL Data " + m_DataList.Length + " Loaded!!");
         stream.Close();

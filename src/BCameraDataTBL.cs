@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Camera presets keyed by eCameraType. One row per line: type, position x y z, rotation x y z,
@@ -34,18 +35,18 @@ public class BCameraDataTBL : ClassObject
 			BCameraData tData = new BCameraData();
 			int nIndex = 0;
 			tData.m_eCameraType = (eCameraType)int.Parse(split[nIndex++]);
-			tData.m_v3Position = new Vector3(float.Parse(split[nIndex++]), float.Parse(split[nIndex++]), float.Parse(split[nIndex++]));
-			tData.m_v3Rotation = new Vector3(float.Parse(split[nIndex++]), float.Parse(split[nIndex++]), float.Parse(split[nIndex++]));
+			tData.m_v3Position = new Vector3(float.Parse(split[nIndex++], CultureInfo.InvariantCulture), float.Parse(split[nIndex++], CultureInfo.InvariantCulture), float.Parse(split[nIndex++], CultureInfo.InvariantCulture));
+			tData.m_v3Rotation = new Vector3(float.Parse(split[nIndex++], CultureInfo.InvariantCulture), float.Parse(split[nIndex++], CultureInfo.InvariantCulture), float.Parse(split[nIndex++], CultureInfo.InvariantCulture));
 			if (split.Length > nIndex)
 			{
-				tData.m_fFOV = float.Parse(split[nIndex++]);
-				tData.m_fNear = float.Parse(split[nIndex++]);
-				tData.m_fFar = float.Parse(split[nIndex++]);
+				tData.m_fFOV = float.Parse(split[nIndex++], CultureInfo.InvariantCulture);
+				tData.m_fNear = float.Parse(split[nIndex++], CultureInfo.InvariantCulture);
+				tData.m_fFar = float.Parse(split[nIndex++], CultureInfo.InvariantCulture);
 			}
 			if (split.Length > nIndex)
 			{
-				tData.m_LightIntensity = float.Parse(split[nIndex++]);
-				tData.m_LightColor = new Color(float.Parse(split[nIndex++]), float.Parse(split[nIndex++]), float.Parse(split[nIndex++]));
+				tData.m_LightIntensity = float.Parse(split[nIndex++], CultureInfo.InvariantCulture);
+				tData.m_LightColor = new Color(float.Parse(split[nIndex++], CultureInfo.InvariantCulture), float.Parse(split[nIndex++], CultureInfo.InvariantCulture), float.Parse(split[nIndex++], CultureInfo.InvariantCulture));
 			}
 			m_CameraTBL.Add(tData.m_eCameraType, tData);
 		}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Stadium rows keyed by m_UID. Each row has 20 columns: UID, name, icon, resource, image, 5 info
@@ -61,7 +62,7 @@ public class BCommonGroundTBL : ClassObject
 
                 pData.m_HomeTeam1 = info[nType]; nType++;
                 pData.m_HomeTeam2 = info[nType]; nType++;
-                pData.m_Length = float.Parse(info[nType]); nType++;
+                pData.m_Length = float.Parse(info[nType], CultureInfo.InvariantCulture); nType++;
                 pData.m_Dome = byte.Parse(info[nType]); nType++;
 
                 pData.m_AIBg = info[nType]; nType++;            
@@ -72,9 +73,9 @@ public class BCommonGroundTBL : ClassObject
 
                 // Only the r, g and b channels are set from the row. Alpha keeps whatever value
                 // BCommonGround starts with.
-                pData.m_TeamColor.r = float.Parse(info[nType]); nType++;
-                pData.m_TeamColor.g = float.Parse(info[nType]); nType++;
-                pData.m_TeamColor.b = float.Parse(info[nType]); nType++;
+                pData.m_TeamColor.r = float.Parse(info[nType], CultureInfo.InvariantCulture); nType++;
+                pData.m_TeamColor.g = float.Parse(info[nType], CultureInfo.InvariantCulture); nType++;
+                pData.m_TeamColor.b = float.Parse(info[nType], CultureInfo.InvariantCulture); nType++;
 
                 // A repeated UID makes Dictionary.Add throw and stops the load.
                 m_GroundTBL.Add(pData.m_UID, pData);

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -43,7 +44,7 @@ public class BGameCommonTBL : ClassObject
             // Every line overwrites all entries, so only the last line's values stay. Each line
             // needs at least eGCOM_MAX columns; extra columns are ignored.
             for (int i = 0; i < (int)GAMECOMMON_DATA.eGCOM_MAX; i++)
-                m_GameCommonDataList[i] = float.Parse(sizeTable[i]);
+                m_GameCommonDataList[i] = float.Parse(sizeTable[i], CultureInfo.InvariantCulture);
 		}
 		
 		Debug.LogWarning("-Player m_CommonStringTBL Data " + m_GameCommonDataList.Length + " Loaded!!");

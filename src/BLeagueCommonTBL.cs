@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 public class BLeagueCommonTBL : ClassObject
 {
@@ -48,7 +49,7 @@ public class BLeagueCommonTBL : ClassObject
 			// throws.
 			for(int i=0; i<13; i++)
 			{
-				m_DataList[i] = float.Parse(splitString[index++]);
+				m_DataList[i] = float.Parse(splitString[index++], CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Match-day settings as floats indexed by E_MATCHDAY_COMMON_DATA.
@@ -40,7 +41,7 @@ public class BMatchdayCommonTBL : ClassObject
             tempStr = stream.ReadLine();
             string[] sValue = tempStr.Split(',');
             for (int i = 0; i < (int)E_MATCHDAY_COMMON_DATA.eMCD_MAX; i++)
-                m_DataList[i] = float.Parse(sValue[i]);
+                m_DataList[i] = float.Parse(sValue[i], CultureInfo.InvariantCulture);
         }
         // Logs the array length, not the number of lines read.
         Debug.LogWarning("-Player m_CommonStringTBL Data " + m_DataList.Length + " Loaded!!");

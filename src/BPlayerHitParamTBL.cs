@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Hitting parameters keyed by m_UID. One row per line: the UID, then one float per HIT_PARAM slot
@@ -35,7 +36,7 @@ public class BPlayerHitParamTBL : ClassObject
 			tData.m_UID = UInt32.Parse(split[nIndex++]);
 			for (int i = 0; i < tData.m_afParam.Length; i++)
 			{
-				tData.m_afParam[i] = float.Parse(split[nIndex++]);
+				tData.m_afParam[i] = float.Parse(split[nIndex++], CultureInfo.InvariantCulture);
 			}
 			m_PlayerHitParamTBL.Add(tData.m_UID, tData);
 		}

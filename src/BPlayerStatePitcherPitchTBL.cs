@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// Pitch type rows keyed by UID, plus static helpers that read the table registered under
@@ -62,12 +63,10 @@ public class BPlayerStatePitcherPitchTBL : ClassObject
 			pPlayerStatPitch.m_PitchTurnCount8190 = byte.Parse(stringArray[nStart++]);
 			pPlayerStatPitch.m_PitchTurnCount91100 = byte.Parse(stringArray[nStart++]);
 			
-			// float.Parse follows the current culture, so the decimal separator in the data has to
-			// match the device's locale.
-			pPlayerStatPitch.m_PitchStartX100 = float.Parse(stringArray[nStart++]);
-			pPlayerStatPitch.m_PitchStartX40 = float.Parse(stringArray[nStart++]);
-			pPlayerStatPitch.m_PitchStartY100 = float.Parse(stringArray[nStart++]);
-			pPlayerStatPitch.m_PitchStartY40 = float.Parse(stringArray[nStart++]);
+			pPlayerStatPitch.m_PitchStartX100 = float.Parse(stringArray[nStart++], CultureInfo.InvariantCulture);
+			pPlayerStatPitch.m_PitchStartX40 = float.Parse(stringArray[nStart++], CultureInfo.InvariantCulture);
+			pPlayerStatPitch.m_PitchStartY100 = float.Parse(stringArray[nStart++], CultureInfo.InvariantCulture);
+			pPlayerStatPitch.m_PitchStartY40 = float.Parse(stringArray[nStart++], CultureInfo.InvariantCulture);
 
             m_PlayerStatePitcherPitchTBL.Add(pPlayerStatPitch.m_UID, pPlayerStatPitch);
         }

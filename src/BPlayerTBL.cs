@@ -2,6 +2,7 @@ using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// One player card record; the UID fields link to the stat special, position, parts and report
@@ -113,14 +114,12 @@ public class BPlayerTBL : ClassObject
             player.m_ReportBatterUID = uint.Parse(pGetLine[cellIndex++]);
             player.m_ReportPitcherUID = uint.Parse(pGetLine[cellIndex++]);
             player.m_Country = pGetLine[cellIndex++];           
-            // float.Parse uses the current culture, so a comma-decimal locale can misread values
-            // such as 1.85.
-            player.m_Height = float.Parse(pGetLine[cellIndex++]);            
-            player.m_weight = float.Parse(pGetLine[cellIndex++]);            
+            player.m_Height = float.Parse(pGetLine[cellIndex++], CultureInfo.InvariantCulture);            
+            player.m_weight = float.Parse(pGetLine[cellIndex++], CultureInfo.InvariantCulture);            
             // Base record columns are read in enum index order, one float per entry.
             for (int i = 0; i < (int)BPLAVER_BASERECORD_BATTER.MAX; ++i)
             {
-                player.m_baseRecord[i] = float.Parse(pGetLine[cellIndex++]);
+                player.m_baseRecord[i] = float.Parse(pGetLine[cellIndex++], CultureInfo.InvariantCulture);
             }
 			// Any value above zero counts as true; zero or negative is false.
 			player.m_bSeCard = int.Parse(pGetLine[cellIndex++]) > 0 ? true : false;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Holds one advertising-board row per stadium, keyed by stadium name.
@@ -88,7 +89,7 @@ public class BStadiumAdTBL : ClassObject
             }
 
             for (int i = 0; i < 3; i++)
-                GroundData.m_cGroundColor[i] = new Color(float.Parse(temp[index++]) / 255f, float.Parse(temp[index++]) / 255f, float.Parse(temp[index++]) / 255f);
+                GroundData.m_cGroundColor[i] = new Color(float.Parse(temp[index++], CultureInfo.InvariantCulture) / 255f, float.Parse(temp[index++], CultureInfo.InvariantCulture) / 255f, float.Parse(temp[index++], CultureInfo.InvariantCulture) / 255f);
 
             // A repeated stadium name throws ArgumentException and ends the load.
             m_GroundTBL.Add(GroundData.m_StadiumName, GroundData);
