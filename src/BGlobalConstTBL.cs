@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -60,11 +61,11 @@ public class BGlobalConstTBL : ClassObject
 			if(m_GlobalConstDataEasyList.Length <= nCount)
 				break;
 			
-			m_GlobalConstDataEasyList[nCount] = float.Parse(sizeTable[localPos++]);
-			m_GlobalConstDataNormalList[nCount] = float.Parse(sizeTable[localPos++]);
-			m_GlobalConstDataHardList[nCount] = float.Parse(sizeTable[localPos++]);
-			m_GlobalConstDataExtreamList[nCount] = float.Parse(sizeTable[localPos++]);
-			m_GlobalConstDataMuyExtreamList[nCount] = float.Parse(sizeTable[localPos++]);
+			m_GlobalConstDataEasyList[nCount] = float.Parse(sizeTable[localPos++], CultureInfo.InvariantCulture);
+			m_GlobalConstDataNormalList[nCount] = float.Parse(sizeTable[localPos++], CultureInfo.InvariantCulture);
+			m_GlobalConstDataHardList[nCount] = float.Parse(sizeTable[localPos++], CultureInfo.InvariantCulture);
+			m_GlobalConstDataExtreamList[nCount] = float.Parse(sizeTable[localPos++], CultureInfo.InvariantCulture);
+			m_GlobalConstDataMuyExtreamList[nCount] = float.Parse(sizeTable[localPos++], CultureInfo.InvariantCulture);
 			
 			nCount++;
 		}
