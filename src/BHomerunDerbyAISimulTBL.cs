@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 
 public class BHomerunDerbyAISimulTBL : ClassObject
@@ -51,7 +52,7 @@ public class BHomerunDerbyAISimulTBL : ClassObject
 
 			for(int i=0; i<48; i++)
 			{
-                m_DataList[i] = float.Parse(splitString[index++]);
+                m_DataList[i] = float.Parse(splitString[index++], CultureInfo.InvariantCulture);
 			}
 		}
 
