@@ -52,7 +52,7 @@ public class BHomerunderbyCommonTBL : ClassObject
 
 			for(int i=0; i<27; i++)
 			{
-				m_DataList[i] = float.Parse(splitString[index++]);
+				m_DataList[i] = float.Parse(splitString[index++], System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
