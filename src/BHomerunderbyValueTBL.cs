@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -58,7 +59,7 @@ public class BHomerunderbyValueTBL : ClassObject
 
 			// The second field is a description and is not stored.
 			index++; // 설명은 패스.
-			m_HomerunDerbyValue[tableNum,lineNum] = float.Parse(splitString[index++]);
+			m_HomerunDerbyValue[tableNum,lineNum] = float.Parse(splitString[index++], CultureInfo.InvariantCulture);
 
 			lineNum++;
 		}
