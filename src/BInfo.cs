@@ -114,9 +114,9 @@ public class BPlayerCard
 			nAvg += m_StatCommonByMonth[(int)BPLAYER_STATCOMMON.eBPS_SPRITS];			//연투능력
 			nAvg += m_PitcherControlByMonth;						//제구
 			nAvg += m_PitcherSpeedByMonth;						//구속
-			// For pitchers the fifth term is the mean of control and speed bonuses rather than a
-			// best pitch, since pitch values have no monthly bonus.
-			nAvg += (m_PitcherControlByMonth + m_PitcherSpeedByMonth) / 2;				//평균
+			// For pitchers the fifth term, the best pitch, adds nothing here, since pitch values
+			// have no monthly bonus.
+			nAvg += 0;				//최고 구질
 
 		}
 		return nAvg;
@@ -481,9 +481,9 @@ public class BPlayerReportBatterTBL : ClassObject
 
 			for (BPLAYER_COURSE i = BPLAYER_COURSE.eBPC_LU; i < BPLAYER_COURSE.eBPC_MAX; i++)
 			{
-				// Convert.ToSingle uses the current culture, so a locale with comma decimals would
+				// Parsed with the invariant culture, so a locale with comma decimals does not
 				// misread these values; the comma split already forbids commas inside a field.
-				tData.m_BatterCourse[(int)i] = System.Convert.ToSingle(split[nIndex++]);
+				tData.m_BatterCourse[(int)i] = System.Convert.ToSingle(split[nIndex++], System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			// Loop bound is eBP_MAX to match the array size set in the constructor.
