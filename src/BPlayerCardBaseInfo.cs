@@ -479,6 +479,7 @@ public class BPlayerCardBaseInfo
         if (m_playerStatePitcherPitchDataTBL.FindFromTBL((uint)nIndex, out pitcherPitchData) == false)
         {
             Debug.LogError("BPlayerStatePitcherPitchTBL ID not Exist!! ID : " + nIndex);
+            return null;
         }
 
         return pitcherPitchData.m_Icon;        
@@ -494,6 +495,7 @@ public class BPlayerCardBaseInfo
         if (m_playerStatePitcherPitchDataTBL.FindFromTBL((uint)nIndex, out pitcherPitchData) == false)
         {
             Debug.LogError("BPlayerStatePitcherPitchTBL ID not Exist!! ID : " + nIndex);
+            return string.Empty;
         }
 
         return pitcherPitchData.m_ButtonIcon;
