@@ -74,6 +74,6 @@ public class BPlayerTeamColorTBL : ClassObject
 		{
             return true;
 		}
-        return true;
+        return false;
     }
 }
