@@ -83,6 +83,6 @@ public class BPlayerTeamTBL : ClassObject
 		{
             return true;
 		}
-        return true;
+        return false;
     }
 }
