@@ -68,7 +68,7 @@ public class BRankingTBL : ClassObject
 		{
             return true;
 		}
-        return true;
+        return false;
     }
 	
     /// <summary>
