@@ -128,7 +128,7 @@ public class BRuleMixTBL : ClassObject
     }
 
     /// <summary>
-    /// Picks the re-trade cost tier. PAA wins first: reaching any PAA threshold selects the PAA
+    /// Picks the re-trade cost tier. PAA wins first: a nonzero PAA count reaching any PAA threshold selects the PAA
     /// cost. Otherwise PAA cards also count toward SE, so SEcount 1 with PAAcount 2 is tested as 3.
     /// For example, with SE thresholds 2,4,6 and PAA thresholds 5,7,9, PAA 2 and SE 1 give SE cost.
     /// IsStar is true when the chosen type equals 2.
@@ -143,9 +143,9 @@ public class BRuleMixTBL : ClassObject
             {
                 // Testing all three thresholds with OR means reaching the lowest one is enough,
                 // whatever the order of the thresholds.
-                if (PAAcount >= RuleMixTbl.m_TBL[i].Fillter[5]
+                if (PAAcount > 0 && (PAAcount >= RuleMixTbl.m_TBL[i].Fillter[5]
                     || PAAcount >= RuleMixTbl.m_TBL[i].Fillter[4]
-                    || PAAcount >= RuleMixTbl.m_TBL[i].Fillter[3])
+                    || PAAcount >= RuleMixTbl.m_TBL[i].Fillter[3]))
                 {
                     IsStar = RuleMixTbl.m_TBL[i].ReTradeType_PAA == 2 ? true : false;
                     return RuleMixTbl.m_TBL[i].ReTradeCost_PAA;
