@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// One shop product row; the three-element arrays hold up to three package variants.
@@ -94,13 +95,13 @@ public class BShopTBL : ClassObject
 			ShopProductInfo pData = new ShopProductInfo();
 
             pData.m_UID = int.Parse(tTBLData[i++]);
-            // float.Parse uses the current culture, so on a device whose locale uses a comma as
-            // the decimal mark, "1.5" fails to parse or parses wrongly. Decimal values would also
+            // float.Parse uses the invariant culture, so "1.5" parses the same whatever the
+            // device locale's decimal mark is. Decimal values would also
             // split on commas.
-            pData.m_SellStartDay = float.Parse(tTBLData[i++]);
-            pData.m_SellEndDay = float.Parse(tTBLData[i++]);
-            pData.m_SellStartTime = float.Parse(tTBLData[i++]);
-            pData.m_SellEndTime = float.Parse(tTBLData[i++]);
+            pData.m_SellStartDay = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
+            pData.m_SellEndDay = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
+            pData.m_SellStartTime = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
+            pData.m_SellEndTime = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
 			pData.m_SellCount = int.Parse(tTBLData[i++]);
 			pData.m_BuyCount = int.Parse(tTBLData[i++]);
             pData.m_Category = (eShopTBL_Category)int.Parse(tTBLData[i++]);
@@ -118,19 +119,19 @@ public class BShopTBL : ClassObject
             for (int j = 0; j < 3; ++j )
             {
                 pData.m_ProductCount[j] = int.Parse(tTBLData[i++]);
-				pData.m_ProductUnitPrice[j] = float.Parse(tTBLData[i++]);
+				pData.m_ProductUnitPrice[j] = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
             }
             for (int j = 0; j < 3; ++j)
             {
                 pData.m_ProductSalePercent[j] = int.Parse(tTBLData[i++]);
-				pData.m_ProductPrice[j] = float.Parse(tTBLData[i++]);
+				pData.m_ProductPrice[j] = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
             }
 
 			pData.m_OneMoreCount = int.Parse(tTBLData[i++]);
             for (int j = 0; j < 3; ++j)
             {
 				pData.m_ProductOneMorePercent[j] = int.Parse(tTBLData[i++]);
-				pData.m_ProductOneMorePrice[j] = float.Parse(tTBLData[i++]);
+				pData.m_ProductOneMorePrice[j] = float.Parse(tTBLData[i++], CultureInfo.InvariantCulture);
             }
 
 			pData.m_SaleIcon = (int.Parse(tTBLData[i++]) == 1 ? true : false);
