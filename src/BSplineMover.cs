@@ -35,9 +35,9 @@ public class BSplineMover : MonoBehaviour
 	{
 		bActive = true;
 		fAnimTime = 0f;
-		// bComplete becomes true as soon as the mover starts, while Start sets it false. Code that
-		// polls it will see different values depending on which path started the move.
-		bComplete = true;
+		// bComplete is cleared as soon as the mover starts, as Start does. Code that
+		// polls it sees the same value whichever path started the move.
+		bComplete = false;
 	}
 
 	public void SetGroundMode(bool bGround)
