@@ -23,10 +23,10 @@ public class BattendanceInfo
 public class BattendanceTBL : ClassObject
 {
     /// <summary>
-    /// Indexed by month and day, at most 28 days per month; a day of 29 or more, or month outside 1
+    /// Indexed by month and day, at most 31 days per month; a day of 32 or more, or month outside 1
     /// to 12, throws on load.
     /// </summary>
-    public BattendanceInfo[,] m_TBL = new BattendanceInfo[12, 28];
+    public BattendanceInfo[,] m_TBL = new BattendanceInfo[12, 31];
 
     public BattendanceTBL()
     {
