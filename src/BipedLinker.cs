@@ -316,7 +316,10 @@ public class BipedLinker : MonoBehaviour
                     m_NSShadow.SetActive(false);
                 }
 
-                m_SHProjector.SetActive(false);
+                if (m_SHProjector != null)
+                {
+                    m_SHProjector.SetActive(false);
+                }
                 break;
 
             case SHADOW_OPTION.eSHO_NORMAL:
@@ -453,7 +456,8 @@ public class BipedLinker : MonoBehaviour
 
             // Reading .material gives this renderer its own material copy, so other characters
             // using the same material are unaffected.
-            m_SkinMeshList[(int)i].GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", texture);
+            if (m_SkinMeshList[(int)i] != null)
+                m_SkinMeshList[(int)i].GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", texture);
         }
     }
     public void ShaderChange(string ShaderName)
@@ -463,12 +467,11 @@ public class BipedLinker : MonoBehaviour
             if (m_SkinMeshList[(int)i] != null)
             {
                 Material mat = m_SkinMeshList[(int)i].GetComponent<SkinnedMeshRenderer>().material;
-                Shader shader = mat.shader;
-                // The current shader object is renamed and reassigned. No other shader is loaded
-                // here.
-                shader.name = ShaderName;
-
-                mat.shader = shader;
+                Shader shader = Shader.Find(ShaderName);
+                // The named shader is looked up and assigned. When it is not found the material
+                // keeps its current shader.
+                if (shader != null)
+                    mat.shader = shader;
             }
         }
     }
@@ -691,7 +694,7 @@ public class BipedLinker : MonoBehaviour
 
         UpdateLOD();
 
-        if (m_NameCard != null)
+        if (m_NameCard != null && m_NameCardBoard != null)
         {
             m_NameCardBoard.SetCamera(GlobalData.g_LODObject.camera);
 
