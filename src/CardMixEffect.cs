@@ -276,10 +276,10 @@ public class CardMixEffect : MonoBehaviour
                 ++m_MaxLogoOpenCount;
                 
                 ItemInfo item = BItemTBL.GetItem((uint)UID[i]);
-                // item and DisplayStatInfo are dereferenced before the null check below, so that
-                // check only guards against a missing coach card entry.
-                BHiddenStat DisplayStatInfo = BHidden_StatTBL.GetHiddenStat((int)item.EffectValue);
-                BCoachCard DisplayInfo = BHidden_CoachCardTBL.GetCoachCardInfo(DisplayStatInfo.CoachUID);
+                // Each lookup is skipped when the previous one came back empty, so the null check
+                // below covers a missing item, hidden stat or coach card entry.
+                BHiddenStat DisplayStatInfo = item != null ? BHidden_StatTBL.GetHiddenStat((int)item.EffectValue) : null;
+                BCoachCard DisplayInfo = DisplayStatInfo != null ? BHidden_CoachCardTBL.GetCoachCardInfo(DisplayStatInfo.CoachUID) : null;
 
                 if (DisplayInfo != null && DisplayStatInfo != null && item != null)
                 {
