@@ -333,7 +333,7 @@ public class CoachInven : MonoBehaviour
             for (int i = 0; i < m_CardList.Count; ++i)
             {
                 ItemInfo            tInformation    = BItemTBL.GetItem(m_CardList[i].mCard.ItemUID);
-                BHiddenStat         tStat           = BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue);
+                BHiddenStat         tStat           = tInformation != null ? BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue) : null;
                 BCoachCard tCoach              = null;
 
                 // Cards whose table data does not resolve to a coach are left out of both lists.
@@ -384,7 +384,7 @@ public class CoachInven : MonoBehaviour
             for (int i = 0; i < m_CardList.Count; ++i)
             {
                 ItemInfo            tInformation    = BItemTBL.GetItem(m_CardList[i].mCard.ItemUID);
-                BHiddenStat         tStat           = BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue);
+                BHiddenStat         tStat           = tInformation != null ? BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue) : null;
                 BCoachCard tCoach              = null;
 
                 if (tInformation != null && tStat != null)
@@ -424,23 +424,23 @@ public class CoachInven : MonoBehaviour
 }
 
 /// <summary>
-/// Orders cards by coach position value, descending, since right is compared against left. Table
-/// lookups are expected to succeed for every card.
+/// Orders cards by coach position value, descending, since right is compared against left. Cards
+/// whose table lookups do not resolve to a coach sort last.
 /// </summary>
 public class InvenTOPSort : IComparer<CoachInvenCard>
 {
     public int Compare(CoachInvenCard left, CoachInvenCard right)
     {
         ItemInfo            tInformation    = BItemTBL.GetItem(left.mCard.ItemUID);
-        BHiddenStat         tStat           = BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue);
-        BCoachCard tCoach              = BHidden_CoachCardTBL.GetCoachCardInfo(tStat.CoachUID);
+        BHiddenStat         tStat           = tInformation != null ? BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue) : null;
+        BCoachCard tCoach              = tStat != null ? BHidden_CoachCardTBL.GetCoachCardInfo(tStat.CoachUID) : null;
 
-        int tIndex1 = (int)tCoach.Position;
+        int tIndex1 = tCoach != null ? (int)tCoach.Position : int.MinValue;
 
         tInformation    = BItemTBL.GetItem(right.mCard.ItemUID);
-        tStat           = BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue);
-        tCoach          = BHidden_CoachCardTBL.GetCoachCardInfo(tStat.CoachUID);
+        tStat           = tInformation != null ? BHidden_StatTBL.GetHiddenStat((int)tInformation.EffectValue) : null;
+        tCoach          = tStat != null ? BHidden_CoachCardTBL.GetCoachCardInfo(tStat.CoachUID) : null;
 
-        return ((int)tCoach.Position).CompareTo(tIndex1);
+        return (tCoach != null ? (int)tCoach.Position : int.MinValue).CompareTo(tIndex1);
     }
 }
