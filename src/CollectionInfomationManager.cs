@@ -399,10 +399,13 @@ public class CollectionInfomationManager : Singlton<CollectionInfomationManager>
             }
         }
        
-        // A one-element array is added here and again by the loop below, so that ID lands in
-        // _newCardID twice.
+        // A one-element array is handled by SetNewCard alone, so the loop below only sees longer
+        // arrays.
         if ( _IDList.Length == 1 )
+        {
                SetNewCard(_IDList[0]);
+               return;
+        }
 
         if (_newCardID == null)
         {
