@@ -120,17 +120,20 @@ public class CollectionRewardPopupUI : MonoBehaviour
 			m_ItemValue.text = textString;
 
 			// An index of zero means there is no year text, so the label is hidden.
+			m_ItemYear.gameObject.SetActive(true);
 			if (ii.ItemInfoYear > 0)
 				m_ItemYear.text = BCommonStringTBL.GetStringG(ii.ItemInfoYear);
 			else
 				m_ItemYear.gameObject.SetActive(false);
 
+			m_ItemSubInfo.gameObject.SetActive(true);
 			if (ii.ItemDescIndex2 > 0)
 				m_ItemSubInfo.text = BCommonStringTBL.GetStringG(ii.ItemDescIndex2);
 			else
 				m_ItemSubInfo.gameObject.SetActive(false);
 
 			// A count of zero hides the count label.
+			m_ItemCount.gameObject.SetActive(true);
 			if (cnt > 0)
 				m_ItemCount.text = "x" + cnt.ToString();
 			else
