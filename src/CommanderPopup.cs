@@ -71,6 +71,7 @@ public class CommanderPopup : MonoBehaviour
         {
             RecharterGroup.SetActive(true);
             AppointmentGroup.SetActive(false);
+            DismissalGroup.SetActive(false);
             GameObject RecharterCountSprite = RecharterGroup.transform.Find("RecharterCountSprite").gameObject;
             // The state's enum value is passed as a position index, so reordering
             // COMMANDERPOPUPSTATE moves these three widgets.
@@ -83,6 +84,8 @@ public class CommanderPopup : MonoBehaviour
                     StartPriceLabel.gameObject.SetActive(true);
                 if (GoldPriceLabel.gameObject.activeSelf == false)
                     GoldPriceLabel.gameObject.SetActive(true);
+                if (RecharterButtonGroup.gameObject.activeSelf == false)
+                    RecharterButtonGroup.gameObject.SetActive(true);
             }
             else if(RecharterButtonGroup.gameObject.activeSelf == true)
                 RecharterButtonGroup.gameObject.SetActive(false);
