@@ -96,6 +96,7 @@ public class EventUI : MonoBehaviour {
 			case EVENTUI_TYPE.MATCHDAY_REMATCH:
 				eType = EVENTUI_TYPE.LEAGUE_REMATCH;
 				break;
+			case EVENTUI_TYPE.MATCHDAY_REMATCH_POPUP:
 			case EVENTUI_TYPE.LEAGUE_REMATCH_POPUP:
 				eType = EVENTUI_TYPE.LEAGUE_REMATCH_POPUP;
 				break;
@@ -107,7 +108,8 @@ public class EventUI : MonoBehaviour {
 		  Type == EVENTUI_TYPE.COACH_TRADE_SELECT_TAG)
 		{
 			// class:TeamManagement_MixUI find game objefct
-			TeamManagement_MixUI mixui= GameObject.Find("MixPanel(Clone)").GetComponent<TeamManagement_MixUI>();
+			GameObject mixobj = GameObject.Find("MixPanel(Clone)");
+			TeamManagement_MixUI mixui= mixobj != null ? mixobj.GetComponent<TeamManagement_MixUI>() : null;
 			// The type depends on the mix panel's current effect, so the player and coach tags
 			// share one placement.
 			if(mixui == null)
@@ -194,7 +196,8 @@ public class EventUI : MonoBehaviour {
 		if((int)eType >= 56) 
 		{
 			// class:TeamManagement_MixUI find game objefct
-			TeamManagement_MixUI mixui= GameObject.Find("MixPanel(Clone)").GetComponent<TeamManagement_MixUI>();
+			GameObject mixobj = GameObject.Find("MixPanel(Clone)");
+			TeamManagement_MixUI mixui= mixobj != null ? mixobj.GetComponent<TeamManagement_MixUI>() : null;
 			if(mixui == null)
 			{
 				DontShowAll();
