@@ -80,9 +80,13 @@ public class FirstChargePopup : MonoBehaviour
         for ( int i = 1; i <= 6; i++)
         {
 			uint uid = (uint)YearAndMonth * 100 + (uint)i + (uint)offset;
-            // Entries 2 to 6, and the ones shifted by the offset, are not null-checked, unlike
-            // entry 1.
+            // Entries 2 to 6, and the ones shifted by the offset, are null-checked like entry 1.
             data = tbl.GetFirstChargeDataByUID(uid);
+            if  (data == null)
+            {
+                m_ChargeGroup.SetActive(false);
+                return false;
+            }
             m_CommonChargeUID[i-1] = data.m_CommonChargeID;
 
             BCommonChargeTBL tbl2 = GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_CHARGE_TBL) as BCommonChargeTBL;
