@@ -41,7 +41,7 @@ public class GameConfigReader
 		{
 			// Any non-numeric token, including a trailing comma or a newline, makes float.Parse
 			// throw.
-			m_ConfigData[i] = float.Parse(splitStr[i]);
+			m_ConfigData[i] = float.Parse(splitStr[i], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		return true;
