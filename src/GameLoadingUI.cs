@@ -166,10 +166,9 @@ public class GameLoadingUI
 			}
 			else
 			{
-				// An existing GameLoadingUI is destroyed rather than reused, and the widget fields
-				// are not refreshed, so the text and panel setup below go to the object being
-				// destroyed.
-				GameObject.Destroy(m_Ui);
+				// An existing GameLoadingUI is reused; the widget fields still refer to it from
+				// when it was built, so the text and panel setup below apply to it.
+				m_Ui.SetActive(true);
 			}
 	
 	
