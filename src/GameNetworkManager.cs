@@ -439,6 +439,7 @@ public class GameNetworkManager
 
                 m_RecvBuffer = null;
                 m_RecvBuffer = new byte[MAX_BUFFER];
+                m_Offset = 0;
 
                 if(m_NetworkStream != null)
                 {
@@ -518,6 +519,10 @@ public class GameNetworkManager
             catch (Exception)
             {
                 Debug.LogError("OnDisconnected.....");
+                if (m_SendOffset == 0)
+                {
+                    m_SendRingStream.Seek(0, SeekOrigin.Begin);
+                }
                 Disconnect();
                 m_bConnected = false;
 
@@ -1062,9 +1067,9 @@ public class GameNetworkManager
         Array.Copy(nSendPacketData.m_SendBuffer, temp, temp.Length);
 
         MemoryStream ms = new MemoryStream(temp);
-        m_SendStream = ms;
+        ms.Seek(nSendPacketData.m_SendOffset, SeekOrigin.Begin);
         m_SendRingStream = ms;
-        m_SendBuffer =   temp;
+        m_SendRingBuffer =   temp;
         m_SendOffset = nSendPacketData.m_SendOffset;
     }
 }
