@@ -108,9 +108,9 @@ public class GameOption_Developer : Mono_UI
                 if (data[0].Length > 0)
                 {
                     string[] setting = data[0].Split(',');
-                    // float.Parse follows the current culture, and a malformed size throws and
+                    // float.Parse uses the invariant culture, and a malformed size throws and
                     // stops the table from loading.
-                    item.size = float.Parse(setting[0]);
+                    item.size = float.Parse(setting[0], System.Globalization.CultureInfo.InvariantCulture);
                     item.desc = data[1];
 
                     if (setting.Length > 1)
