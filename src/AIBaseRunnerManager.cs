@@ -232,6 +232,8 @@ public class AIBaseRunnerManager
 	{
 		foreach (AIPlayer p in list)
 		{
+			// He leaves the play: his walk to the dugout ends here, not later, when he may be fielding.
+			p.ResetPlayState();
 			if (p.GetGameObject() != null)
 				p.GetGameObject().SetActive(false);
 		}
