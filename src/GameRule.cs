@@ -88,20 +88,20 @@ public class GameRule
 		int result = -1;
 		
 		// The walk relies on the dictionary yielding courses in the order they were added, eBPC_LU
-		// first. Each course owns the band from before to before+weight, and the next band starts
-		// one above the last one's end.
+		// first. Each course owns the band from before up to but excluding before+weight, and the
+		// next band starts where the last one ends.
 		foreach(KeyValuePair<BPLAYER_COURSE, byte> List in CourseList)
 		{
 			FindKey = List.Key;
 			after = before + List.Value;
 
-			if( randFactor >= before && randFactor <= after )
+			if( randFactor >= before && randFactor < after )
 			{
 				result = (int)FindKey;
 				break;
 			}
 
-			before = after + 1;
+			before = after;
 		}
 
 		// When no band matched, the course falls back to eBPC_LU so the caller always gets a
@@ -523,13 +523,13 @@ public class GameRule
 		{
 			after = before + List.RandValue;
 			
-			if( randFactor >= before && randFactor <= after )
+			if( randFactor >= before && randFactor < after )
 			{
 				result = List.index;
 				break;
 			}
 
-			before = after + 1;
+			before = after;
 		}
 
 		if( result == -1 )
@@ -1257,13 +1257,13 @@ public class GameRule
 			
 			after = before + (int)List.Value;
 
-			if( randFactor >= before && randFactor <= after )
+			if( randFactor >= before && randFactor < after )
 			{
 				result = (int)resultEnum;
 				break;
 			}
 
-			before = after + 1;
+			before = after;
 		}
 
 		if( result == -1 )
