@@ -41,7 +41,7 @@ public class GameRuleReader
 		{
 			// float.Parse throws on any token that is not a number, for example an empty one after
 			// a trailing comma.
-			m_RuleData[i] = float.Parse(splitStr[i]);
+			m_RuleData[i] = float.Parse(splitStr[i], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		return true;
