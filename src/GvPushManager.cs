@@ -40,6 +40,8 @@ public class GvPushManager
 	Stream responseStream = httpWebResponse.GetResponseStream();
 	StreamReader stResponse = new StreamReader(responseStream, Encoding.Default);
 	string strResponse = stResponse.ReadToEnd();
+	stResponse.Close();
+	httpWebResponse.Close();
 
 	
 
