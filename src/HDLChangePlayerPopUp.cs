@@ -373,11 +373,10 @@ class HDLChangePlayerPopUp : MonoBehaviour
         // player is reset so the stale runner reference from the loop above is not passed on. If
         // card2 matches no bench batter, player ends holding the last non-null slot that was read.
         player = null;
-        // The bench holds 5 batters for an AL team and 6 otherwise. Here the league is read from
-        // the attacking team, while SetBatter sizes the list it shows from the defending team
-        // being NL.
+        // The bench holds 5 batters for an AL team and 6 otherwise. Here, as in SetBatter, the
+        // size is read from the defending team being NL.
         int maxSubBatters = 5;
-        if (gameManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague != TEAM_LEAGUE.AL)
+        if (gameManager.GetAIPlayerManager().m_DefenseTeam.GetSimulationTeamData().m_eLeague == TEAM_LEAGUE.NL)
             maxSubBatters = 6;
 
         for (int i = 0; i < maxSubBatters; ++i)
@@ -436,7 +435,7 @@ class HDLChangePlayerPopUp : MonoBehaviour
 
         AIPlayer subPlayer = null;
         int maxSubBatters = 5;
-        if (gameManager.GetAIPlayerManager().m_AttackTeam.GetSimulationTeamData().m_eLeague != TEAM_LEAGUE.AL)
+        if (gameManager.GetAIPlayerManager().m_DefenseTeam.GetSimulationTeamData().m_eLeague == TEAM_LEAGUE.NL)
             maxSubBatters = 6;
 
         for (int i = 0; i < maxSubBatters; ++i)
