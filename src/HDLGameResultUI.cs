@@ -188,7 +188,7 @@ public class HDLGameResultUI
 
     public void HideScore()
     {
-        m_ScoreBoardGroup.SetActive(true);
+        m_ScoreBoardGroup.SetActive(false);
     }
 
     public void OnEnter(HDLSCENE_UI_STATE eType)
@@ -562,7 +562,7 @@ public class HDLGameResultUI
             {
                 m_SBAwayScore[i].gameObject.SetActive(true);
             }
-            for (int i = 4; i < m_SBHomeScore.Length; i++)
+            for (int i = 4; i < 6; i++)
             {
                 m_SBHomeScore[i].gameObject.SetActive(false);
             }
@@ -620,7 +620,7 @@ public class HDLGameResultUI
         }
         else
         {
-            for (int i = 4; i < m_SBAwayScore.Length; i++)
+            for (int i = 4; i < 6; i++)
             {
                 m_SBAwayScore[i].gameObject.SetActive(false);
             }
