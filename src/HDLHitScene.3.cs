@@ -258,8 +258,8 @@ public partial class HDLHitScene : ClassObject
 	}
 	
 	/// <summary>
-	/// Both checks test only the strike zone. CheckBaseOnBalls is true at a ball count of 2 only
-	/// when the pitch is in the zone.
+	/// Both checks test only the strike zone. CheckBaseOnBalls is true at a ball count of 3 only
+	/// when the pitch is outside the zone.
 	/// </summary>
 	public bool CheckStrikeOut()
 	{
@@ -273,7 +273,7 @@ public partial class HDLHitScene : ClassObject
 	
 	public bool CheckBaseOnBalls()
 	{
-		if( m_HDLSceneManager.GetBallCount() == 2 && GameRule.CheckStrikeZone( LEVEL_MANAGER.m_GameConfig, m_PitchFinalPos ) )
+		if( m_HDLSceneManager.GetBallCount() == 3 && false == GameRule.CheckStrikeZone( LEVEL_MANAGER.m_GameConfig, m_PitchFinalPos ) )
 		{						
 			return true;
 		}
