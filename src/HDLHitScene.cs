@@ -252,7 +252,7 @@ public partial class HDLHitScene : ClassObject
 		}
 		else
 		{
-			hogHelper = new HOG_POSITIVE_DATA(HOG_POSITIVE_TYPE.eHPT_SLIDING_CATCH, 5.54152f, -17.279705f, 332.662f);
+			hogHelper = new HOG_POSITIVE_DATA(HOG_POSITIVE_TYPE.eHPT_DEFENSE_CATCH, 5.54152f, -17.279705f, 332.662f);
 		}
 		m_HOGPositiveListPlayer.Add(hogHelper);
 		
