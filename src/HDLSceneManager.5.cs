@@ -472,7 +472,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
                     {
                         // If the outgoing pitcher did not bat, a pitcher on the bench is moved
                         // into the freed sub slot and the outgoing pitcher takes his batter-sub
-                        // place. The loop does not break, so each pitcher found repeats the swap.
+                        // place. The loop stops at the first bench pitcher found.
                         for (int j = 0; j < 6; ++j)
                         {
                             if (teamData.m_BatterSub[j].GetPlayerCardBaseInfo().IsPitcher() == true)
@@ -481,6 +481,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
                                 AISimulationPlayer toBench = teamData.m_BatterSub[j];
                                 teamData.m_BatterSub[j] = seeMore;
                                 teamData.m_PitcherSub[i] = toBench;
+                                break;
                             }
                         }
                     }
