@@ -1487,7 +1487,7 @@ public partial class HRDerby_IngameSceneManager : MonoBehaviourExtend , INetwork
             // early edge, and it rises toward Pull_2 as a nears 0.5 from either side.
             if (a > 0.5f)
             {
-                hitViewAdjust = m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_NormalBall_Hit_Pull_1_Homerunderby) + Mathf.Sin((a - 0.5f) * 2.0f) * (m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_NormalBall_Hit_Pull_2_Homerunderby) - m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_NormalBall_Hit_Pull_1_Homerunderby));
+                hitViewAdjust = m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_NormalBall_Hit_Pull_1_Homerunderby) + Mathf.Sin((1.0f - a) * 2.0f) * (m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_NormalBall_Hit_Pull_2_Homerunderby) - m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.hitCorrection_NormalBall_Hit_Pull_1_Homerunderby));
             }
             else
             {
