@@ -33,6 +33,7 @@ public class HRDerby_Lobby_RewardPanel : MonoBehaviour {
 		
 		for (int i = 0; i < _roundReward.Count; i++) {
 			if((int)LeagueManager.LeagueInfo.GetLeagueLevel() == _roundReward[i].DerbyLevel) {
+				_type = 3;
 				
 				if(_roundReward[i].RecordDetail == 3) {
 					_type = 0;
@@ -48,7 +49,7 @@ public class HRDerby_Lobby_RewardPanel : MonoBehaviour {
 				for(int j=0; j<_roundReward[i].ItemUID.Length; j++) {
 					ItemInfo _item = BItemTBL.GetItem((uint)_roundReward[i].ItemUID[j]);
 					
-					if(j == 0) {
+					if(j == 0 && _item != null) {
 						ResultItemIcon[_type].mainTexture = BItemTBL.GetItemIconTexture(_item);
 						ResultItemName[_type].text = string.Format("[ffab00]{0}", BCommonStringTBL.GetStringG(_item.ItemNameIndex) + " x" + _roundReward[i].ItemCount[j].ToString());
 					} else {
