@@ -630,10 +630,12 @@ public class HiddenStat
         var batterCard = new BPlayerCardBaseInfo();
         batterCard.initialize(batter.GetCardID());
 
-        // Only the two BH hand codes count as left-side batters here. Every other code gets the
-        // right-side bonus, and CheckBatterLeft covers exactly those two codes.
+        // The LH and BH hand codes count as left-side batters here. Every other code gets the
+        // right-side bonus, and CheckBatterLeft covers exactly those codes.
         if (batterCard.GetHand() == BPLAYER_HAND.eBPH_LTBH ||
-            batterCard.GetHand() == BPLAYER_HAND.eBPH_RTBH)
+            batterCard.GetHand() == BPLAYER_HAND.eBPH_RTBH ||
+            batterCard.GetHand() == BPLAYER_HAND.eBPH_LTLH ||
+            batterCard.GetHand() == BPLAYER_HAND.eBPH_RTLH)
             return;
 
         AddStat(card, stat);
@@ -660,7 +662,9 @@ public class HiddenStat
         batterCard.initialize(batter.GetCardID());
 
         if (batterCard.GetHand() == BPLAYER_HAND.eBPH_LTBH ||
-            batterCard.GetHand() == BPLAYER_HAND.eBPH_RTBH)
+            batterCard.GetHand() == BPLAYER_HAND.eBPH_RTBH ||
+            batterCard.GetHand() == BPLAYER_HAND.eBPH_LTLH ||
+            batterCard.GetHand() == BPLAYER_HAND.eBPH_RTLH)
         {
             AddStat(card, stat);
             Debug.LogError("상대타자 좌투");
