@@ -81,6 +81,7 @@ public class HiddenStatTranningPage : MonoBehaviour
         SelectHiddenStat = null;
 
         settingUI(true);
+        if (TargetCard == null) return;
 
         // The first refresh with NONE runs before the position filter, and the page then shows
         // only coaches for the card's role.
@@ -131,6 +132,7 @@ public class HiddenStatTranningPage : MonoBehaviour
 
         selectSlot(-1);
         settingUI();
+        if (TargetCard == null) return;
 
   
         CoachInven.RefreshInven(COACHPOSITON.NONE);
@@ -165,13 +167,14 @@ public class HiddenStatTranningPage : MonoBehaviour
         }
 
 
-        // An empty list means the card has no unlocked slot, and the page closes. The method keeps
-        // running after EXIT, so TargetCard is null by the next line.
+        // An empty list means the card has no unlocked slot, and the page closes. The method stops
+        // after EXIT, since TargetCard is null from then on.
         List<int> nOpenSlot = TargetCard.GetOpenHiddenStat();
         if (nOpenSlot.Count == 0)
         {
             Debug.LogError("ERROR NO HAVE HIDDEN STAT");
             EXIT();
+            return;
         }
 
         for (int i = 0; i < SlotButton.Length; i++)
