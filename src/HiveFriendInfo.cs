@@ -19,6 +19,23 @@ public class HiveFriendInfo
 
 	private HiveFriendList parent;
 
+	private static readonly List<Texture2D> pendingDestroy = new List<Texture2D>();
+
+	private static void DestroyPending()
+	{
+		lock (pendingDestroy)
+		{
+			for (int i = 0; i < pendingDestroy.Count; i++)
+			{
+				if (pendingDestroy[i] != null)
+				{
+					UnityEngine.Object.Destroy(pendingDestroy[i]);
+				}
+			}
+			pendingDestroy.Clear();
+		}
+	}
+
 	public HiveFriendInfo(HiveFriendList _parent, MonoBehaviour mono, HiveUserInfo info)
 	{
 		uid = info.uid;
@@ -26,6 +43,7 @@ public class HiveFriendInfo
 		parent = _parent;
 		invited = info.bInvited;
 		dTime = info.dTime;
+		DestroyPending();
 		mono.StartCoroutine(getTx(info.profileImageURL));
 	}
 
@@ -34,7 +52,13 @@ public class HiveFriendInfo
 	/// </summary>
 	~HiveFriendInfo()
 	{
-		UnityEngine.Object.Destroy(Photo);
+		if ((object)Photo != null)
+		{
+			lock (pendingDestroy)
+			{
+				pendingDestroy.Add(Photo);
+			}
+		}
 		Debug.LogError("delete HiveFriendInfo");
 	}
 
