@@ -707,6 +707,7 @@ public class HomeRunDerbySceneManager : MonoBehaviourExtend, INetwork
                     // ball was hit.
                     if (m_StateTimer.Time > m_fSecPrtMeter + 1.0f)
                     {
+                        m_bThrow = false;
                         ThrowEnd();
                     }
                 }
