@@ -300,8 +300,12 @@ public class HomeRunDerby_MatchTreePopup : Mono_UI
         ALTreeName4.text = ALName4;
 
 
-        // The AL name variables are reused for NL here; they are reset only when a dictionary has
-        // enough keys, so with fewer than two NL keys an AL name carries over to the NL labels.
+        // The AL name variables are reused for NL here; they are cleared first, so with fewer
+        // than two NL keys the missing NL labels stay empty.
+        ALName1 = string.Empty;
+        ALName2 = string.Empty;
+        ALName3 = string.Empty;
+        ALName4 = string.Empty;
         Index = 0;
         foreach (int i in NL2Rnd.Keys)
         {
