@@ -687,11 +687,15 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 		GameUI.ActiveLoadingUI(true);
 
 		// OnInitTeam opens the loading UI before this check. When no item is set, no request is
-		// sent, so no reply will arrive to close it.
+		// sent, so the loading UI is closed here.
 		if ( m_uiUsingItemUniqueID > 0 )
 		{
 			// 팀삭제 아이템 숨기고 팀삭제 신청
 			_REQ_TEAM_DELETE();
+		}
+		else
+		{
+			GameUI.ActiveLoadingUI( false );
 		}
 	}
 
@@ -823,6 +827,7 @@ public class InventorySceneManager : MonoBehaviourExtend, INetwork
 		uint	uiUsingItemUID = 0;	// 사용할 아이템 UID
 
 		int nItemCount = GlobalData.GetLevelManager().m_MyItemManager.GetItemCountEffectCategory(ItemInfo.E_EFFECT_CATEGORY.E_DELETE_TEAM, out uiUsingItemUID);
+		SetUsingItemUniqueID(uiUsingItemUID);
 
 		BItemTBL	itemTBL	= (GlobalData.GetLevelManager().m_TBLManager.GetTable( TBL_NAME.eTN_ITEM_TBL )) as BItemTBL;
 		uint itemUID = itemTBL.GetItemUIDbyEffectCategory(ItemInfo.E_EFFECT_CATEGORY.E_DELETE_TEAM);
