@@ -208,7 +208,7 @@ public class LeagueInfo
                 if (m_LeagueState == LEAGUE_STATE.eLS_POSTSEASON_WILDCARD) return POST_SEASON_MATCH.ePSM_AL_WC;
                 else if (m_LeagueState == LEAGUE_STATE.eLS_POSTSEASON_DIVISION1) return POST_SEASON_MATCH.ePSM_AL_DS1;
                 else if (m_LeagueState == LEAGUE_STATE.eLS_POSTSEASON_DIVISION2) return POST_SEASON_MATCH.ePSM_AL_DS2;
-                else if (m_LeagueState == LEAGUE_STATE.eLS_POSTSEASON_CHAMPIONSHIP) return POST_SEASON_MATCH.ePSM_NL_CS;
+                else if (m_LeagueState == LEAGUE_STATE.eLS_POSTSEASON_CHAMPIONSHIP) return POST_SEASON_MATCH.ePSM_AL_CS;
                 else if (m_LeagueState == LEAGUE_STATE.eLS_POSTSEASON_WORLDSERIES) return POST_SEASON_MATCH.ePSM_WS;
                 break;
         }
