@@ -113,6 +113,7 @@ public class LeagueMain_PlaySetting : MonoBehaviour
 	public void OnEnter()
 	{
 		gameObject.SetActive(true);
+		bStart = false;
 		eType = LeagueManager.LeagueInfo.GetMatchInfo().GetLeagueMatchType();
 
 		InitMatchType(eType);
@@ -184,8 +185,7 @@ public class LeagueMain_PlaySetting : MonoBehaviour
 			}
 		}
 		
-		// Blocks repeat start requests from repeated taps; nothing in this class clears the flag
-		// again.
+		// Blocks repeat start requests from repeated taps; OnEnter clears the flag again.
 		if(bStart)
 			return;
 		
