@@ -220,12 +220,16 @@ public class LeagueMatchResultSceneManager : MonoBehaviourExtend, INetwork
         {
             try
             {
-				// Exceptions from the day calculation are swallowed, so the save and result
-				// request below still run.
+				// A failure in the day calculation resets the league, and the save and result
+				// request below are skipped.
 				LeagueManager.I.CalcDayResult( LeagueManager.LeagueInfo.GetLeagueTotalRound() );
             }
             catch (System.Exception ex)
             {
+                GlobalData.GetLevelManager().ReportLogFile(ex.ToString());
+                LeagueManager.I.ReagueReset(NETMANAGER);
+                GamePopupUI.GameErrorPopup();
+                return;
             }
 
             // Team data is written after the day calculation so the saved copy includes today's
