@@ -38,6 +38,7 @@ public class LeagueMatchResultSceneUI : MonoBehaviour {
             case LEAGUERESULT_STATE.RECORD:
                 PlayerRecordGroup.OnExit();
                 myMatchGroup.OnEnter();
+                eState = LEAGUERESULT_STATE.MATCH;
                 return true;
             case LEAGUERESULT_STATE.REWARD:
                 // At most one reward group is active, so only that one gets the back press.
@@ -55,6 +56,7 @@ public class LeagueMatchResultSceneUI : MonoBehaviour {
             case LEAGUERESULT_STATE.CAREER:
                 m_Career.OnExit();
                 myMatchGroup.OnEnter();
+                eState = LEAGUERESULT_STATE.MATCH;
                 return true;
 
             default:
