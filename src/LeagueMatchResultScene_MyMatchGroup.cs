@@ -254,10 +254,10 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 		Singlton<ShopButtonInfo>.I.LeagueString = 0;
 		bGameEnd = true;
 
-		// Result.spriteName is only ever set to "effect03_win" or "effect03_lose" in this class,
-		// so this test matches only if another script changes the sprite; otherwise the hint stays
+		// Result.spriteName is set to "effect03_lose" in this class when the player loses, so the
+		// hint is computed only after a loss; otherwise the hint stays
 		// 0.
-		if (Result.spriteName == "board_lose")
+		if (Result.spriteName == "effect03_lose")
 			Singlton<ShopButtonInfo>.I.LeagueString = getShopString();
 		else
 			Singlton<ShopButtonInfo>.I.LeagueString = 0;
