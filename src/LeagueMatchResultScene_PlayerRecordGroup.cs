@@ -211,6 +211,7 @@ public class LeagueMatchResultScene_PlayerRecordGroup : MonoBehaviour
 		if( m_BatterLineup.Count > 0 )
 		{
 			int batterCount = 0;
+			int firstBatterRow = m_BatterListGrid.transform.childCount;
 			bSortSucess = true;
 			for( int i = 0 ; i < 9 ;++i )
 			{
@@ -268,9 +269,17 @@ public class LeagueMatchResultScene_PlayerRecordGroup : MonoBehaviour
 			}
 			
 			// If fewer than 9 batter rows were counted, the listing below is also used. Rows
-			// already added are not removed, so this case can produce repeated rows.
+			// already added here are removed first, so no row is repeated.
 			if( batterCount < 9 )
+			{
 				bSortSucess = false;
+				for( int c = m_BatterListGrid.transform.childCount - 1 ; c >= firstBatterRow ; --c )
+				{
+					Transform row = m_BatterListGrid.transform.GetChild( c );
+					row.parent = null;
+					Destroy( row.gameObject );
+				}
+			}
 		}
 		
 
@@ -396,8 +405,8 @@ public class LeagueMatchResultScene_PlayerRecordGroup : MonoBehaviour
 		
 		go.transform.FindChild( "Record1" ).GetComponent<UILabel>().text = card.GetTodayRecord().GetAB().ToString();
 		go.transform.FindChild( "Record2" ).GetComponent<UILabel>().text = card.GetTodayRecord().GetHits().ToString();
-		go.transform.FindChild( "Record3" ).GetComponent<UILabel>().text = card.GetTodayRecordValue( PLAYERCARD_RECORD.RBI ).ToString();
-		go.transform.FindChild( "Record4" ).GetComponent<UILabel>().text = card.GetTodayRecordValue( PLAYERCARD_RECORD.RUNS ).ToString();
+		go.transform.FindChild( "Record3" ).GetComponent<UILabel>().text = card.GetTodayRecordValue( PLAYERCARD_RECORD.RUNS ).ToString();
+		go.transform.FindChild( "Record4" ).GetComponent<UILabel>().text = card.GetTodayRecordValue( PLAYERCARD_RECORD.RBI ).ToString();
 		go.transform.FindChild( "Record5" ).GetComponent<UILabel>().text = card.GetTodayRecordValue( PLAYERCARD_RECORD.HOMERUN ).ToString();
 		go.transform.FindChild( "Record6" ).GetComponent<UILabel>().text = card.GetTodayRecordValue( PLAYERCARD_RECORD.STEAL_SUCCESS ).ToString();
     	// Bronze cards and cards the player does not own show the Record7 label instead of the

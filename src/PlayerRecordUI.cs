@@ -339,8 +339,8 @@ public class PlayerRecordUI : MonoBehaviour
         tempItem.transform.FindChild("Position").GetComponent<UILabel>().text = Utility.GetDefPositionString((BPLAYER_DEF_POSITION)card.GetCurrGameDefensePosition());
         tempItem.transform.FindChild("Record1").GetComponent<UILabel>().text  = card.GetTodayRecord().GetAB().ToString();
         tempItem.transform.FindChild("Record2").GetComponent<UILabel>().text  = card.GetTodayRecord().GetHits().ToString();
-        tempItem.transform.FindChild("Record3").GetComponent<UILabel>().text  = card.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
-        tempItem.transform.FindChild("Record4").GetComponent<UILabel>().text  = card.GetTodayRecordValue(PLAYERCARD_RECORD.RUNS).ToString();
+        tempItem.transform.FindChild("Record3").GetComponent<UILabel>().text  = card.GetTodayRecordValue(PLAYERCARD_RECORD.RUNS).ToString();
+        tempItem.transform.FindChild("Record4").GetComponent<UILabel>().text  = card.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
         tempItem.transform.FindChild("Record5").GetComponent<UILabel>().text  = card.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
         tempItem.transform.FindChild("Record6").GetComponent<UILabel>().text  = card.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
     }
