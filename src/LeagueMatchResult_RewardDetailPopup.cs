@@ -141,11 +141,11 @@ public class LeagueMatchResult_RewardDetailPopup : Mono_UI
 
         if (result.bMyteamWin)
         {
-            // TypeRewardPercent / 100 is integer division when both are ints, so e.g. 150 gives a
-            // multiplier of 1 and 50 gives 0. MVP, career and VIP gold are added after the
+            // The sum is multiplied by TypeRewardPercent before dividing by 100, so a percent below
+            // 100 is not lost to integer division. MVP, career and VIP gold are added after the
             // multiplier.
             RewardGold[6].text =
-                (((data.Reward + data.WinReward + handrewardgold + data.LevelReward)*(data.TypeRewardPercent/100) +
+                (((data.Reward + data.WinReward + handrewardgold + data.LevelReward)*data.TypeRewardPercent/100 +
                   mvpReward + CareerReward +
                   vipinfo.value[(int) GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.btVipGrade]) + " " +
                  BCommonStringTBL.GetStringG(220271)); //TotalReward
@@ -154,11 +154,11 @@ public class LeagueMatchResult_RewardDetailPopup : Mono_UI
         }
         else
         {
-            // On a loss, career gold sits inside the multiplied sum and win gold is left out,
-            // unlike the win branch where career is added after the multiplier.
+            // On a loss, win gold is left out; career gold is added after the multiplier, as in the
+            // win branch.
             RewardGold[6].text =
-                ((((CareerReward + data.Reward + handrewardgold + data.LevelReward)*(data.TypeRewardPercent/100) +
-                   mvpReward +
+                ((((data.Reward + handrewardgold + data.LevelReward)*data.TypeRewardPercent/100 +
+                   mvpReward + CareerReward +
                    vipinfo.value[(int) GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.btVipGrade]) + " " +
                   BCommonStringTBL.GetStringG(220271)));
             // On a loss the win points are left out of the point total.

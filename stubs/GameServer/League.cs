@@ -333,8 +333,8 @@ namespace GameServer
 			// Columns: level, type, points (default, level, win), gold (base, win, level, per hand-played inning, match
 			// MVP, month MVP), type bonus percent.
 			int career = l.Careers.Sum(m => CareerReward(m, l.Level));
-			int gold = (col(5) + (l.Won ? col(6) : 0) + l.HandPlayCount * col(8) + col(7) + (l.Won ? 0 : career)) * (col(11) / 100)
-				+ (matchMvp ? col(9) : 0) + (monthMvp ? col(10) : 0) + (l.Won ? career : 0) + VipLeagueReward(a);
+			int gold = (col(5) + (l.Won ? col(6) : 0) + l.HandPlayCount * col(8) + col(7)) * col(11) / 100
+				+ (matchMvp ? col(9) : 0) + (monthMvp ? col(10) : 0) + career + VipLeagueReward(a);
 			l.Point += col(2) + col(3) + (l.Won ? col(4) : 0);
 			List<int[]> items = DrawMatchRewards(l.Level, (byte)(l.Won ? 1 : 0));
 			a.Point += gold;
