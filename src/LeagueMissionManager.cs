@@ -1017,7 +1017,7 @@ public class LeagueMissionManager
                 {
                     if (type == 1)
                     {
-                        AISimulationTeam myTeam = manager.m_Team[(int)manager.m_InningType == 0 ? 0 : 1];
+                        AISimulationTeam myTeam = manager.m_Team[manager.m_CareercompleteList[i].count == 0 ? 0 : 1];
 
                         // Read된 이닝에서 실점하면 노히트라 사라짐
                         if (manager.m_CareercompleteList[i].MissionUID < myTeam.m_Score)
