@@ -491,16 +491,15 @@ public class LeagueNetMessage : NetMessage
 		bool limitover = false;
 		// Saves the cursor before scanning so the write loop below can replay exactly the range
 		// this scan counted. The old pair marks where the batch starts, and the current pair marks
-		// where it ends, inclusive.
+		// where it ends, exclusive.
 		postseasonoldcount = postseasoncurrnetcount;
 		postseasonoldcount2 = postseasoncurrnetcount2;
 		for (int i = postseasoncurrnetcount; i < LeagueManager.LeagueInfo.GetPostseasonSchedule().RemainMatchPlayerList.Count; ++i)
 		{
-			// The inner start is the saved slot only on the first player. Later players also start
-			// from it, because the field is not reset between rows. The write loop uses
-			// postseasonoldcount2 in the same way, so the slots that are counted and the slots
-			// that are sent stay the same.
-			for (int j = postseasoncurrnetcount2; j < 42; ++j)
+			// The inner start is the saved slot only on the first player. Later players start
+			// from slot 0. The write loop uses postseasonoldcount2 in the same way, so the slots
+			// that are counted and the slots that are sent stay the same.
+			for (int j = (i == postseasonoldcount) ? postseasonoldcount2 : 0; j < 42; ++j)
 			{
 				if (LeagueManager.LeagueInfo.GetPostseasonSchedule().RemainMatchPlayerList[i].record.m_Record[j] > 0)
 				{
@@ -546,8 +545,8 @@ public class LeagueNetMessage : NetMessage
 		}
 		else if (buffercount <= 300)
 		{
-			postseasoncurrnetcount = LeagueManager.LeagueInfo.GetPostseasonSchedule().RemainMatchPlayerList.Count - 1;
-			postseasoncurrnetcount2 = 41;
+			postseasoncurrnetcount = LeagueManager.LeagueInfo.GetPostseasonSchedule().RemainMatchPlayerList.Count;
+			postseasoncurrnetcount2 = 0;
 		}
 
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_LEAGUE_POSTSEASON_PLAYER_RESULT);
@@ -556,16 +555,16 @@ public class LeagueNetMessage : NetMessage
 		// The count goes out as a short, so the 300 cap keeps it well inside range. The receiver
 		// should expect exactly this many (team, play order, slot, value) entries.
 		NETMANAGER.Write.Serialize((short)buffercount);
-		int _currentmatch2 = 41;
-		// The end slot is 41 for every row except the last row of the range, which stops at the
-		// saved end slot. This replays the same entries that the counting scan counted.
+		int _currentmatch2 = 42;
+		// The end slot is 42, exclusive, for every row except the last row of the range, which
+		// stops before the saved end slot. This replays the same entries that the counting scan counted.
 		for (int i = postseasonoldcount; i <= postseasoncurrnetcount; ++i)
 		{
 			if (postseasoncurrnetcount == i)
 			{
 				_currentmatch2 = postseasoncurrnetcount2;
 			}
-			for (int j = postseasonoldcount2; j <= _currentmatch2; ++j)
+			for (int j = (i == postseasonoldcount) ? postseasonoldcount2 : 0; j < _currentmatch2; ++j)
 			{
 				if (LeagueManager.LeagueInfo.GetPostseasonSchedule().RemainMatchPlayerList[i].record.m_Record[j] > 0)
 				{
