@@ -134,7 +134,7 @@ public class LeaguePlayer
             
             // The entry is keyed by the UID the team data reports after SetTeamData, not by the
             // loop's UID.
-            m_PlayerList.Add(newPlayer.m_teamUID, newPlayer);
+            m_PlayerList[newPlayer.m_teamUID] = newPlayer;
         }
     }
 
