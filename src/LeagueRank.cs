@@ -1109,7 +1109,8 @@ public class LeagueRank
 			for(int i = 0; i < m_ALRankBatterList.Count; i++)
 			{
 				_nfo.initialize(m_ALRankBatterList[i].GetCardID());
-				rankList.Add( m_ALRankBatterList[i] );
+				if(_nfo.GetMainPosition() != BPLAYER_DEF_POSITION.eBPDP_PITCHER)
+					rankList.Add( m_ALRankBatterList[i] );
 			}
 		}
 
@@ -1328,7 +1329,7 @@ public class LeagueRank
 			kind = PLAYERCARD_RECORD.HITBYPITCH;
 			break;
 		case BATTER_RANK_TYPE.eBRT_SO :
-			kind = PLAYERCARD_RECORD.GAMES;
+			kind = PLAYERCARD_RECORD.STRIKEOUTS;
 			break;
 		case BATTER_RANK_TYPE.eBRT_AVG :
 		case BATTER_RANK_TYPE.eBRT_BALLS :
