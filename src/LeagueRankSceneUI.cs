@@ -364,7 +364,7 @@ public class LeagueRankSceneUI : MonoBehaviour
 		{
 			num2 = -realIndex;
 		}
-		if (this.m_myPlayerRank)
+		if (this.m_myPlayerRank || this.m_SecneState == RANKSTATE.MINE)
 		{
 			// In own-team mode the displayed rank is the 1-based position in the list.
 			this.m_PlayerRankListItem[wrapIndex].SetData(this.m_rankTab, this.m_rankPage, num2 + 1, this.m_PlayerRankItems[num2]);
@@ -492,12 +492,12 @@ public class LeagueRankSceneUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets the wrap range from the current item count. For example, 30 items give -29, and 100 or
-	/// more give -100. maxIndex is always 0.
+	/// Sets the wrap range from the current item count. For example, 30 items give -29, and more
+	/// than 100 give -100. maxIndex is always 0.
 	/// </summary>
 	public void ClearRankData()
 	{
-		if (this.m_PlayerRankItems.Count < 100)
+		if (this.m_PlayerRankItems.Count <= 100)
 		{
 			this.m_PlayerRankListGrid.GetComponent<UIWrapContent>().minIndex = -(this.m_PlayerRankItems.Count - 1);
 		}
@@ -1301,8 +1301,11 @@ public class LeagueRankSceneUI : MonoBehaviour
 				{
 					num2++;
 					List<TeamResult> divisionRank = LeagueManager.LeagueInfo.GetLeagueRank().GetDivisionRank((LEAGUE_DIVISION)num2);
-					this.m_TeamRankListItem[i].SetTeamRankData(num, divisionRank[num].m_CurrDivisionRank, divisionRank[num].m_teamUID, divisionRank[num]._WIN + divisionRank[num]._LOSE, divisionRank[num]._WIN, 0, divisionRank[num]._LOSE, divisionRank[num].AVG, divisionRank[num].m_DivisionGameBehind, divisionRank[num].m_Successive, false, false, divisionRank[num].m_HomeWin, divisionRank[num].m_HomeLose);
-					num++;
+					if (divisionRank.Count > num)
+					{
+						this.m_TeamRankListItem[i].SetTeamRankData(num, divisionRank[num].m_CurrDivisionRank, divisionRank[num].m_teamUID, divisionRank[num]._WIN + divisionRank[num]._LOSE, divisionRank[num]._WIN, 0, divisionRank[num]._LOSE, divisionRank[num].AVG, divisionRank[num].m_DivisionGameBehind, divisionRank[num].m_Successive, false, false, divisionRank[num].m_HomeWin, divisionRank[num].m_HomeLose);
+						num++;
+					}
 				}
 				if (!this.m_TeamRankListItem[i].gameObject.activeSelf)
 				{
