@@ -148,7 +148,7 @@ public class LeagueResultSceneUI : MonoBehaviour
     {
         if (eState == LEAGUE_RESULTSCENE_STATE.END)
         {
-            SetState(LEAGUE_RESULTSCENE_STATE.AWARD);
+            SetState(m_AwardMenu != null ? LEAGUE_RESULTSCENE_STATE.AWARD : LEAGUE_RESULTSCENE_STATE.TREE);
         }
         else if (eState == LEAGUE_RESULTSCENE_STATE.AWARD)
         {
@@ -187,7 +187,7 @@ public class LeagueResultSceneUI : MonoBehaviour
         }
         else if (eState == LEAGUE_RESULTSCENE_STATE.END)
         {
-            SetState(LEAGUE_RESULTSCENE_STATE.AWARD);
+            SetState(m_AwardMenu != null ? LEAGUE_RESULTSCENE_STATE.AWARD : LEAGUE_RESULTSCENE_STATE.TREE);
         }
     }
 
