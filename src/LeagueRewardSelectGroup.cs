@@ -304,8 +304,13 @@ public class LeagueRewardSelectGroup : MonoBehaviour
         OkBtn.SetActive(true);
         for (int i = 0; i < ItemIcon.Length; ++i)
         {
-            // No null check here, unlike SetData; an unknown UID throws on ItemNameIndex.
+            // As in SetData, a slot whose UID is not in the item table is skipped.
             ItemInfo itemdata = BItemTBL.GetItem((uint)nRandomItemUID[i]);
+            if (itemdata == null)
+            {
+                Debug.LogError(string.Format("{0} :: 아이템이없음", nRandomItemUID[i]));
+                continue;
+            }
             ItemIcon[i].mainTexture = BItemTBL.GetItemIconTexture(itemdata);
             ItemCount[i].text = nRandomItemCNT[i].ToString();
             ItemName[i].text = BCommonStringTBL.GetStringG(itemdata.ItemNameIndex);
