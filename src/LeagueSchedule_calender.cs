@@ -126,7 +126,7 @@ public class LeagueSchedule_calender : MonoBehaviour
         m_MonthText.GetComponent<UILabel>().text = string.Format("{0} / 2016", m_dpMonth);
 
         MonthlyScheduleInfo monthInfo = LeagueManager.LeagueInfo.GetPennantraceSchedule().GetMonthSchedule((byte)m_dpMonth);
-        // startindex is the week row. The first loop counts the Mondays from day 2 up to the day
+        // startindex is the week row. The first loop counts the Sundays from day 2 up to the day
         // before the first scheduled day, so that the first scheduled day lands in the right row.
         int startindex = 0;
         foreach (KeyValuePair<byte, DailyScheduleInfo> item in monthInfo.m_DailyScheduleInfo)
@@ -136,7 +136,7 @@ public class LeagueSchedule_calender : MonoBehaviour
                 for (int i = 2; i < item.Value.m_Day; ++i)
                 {
                     DateTime dpt = new DateTime(2016, item.Value.m_Month, i);
-                    if (dpt.DayOfWeek == DayOfWeek.Monday)
+                    if (dpt.DayOfWeek == DayOfWeek.Sunday)
                     {
                         startindex++;
                     }
