@@ -315,6 +315,10 @@ public class LeagueWeekRecordRankSceneManager : MonoBehaviourExtend, INetwork
                             Singlton<LeagueWeekRecordRankSinglton>.I.m_Rank[i].m_Rate[k + 1] = nSwitchIntB;
                             Singlton<LeagueWeekRecordRankSinglton>.I.m_Rank[i].m_ClearTime[k + 1] = dSwitchDouble;
                             Singlton<LeagueWeekRecordRankSinglton>.I.m_Rank[i].m_Name[k + 1] = strSwitch;
+
+                            int nSwitchKey = RateSortArray[i][k];
+                            RateSortArray[i][k] = RateSortArray[i][k + 1];
+                            RateSortArray[i][k + 1] = nSwitchKey;
                         }
                     }
                 }
