@@ -59,6 +59,8 @@ public class LevelOfDetail : MonoBehaviour
 		// Returns false when the current level has no entry.
 		if( lod0 >= LOD_SKIND.Length )
 			return false;
+		if( LOD_SKIND[lod0] == null )
+			return false;
 		
 		return	LOD_SKIND[(int)LOD].isVisible;		
 	}
