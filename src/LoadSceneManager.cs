@@ -428,9 +428,11 @@ public class LoadSceneManager : MonoBehaviourExtend, INetwork
 			{
 				BpartsItem = null;
 
-				// Unlike the CPU loop, this dereferences my uniform without a null check. Every
-				// initializer that reaches here must set it.
-				uint	meshID	=(uint)(m_bMyTeamUniform.m_Mesh[i]);
+				// Unlike the CPU loop, this runs even when my uniform was not set, and then only
+				// the default uniform is used.
+				uint	meshID	= 0;
+				if( m_bMyTeamUniform != null )
+					meshID = (uint)(m_bMyTeamUniform.m_Mesh[i]);
 		
 				if( meshID == 0 && m_bMyTeamUniform_Default != null )
 					meshID = (uint)(m_bMyTeamUniform_Default.m_Mesh[i]);
