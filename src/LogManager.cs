@@ -86,7 +86,9 @@ public class LogManager : Singlton<LogManager> {
      
 
 
-        // Throws if no log file exists; UploadContent closes this stream.
+        // With no log file there is nothing to send; UploadContent closes this stream.
+        if (!File.Exists(filePath))
+            return;
         FileStream fs = File.OpenRead(filePath);
 
         ret = ftpMgr.UploadContent(targetURL, "<FTP_USER>", "<FTP_PASSWORD>", fs, true);
