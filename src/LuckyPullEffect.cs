@@ -228,7 +228,7 @@ public class LuckyPullEffect : Mono_UI
 	public void SendBuy (GameObject go)
 	{
 		// Moves to SHUFFLE before any check runs. The insufficient-cash branch then hides the
-		// panel without resetting the state.
+		// panel and resets the state to NONE.
 		if(state != LUCKYPULLSTATE.START) {return;}
 		SetState (LUCKYPULLSTATE.SHUFFLE);
 		ShopSceneManager Manager = (ShopSceneManager)GlobalData.GetGameManager();
@@ -238,11 +238,15 @@ public class LuckyPullEffect : Mono_UI
 										if(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_btBatterInvenCount <= GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenBatterLastSlotIndex())
 										{
 				                		GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok( BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(1181389), true, null, null, "" ));
+										CancelBuy(null);
+										return;
 										}
 
 										if(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.m_btPitcherInvenCount <= GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetInvenPitcherLastSlotIndex() )
 										{
 				                		GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok( BCommonStringTBL.GetStringG(220567), BCommonStringTBL.GetStringG(1181388), true, null, null, "" ));
+										CancelBuy(null);
+										return;
 										}
 				
 					
@@ -273,6 +277,7 @@ public class LuckyPullEffect : Mono_UI
 														gameObject.SetActive(false);
 													}
 													
+													SetState (LUCKYPULLSTATE.NONE);
 													return;
 												}
 												
