@@ -468,7 +468,7 @@ public class MatchDayManager : Singlton<MatchDayManager>
                         Singlton<MatchDayManager>.I.m_SubPitcherList[slot].Clear();
                         Singlton<MatchDayManager>.I.m_SubPitcherList[slot].SetCardID(card.m_UID);
                         Singlton<MatchDayManager>.I.m_SubPitcherList[slot].SetPlayerID(card.m_PlayerUID);
-                        Singlton<MatchDayManager>.I.m_SubPitcherList[slot].SetDefensePosition(1);
+                        Singlton<MatchDayManager>.I.m_SubPitcherList[slot].SetDefensePosition(101);
                         Singlton<MatchDayManager>.I.m_SubPitcherList[slot].SetTeamID((byte)Singlton<MatchDayManager>.I.AITeam);
 
                         return Singlton<MatchDayManager>.I.m_SubPitcherList[slot];
