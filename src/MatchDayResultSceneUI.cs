@@ -212,7 +212,7 @@ public class MatchDayresultSceneUI : MonoBehaviour
         }
 
         // 팀 승패
-        if (bHomeWin == IsMyTeamHome)
+        if (bHomeWin == IsMyTeamHome && simul.m_Team[1].m_Score != simul.m_Team[0].m_Score)
         {
             m_GameResult.text = BCommonStringTBL.GetStringG(220700);
             m_GameResult2.spriteName = "effect03_win";
