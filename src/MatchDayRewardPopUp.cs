@@ -37,7 +37,10 @@ public class MatchDayRewardPopUp : Mono_UI
         RewardName.text = BCommonStringTBL.GetStringG(Item1.ItemNameIndex) + " x" + count.ToString();
 
         ItemInfo Item2 = BItemTBL.GetItem((uint)UID2);
-        RewardName2.text = BCommonStringTBL.GetStringG(Item2.ItemNameIndex) + " x" + count2.ToString();
+        if (Item2 != null)
+            RewardName2.text = BCommonStringTBL.GetStringG(Item2.ItemNameIndex) + " x" + count2.ToString();
+        else
+            RewardName2.text = string.Empty;
 
     }
 }
