@@ -100,6 +100,10 @@ public class MatchDayRewardPreViewPopUp : Mono_UI
         {
             RewardItem2.text = BCommonStringTBL.GetStringG(kItemInfo2.ItemNameIndex) + " x" + kMatchDayRewardInfo.Itemnum[1].ToString();
         }
+        else
+        {
+            RewardItem2.text = string.Empty;
+        }
     }
 
 
