@@ -374,9 +374,8 @@ public class Minimap
 		foreach( MinimapItem item in m_PlayerList )
 		{
 			item.m_AIPlayer = null;
-			// These markers are destroyed, not returned to the cache. Later AddPlayer calls can
-			// only draw on what is left in the pool.
-			GameObject.Destroy(item.m_MM_BaseGroup);
+			// These markers are returned to the cache, so later AddPlayer calls can reuse them.
+			PushMinimapItem2Cache(item);
 		}
 		
 		m_PlayerList.Clear();
