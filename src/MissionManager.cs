@@ -285,9 +285,9 @@ public class MissionManager
 		MissionInfo t_Mission;
 		bool t_Check = false;
 
-		// Both totals restart at zero here and count only missions that changed state in this
-		// call, so an earlier total is replaced, not added to.
-		m_CompleteBasicMissionCount = 0;
+		// Both totals start from the missions already Complete and add those that change state
+		// in this call.
+		m_CompleteBasicMissionCount = CountCompleteMission( m_BasicMission );
 		for( t_Index=0; t_Index<m_BasicMission.Count; t_Index++ )
 		{
 			t_Check = false;
@@ -343,7 +343,7 @@ public class MissionManager
 			}
 		}
 		
-		m_CompleteDailyMissionCount = 0;
+		m_CompleteDailyMissionCount = CountCompleteMission( m_DailyMission );
 		for( t_Index=0; t_Index<m_DailyMission.Count; t_Index++ )
 		{
 			t_Check = false;
@@ -399,6 +399,17 @@ public class MissionManager
 
 		// Progress is saved after every report so a crash keeps it.
 		GlobalData.GetLevelManager().m_GameDataStorage.m_MissionDataDB.WriteData();
+	}
+
+	private int CountCompleteMission( List<MissionData> nList )
+	{
+		int t_Count = 0;
+		for( int i=0; i<nList.Count; i++ )
+		{
+			if( nList[ i ].m_State == eMissionState.Complete )
+				t_Count++;
+		}
+		return t_Count;
 	}
 
 	/// <summary>

@@ -192,8 +192,12 @@ public class HubTests
 		Home();
 		Player.Click("Anchor/TutorialPopUp/CloseBtn");
 		string tree = m_Game.Play("wait 1");
-		Assert.Contains("Anchor/MissionAlramPopup/Frame/Explain \"You have 1 basic missions to collect.\"", tree);
-		tree = m_Game.Play("click Anchor/MissionAlramPopup/Frame/OkBtn", "wait 2");
+		// The alert counts every mission done and not yet collected, the day's visit too where it waits.
+		int daily = GlobalData.GetLevelManager().m_MissionManager.m_DailyMission.Count(m => m.m_State == eMissionState.Complete);
+		int basic = GlobalData.GetLevelManager().m_MissionManager.m_BasicMission.Count(m => m.m_State == eMissionState.Complete);
+		Assert.Contains("Anchor/MissionAlramPopup/Frame/Explain \"You have " + (daily > 0 ? daily + " daily and " : "") + basic
+			+ " basic missions to collect.\"", tree);
+		tree = m_Game.Play("click Anchor/MissionAlramPopup/Frame/" + (daily > 0 ? "Ok2Btn" : "OkBtn"), "wait 2");
 		Assert.Contains(MissionRow(tree, "Scouting report") + "/RewardBtn/ActiveBtn [button]", tree);
 		Home();
 	}
