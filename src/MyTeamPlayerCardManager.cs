@@ -456,7 +456,7 @@ public class MyTeamPlayerCardManager
                     return;
                 }
             }
-            for (int i = 0; i < m_InventoryBatterCardList.Length; ++i)
+            for (int i = 0; i < m_InvenBatterLastSlotIndex; ++i)
             {
                 if (m_InventoryBatterCardList[i].GetUniqueID() == nCardUniqueID)
                 {
@@ -503,7 +503,7 @@ public class MyTeamPlayerCardManager
                     return;
                 }
             }
-            for (int i = 0; i < m_InventoryPitcherCardList.Length; ++i)
+            for (int i = 0; i < m_InvenPitcherLastSlotIndex; ++i)
             {
                 if (m_InventoryPitcherCardList[i].GetUniqueID() == nCardUniqueID)
                 {
