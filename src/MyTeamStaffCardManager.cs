@@ -217,7 +217,7 @@ public  class MyTeamStaffCardManager
         {
             // Each of the 40 slots is looked up, empty ones included, using their staff ID of 0.
             BStaff pData = pTable.TryGetValue(m_InventoryStaffCardList[i].GetStaffID());
-            if (pData.m_TeamNumber == TeamNumber)
+            if (pData != null && pData.m_TeamNumber == TeamNumber)
             {
                 nOutList.Add(m_InventoryStaffCardList[i]);
             }
