@@ -484,7 +484,9 @@ public class NetworkException : MonoBehaviour, INetwork
         {
             eNetworkException nExceptionState = Control_ReConfirmExceptionProtocol();
             if (nExceptionState == eNetworkException.None)
-            { }
+            {
+                Control_IndexClear();
+            }
             else if (nExceptionState == eNetworkException.ReConfirm)
             {
                 CPopupInfo_Ok nInfo = new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), BCommonStringTBL.GetStringG(7001041u), false, Key_ReConfirmOk);
