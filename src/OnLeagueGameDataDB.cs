@@ -497,10 +497,8 @@ public class OnLeagueGameDataDB : SQLInterface
             simulationData.m_eLeague = (TEAM_LEAGUE)(int.Parse(stream.ReadString()));
  
 
-            // When the game was saved with m_IsGameOn false, everything from the line-up flags
-            // through the teams is skipped here, yet WriteData always writes those fields; the
-            // next string read is then m_homeTeamLineUp's value, not the career list count.
-            if(simulationData.m_IsGameOn == true)
+            // WriteData always writes the line-up flags through the teams, so they are read here
+            // whatever m_IsGameOn holds; the next string read is then the career list count.
             {
                 //m_homeTeamLineUp
                 simulationData.m_homeTeamLineUp = int.Parse(stream.ReadString()) == 1 ? true : false;

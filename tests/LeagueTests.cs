@@ -220,6 +220,15 @@ public class LeagueTests
 		Assert.Equal(eGAME_PLAY_TYPE.eGPT_AUTO, GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Type);
 		Assert.True(Info.GetDailyMatchList(2).All(m => m.m_result));
 		Assert.Contains("GameResultMainGroup/Round \"Regular Season Game 2 (2/162)\"", tree);
+		// The game started again on the result screen reads back the day's game, saved with no game on, as it was, and
+		// League leads to its result again.
+		System.Func<string> score = () =>
+			string.Join("-", GlobalData.GetLevelManager().m_GameDataStorage.m_AILeagueSimulationManager.m_Team.Select(t => t.m_Score));
+		string before = score();
+		m_Game.Restart();
+		Assert.Equal(before, score());
+		League();
+		Assert.Equal(GameScene.LeagueMatchResultScene, Scene);
 		tree = RewardAndLeave();
 		Assert.Equal(GameScene.LeagueMainScene, Scene);
 		Assert.Equal(4, Info.GetLeagueTotalRound());
