@@ -53,9 +53,8 @@ public class PartsObject
             if (m_Object[i].name == name)
             {
                 SkinnedMeshRenderer mr = m_Object[i].GetComponent<SkinnedMeshRenderer>();
-                // The object's index also selects the material slot, so a renderer needs more than
-                // i materials.
-                mr.materials[i].SetTexture("_MainTex", texture);
+                // The texture goes on the renderer's first material.
+                mr.material.SetTexture("_MainTex", texture);
             }
         }
     }
