@@ -32,9 +32,9 @@ public class PentagonManager : MonoBehaviour {
             _init = true;
         }
 
-        // Once both sides hold the same card object, every later call returns here and no longer
-        // changes either side.
-        if (m_LeftInfo != null && m_LeftInfo == m_RightInfo)
+        // While both sides hold the same card object, a call passing that same card again returns
+        // here and changes neither side.
+        if (m_LeftInfo != null && m_LeftInfo == m_RightInfo && _card == m_LeftInfo)
             return;
 
         if (IsLeft)
