@@ -67,8 +67,8 @@ public class PhysicRoll : UnityEngine.MonoBehaviour
 		// Distance s = v*t + a*t*t/2; with v = 10, a = -2, t = 5 this is 25.
 		float fPos = (m_fVelocity*fTime) + (0.5f*m_fAcceleration*(fTime*fTime));
 		
-		// x and y are always zero, so only the start z carries over.
-		Vector3 v3P			= new Vector3(0f, 0f, m_v3StartPos.z + fPos );
+		// x and y stay at the start position; only z moves.
+		Vector3 v3P			= new Vector3(m_v3StartPos.x, m_v3StartPos.y, m_v3StartPos.z + fPos );
 		
 		return v3P;
 		
