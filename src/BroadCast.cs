@@ -330,11 +330,11 @@ class BroadCast
 		BroadCast_Main(BCommonStringTBL.GetStringG(nMotionIdx), 1);
 		// The hit label's finish hides it and plays the queued finish sounds. Its start plays the
 		// trail and start sounds.
-		m_Manager.m_TweenManager.ResetPlayAll(m_HitBroadCast, TextBroadCastSceneManager.INTERVARSPEED, 1, OnHitAniFinish, OnHitAniStart);
-		m_HitBroadCast.GetComponent<UILabel>().text = strHit;
 		// The effect index is only stored here and played later in OnHitAniStart. The -1 sentinel
 		// means "nothing to play".
 		m_CurBallEffectIdx = AIBallEffectTBL.GetBallEffectG((int)nMotionIdx);        
+		m_Manager.m_TweenManager.ResetPlayAll(m_HitBroadCast, TextBroadCastSceneManager.INTERVARSPEED, 1, OnHitAniFinish, OnHitAniStart);
+		m_HitBroadCast.GetComponent<UILabel>().text = strHit;
 	}
 
 	public void OnHitAniStart()

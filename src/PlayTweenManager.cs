@@ -237,7 +237,7 @@ public class PlayTweenManager
 		int num2 = 0;
 		for (int i = 0; i < this.m_DelayTweenList.m_AniList.Length; i++)
 		{
-			if (this.m_DelayTweenList.m_AniList[i].m_Layer == this.m_CurLayer)
+			if (this.m_DelayTweenList.m_AniList[i].tween != null && this.m_DelayTweenList.m_AniList[i].m_Layer == this.m_CurLayer)
 			{
 				if (this.m_DelayTweenList.m_AniList[i].OnStart != null)
 				{
@@ -296,9 +296,9 @@ public class PlayTweenManager
 
 	public void ResetPlay(UITweener Tweener, float Speed, ClickDelegate finish = null, int Layer = 0, ClickDelegate start = null)
 	{
-		// m_CurLayer is 0 until the first finish resets it to 10, so before that only layer-0
-		// tweens can play at once.
-		if (!this.LayerCheck(Layer))
+		// m_CurLayer is 0 until the first finish resets it to 10; while nothing is playing or
+		// waiting, any layer may start at once.
+		if (this.m_TweenList.Count() + this.m_DelayTweenList.Count() != 0 && !this.LayerCheck(Layer))
 		{
 			if (!this.m_DelayTweenList.Insert(Tweener, finish, Layer, start))
 			{
@@ -324,6 +324,10 @@ public class PlayTweenManager
 			Tweener.onFinish = new UITweener.FinishedDelegate(this.OnAniFinish);
 			this.m_Manager.m_On = false;
 			this.bStart = true;
+			if (start != null)
+			{
+				start();
+			}
 		}
 		else
 		{
