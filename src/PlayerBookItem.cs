@@ -49,7 +49,10 @@ public class PlayerBookItem : UIDragScrollView
         BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
 
         if (!_playerTBL.FindFromTBL(m_nID, out player))
+        {
             Debug.LogWarning("Can't Find");
+            return;
+        }
         // Without a bronze card, the photo comes from the silver card listed in the special entry
         // table, not from the signature card.
         if (bronzecard == null)   // bronzecard 가 없으면 silver가 대체 card로 등장함.
@@ -128,7 +131,8 @@ public class PlayerBookItem : UIDragScrollView
             m_ItemTeamLogo.GetComponent<UISprite>().spriteName = TeamIDTBL.GetIcon((byte)player.m_TeamNo, TEAM_ICON.SIZE_32x32);
 
         m_ItemTeamLogo.SetActive(true);
-        m_ItemFrame.SetActive(true);
+        if (m_ItemFrame != null)
+            m_ItemFrame.SetActive(true);
         m_ItemPositionImage.gameObject.SetActive(true);
         
     }
