@@ -26,7 +26,7 @@ public class PlayerCacheManager : MonoBehaviour
         // Cache keys are the full bundle URL from GetAssetBundleFileURL, not the bare name;
         // FindObj and GetObj look up by that same URL, so callers of DeactiveObj or DeleteObj must
         // pass the URL too.
-        if(FindObj(path) != null)
+        if(dicObj.ContainsKey(path))
             return;
      
         GameObject Obj = Singlton<AssetBundleManager>.I.LoadData(key) ;
@@ -116,7 +116,7 @@ public class PlayerCacheManager : MonoBehaviour
             // Stored templates stay inactive; only clones handed out by GetObj are meant to be
             // live.
             Obj.SetActive(false); // 보관상태니까
-            // Add throws on a duplicate key; the FindObj check above is what prevents that.
+            // Add throws on a duplicate key; the ContainsKey check above is what prevents that.
             dicObj.Add(path, Obj);        
         }
     }
