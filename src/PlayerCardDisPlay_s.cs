@@ -157,6 +157,7 @@ public class PlayerCardDisPlay_s : MonoBehaviour {
 
 		// Stops here if the card ID does not resolve, leaving photo, name and rating from the
 		// previous card.
+		m_PlayerCard_BaseInfo = new BPlayerCardBaseInfo();
 		if( !m_PlayerCard_BaseInfo.initialize(cardinfo.GetCardID()) )
 			return;
 		
@@ -305,6 +306,8 @@ public class PlayerCardDisPlay_s : MonoBehaviour {
 	{
 		ShowConditionGauge(bCondition);
 
+		m_PlayerCard = null;
+
 		m_PlayerCard_BaseInfo = cardinfo;
 		
 		m_Bounce.SetActive(m_PlayerCard_BaseInfo.IsWound());
@@ -393,6 +396,8 @@ public class PlayerCardDisPlay_s : MonoBehaviour {
 		
 		ShowConditionGauge(false);
 		
+		m_PlayerCard = null;
+
 		m_PlayerCard_BaseInfo = cardinfo;
 		
 		m_Bounce.SetActive(m_PlayerCard_BaseInfo.IsWound());
