@@ -93,6 +93,15 @@ public class PlayerRankListItem : UIDragScrollView
             m_MyBoard.gameObject.SetActive(false);
 
         }
+        if (_position == RANK_TAB.eRT_BATTER && m_Record7.gameObject.activeSelf == false)
+        {
+            m_Record7.gameObject.SetActive(true);
+            m_Record2.GetComponent<UIPosition>().SetChangePosition(0);
+            m_Record3.GetComponent<UIPosition>().SetChangePosition(0);
+            m_Record4.GetComponent<UIPosition>().SetChangePosition(0);
+            m_Record5.GetComponent<UIPosition>().SetChangePosition(0);
+            m_Record6.GetComponent<UIPosition>().SetChangePosition(0);
+        }
         switch (_page)
         {
             case PLAYER_PAGE_TYPE.ONE:
