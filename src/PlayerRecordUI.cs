@@ -185,10 +185,11 @@ public class PlayerRecordUI : MonoBehaviour
 
             // If fewer than nine batter rows were produced, the batting-order view is treated as
             // incomplete and the defensive-order fallback below also runs. Rows already added
-            // stay, so both sets of rows can appear together.
+            // are cleared first, so only the fallback rows are shown.
             if (realBatterCount < 9)
             {
                 isChange = false;
+                ClearPlayerRecord();
             }
         }
 
@@ -210,7 +211,8 @@ public class PlayerRecordUI : MonoBehaviour
             {
                 if (lineupBatterSortList[i].GetTodayRecordValue(PLAYERCARD_RECORD.GAMES) > 0)
                 {
-                    AddBatterList(lineupBatterSortList[i],(i + 1).ToString());
+                    if (!lineupBatterSortList[i].IsPitcher())
+                        AddBatterList(lineupBatterSortList[i],(i + 1).ToString());
 
                     // Each starter who played is followed by the bench players whose today's play
                     // order equals that slot, marked "-" as substitutes.
