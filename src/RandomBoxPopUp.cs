@@ -117,6 +117,8 @@ public class RandomBoxPopUp : MonoBehaviour {
                 m_RandomBox[i].ItemCount[k].alpha = 0.01f;
                 m_RandomBox[i].ItemYearLabel[k].alpha = 0.01f;
                 m_RandomBox[i].ItemSubLabel[k].alpha = 0.01f;
+                m_RandomBox[i].ItemYearLabel[k].gameObject.SetActive(true);
+                m_RandomBox[i].ItemSubLabel[k].gameObject.SetActive(true);
             }
         }
         CloseBtn.SetActive(false);
@@ -133,9 +135,9 @@ public class RandomBoxPopUp : MonoBehaviour {
             if (resultItem[i] == null)
             {
                 Debug.LogError(string.Format("UID Not exist {0}", UIDList[i].ToString()));
-                // OnClose hides the popup, but the loop and the code after it still run on the
-                // null entry.
+                // OnClose hides the popup, and nothing after it runs on the null entry.
                 OnClose();
+                return;
             }
         }
 
@@ -310,6 +312,7 @@ public class RandomBoxPopUp : MonoBehaviour {
 
             return;
         }
+        bool hasOther = RuleItemRandomlist.Exists(r => r.ItemUID != resultItem[0].UID || r.count != m_ItemCount[0]);
         for (int i = 0; i < 3; ++i)
         {
             int randIdx;
@@ -321,7 +324,7 @@ public class RandomBoxPopUp : MonoBehaviour {
                 // NGUITools.RandomRange includes both ends, so Count - 1 covers every entry.
                 randIdx = NGUITools.RandomRange(0, RuleItemRandomlist.Count - 1);
                 // 중복 체크
-                if (resultItem[0].UID == RuleItemRandomlist[randIdx].ItemUID && m_ItemCount[0] == RuleItemRandomlist[randIdx].count)
+                if (hasOther && resultItem[0].UID == RuleItemRandomlist[randIdx].ItemUID && m_ItemCount[0] == RuleItemRandomlist[randIdx].count)
                     continue;
 
                 randItem = BItemTBL.GetItem(RuleItemRandomlist[randIdx].ItemUID);
