@@ -432,12 +432,14 @@ public class RouletteBoard : MonoBehaviour
 		GoldenBallSceneManager GoldenBall = (GoldenBallSceneManager)GlobalData.GetGameManager();
 		if(GoldenBall != null)
 			GoldenBall.UpdateUI();
+		else
+			return;
 		
 		// The button text, set from the one-more flag, decides whether another spin starts
 		// immediately.
 		if( m_ButtonLabel.text == BCommonStringTBL.GetStringG(7000371) )
 		{
-			// GoldenBall is dereferenced here even though it was null checked above.
+			// GoldenBall is known to be non-null here.
 			GoldenBall.m_UI.OneMore = true;
 			GoldenBall.m_UI.ClickStart();
 		}
