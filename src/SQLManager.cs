@@ -160,10 +160,10 @@ public class SQLManager
                 GlobalData.GetLevelManager().ReportLogFile("SQLManager :: CreateTable Error, TableName = " + nSQLSchema.m_TableName + " :: " + ex.ToString());
                 Debug.LogError("SQLManager :: CreateTable Error, TableName = " + nSQLSchema.m_TableName + " :: " + ex.ToString());
             }
-            // If the query constructor threw, sqlCreateTable is still null and this call throws a
-            // NullReferenceException. The same is true in the other methods that follow this
-            // pattern.
-            sqlCreateTable.Release();
+            // If the query constructor threw, sqlCreateTable is still null and there is nothing to
+            // release. The same is true in the other methods that follow this pattern.
+            if (sqlCreateTable != null)
+                sqlCreateTable.Release();
             sqlCreateTable = null;
         }
         return bResult;
@@ -201,7 +201,8 @@ public class SQLManager
             {
                 Debug.LogError("SQLManager :: DeleteTable Error, TableName = " + nSQLSchema.m_TableName + " / nRowID = " + nRowID + " :: " + ex.ToString());
             }
-            sqlDeleteTable.Release();
+            if (sqlDeleteTable != null)
+                sqlDeleteTable.Release();
             sqlDeleteTable = null;
         }
         return bResult;
@@ -235,7 +236,8 @@ public class SQLManager
             {
                 Debug.LogError("SQLManager :: DropTable Error, TableName = " + nSQLSchema.m_TableName + " :: " + ex.ToString());
             }
-            sqlDeleteTable.Release();
+            if (sqlDeleteTable != null)
+                sqlDeleteTable.Release();
             sqlDeleteTable = null;
         }
         return bResult;
@@ -298,7 +300,8 @@ public class SQLManager
             {
                 Debug.LogError("SQLManager :: UpdateData Error, TableName = " + tempSchema.m_TableName + " / nRowID = " + nRowID + " :: " + ex.ToString());
             }
-            sqlUpdateIntoTable.Release();
+            if (sqlUpdateIntoTable != null)
+                sqlUpdateIntoTable.Release();
             sqlUpdateIntoTable = null;
         }
         return bResult;
@@ -353,7 +356,8 @@ public class SQLManager
             {
                 Debug.LogError("SQLManager :: InsertData Error, TableName = " + tempSchema.m_TableName + " / nRowID = " + nRowID + " :: " + ex.ToString());
             }
-            sqlInsertIntoTable.Release();
+            if (sqlInsertIntoTable != null)
+                sqlInsertIntoTable.Release();
             sqlInsertIntoTable = null;
         }
         return bResult;
@@ -399,7 +403,8 @@ public class SQLManager
             catch (System.Exception)
             {
             }
-            sqlSelectFromTable.Release();
+            if (sqlSelectFromTable != null)
+                sqlSelectFromTable.Release();
             sqlSelectFromTable = null;
         }
         return bResult;
@@ -440,7 +445,8 @@ public class SQLManager
             {
                 Debug.LogError("SQLManager :: CheckExistRowId Error, TableName = " + nTableName + " / nRowID " + nRowID + " :: " + ex.ToString());
             }
-            sqlSelectFromTable.Release();
+            if (sqlSelectFromTable != null)
+                sqlSelectFromTable.Release();
             sqlSelectFromTable = null;
         }
         
@@ -456,13 +462,15 @@ public class SQLManager
             try
             {
                 sqlSelectFromTable = new SQLiteQuery(m_DB, sqlQuery);
-                bResult = sqlSelectFromTable.Step();
+                sqlSelectFromTable.Step();
+                bResult = true;
             }
             catch (System.Exception ex)
             {
                 Debug.LogError("SQLManager :: CheckExistTable Error, TableName = " + nTableName + " :: " + ex.ToString());
             }
-            sqlSelectFromTable.Release();
+            if (sqlSelectFromTable != null)
+                sqlSelectFromTable.Release();
             sqlSelectFromTable = null;
         }
 
