@@ -93,6 +93,7 @@ public class SceneManager
 		if( currScene == GameScene.ShopScene && SceneStack[SceneStack.Count-1] == GameScene.LeagueMatchResultScene )
 		{
 			SceneStack.RemoveAt( SceneStack.Count-1 );
+			if( SceneStack.Count < 1 ) return GameScene.None;
 		} 
 
 		currScene = SceneStack[SceneStack.Count-1];
