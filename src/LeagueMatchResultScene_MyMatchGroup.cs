@@ -459,7 +459,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 
 		if( mymatchType == TEAM_TYPE.eTM_HOME )
 		{
-			if( zerocount > zzerocount )
+			if( zzerocount > zerocount )
 			{
 				strID = 7000603;
 				return strID;
@@ -467,7 +467,7 @@ public class LeagueMatchResultScene_MyMatchGroup : MonoBehaviour
 		}
 		else
 		{
-			if( zzerocount > zerocount )
+			if( zerocount > zzerocount )
 			{
 				strID = 7000603;
 				return strID;

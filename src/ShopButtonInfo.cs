@@ -91,7 +91,7 @@ public class ShopButtonInfo : Singlton<ShopButtonInfo>
 				
 		if(eTeamType == TEAM_TYPE.eTM_HOME)
 		{
-			if(nEnemyResult > nPlayerResult)
+			if(nEnemyResult < nPlayerResult)
 			{
 				BattleModeString = 7000603;
 				return;
@@ -99,7 +99,7 @@ public class ShopButtonInfo : Singlton<ShopButtonInfo>
 		}
 		else
 		{
-			if(nPlayerResult > nEnemyResult)
+			if(nPlayerResult < nEnemyResult)
 			{
 				BattleModeString = 7000603;
 				return;
