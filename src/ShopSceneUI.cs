@@ -1263,7 +1263,7 @@ public class ShopSceneUI : MonoBehaviour
 				int nCouponMinPrice = BGameCommonTBL.GetGameCommonDataG(GAMECOMMON_DATA.eGCOM_COUPONMINPRICE);
 				// The coupon is applied only when this quantity's price is strictly above the
 				// minimum, matching the rule OnclickCoupon uses to fill m_AfterCoupon.
-				if( m_SelectCoupon != null && nPrice > nCouponMinPrice )
+				if( this.canUseCoupon && m_SelectCoupon != null && nPrice > nCouponMinPrice )
 				{
 					nCouponID = getCouponInvenID();
 				}
