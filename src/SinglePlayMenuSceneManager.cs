@@ -235,9 +235,12 @@ public class SinglePlayMenuSceneManager : MonoBehaviourExtend , INetwork {
 			//메인메뉴 진입 사운드 처리하기.
 			CommonSoundManager.PlaySound(E_COMMON_SOUND_EFFECT.e_CSE_MENU_ENTER);
         }
-        catch (Exception)
+        catch (Exception e)
         {
-            // 에러 발생 시 그냥 넘어가기..
+            // 에러 발생 시 보고하고 넘어가기..
+            Debug.LogError("SinglePlayMenuSceneManager Initialize Exception : " + e.ToString());
+            if (LEVEL_MANAGER != null)
+                LEVEL_MANAGER.ReportLogFile("Scene Initialize Exception : SinglePlayMenuSceneManager " + e.ToString());
         }
 		
 		// Everything from here on runs even if the try block above threw.
