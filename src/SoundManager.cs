@@ -190,9 +190,8 @@ public class SoundManager : MonoBehaviour
 
             if(m_FadeOutAudioList[i].audio.volume <= 0)
             {
-                // The list position i, not the queued object's own BGM id, is what is cast to
-                // GAME_BGM here.
-                StopBGM((GAME_BGM)i);
+                // The queued object's own slot in m_BGMList is what is cast to GAME_BGM here.
+                StopBGM((GAME_BGM)System.Array.IndexOf(m_BGMList, m_FadeOutAudioList[i]));
                 m_FadeOutAudioEndList.Add(i);
             }
         }
