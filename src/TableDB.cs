@@ -18,6 +18,20 @@ public class MyTeamPlayerCardDataDB : SQLInterface
 		return "MyTeamPlayerCardDataDB";
 	}
 
+	private PlayerCard FindPlayerCard(uint nUniqueID)
+	{
+		for (int j = 0; j < 2; j++) {
+			PLAYERCARD_SLOT_TYPE type = (j == 0) ? PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER : PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER;
+			int count = GlobalData.GetLevelManager ().m_MyTeamPlayerCardManager.GetPlayerCardCount (type);
+			for (int i = 0; i < count; i++) {
+				PlayerCard pCard = GlobalData.GetLevelManager ().m_MyTeamPlayerCardManager.GetPlayerCard (type, i);
+				if (pCard.GetUniqueID () == nUniqueID)
+					return pCard;
+			}
+		}
+		return null;
+	}
+
 	public void SetSchema(out SQLSchema nSQLSchema)
 	{
 		nSQLSchema           = new SQLSchema ();
@@ -121,8 +135,8 @@ public class MyTeamPlayerCardDataDB : SQLInterface
 	}
 
 	/// <summary>
-	/// Cards are read in the manager's current order, not looked up by ID. A stored entry is
-	/// applied only when its unique ID matches the card now in that position.
+	/// Stored entries are read until the blob ends and looked up by unique ID. A stored entry is
+	/// applied only when an owned card has that unique ID.
 	/// </summary>
 	public void ReadData(SQLiteQuery qr)
 	{
@@ -134,30 +148,20 @@ public class MyTeamPlayerCardDataDB : SQLInterface
 		System.IO.BinaryReader br = new System.IO.BinaryReader(ms);
 
 		PlayerCard pCard;
-		int count;
 		uint UniqueID;
-		PLAYERCARD_SLOT_TYPE type;
 
-		for (int j = 0; j < 2; j++)
+		while (ms.Position < ms.Length)
 		{
-			if (j == 0)
-				type = PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER;
-			else
-				type = PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER;
 			
-			count = GlobalData.GetLevelManager ().m_MyTeamPlayerCardManager.GetPlayerCardCount (type);
-
-			// Stored entries are paired with the cards the manager holds now, so the loop runs
-			// over the current count.
-			for (int i = 0; i < count; i++) 
+			// Each stored entry is matched to an owned card by its unique ID, and the loop runs
+			// until the blob is used up.
 			{
-				pCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard (type, i);
-
 				UniqueID = uint.Parse (br.ReadString ());
+				pCard = FindPlayerCard (UniqueID);
 
 				// Entries are appended to the card's history lists rather than replacing them. The
 				// m_Read flag in ReadData() keeps this row from being applied more than once.
-				if (UniqueID == pCard.GetUniqueID ())
+				if (pCard != null)
 				{
 					for (int k = 0; k < 42; k++)
 					{
@@ -207,7 +211,7 @@ public class MyTeamPlayerCardDataDB : SQLInterface
 				}
 				else
 				{
-					// When the IDs differ, the card's strings are still consumed. The skip must
+					// When no owned card has the ID, the entry's strings are still consumed. The skip must
 					// read exactly as many strings as the write produced, or every later card
 					// reads from the wrong position.
 					for (int k = 0; k < 42; k++)
