@@ -395,8 +395,9 @@ public class TeamCreate_CountrySelectGroup : MonoBehaviour
         }
 
         // Called with the continent just chosen, this rebuilds the final code at once, using
-        // whatever country toggles are on in that continent's panel, or the previous m_CountryIdx
+        // whatever country toggles are on in that continent's panel, or leaving m_CountryIdx at -1
         // if none are.
+        m_CountryIdx = -1;
         OnSelectCountry2(0);
     }
 
@@ -404,8 +405,8 @@ public class TeamCreate_CountrySelectGroup : MonoBehaviour
     // 선택한 국가 원시타입
     private void OnSelectCountry2(int a)
     {
-        // Next is shown even if no country toggle is on yet, so page 2 can be confirmed with the
-        // earlier slot.
+        // Next is shown even if no country toggle is on yet; on page 2, OnEnter hides it again
+        // while m_CountryIdx is -1.
         m_NextBtn.SetActive(true);
         // Only the ninth North American button sets this; every other case lets m_FinalCountryIdx
         // be rebuilt from m_CountryCode and m_CountryIdx.
