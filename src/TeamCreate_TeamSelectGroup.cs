@@ -218,6 +218,7 @@ public class TeamCreate_TeamSelectGroup : MonoBehaviour {
         {
             SetNextBtn(false);
             SetNickNameExplain(BCommonStringTBL.GetStringG(1000007u), Color.white);
+            m_strTeamNickName = string.Empty;
         }
         return newChar;
     }
