@@ -1172,7 +1172,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                 GlobalData.GetLevelManager().m_GameDataStorage.m_TradeData.Init();
 
                 // new
-                if ((int)info.m_Grade >= 2)
+                if (info != null && (int)info.m_Grade >= 2)
                     Singlton<CollectionInfomationManager>.I.SetNewCard(tid);
                 newPlayer = LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard(btCardType, btCardUID, tid, (0)/*Stat*/, 0, chanllengD_HomeRunBallCount, rankUpAttempts, 0f/*currExp*/, resultLeagueStamina, uid, (byte)teamuid, Stat, enchant, 0,0,0,0);
                 m_SceneUI.MixResult();
