@@ -975,7 +975,7 @@ public class TeamManagementSceneUI
         if (m_eScene == TEAMMGR_SCENE.TEAMMGR_MAIN)
         {
             OnExit(m_eScene);
-            m_TeamPointGroup.gameObject.SetActive(false);
+            SettingTeamPoint(TEAMPOINTTYPE.NONE);
             m_topPanel.SetType(TOP_PANEL.TYPE_NONE);
             m_BottomPanel.SetType(TEAMMGR_SUBSCENE.COACH, false);
         }
