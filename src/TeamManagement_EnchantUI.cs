@@ -244,9 +244,11 @@ public class TeamManagement_EnchantUI : MonoBehaviour
                 this.matSelect_Btn.gameObject.SetActive(true);
                 this.Enchant_Btn.gameObject.SetActive(true);
             }
-
-            this.matSelect_Btn.gameObject.SetActive(false);
-            this.Enchant_Btn.gameObject.SetActive(false);
+            else
+            {
+                this.matSelect_Btn.gameObject.SetActive(false);
+                this.Enchant_Btn.gameObject.SetActive(false);
+            }
 
             ((TeamManagementSceneManager)GlobalData.GetGameManager()).m_SceneUI.SetBottomString(BCommonStringTBL.GetStringG(1017046));
 
