@@ -146,7 +146,10 @@ public class TeamManagement_EntryUI : MonoBehaviour
 				if (result[i].name.Contains("(Clone)") == true)
 				{
 					Object.DestroyImmediate(result[i], true);
-					Resources.UnloadAsset(result[i]);
+					if(result[i] != null)
+					{
+						Resources.UnloadAsset(result[i]);
+					}
 				}
 			}
 		}
