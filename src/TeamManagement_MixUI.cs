@@ -434,6 +434,7 @@ public class TeamManagement_MixUI : MonoBehaviour
 			HaveCoachCount.text = " ( "+currentCoachCount+"  / "+maxCoachCount+" )";
 
 			PositionButton.Text = getSortString(COACHPOSITON.NONE);
+			sortCondition = COACHPOSITON.NONE;
 			m_CoachInvenPanel.RefreshInven(COACHPOSITON.NONE);
 		}
 
