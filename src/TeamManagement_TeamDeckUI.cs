@@ -587,6 +587,7 @@ public class TeamManagement_TeamDeckUI : MonoBehaviour
         BCommonStringTBL CommonStringTBL = (BCommonStringTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_STRING_TBL);
 
         BTeamDeckData Data = new BTeamDeckData();
+        m_CurItem = null;
         // The list mode is inferred from the wrap range: the full list sets minIndex to -(all
         // decks - 1), and the usable-only list sets it to -(usable decks - 1). If both lists have
         // the same length, this branch is taken even in usable-only mode.
@@ -799,7 +800,7 @@ public class TeamManagement_TeamDeckUI : MonoBehaviour
             {
                 BTeamDeckTBL TeamDeckTBL = (BTeamDeckTBL)GlobalData.GetLevelManager().m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL);
                 BTeamDeckData TeamDeckData = TeamDeckTBL.GetTeamDeckData(Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.m_TeamDeckManager.GetCurAppliedTeamDeck());
-                GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.m_TeamDeckManager.RemomveTeamDeck(Singlton<TutoManager>.I.m_MyTeamPlayerCardManager);
+                Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.m_TeamDeckManager.RemomveTeamDeck(Singlton<TutoManager>.I.m_MyTeamPlayerCardManager);
                 m_TeamDeck_Current.text = string.Empty;
                 m_EmptyTeamDeck.SetActive(true);
                 m_CheckSprite.gameObject.SetActive(false);
