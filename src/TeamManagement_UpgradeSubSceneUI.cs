@@ -231,7 +231,7 @@ public class TeamManagement_UpgradeSubSceneUI{
 		if(IsUseTeamPoint)
 		{
 			// If team points ran out, the sub-scene closes and the player is sent to single play.
-			// Execution still falls through to the request below.
+			// No request is sent in that case.
 			if(!GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalData.CheckTeamPoint())
 			{
 				if(m_Parent.m_UpgradeCard == null)
@@ -244,6 +244,7 @@ public class TeamManagement_UpgradeSubSceneUI{
 				m_Parent.ExitSubScene();
 				
 				GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567),  BCommonStringTBL.GetStringG(7000200),true,onGoToSinglePlayMenuScene));
+				return;
 			}
 		}
 
@@ -435,6 +436,16 @@ public class TeamManagement_UpgradeSubSceneUI{
 		}
 		else
 		{
+			BPlayerCardBaseInfo baseInfoCheckCard = new BPlayerCardBaseInfo();
+			baseInfoCheckCard.initialize(card.GetCardID());
+			PLAYERCARD_KIND matkind = (PLAYERCARD_KIND)(baseInfoCheckCard.GetKind());
+			baseInfoCheckCard.initialize(m_Parent.m_UpgradeCard.GetCardID());
+			if(matkind != baseInfoCheckCard.GetKind())
+			{
+				GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567),BCommonStringTBL.GetStringG(1095098), false ) );
+				return;
+			}
+
 			invenPos = m_Parent.m_InvenPanel.FindInvenCard(m_CurMatCard);
 			// Swapping to another card keeps the rank-up state. The price and buttons are left as
 			// they were.
