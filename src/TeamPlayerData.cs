@@ -186,8 +186,7 @@ public class TeamPlayerData
 
     public void ClearRecord()
     {
-        // This also resets m_teamUID to 0, so GetTeam returns null until SetTeamData runs again.
-        m_teamUID = 0;
+        // m_teamUID is kept, so GetTeam still finds this roster's team.
         for (int i = 0; i < m_StartingBatterList.Length; i++)
         {
             m_StartingBatterList[i].ClearRecord();
@@ -294,8 +293,8 @@ public class TeamPlayerData
 
     public PlayerCard GetStartingBatter(int idx, TEAM_LEAGUE eType, int pitcherRot)
     {
-        // Team can be null here for non-NL leagues; reading m_BatterPosition below would then
-        // throw.
+        // Team can be null here for non-NL leagues; the card is then returned without the
+        // position check.
         BTeam Team = GetTeam();
         if (eType == TEAM_LEAGUE.NL)
         {
@@ -323,6 +322,9 @@ public class TeamPlayerData
                 }
             }
         }
+
+        if (Team == null)
+            return m_StartingBatterList[idx];
 
         if (m_StartingBatterList[idx].GetDefensePosition() != (int)Team.m_BatterPosition[idx])
             UnityEngine.Debug.LogError("not match position");
