@@ -131,7 +131,9 @@ public class PostseasonScheduleInfo
         m_WinnerTeamUID = 0;
         for (int i = 0; i < m_TeamMatchList.Length; i++)
         {
+            LEAGUE_STATE eState = m_TeamMatchList[i].m_state;
             m_TeamMatchList[i].Init();
+            m_TeamMatchList[i].m_state = eState;
         }
     }
 
