@@ -23,7 +23,7 @@ public class UIAdjustTool  {
 		string localname =  GameObjectUtil.GetHiberarchyPosition(child,"/");
 		// A blank line comes before each record.
 		writer.WriteLine("");
-		writer.WriteLine(localname);
+		writer.WriteLine("gameObject:"+localname);
 		writer.WriteLine("position"+ child.transform.localPosition.ToString());
 		writer.WriteLine("eulerAngles"+ child.transform.localEulerAngles.ToString());
 		writer.WriteLine("localScale"+ child.transform.localScale.ToString());
