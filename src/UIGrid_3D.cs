@@ -138,9 +138,13 @@ public class UIGrid_3D : UIGrid
             // Walks children cyclically from the start index, so that child is placed at x = 0 and
             // the rest follow in ring order.
             Transform child = t.GetChild(index);
-            // Skipping an inactive child with continue does not advance index, so the next pass
-            // reads the same child again.
-            if (!NGUITools.GetActive(child.gameObject) && hideInactive) continue;
+            // An inactive child is skipped, but index still advances so the next pass reads the
+            // following child.
+            if (!NGUITools.GetActive(child.gameObject) && hideInactive)
+            {
+                if (++index >= t.childCount) index = 0;
+                continue;
+            }
             float depth = child.localPosition.z;
 
             child.localPosition = arrangement == Arrangement.Horizontal ?
@@ -254,13 +258,14 @@ public class UIGrid_3D : UIGrid
 
     /// <summary>
     /// After a normal layout, centres the middle child (childCount/2) and reports it as the
-    /// selection. This needs at least one child.
+    /// selection. With no children it only does the normal layout.
     /// </summary>
     public override void Reposition()
     {
         base.Reposition();
         UIScrollView scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
         if (scrollView == null || scrollView.panel == null) return;
+        if (transform.childCount == 0) return;
         m_CurIndex = (transform.childCount / 2);
         Transform trans = transform.GetChild(m_CurIndex);
         if( onSelectChange != null )
