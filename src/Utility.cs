@@ -732,9 +732,9 @@ public class Utility
 		for( int i = 0 ; i < 9 ; i++ )
 		{
 			if( Singlton<TutoManager>.I.GetActive() )
-				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, nBCount);
+				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, i);
 			else
-				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, nBCount);
+				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, i);
 			if( card.GetUniqueID() <= 0 )
 				continue;
 			
@@ -751,14 +751,14 @@ public class Utility
 			nBCount++;
 		}
 		
-		// A second batter-slot pass. It keeps reading ePCT_EQUIP_BATTER at nBCount, so it
+		// A second batter-slot pass. It keeps reading ePCT_EQUIP_BATTER from slot 9, so it
 		// continues from where the first nine stopped.
 		for( int i = 0 ; i < 5 ; i++ )
 		{
 			if( Singlton<TutoManager>.I.GetActive() )
-				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, nBCount);
+				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 9 + i);
 			else
-				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, nBCount);
+				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 9 + i);
 			if( card.GetUniqueID() <= 0 )
 				continue;
 			
@@ -779,9 +779,9 @@ public class Utility
 		for( int i = 0 ; i < 5 ; i++ )
 		{
 			if( Singlton<TutoManager>.I.GetActive() )
-				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, nPCount);
+				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, i);
 			else
-				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, nPCount);
+				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, i);
 			if( card.GetUniqueID() <= 0 )
 				continue;
 			
@@ -798,9 +798,9 @@ public class Utility
 		for( int i = 0 ; i < 6 ; i++ )
 		{
 			if( Singlton<TutoManager>.I.GetActive() )
-				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, nPCount);
+				card = Singlton<TutoManager>.I.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, 5 + i);
 			else
-				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, nPCount);
+				card = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, 5 + i);
 			if( card.GetUniqueID() <= 0 )
 				continue;
 			
