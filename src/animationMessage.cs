@@ -24,7 +24,8 @@ public class animationMessage : MonoBehaviour
 		// OnAniEnd at 1.2 s.
 		anievent.time = m_Ani.clip.length;
 		anievent.intParameter = m_Index;
-		m_Ani.clip.AddEvent(anievent);
+		if( !HasEndEvent(m_Ani.clip) )
+			m_Ani.clip.AddEvent(anievent);
 		}
 		else
 		{
@@ -36,7 +37,8 @@ public class animationMessage : MonoBehaviour
 				anievent.intParameter = m_Index;
 				// Each clip in ClipList is looked up by name on m_Ani, so every name must exist
 				// there.
-				m_Ani.GetClip(ClipList[i].name).AddEvent(anievent);
+				if( !HasEndEvent(m_Ani.GetClip(ClipList[i].name)) )
+					m_Ani.GetClip(ClipList[i].name).AddEvent(anievent);
 			}
 		}
 	
@@ -47,6 +49,16 @@ public class animationMessage : MonoBehaviour
 		{
 			m_callback();
 		}
+	}
+
+	private static bool HasEndEvent(AnimationClip clip)
+	{
+		foreach( AnimationEvent e in clip.events )
+		{
+			if( e.functionName == "OnAniEnd" )
+				return true;
+		}
+		return false;
 	}
 
 }

@@ -172,6 +172,8 @@ namespace UnityEngine
 		internal readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
 		public float length;
 
+		public AnimationEvent[] events { get { return m_Events.ToArray(); } }
+
 		public void AddEvent(AnimationEvent evt)
 		{
 			m_Events.Add(evt);
