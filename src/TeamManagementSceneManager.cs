@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using DRABETRO;
 
 public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 {

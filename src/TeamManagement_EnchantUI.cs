@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using DRABETRO;
 
 public class TeamManagement_EnchantUI : MonoBehaviour
 {
