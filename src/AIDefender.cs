@@ -3164,7 +3164,7 @@ public class AIDefender : GameAI
         v3Target.y = fY;
 
         // The launch angle is solved for the fixed throw power and a ball mass of 0.149.
-        float lhAngle = PhysicsUtil.CalcThrowAngle(m_v3StartPos, v3Target, m_fThrowPower, 0.149f);
+        float lhAngle = PhysicsUtil.CalcThrowAngle(m_v3StartPos, v3Target, m_fThrowPower, PhysicsUtil.cfBallMass);
 
         float fPower = m_fThrowPower;
 
@@ -3189,7 +3189,7 @@ public class AIDefender : GameAI
             ballphys.SetRotation(Quaternion.LookRotation(dir));
         }
         ballphys.SetLHDegree(lhAngle);
-        ballphys.SetMass(0.149f);
+        ballphys.SetMass(PhysicsUtil.cfBallMass);
         ballphys.SetStartPos(m_v3StartPos);
         ballphys.AddForce(fPower, true);
 
@@ -3225,9 +3225,9 @@ public class AIDefender : GameAI
         v3Target.y = 0.5f;
         // This force is overwritten by the player's throw power on the next line. Only the angle
         // uses the target.
-        float fPower = PhysicsUtil.CalcForce(m_v3StartPos, v3Target, fY, 0.149f);
+        float fPower = PhysicsUtil.CalcForce(m_v3StartPos, v3Target, fY, PhysicsUtil.cfBallMass);
         fPower = m_AIPlayer.GetThrowPower();
-        float lhAngle = PhysicsUtil.CalcThrowAngle(m_v3StartPos, v3Target, fPower, 0.149f);
+        float lhAngle = PhysicsUtil.CalcThrowAngle(m_v3StartPos, v3Target, fPower, PhysicsUtil.cfBallMass);
 
         Vector3 v3Target2 = new Vector3(m_v3TargetPos.x, 0f, m_v3TargetPos.z);
         Vector3 v3Start = new Vector3(m_AIPlayer.GetGameObject().transform.position.x, 0f, m_AIPlayer.GetGameObject().transform.position.z);
@@ -3239,7 +3239,7 @@ public class AIDefender : GameAI
             ballphys.SetRotation(Quaternion.LookRotation(dir));
         }
         ballphys.SetLHDegree(lhAngle);
-        ballphys.SetMass(0.149f);
+        ballphys.SetMass(PhysicsUtil.cfBallMass);
         ballphys.SetStartPos(m_v3StartPos);
         ballphys.AddForce(fPower, true);
 

@@ -1773,7 +1773,7 @@ public partial class HRDerby_IngameSceneManager : MonoBehaviourExtend , INetwork
 		// Rebuilds the same launch with a fresh bounce model to get the landing distance, measured
 		// from the origin, not from the hit point.
 		float ConvertedForce = PhysicsUtil.ConvertForce(hitForce);
-		float mass			= 0.149f;
+		float mass			= PhysicsUtil.cfBallMass;
 		float LRDegree		= LRValue;
 		float LHDegree		= LHValue;
 		float finalForce	= ConvertedForce;
