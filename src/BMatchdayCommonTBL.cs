@@ -64,8 +64,7 @@ public class BMatchdayCommonTBL : ClassObject
     public int GetEntranceCost()
     {
         // The cast truncates, so 150.9 becomes 150.
-        int retGold = (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_MATCHDAY_ENTRANCE_COST];
-        return retGold;
+        return (int)m_DataList[(int)E_MATCHDAY_COMMON_DATA.eMCD_MATCHDAY_ENTRANCE_COST];
     }
 
     /// <summary>

@@ -51,7 +51,7 @@ public class BattleModeDataDB : SQLInterface
 		nWriter.Write(m_GameDataStorage.m_BattleModeData.m_MatchID.ToString());
 		nWriter.Write(m_GameDataStorage.m_BattleModeData.m_DailyCount.ToString());
 		// The bool is stored as "1" or "0". ReadData treats only "1" as true.
-		nWriter.Write((m_GameDataStorage.m_BattleModeData.m_HomeGround == true? (int)1 : (int)0).ToString());
+		nWriter.Write((m_GameDataStorage.m_BattleModeData.m_HomeGround == true? 1 : 0).ToString());
 
 		nWriter.Write(m_GameDataStorage.m_BattleModeData.m_MyTeamDeck.ToString());
 		nWriter.Write(m_GameDataStorage.m_BattleModeData.m_MyUniform.ToString());
@@ -188,7 +188,7 @@ public class BattleModeDataDB : SQLInterface
 		m_GameDataStorage.m_BattleModeData.m_MatchID = int.Parse(nReader.ReadString());
 		m_GameDataStorage.m_BattleModeData.m_DailyCount = int.Parse(nReader.ReadString());
 		// Any value other than 1 loads as false.
-		m_GameDataStorage.m_BattleModeData.m_HomeGround = int.Parse(nReader.ReadString()) == (int)1 ? true : false;
+		m_GameDataStorage.m_BattleModeData.m_HomeGround = int.Parse(nReader.ReadString()) == 1 ? true : false;
 
 		m_GameDataStorage.m_BattleModeData.m_MyTeamDeck = int.Parse(nReader.ReadString());
 		m_GameDataStorage.m_BattleModeData.m_MyUniform = int.Parse(nReader.ReadString());
@@ -311,7 +311,7 @@ public class BattleModeDataDB : SQLInterface
 		bool nResult = true;
 		// Row 1 is the only row this table uses. A successful write also marks the data as read,
 		// because memory and storage now agree.
-		if (m_GameDataStorage.m_SQLManager.UpdateDB(this, (int)1))
+		if (m_GameDataStorage.m_SQLManager.UpdateDB(this, 1))
 		{
 			m_Read = true;
 		}
@@ -332,7 +332,7 @@ public class BattleModeDataDB : SQLInterface
 
 		bool nResult = true;
 		// On failure, m_Read keeps its previous value.
-		if(m_GameDataStorage.m_SQLManager.ReadDB(this, (int)1))
+		if(m_GameDataStorage.m_SQLManager.ReadDB(this, 1))
 		{
 			m_Read = true;
 		}
@@ -352,7 +352,7 @@ public class BattleModeDataDB : SQLInterface
 			return true;
 		
 		bool nResult = true;
-		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, (int)1))
+		if(m_GameDataStorage.m_SQLManager.DeleteDB(this, 1))
 		{
 		}
 		else

@@ -63,7 +63,7 @@ public class BattleModeResultSceneManager : MonoBehaviourExtend, INetwork
 
         Resources.UnloadUnusedAssets();
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         _NOTIFY_BATTLE_SCENE();
 
@@ -141,7 +141,7 @@ public class BattleModeResultSceneManager : MonoBehaviourExtend, INetwork
 
         NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_BATTLE_GAME_END);
 
-        NETMANAGER.Write.Serialize((int)nMatchID);
+        NETMANAGER.Write.Serialize(nMatchID);
         NETMANAGER.Write.Serialize((short)nMyScore);
         NETMANAGER.Write.Serialize((short)nUserScore);
 

@@ -453,7 +453,7 @@ class HDLChangePlayerPopUp : MonoBehaviour
         // A result of 1 means the swap succeeded. The popup stays open and paused so more fielders
         // can be changed. Any other value shows an error, unpauses and closes.
         byte result = gameManager.OnDefenceChangeComplateButton( player, subPlayer );
-        if ( result == (byte)1) // 성공
+        if ( result == 1) // 성공
         {
             GamePopupUI.OpenPopup_Ok(new CPopupInfo_Ok(BCommonStringTBL.GetStringG(220567u), 
                 BCommonStringTBL.GetStringG(220409u), false));

@@ -987,7 +987,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		byte nResult = NETMANAGER.Read.ReadByte();
 		short nScenario = NETMANAGER.Read.ReadInt16();
 
-		if (nResult == (byte)0)
+		if (nResult == 0)
 		{
 			Singlton<TutoManager>.I.InitReward(nScenario);
 		}

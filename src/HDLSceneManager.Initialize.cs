@@ -16,7 +16,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		m_bInitialize = true;
 		
 		// Keeps the device screen on for the whole match.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		{
 			// Cleared here so the stadium step below can tell whether a resumed game restored a

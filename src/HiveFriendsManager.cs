@@ -363,7 +363,7 @@ public class HiveFriendsManager : MonoBehaviourExtend, INetwork
 				baseInfo.initialize((uint)nPlayerCardID);
 
 				lineUp.CreateCard(btCardType, 0, nPlayerCardID, btSlotIndex, btPosition, (byte)UnityEngine.Random.Range(0, 5), 0, 0f,
-					(byte)baseInfo.GetCommonStrength(), (UInt32)card.m_PlayerUID, btTeamID, addStatus, hiddenStat, btSlotIndex2, 0, btPosition2, 0);
+					(byte)baseInfo.GetCommonStrength(), card.m_PlayerUID, btTeamID, addStatus, hiddenStat, btSlotIndex2, 0, btPosition2, 0);
 			}
 			lineUp.EndLoaded();
 

@@ -78,7 +78,7 @@ public class MatchDayResultSceneManager : MonoBehaviourExtend, INetwork
         m_SceneUI = GameObject.Find("ResultPanel").GetComponent<MatchDayresultSceneUI>();
 
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         _NOTIFY_MATCHDAY_SCENE();
 

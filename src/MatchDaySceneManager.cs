@@ -246,7 +246,7 @@ public class MatchDaySceneManager : MonoBehaviourExtend, INetwork
 			baseInfo.initialize((uint)nPlayerCardID);
 
 			matchDay.m_OtherTeamLineUp.CreateCard(btCardType, 0, nPlayerCardID, btSlotIndex, btPosition, (byte)UnityEngine.Random.Range(0, 5), 0, 0f,
-				(byte)baseInfo.GetCommonStrength(), (UInt32)card.m_PlayerUID, matchDay.OtherTeamUID, addStatus, hiddenStat, btSlotIndex2, 0, btPosition2, 0);
+				(byte)baseInfo.GetCommonStrength(), card.m_PlayerUID, matchDay.OtherTeamUID, addStatus, hiddenStat, btSlotIndex2, 0, btPosition2, 0);
 		}
 		matchDay.m_OtherTeamLineUp.EndLoaded();
 

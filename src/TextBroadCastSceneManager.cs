@@ -465,7 +465,7 @@ public class AI_BallTrail_Effect : MonoBehaviour
         }
         // All clips share the frame rate of the first one. m_AniList must hold at least one
         // element, or this line throws.
-        this.mFPS = (float)this.m_AniList[0].framesPerSecond;
+        this.mFPS = this.m_AniList[0].framesPerSecond;
     }
     private void start()
     {
