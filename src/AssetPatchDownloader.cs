@@ -14,7 +14,7 @@ public class AssetPatchDownloader : MonoBehaviour
 
     int m_CurDownCount = -1;
 
-    string m_URL = "http://download.patchhost.example/game16/android/VERSION_4_1_0/";
+    string m_URL = "https://download.patchhost.example/game16/android/VERSION_4_1_0/";
 
     List<PatchDataList> m_CurrentLists = new List<PatchDataList>();
     List<PatchDataList> m_TotalLists = new List<PatchDataList>();
