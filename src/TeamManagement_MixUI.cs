@@ -950,7 +950,7 @@ public class TeamManagement_MixUI : MonoBehaviour
 
 		GlobalData.GetLevelManager().m_GameDataStorage.m_CoachTradeData.m_nTradeValue = (int)CoachOptionPopup.GetType();
 
-		(GlobalData.GetGameManager() as TeamManagementSceneManager).R_TEAMITEM_MIX(m_MixCoachCardList, CurMixmoney, CoachOptionPopup.SelectCostValue, (int)CoachOptionPopup.GetType(), false);
+		(GlobalData.GetGameManager() as TeamManagementSceneManager).R_TEAMITEM_MIX(m_MixCoachCardList, 0, CoachOptionPopup.SelectCostValue, (int)CoachOptionPopup.GetType(), false);
 	}
 
 	/// <summary>
