@@ -91,9 +91,9 @@ public class BFacebookEventTBL : ClassObject
 
             EventInfo.EventCount = CountDataRange;
 
-            // Rows are keyed by Show, so at most one shown and one hidden event can load. A second
-            // line with the same Show value makes Add throw and ends the load.
-            m_TBL.Add(EventInfo.Show, EventInfo);
+            // Rows are keyed by Show, so one shown and one hidden event are kept; a later line with
+            // the same Show value takes the place of the earlier one.
+            m_TBL[EventInfo.Show] = EventInfo;
 
 
         }

@@ -33,6 +33,32 @@ public class BootTests
 		Assert.Contains("CurStar \"100\"", m_Game.MainMenu);
 	}
 
+	// Tables whose invitation event table holds two shown events load whole: a new account's start on them reaches the
+	// main menu, which hands out the day's gift (the host as its own process on a copy of Resources/).
+	[Fact]
+	public void TablesWithTwoShownInvitationEventsLoad()
+	{
+		string root = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd('/'));
+		}
+		string resources = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		foreach (string file in Directory.GetFiles(Path.Combine(root, "Resources"), "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(resources, Path.GetRelativePath(Path.Combine(root, "Resources"), file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		string events = Path.Combine(resources, "TBL", "BFacebook_EventTBL.txt");
+		File.WriteAllLines(events, File.ReadAllLines(events).Append("2,1,20170101,20991231,5,7000001,500,0,0,0,0,0,0"));
+		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		string shown = Game.RunHost("", ShopTests.Login("Invites").Append("tree").ToArray(), "GAME_RESOURCES=" + resources,
+			"GAME_DATA_PATH=" + data, "GAME_LOG=errors").Shown;
+		Assert.Contains("Anchor/TopBarGroup/m_TeamName \"Invites\"", shown);
+		Assert.Contains("Icon_Frame/Icon_Desc \"You received today's gift.\"", shown);
+	}
+
 	// The first start in a new data folder asks before it downloads, loads the table bundle and connects at the
 	// address the patch server gives, asked for once a start (no failure popup, the login buttons); the second finds
 	// the patch current and downloads no bundle; with the patch server gone the start shows the network failure.
