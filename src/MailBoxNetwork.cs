@@ -240,12 +240,13 @@ public class MailBoxNetwork
 			byte nSPID = m_SceneManager.m_NetManager.Read.ReadByte();
 			byte nPassive = m_SceneManager.m_NetManager.Read.ReadByte();
 			m_SceneManager.Control_DeleteMailData(nID);
-			// The card is looked up without a null check, unlike the random player card path.
+			// A card not found in the table gives an origin team UID of 0, as in the receive-all
+			// path, and is not marked below.
 			BPlayerCard card = BPlayerCardTBL.GetCard((uint)nPlayerCSVID);
-			uint nOriginTeamUID = card.m_PlayerUID;
+			uint nOriginTeamUID = (card != null) ? card.m_PlayerUID : 0u;
 			uint nTeamUID = GlobalData.GetLevelManager().m_GameDataStorage.m_MyTeamData.m_teamUID;
 			// Only cards of grade 2 or higher are marked as new in the collection.
-			if ((int)card.m_Grade >= 2)
+			if (card != null && (int)card.m_Grade >= 2)
 			{
 				Singlton<CollectionInfomationManager>.I.SetNewCard(nPlayerCSVID);
 			}
@@ -460,9 +461,8 @@ public class MailBoxNetwork
 				byte nTeamID = m_SceneManager.m_NetManager.Read.ReadByte();
 				byte nSPID = m_SceneManager.m_NetManager.Read.ReadByte();
 				byte nPassive = m_SceneManager.m_NetManager.Read.ReadByte();
-				// If the card is not found in the table, the origin team UID stays 0. card still
-				// holds the previous iteration's value, or null on the first one, when the grade
-				// check below reads it.
+				// If the card is not found in the table, the origin team UID stays 0, card is null
+				// and the grade check below is skipped.
 				uint nOriginTeamUID = 0u;
 				if (bPlayerCardTBL.FindFromTBL((uint)num8, out card))
 				{
@@ -473,7 +473,7 @@ public class MailBoxNetwork
 				// CreateCard.
 				Array.Clear(array, 0, 10);
 				Array.Clear(array2, 0, 3);
-				if ((int)card.m_Grade >= 2)
+				if (card != null && (int)card.m_Grade >= 2)
 				{
 					Singlton<CollectionInfomationManager>.I.SetNewCard(num8);
 				}
