@@ -124,8 +124,9 @@ public class SceneManager
 				break;
 			}
 		}
-		// After removal the current scene becomes the top of the stack; this throws if the stack
-		// was left empty.
+		// After removal the current scene becomes the top of the stack; a stack left empty keeps
+		// the current scene.
+		if ( SceneStack.Count < 1 ) return;
 		currScene = SceneStack[SceneStack.Count-1];	
 	}
 
