@@ -165,9 +165,9 @@ public class PhysicsUtil
 	}
 	
 	/// <summary>
-	/// Lowest launch angle in degrees from sin(2θ) = g·d/v². Note that this code halves the value
-	/// before taking asin. Unreachable targets give NaN, which is clamped to the AI throw-angle
-	/// limit, as are angles above that limit.
+	/// Lowest launch angle in degrees from sin(2θ) = g·d/v², so θ = asin(g·d/v²) / 2. Unreachable
+	/// targets give NaN, which is clamped to the AI throw-angle limit, as are angles above that
+	/// limit.
 	/// </summary>
 	static public float	CalcThrowAngle(Vector3 srcPos, Vector3 dstPos, float fForce, float fMass)
 	{
@@ -179,11 +179,11 @@ public class PhysicsUtil
 
 		float fAccel = (cfGravity * fDist) / fPowVel;
 		
-		float fAsin = fAccel*0.5f;
+		float fAsin = fAccel;
 		
 		float fcAsin = Mathf.Asin(fAsin);
 		
-		fRelValue = fcAsin / cfRadian;
+		fRelValue = fcAsin * 0.5f / cfRadian;
 		
 		AIConstantsDataReader AIConsts = GlobalData.GetLevelManager().m_AIConstantsData;
 		if( float.IsNaN(fRelValue) || (AIConsts.GetData(AI_CONSTATNTS.eAIC_THROWANGLELIMIT) < fRelValue))
