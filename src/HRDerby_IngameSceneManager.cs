@@ -1927,7 +1927,7 @@ public partial class HRDerby_IngameSceneManager : MonoBehaviourExtend , INetwork
 		PickerGroup.OnEnter();
 		// The picker marks 92% and 95% of the pitch duration. Auto contact also stops moving at
 		// 95% of flight.
-		PickerGroup.SetPositionAndTIme(m_Spline, m_fSecPrtMeter * 0.92f, m_fSecPrtMeter * 0.95f);
+		PickerGroup.SetPositionAndTIme(m_Spline, 0.92f, m_fSecPrtMeter * 0.95f);
 		
 		Setup_AutoContact();
 	}
@@ -1942,9 +1942,9 @@ public partial class HRDerby_IngameSceneManager : MonoBehaviourExtend , INetwork
 			m_fAutoTrackingSpeed = GameRule.GetAutoTrackingSpeed(contact);
 			SetContactPosition(m_AutoTrackingStartPos);
 
-			// This samples the spline at 0.92 times the pitch duration as the aiming point for
-			// auto tracking.
-			Vector3 pos = m_Spline.FindPosition(m_fSecPrtMeter * 0.92f);
+			// This samples the spline at 0.92 of the pitch's flight as the aiming point for auto
+			// tracking.
+			Vector3 pos = m_Spline.FindPosition(0.92f);
 			pos.y += Auto_Contact_Y_Revision;
 			// The target depends on whether that point is inside the core contact box, the
 			// extended box, or outside both.
