@@ -460,7 +460,7 @@ public partial class HDLHitScene : ClassObject
 			return m_GlobalConstTBL.GetGlobalconstValue( GLOBAL_CONST_TYPE.cfAIPitchingControl2stWidth );
 		}
 		else if( fCP < m_GlobalConstTBL.GetGlobalconstValue( GLOBAL_CONST_TYPE.cfAIPitchingControl2stRange ) &&
-				 fCP >= m_GlobalConstTBL.GetGlobalconstValue( GLOBAL_CONST_TYPE.cfAIPitchingControl1stRange ) )
+				 fCP >= m_GlobalConstTBL.GetGlobalconstValue( GLOBAL_CONST_TYPE.cfAIPitchingControl3stRange ) )
 		{
 			return m_GlobalConstTBL.GetGlobalconstValue( GLOBAL_CONST_TYPE.cfAIPitchingControl3stWidth );
 		}
