@@ -146,7 +146,7 @@ public class TeamRankListItem : UIDragScrollView
         {
             case (byte)LEAGUE_DIVISION.eLD_AL_EAST:
             case (byte)LEAGUE_DIVISION.eLD_NL_EAST:
-                SetText = "[FFFFFF]W - {0}";
+                SetText = "[FFFFFF]E - {0}";
                 break;
 
             case (byte)LEAGUE_DIVISION.eLD_AL_CENTRAL:
@@ -156,7 +156,7 @@ public class TeamRankListItem : UIDragScrollView
 
             case (byte)LEAGUE_DIVISION.eLD_AL_WEST:
             case (byte)LEAGUE_DIVISION.eLD_NL_WEST:
-                SetText = "[FFFFFF]E - {0}";
+                SetText = "[FFFFFF]W - {0}";
                 break;
         }
 
