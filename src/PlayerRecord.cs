@@ -35,7 +35,8 @@ public class PlayerRecord
     public int GetXBH()
     {
         return m_Record[(byte)PLAYERCARD_RECORD.HIT2] +
-            m_Record[(byte)PLAYERCARD_RECORD.HIT3];
+            m_Record[(byte)PLAYERCARD_RECORD.HIT3] +
+            m_Record[(byte)PLAYERCARD_RECORD.HOMERUN];
     }
     public int GetAB()
     {
