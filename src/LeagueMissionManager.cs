@@ -999,7 +999,7 @@ public class LeagueMissionManager
     /// <summary>
     /// Bases-loaded-no-out mission. The shared entry fields are reused: UID holds the inning, count
     /// holds the inning type, and MissionUID holds the batting team's score when the bases were
-    /// loaded.
+    /// loaded. A failed entry's MissionUID holds the inning it failed in.
     /// </summary>
     private CareerMissionState CheckNoOutFullBase(PlayerCard card, int count, int uid, int type)
     {
@@ -1025,7 +1025,7 @@ public class LeagueMissionManager
                             // Each replacement returns at once, so the Remove then Add inside the
                             // loop does not upset the indexing.
                             manager.m_CareercompleteList.Remove(manager.m_CareercompleteList[i]);
-                            manager.m_CareercompleteList.Add(new CAREERINFO(CareerType.CAREER_GET_P_NOOUTFULLBASE, card.GetUniqueID(), count, uid, CareerMissionState.NONE));
+                            manager.m_CareercompleteList.Add(new CAREERINFO(CareerType.CAREER_GET_P_NOOUTFULLBASE, card.GetUniqueID(), count, manager.m_Inning, CareerMissionState.NONE));
                             return CareerMissionState.NONE;
                         }
                         else if (((int)manager.m_CareercompleteList[i].UID == manager.m_Inning && (int)manager.m_CareercompleteList[i].count != (int)manager.m_InningType) ||
