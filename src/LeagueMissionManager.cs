@@ -303,10 +303,12 @@ public class LeagueMissionManager
                     CheckQS(player.GetPlayerCardInfo(), manager.m_CareercompleteList[i].count, manager.m_CareercompleteList[i].MissionUID, 1);
                     break;
                 case CareerType.CAREER_GET_P_NOOUTFULLBASE:
-                    // With bAI set, the bases-loaded-no-out mission is not advanced.
+                    // With bAI set, the bases-loaded-no-out mission is not advanced. Its READY entry
+                    // holds the inning and the score, so the mission's count and UID come from its row.
                     if (!bAI)
                     {
-                        CheckNoOutFullBase(player.GetPlayerCardInfo(), manager.m_CareercompleteList[i].count, manager.m_CareercompleteList[i].MissionUID, 1);
+                        CareerMissionData noOutFullBase = CareerMissionTBL.GetData(CareerType.CAREER_GET_P_NOOUTFULLBASE);
+                        CheckNoOutFullBase(player.GetPlayerCardInfo(), noOutFullBase.completecount, noOutFullBase.UID, 1);
                     }
                     break;
                 default:
