@@ -38,11 +38,7 @@ public class BootTests
 	[Fact]
 	public void TablesWithTwoShownInvitationEventsLoad()
 	{
-		string root = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
-		{
-			root = Path.GetDirectoryName(root.TrimEnd('/'));
-		}
+		string root = Game.Root();
 		string resources = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		foreach (string file in Directory.GetFiles(Path.Combine(root, "Resources"), "*", SearchOption.AllDirectories))
 		{

@@ -15,11 +15,7 @@ public sealed class Game : IDisposable
 
 	public Game()
 	{
-		string root = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
-		{
-			root = Path.GetDirectoryName(root.TrimEnd('/'));
-		}
+		string root = Root();
 		string port = File.ReadAllText(Path.Combine(root, "Resources", "ServerData.txt")).Trim().Split(',')[2];
 		string server = Path.Combine(root, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
 		m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + server + "\" " + port) { RedirectStandardOutput = true, RedirectStandardInput = true, UseShellExecute = false });
@@ -38,6 +34,17 @@ public sealed class Game : IDisposable
 			Dispose();
 			throw;
 		}
+	}
+
+	// The checkout's root: the nearest folder up from the tests' build with a Resources/TBL folder.
+	public static string Root()
+	{
+		string root = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(root, "Resources", "TBL")))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd('/'));
+		}
+		return root;
 	}
 
 	void Boot()
